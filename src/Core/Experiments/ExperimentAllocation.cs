@@ -1,0 +1,15 @@
+using IZ.Core.Data.Attributes;
+namespace Veldetro.Core.Experiments;
+/// <summary>
+/// RIS2 v9.2 assignment semantics. Sequential is a fixed time-boxed A/B shape;
+/// concurrent is open-ended title copy, measured by GA rather than promoted silently.
+/// </summary>
+public enum ExperimentAllocation
+{
+    /// <summary>
+    /// Unknown is -1, so a default 0 reads as Concurrent, not Unknown.
+    /// </summary>
+    Unknown = -1,
+    Concurrent = 0,
+    Sequential = 1,
+}

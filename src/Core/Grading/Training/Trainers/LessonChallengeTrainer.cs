@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using System.Linq;
+using Veldetro.Core.Lessons;
+
+
+namespace Veldetro.Core.Grading.Training.Trainers
+{
+	/// <summary>
+	/// Trains the challenges of a lesson as score training steps, once per trainer.
+	/// </summary>
+	public class LessonChallengeTrainer : ScoreStepTrainer
+	{
+		public LessonChallenge Challenge { get; }
+		private readonly List<LessonChallenge> _challenges;
+		private bool _trained;
+
+		/// <summary>
+		/// Steps are handed out only on the first call; later calls get an empty list so challenges
+		/// are not trained twice.
+		/// </summary>
+		protected override List<IScoreTrainingStep> GetSteps()
+		{
+			if (_trained)
+				return new List<IScoreTrainingStep>();
+
+			_trained = true;
+			return _challenges.Cast<IScoreTrainingStep>().ToList();
+		}
+	}
+}

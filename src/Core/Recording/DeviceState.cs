@@ -1,0 +1,10 @@
+namespace Veldetro.Core.Recording {
+  /// <summary>
+  /// Missing is negative, so a value of zero or above means the device exists.
+  /// </summary>
+  public enum DeviceState {
+    Missing = -1,
+    Available = 0,
+    Selected = 1,
+  }
+}

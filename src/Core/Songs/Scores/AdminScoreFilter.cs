@@ -1,0 +1,15 @@
+using IZ.Core.Constants;
+using Veldetro.Core.Naming;
+using Veldetro.Core.Songs.Scores;
+using IZ.Core.Utils;
+
+namespace Veldetro.Core.Songs.Scores {
+  /// <summary>
+  /// Unknown is zero, the default.
+  /// </summary>
+  public enum AdminScoreFilter {
+    Unknown = 0,
+    Catalogue = 1,
+    All = 2
+  }
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using IZ.Core.Api;
+using IZ.Core.Api.Types;
+using Veldetro.Core.Grading.Graded;
+using Veldetro.Core.Time;
+
+namespace Veldetro.Core.Types.Objects;
+
+/// <summary>
+/// Descriptor for BeatRange. It is read-only, has no setter, and is ignored on input and output.
+/// </summary>
+public class GradedAttemptObjectDescriptor_BeatRange_Property : ZPropertyDescriptor
+{
+    public GradedAttemptObjectDescriptor_BeatRange_Property(IZTypeMap typeMap) : base(typeMap, "BeatRange", "beatRange", typeof(BeatRange), null, new HashSet<string>(), null, false)
+    {
+        IsInputIgnored = true;
+        IsOutputIgnored = true;
+    }
+
+    public override object GetValue(object o)
+    {
+        var graded = o as GradedAttempt ?? throw new System.NullReferenceException(string.Format("{0} is not a GradedAttempt", o.GetType()));
+        // The value is read straight from the attempt each call; nothing here caches it.
+        return graded.BeatRange;
+    }
+}

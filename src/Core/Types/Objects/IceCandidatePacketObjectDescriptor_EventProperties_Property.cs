@@ -1,0 +1,22 @@
+using IZ.Core.Api;
+using Veldetro.Core.Jams.Packets.Video;
+
+namespace Veldetro.Core.Types.Objects;
+
+public class IceCandidatePacketObjectDescriptor_EventProperties_Property : IZ.Core.Api.Types.ZPropertyDescriptor
+{
+	/// <summary>
+	/// Hidden from input and output and read-only, like the other event fields.
+	/// </summary>
+	public IceCandidatePacketObjectDescriptor_EventProperties_Property(IZTypeMap typeMap) : base(typeMap, "EventProperties", "eventProperties", typeof(Dictionary<string, object>), null, new(), null, false)
+	{
+		IsInputIgnored = true;
+		IsOutputIgnored = true;
+		IsInherited = true;
+	}
+
+	public override object? GetValue(object o)
+	{
+		return ((o as IceCandidatePacket) ?? throw new NullReferenceException($"{o.GetType()} is not a {"IceCandidatePacket"}")).EventProperties;
+	}
+}

@@ -1,0 +1,29 @@
+using IZ.Core.Api.Types;
+using IZ.Core.Api;
+using IZ.Core.Data.Attributes;
+using IZ.Core.Api.Schema.Types.Inbuilt;
+using IZ.Core.Api.Parsing.GraphQL;
+using IZ.Core.Api.Schema.Parsing;
+using IZ.Core.Api.Types.Parsing.GraphQL;
+using IZ.Core.Contexts;
+
+namespace Veldetro.Core.Types.Objects
+{
+    /// <summary>
+    /// Registers the OnboardingDevice enum with no properties. It is marked as a connection and has
+    /// a zero value, the same as the other onboarding enums.
+    /// </summary>
+    public class OnboardingDeviceObjectDescriptor : ZObjectDescriptor
+    {
+        public OnboardingDeviceObjectDescriptor(IZTypeMap typeMap) : base(
+            typeMap
+            , name: "OnboardingDevice"
+            , alias: "OnboardingDevice"
+            , type: typeof(Veldetro.Core.Engagement.OnboardingDevice)
+            , isRoot: false
+            , isConnection: true
+            , value: 0b0)
+        {
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using IZ.Core.Api.Types;
+using IZ.Core.Observability.Logging;
+using Veldetro.Core.Recording;
+
+namespace Veldetro.Core.Types.Objects {
+    /// <summary>
+    /// Describes the inherited IZLogger, which is hidden from input and output and never written
+    /// through this descriptor.
+    /// </summary>
+    public class PlayedNoteObjectDescriptor_Log_Property: ZPropertyDescriptor {
+        public PlayedNoteObjectDescriptor_Log_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap,"Log", "log", typeof(IZLogger), null, new System.Collections.Generic.HashSet<string>(), null, false) {
+            this.IsInputIgnored = true;
+            this.IsOutputIgnored = true;
+            this.IsInherited = true;
+        }
+        public override object GetValue(object o) {
+            return (o as PlayedNote ?? throw new NullReferenceException($"{o.GetType()} is not a PlayedNote")).Log;
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using IZ.Core.Api.Types;
+using Veldetro.Core.Recording;
+
+namespace Veldetro.Core.Types.Objects {
+    /// <summary>
+    /// Describes Uuid, an inherited string that is hidden from input and output and read-only
+    /// through this descriptor.
+    /// </summary>
+    public class PlayedNoteObjectDescriptor_Uuid_Property: ZPropertyDescriptor {
+        public PlayedNoteObjectDescriptor_Uuid_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap,"Uuid", "uuid", typeof(string), null, new System.Collections.Generic.HashSet<string>(), null, false) {
+            this.IsInputIgnored = true;
+            this.IsOutputIgnored = true;
+            this.IsInherited = true;
+        }
+        public override object GetValue(object o) {
+            return (o as PlayedNote ?? throw new NullReferenceException($"{o.GetType()} is not a PlayedNote")).Uuid;
+        }
+    }
+}

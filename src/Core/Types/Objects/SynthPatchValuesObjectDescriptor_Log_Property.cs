@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+using IZ.Core.Api;
+using IZ.Core.Api.Types;
+using IZ.Core.Data.Attributes;
+using IZ.Core.Observability.Logging;
+
+namespace Veldetro.Core.Types.Objects
+{
+   /// <summary>
+   /// Describes the inherited Log on SynthPatchValues. It is excluded from input and output and has
+   /// no setter, so it is only readable.
+   /// </summary>
+   public class SynthPatchValuesObjectDescriptor_Log_Property : ZPropertyDescriptor
+   {
+      public SynthPatchValuesObjectDescriptor_Log_Property(IZTypeMap typeMap) : base(typeMap, "Log", "log", typeof(IZLogger), (object)null, new HashSet<string> {  }, (IApiAuthorize)null, false)
+      {
+         IsInputIgnored = true;
+         IsOutputIgnored = true;
+         IsInherited = true;
+      }
+
+      public override object GetValue(object o)
+      {
+         Veldetro.Core.Synths.SynthPatchValues _obj = o as Veldetro.Core.Synths.SynthPatchValues ?? throw new NullReferenceException($"{o.GetType()} is not a SynthPatchValues");
+
+         return _obj.Log;
+      }
+   }
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using IZ.Core.Api;
+using IZ.Core.Api.Types;
+using IZ.Core.Data.Attributes;
+using System;
+using Veldetro.Core.WebPages;
+
+namespace Veldetro.Core.Types.Objects
+{
+   
+    /// <summary>
+    /// EventProperties on an answer is read-only. It is hidden from API input and output and marked
+    /// inherited.
+    /// </summary>
+    public class WebPageDocumentAnswerObjectDescriptor_EventProperties_Property : ZPropertyDescriptor
+    {
+        public WebPageDocumentAnswerObjectDescriptor_EventProperties_Property(IZTypeMap typeMap) : base(typeMap, "EventProperties", "eventProperties", typeof(Dictionary<string, object>), null, new HashSet<string>(), (IApiAuthorize)null, false) {
+            IsInputIgnored = true;
+            IsOutputIgnored = true;
+            IsInherited = true;
+        }
+        
+        public override object GetValue(object o) {
+            return (o as Veldetro.Core.WebPages.WebPageDocumentAnswer ?? throw new NullReferenceException("" + o.GetType() + " is not a WebPageDocumentAnswer")).EventProperties;
+        }
+    }
+
+}

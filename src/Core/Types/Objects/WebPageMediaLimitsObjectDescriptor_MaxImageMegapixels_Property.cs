@@ -1,0 +1,47 @@
+using IZ.Core.Contexts;
+using IZ.Core.Api;
+using IZ.Core.Api.Types;
+using IZ.Core.Data.Attributes;
+using IZ.Core.Observability.Logging;
+using System;
+using System.Collections.Generic;
+using Veldetro.Core.WebPages;
+using Veldetro.Core.WebPages.Editing;
+
+namespace Veldetro.Core.Types.Objects
+{
+	//-------------------------------------------------------------------
+	public class WebPageMediaLimitsObjectDescriptor_MaxImageMegapixels_Property : ZPropertyDescriptor
+	{
+		//---------------------------------------------------------------
+		public WebPageMediaLimitsObjectDescriptor_MaxImageMegapixels_Property(IZTypeMap typeMap)
+			: base
+			( typeMap,
+				"MaxImageMegapixels",
+				"maxImageMegapixels",
+				typeof(int),
+				0,
+				new HashSet<string>(),
+				null,
+				false )
+		{
+			// MaxImageMegapixels is an int defaulting to 0, and is settable through the
+			// descriptor.
+			IsSettable = true;
+		}
+
+		//---------------------------------------------------------------
+		public override object GetValue(object o)
+		{
+			// A wrong target type throws NullReferenceException naming the type. SetValue maps
+			// null to 0 and needs a boxed int exactly; a boxed long throws InvalidCastException.
+			return ((o as WebPageMediaLimits) ?? throw new NullReferenceException(string.Format("{0} is not a WebPageMediaLimits", o.GetType()))).MaxImageMegapixels;
+		}
+
+		//---------------------------------------------------------------
+		public override void SetValue(object o, object val)
+		{
+			((o as WebPageMediaLimits) ?? throw new NullReferenceException(string.Format("{0} is not a WebPageMediaLimits", o.GetType()))).MaxImageMegapixels = (int) (val ?? (object) 0);
+		}
+	}
+}

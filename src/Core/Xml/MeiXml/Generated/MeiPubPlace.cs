@@ -1,0 +1,16 @@
+// This file is auto-generated.
+namespace Veldetro.Core.Xml.MeiXml.Generated
+{
+    using Attributes = Veldetro.Core.Xml.MusicXml.BaseClasses.MusicXmlAttributeAttribute;
+    using Content = Veldetro.Core.Xml.MusicXml.BaseClasses.MusicXmlContent;
+
+    /// <summary>
+    /// Place text, with an optional analog attribute.
+    /// </summary>
+    public class MeiPubPlace :
+        MeiXml
+    {
+        [Attributes("analog")] public string AnalogAttr { get; set; }
+        [Content("#text")] public string TextValue { get; set; }
+    }
+}

@@ -1,0 +1,87 @@
+using Veldetro.Core.Xml.MusicXml.BaseClasses;
+using Veldetro.Core.Xml.MusicXml.Generated;
+using IZ.Core.Data.Attributes;
+
+namespace Veldetro.Core.Xml.MusicXml.Generated
+{
+    /// <summary>
+    /// The text of a directive, with its formatting, position and language.
+    /// </summary>
+    public class Directive : MXml
+    {
+        /// <summary>
+        /// The directive's text content. Formatting and position come from the attributes below and
+        /// are not part of this string, so editing the text leaves styling untouched. A null value
+        /// means no text has been assigned.
+        /// </summary>
+        [MusicXmlContent(new string[] { "#text" })]
+        public string Value { get; set; }
+        /// <summary>
+        /// Indicates the color of an element.
+        /// </summary>
+        [MusicXmlAttribute(new string[] { "color" })]
+        [ApiDocs(@"Indicates the color of an element.")]
+        public string Color { get; set; }
+        /// <summary>
+        /// Changes the computation of the default horizontal position. The origin is changed relative to the start of the entire current measure, at either the left barline or the start of the system. Positive x is right and negative x is left.<br><br>This attribute provides higher-resolution positioning data than the &lt;offset&gt; element. Applications reading a MusicXML file that can understand both features should generally rely on this attribute for its greater accuracy.
+        /// </summary>
+        [MusicXmlAttribute(new string[] { "default-x" })]
+        [ApiDocs(@"Changes the computation of the default horizontal position. The origin is changed relative to the start of the entire current measure, at either the left barline or the start of the system. Positive x is right and negative x is left.<br><br>This attribute provides higher-resolution positioning data than the &lt;offset&gt; element. Applications reading a MusicXML file that can understand both features should generally rely on this attribute for its greater accuracy.")]
+        public decimal? DefaultX { get; set; }
+        /// <summary>
+        /// Changes the computation of the default vertical position. The origin is changed relative to the top line of the staff. Positive y is up and negative y is down.<br><br>This attribute provides higher-resolution positioning data than the placement attribute. Applications reading a MusicXML file that can understand both attributes should generally rely on this attribute for its greater accuracy.
+        /// </summary>
+        [MusicXmlAttribute(new string[] { "default-y" })]
+        [ApiDocs(@"Changes the computation of the default vertical position. The origin is changed relative to the top line of the staff. Positive y is up and negative y is down.<br><br>This attribute provides higher-resolution positioning data than the placement attribute. Applications reading a MusicXML file that can understand both attributes should generally rely on this attribute for its greater accuracy.")]
+        public decimal? DefaultY { get; set; }
+        /// <summary>
+        /// A comma-separated list of font names.
+        /// </summary>
+        [MusicXmlAttribute(new string[] { "font-family" })]
+        [ApiDocs(@"A comma-separated list of font names.")]
+        public string FontFamily { get; set; }
+        /// <summary>
+        /// One of the CSS sizes or a numeric point size.
+        /// </summary>
+        [MusicXmlAttribute(new string[] { "font-size" })]
+        [ApiDocs(@"One of the CSS sizes or a numeric point size.")]
+        public string FontSize { get; set; }
+        /// <summary>
+        /// Normal or italic style.
+        /// </summary>
+        [MusicXmlAttribute(new string[] { "font-style" })]
+        [ApiDocs(@"Normal or italic style.")]
+        public string FontStyle { get; set; }
+        /// <summary>
+        /// Normal or bold weight.
+        /// </summary>
+        [MusicXmlAttribute(new string[] { "font-weight" })]
+        [ApiDocs(@"Normal or bold weight.")]
+        public string FontWeight { get; set; }
+        /// <summary>
+        /// Changes the horizontal position relative to the default position, either as computed by the individual program, or as overridden by the default-x attribute.  Positive x is right and negative x is left. It should be interpreted in the context of the &lt;offset&gt; element or directive attribute if those are present.
+        /// </summary>
+        [MusicXmlAttribute(new string[] { "relative-x" })]
+        [ApiDocs(@"Changes the horizontal position relative to the default position, either as computed by the individual program, or as overridden by the default-x attribute.  Positive x is right and negative x is left. It should be interpreted in the context of the &lt;offset&gt; element or directive attribute if those are present.")]
+        public decimal? RelativeX { get; set; }
+        /// <summary>
+        /// Changes the vertical position relative to the default position, either as computed by the individual program, or as overridden by the default-y attribute. Positive y is up and negative y is down. It should be interpreted in the context of the placement attribute if that is present.
+        /// </summary>
+        [MusicXmlAttribute(new string[] { "relative-y" })]
+        [ApiDocs(@"Changes the vertical position relative to the default position, either as computed by the individual program, or as overridden by the default-y attribute. Positive y is up and negative y is down. It should be interpreted in the context of the placement attribute if that is present.")]
+        public decimal? RelativeY { get; set; }
+        /// <summary>
+        /// Maps to the namespaced xml:lang attribute. Null means no language was given, which
+        /// readers take as Italian, so an unset value and an explicit "it" are read the same way.
+        /// Set it whenever the text is in another language.
+        /// </summary>
+        [MusicXmlAttribute(new string[] { "xml:lang" })]
+        /// <summary>
+        /// Specifies the language used in the element content. It is Italian ('it') if not specified.
+        /// </summary>
+        [ApiDocs(@"Specifies the language used in the element content. It is Italian ('it') if not specified.")]
+        public string XmlLang { get; set; }
+        #region Master-Logic-Methods
+        #endregion Master-Logic-Methods
+    }
+}

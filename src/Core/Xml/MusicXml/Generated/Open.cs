@@ -1,0 +1,107 @@
+using System.Xml;
+using System.Xml.Serialization;
+using IZ.Core.Data.Attributes;
+using IZ.Core.Data.XmlBase;
+using Veldetro.Core.Xml.MusicXml.BaseClasses;
+
+#nullable disable
+#pragma warning disable CS1591
+namespace Veldetro.Core.Xml.MusicXml.Generated
+{
+    /// <summary>
+    /// Data class for the open element. It carries no text content, only position, font, placement
+    /// and glyph attributes.
+    /// </summary>
+    public class Open : MXml
+    {
+        [MusicXmlAttribute("color")]
+        [ApiDocs("Indicates the color of an element.")]
+        public string Color { get; set; }
+
+        /// <summary>
+        /// The horizontal origin is the note or the musical position in the bar. Positive values go
+        /// right, and this attribute takes precedence over the offset element when both are
+        /// understood.
+        /// </summary>
+        [MusicXmlAttribute("default-x")]
+        [ApiDocs(
+            "Changes the computation of the default horizontal position. The origin is changed " +
+            "relative to the left-hand side of the note or the musical position within the bar. " +
+            "Positive x is right and negative x is left.<br><br>This attribute provides " +
+            "higher-resolution positioning data than the &lt;offset&gt; element. Applications " +
+            "reading a MusicXML file that can understand both features should generally rely on " +
+            "this attribute for its greater accuracy."
+        )]
+        public decimal? DefaultX { get; set; }
+
+        [MusicXmlAttribute("default-y")]
+        [ApiDocs(
+            "Changes the computation of the default vertical position. The origin is changed " +
+            "relative to the top line of the staff. Positive y is up and negative y is " +
+            "down.<br><br>This attribute provides higher-resolution positioning data than " +
+            "the placement attribute. Applications reading a MusicXML file that can understand " +
+            "both attributes should generally rely on this attribute for its greater accuracy."
+        )]
+        public decimal? DefaultY { get; set; }
+
+        [MusicXmlAttribute("font-family")]
+        [ApiDocs("A comma-separated list of font names.")]
+        public string FontFamily { get; set; }
+
+        [MusicXmlAttribute("font-size")]
+        [ApiDocs("One of the CSS sizes or a numeric point size.")]
+        public string FontSize { get; set; }
+
+        [MusicXmlAttribute("font-style")]
+        [ApiDocs("Normal or italic style.")]
+        public string FontStyle { get; set; }
+
+        [MusicXmlAttribute("font-weight")]
+        [ApiDocs("Normal or bold weight.")]
+        public string FontWeight { get; set; }
+
+        /// <summary>
+        /// Placement gives above or below relative to the note or notation. Null leaves the choice
+        /// to the program.
+        /// </summary>
+        [MusicXmlAttribute("placement")]
+        [ApiDocs("Indicates whether something is above or below another element, such as a note or a notation.")]
+        public string Placement { get; set; }
+
+        /// <summary>
+        /// RelativeX is added to the default or overridden position. For example, DefaultX 4 and
+        /// RelativeX 1 give 5.
+        /// </summary>
+        [MusicXmlAttribute("relative-x")]
+        [ApiDocs(
+            "Changes the horizontal position relative to the default position, either as computed by " +
+            "the individual program, or as overridden by the default-x attribute.  " +
+            "Positive x is right and negative x is left. It should be interpreted in the context " +
+            "of the &lt;offset&gt; element or directive attribute if those are present."
+        )]
+        public decimal? RelativeX { get; set; }
+
+        [MusicXmlAttribute("relative-y")]
+        [ApiDocs(
+            "Changes the vertical position relative to the default position, either as computed by " +
+            "the individual program, or as overridden by the default-y attribute. Positive y is up " +
+            "and negative y is down. It should be interpreted in the context of the placement " +
+            "attribute if that is present."
+        )]
+        public decimal? RelativeY { get; set; }
+
+        /// <summary>
+        /// Smufl names a single glyph by its canonical name. It can change the meaning of the mark
+        /// and not only its look, so it should not be dropped as if it were formatting.
+        /// </summary>
+        [MusicXmlAttribute("smufl")]
+        [ApiDocs(
+            "Indicates a particular Standard Music Font Layout (SMuFL) character using its canonical glyph name. " +
+            "Sometimes this is a formatting choice, and sometimes this is a refinement of the semantic meaning " +
+            "of an element."
+        )]
+        public string Smufl { get; set; }
+    }
+}
+#pragma warning restore CS1591
+#nullable restore

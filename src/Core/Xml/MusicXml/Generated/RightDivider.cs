@@ -1,0 +1,76 @@
+using Veldetro.Core.Xml.MusicXml.BaseClasses;
+using IZ.Core.Data.Attributes;
+namespace Veldetro.Core.Xml.MusicXml.Generated {
+    /// <summary>
+    /// Position, font and visibility settings for a right divider. It has only attributes and no
+    /// text content.
+    /// </summary>
+    public class RightDivider : MXml {
+        [MusicXmlAttribute("color")]
+		[ApiDocs("Indicates the color of an element.")]
+        public string Color { get; set; }
+
+        /// <summary>
+        /// Same horizontal origin as PullOff, the note or musical position, not the measure start
+        /// that Rehearsal uses.
+        /// </summary>
+        [MusicXmlAttribute("default-x")]
+		[ApiDocs("Changes the computation of the default horizontal position. The origin is changed relative to the left-hand side of the note or the musical position within the bar. Positive x is right and negative x is left.<br><br>This attribute provides higher-resolution positioning data than the &lt;offset&gt; element. Applications reading a MusicXML file that can understand both features should generally rely on this attribute for its greater accuracy.")]
+        public decimal? DefaultX { get; set; }
+
+        [MusicXmlAttribute("default-y")]
+		[ApiDocs("Changes the computation of the default vertical position. The origin is changed relative to the top line of the staff. Positive y is up and negative y is down.<br><br>This attribute provides higher-resolution positioning data than the placement attribute. Applications reading a MusicXML file that can understand both attributes should generally rely on this attribute for its greater accuracy.")]
+        public decimal? DefaultY { get; set; }
+
+        /// <summary>
+        /// The comma-separated list is kept as one string, so split it before matching individual
+        /// font names.
+        /// </summary>
+        [MusicXmlAttribute("font-family")]
+		[ApiDocs("A comma-separated list of font names.")]
+        public string FontFamily { get; set; }
+
+        [MusicXmlAttribute("font-size")]
+		[ApiDocs("One of the CSS sizes or a numeric point size.")]
+        public string FontSize { get; set; }
+
+        [MusicXmlAttribute("font-style")]
+		[ApiDocs("Normal or italic style.")]
+        public string FontStyle { get; set; }
+
+        [MusicXmlAttribute("font-weight")]
+		[ApiDocs("Normal or bold weight.")]
+        public string FontWeight { get; set; }
+
+        /// <summary>
+        /// The docs fall back to justify when this is null, but this class has no Justify property,
+        /// so a null here leaves alignment to the implementation.
+        /// </summary>
+        [MusicXmlAttribute("halign")]
+		[ApiDocs("In cases where text extends over more than one line, horizontal alignment and justify values can be different. The most typical case is for credits, such as:<br><br><pre>Words and music by<br>  Pat Songwriter</pre><br>Typically this type of credit is aligned to the right, so that the position information refers to the right-most part of the text. But in this example, the text is center-justified, not right-justified.<br><br>The halign attribute is used in these situations. If it is not present, its value is the same as for the justify attribute. For elements where a justify attribute is not allowed, the default is implementation-dependent.")]
+        public string Halign { get; set; }
+
+        /// <summary>
+        /// bool? keeps three states. Null means not specified, which the docs treat as yes, so null
+        /// must not be read as false.
+        /// </summary>
+        [MusicXmlAttribute("print-object")]
+		[ApiDocs("Specifies whether or not to print an object. It is yes if not specified.")]
+        public bool? PrintObject { get; set; }
+
+        [MusicXmlAttribute("relative-x")]
+		[ApiDocs("Changes the horizontal position relative to the default position, either as computed by the individual program, or as overridden by the default-x attribute.  Positive x is right and negative x is left. It should be interpreted in the context of the &lt;offset&gt; element or directive attribute if those are present.")]
+        public decimal? RelativeX { get; set; }
+
+        [MusicXmlAttribute("relative-y")]
+		[ApiDocs("Changes the vertical position relative to the default position, either as computed by the individual program, or as overridden by the default-y attribute. Positive y is up and negative y is down. It should be interpreted in the context of the placement attribute if that is present.")]
+        public decimal? RelativeY { get; set; }
+
+        /// <summary>
+        /// A string, not an enum, so any value passes through unchecked.
+        /// </summary>
+        [MusicXmlAttribute("valign")]
+		[ApiDocs("Indicates vertical alignment to the top, middle, bottom, or baseline of the text. The default is implementation-dependent.")]
+        public string Valign { get; set; }
+    }
+}

@@ -1,0 +1,91 @@
+// auto-generated
+
+using System.CodeDom.Compiler;
+using System.ComponentModel.DataAnnotations;
+using System.Xml.Serialization;
+using Veldetro.Core.Xml.MusicXml.BaseClasses;
+using IZ.Core.Data.Attributes;
+
+#nullable enable
+
+#pragma warning disable CS8669 // https://github.com/dotnet/csharplang/issues/6748
+
+namespace Veldetro.Core.Xml.MusicXml.Generated {
+    /// <summary>
+    /// 'trill-mark' attributes for a trill sound.
+    /// </summary>
+    public class Shake : MXml, IOrnamentExtendedXml, IOrnamentXml {
+        /// <summary>
+        /// Left null, the attribute is absent and the trill does not accelerate. Nullable so that
+        /// "absent" stays distinct from an explicit no when written back.
+        /// </summary>
+        [MusicXmlAttribute("accelerate"), ApiDocs("If yes, the trill accelerates during playback. It is no if not specified.")]
+        public bool? Accelerate { get; set; }
+        /// <summary>
+        /// Null means the default of 3 applies. Decimal rather than integer, so a fractional value
+        /// read from a file is kept as it is.
+        /// </summary>
+        [MusicXmlAttribute("beats"), ApiDocs("The number of distinct notes during playback, counting the starting note but not the two-note turn. It is 3 if not specified.")]
+        public decimal? Beats { get; set; }
+        [MusicXmlAttribute("color"), ApiDocs("Indicates the color of an element.")]
+        public string? Color { get; set; }
+
+        /// <summary>
+        /// Null means the program computes the position. Set both this and RelativeX, and the
+        /// relative offset is measured from this overridden origin.
+        /// </summary>
+        [MusicXmlAttribute("default-x"), ApiDocs(@"Changes the computation of the default horizontal position. The origin is changed relative to the left-hand side of the note or the musical position within the bar. Positive x is right and negative x is left.<br><br>This attribute provides higher-resolution positioning data than the &lt;offset&gt; element. Applications reading a MusicXML file that can understand both features should generally rely on this attribute for its greater accuracy.")]
+        public decimal? DefaultX { get; set; }
+
+        /// <summary>
+        /// Origin is the top staff line, so a negative value places the shake below that line.
+        /// </summary>
+        [MusicXmlAttribute("default-y"), ApiDocs(@"Changes the computation of the default vertical position. The origin is changed relative to the top line of the staff. Positive y is up and negative y is down.<br><br>This attribute provides higher-resolution positioning data than the placement attribute. Applications reading a MusicXML file that can understand both attributes should generally rely on this attribute for its greater accuracy.")]
+        public decimal? DefaultY { get; set; }
+        [MusicXmlAttribute("font-family"), ApiDocs("A comma-separated list of font names.")]
+        public string? FontFamily { get; set; }
+        [MusicXmlAttribute("font-size"), ApiDocs("One of the CSS sizes or a numeric point size.")]
+        public string? FontSize { get; set; }
+        [MusicXmlAttribute("font-style"), ApiDocs("Normal or italic style.")]
+        public string? FontStyle { get; set; }
+        [MusicXmlAttribute("font-weight"), ApiDocs("Normal or bold weight.")]
+        public string? FontWeight { get; set; }
+        /// <summary>
+        /// A percentage of the note duration. Null means 24, so with a duration of 100 divisions
+        /// the last beat lands at 24.
+        /// </summary>
+        [MusicXmlAttribute("last-beat"), ApiDocs("The percentage of the way through the duration for landing on the last beat. It is 24 if not specified.")]
+        public decimal? LastBeat { get; set; }
+        [MusicXmlAttribute("placement"), ApiDocs("Indicates whether something is above or below another element, such as a note or a notation.")]
+        public string? Placement { get; set; }
+
+        /// <summary>
+        /// Added on top of DefaultX when present, otherwise on top of the program's own position.
+        /// Null adds no offset.
+        /// </summary>
+        [MusicXmlAttribute("relative-x"), ApiDocs("Changes the horizontal position relative to the default position, either as computed by the individual program, or as overridden by the default-x attribute.  Positive x is right and negative x is left. It should be interpreted in the context of the &lt;offset&gt; element or directive attribute if those are present.")]
+        public decimal? RelativeX { get; set; }
+
+        [MusicXmlAttribute("relative-y"), ApiDocs("Changes the vertical position relative to the default position, either as computed by the individual program, or as overridden by the default-y attribute. Positive y is up and negative y is down. It should be interpreted in the context of the placement attribute if that is present.")]
+        public decimal? RelativeY { get; set; }
+        /// <summary>
+        /// A percentage like LastBeat. Null means 12, so for 100 divisions the second beat lands at
+        /// 12.
+        /// </summary>
+        [MusicXmlAttribute("second-beat"), ApiDocs("The percentage of the way through the duration for landing on the second beat. It is 12 if not specified.")]
+        public decimal? SecondBeat { get; set; }
+        /// <summary>
+        /// Held as the raw attribute text rather than an enum, so any value in a file is kept
+        /// unchecked. Null means main.
+        /// </summary>
+        [MusicXmlAttribute("start-note"), ApiDocs("The starting note for playback, relative to the current note. It is main if not specified.")]
+        public string? StartNote { get; set; }
+        [MusicXmlAttribute("trill-step"), ApiDocs("The alternating note for playback, relative to the current note. It is whole if not specified.")]
+        public string? TrillStep { get; set; }
+        /// <summary>
+        /// Null means no turn. Beats never counts these two notes.
+        /// </summary>
+        [MusicXmlAttribute("two-note-turn"), ApiDocs("Specifies the two-note turn included at the end of the trill, if any. It is none if not specified.")]
+        public string? TwoNoteTurn { get; set; }
+    }
+}

@@ -1,0 +1,113 @@
+#pragma warning disable
+
+using System;
+using System.Xml;
+using System.Xml.Schema;
+using System.Xml.Serialization;
+using IZ.Core.Data.Attributes;
+using Veldetro.Core.Xml.MusicXml.BaseClasses;
+
+namespace Veldetro.Core.Xml.MusicXml.Generated
+{
+    /// <summary>
+    /// Maps stopped. It has no text content, so only the attributes carry data.
+    /// </summary>
+    public class Stopped : MXml
+	{						
+		/// <summary>
+		/// Indicates the color of an element.
+		/// </summary>
+		[MusicXmlAttribute(Stopped.COLOR_ATTR)]
+		[ApiDocs(@"Indicates the color of an element.")]
+		public string Color { get; set; }
+		/// <summary>
+		/// <para>Changes the computation of the default horizontal position. The origin is changed relative to the left-hand side of the note or the musical position within the bar. Positive x is right and negative x is left.</para>
+		/// <para>This attribute provides higher-resolution positioning data than the &lt;offset&gt; element. Applications reading a MusicXML file that can understand both features should generally rely on this attribute for its greater accuracy.</para>
+		/// </summary>
+		[MusicXmlAttribute(Stopped.DEFAULT_X_ATTR)]
+		[ApiDocs(@"Changes the computation of the default horizontal position. The origin is changed relative to the left-hand side of the note or the musical position within the bar. Positive x is right and negative x is left.<br><br>This attribute provides higher-resolution positioning data than the &lt;offset&gt; element. Applications reading a MusicXML file that can understand both features should generally rely on this attribute for its greater accuracy.")]
+		public Decimal? DefaultX { get; set; }
+		/// <summary>
+		/// <para>Changes the computation of the default vertical position. The origin is changed relative to the top line of the staff. Positive y is up and negative y is down.</para>
+		/// <para>This attribute provides higher-resolution positioning data than the placement attribute. Applications reading a MusicXML file that can understand both attributes should generally rely on this attribute for its greater accuracy.</para>
+		/// </summary>
+		[MusicXmlAttribute(Stopped.DEFAULT_Y_ATTR)]
+		[ApiDocs(@"Changes the computation of the default vertical position. The origin is changed relative to the top line of the staff. Positive y is up and negative y is down.<br><br>This attribute provides higher-resolution positioning data than the placement attribute. Applications reading a MusicXML file that can understand both attributes should generally rely on this attribute for its greater accuracy.")]
+		public Decimal? DefaultY { get; set; }
+		/// <summary>
+		/// A comma-separated list of font names.
+		/// </summary>
+		[MusicXmlAttribute(Stopped.FONT_FAMILY_ATTR)]
+		[ApiDocs(@"A comma-separated list of font names.")]
+		public string FontFamily { get; set; }
+		/// <summary>
+		/// One of the CSS sizes or a numeric point size.
+		/// </summary>
+		[MusicXmlAttribute(Stopped.FONT_SIZE_ATTR)]
+		[ApiDocs(@"One of the CSS sizes or a numeric point size.")]
+		public string FontSize { get; set; }
+		/// <summary>
+		/// Normal or italic style.
+		/// </summary>
+		[MusicXmlAttribute(Stopped.FONT_STYLE_ATTR)]
+		[ApiDocs(@"Normal or italic style.")]
+		public string FontStyle { get; set; }
+		/// <summary>
+		/// Normal or bold weight.
+		/// </summary>
+		[MusicXmlAttribute(Stopped.FONT_WEIGHT_ATTR)]
+		[ApiDocs(@"Normal or bold weight.")]
+		public string FontWeight { get; set; }
+		/// <summary>
+		/// Indicates whether something is above or below another element, such as a note or a notation.
+		/// </summary>
+		[MusicXmlAttribute(Stopped.PLACEMENT_ATTR)]
+		[ApiDocs(@"Indicates whether something is above or below another element, such as a note or a notation.")]
+		public string Placement { get; set; }
+		/// <summary>
+		/// Changes the horizontal position relative to the default position, either as computed by the individual program, or as overridden by the default-x attribute.  Positive x is right and negative x is left. It should be interpreted in the context of the &lt;offset&gt; element or directive attribute if those are present.
+		/// </summary>
+		[MusicXmlAttribute(Stopped.RELATIVE_X_ATTR)]
+		[ApiDocs(@"Changes the horizontal position relative to the default position, either as computed by the individual program, or as overridden by the default-x attribute.  Positive x is right and negative x is left. It should be interpreted in the context of the &lt;offset&gt; element or directive attribute if those are present.")]
+		public Decimal? RelativeX { get; set; }
+		/// <summary>
+		/// Changes the vertical position relative to the default position, either as computed by the individual program, or as overridden by the default-y attribute. Positive y is up and negative y is down. It should be interpreted in the context of the placement attribute if that is present.
+		/// </summary>
+		[MusicXmlAttribute(Stopped.RELATIVE_Y_ATTR)]
+		[ApiDocs(@"Changes the vertical position relative to the default position, either as computed by the individual program, or as overridden by the default-y attribute. Positive y is up and negative y is down. It should be interpreted in the context of the placement attribute if that is present.")]
+		public Decimal? RelativeY { get; set; }
+		/// <summary>
+		/// Indicates a particular Standard Music Font Layout (SMuFL) character using its canonical glyph name. Sometimes this is a formatting choice, and sometimes this is a refinement of the semantic meaning of an element.
+		/// </summary>
+		[MusicXmlAttribute(Stopped.SMUFL_ATTR)]
+		[ApiDocs(@"Indicates a particular Standard Music Font Layout (SMuFL) character using its canonical glyph name. Sometimes this is a formatting choice, and sometimes this is a refinement of the semantic meaning of an element.")]
+		public string Smufl { get; set; }
+		
+		#region Constants
+		public const string ELEM = @"stopped";
+		
+		public const string COLOR_ATTR = @"color";
+		/// <summary>
+		/// The default-x origin here is the left side of the note or the position in the bar,
+		/// unlike staff-divide and string-mute, which use the measure start.
+		/// </summary>
+		public const string DEFAULT_X_ATTR = @"default-x";
+		public const string DEFAULT_Y_ATTR = @"default-y";
+		public const string FONT_FAMILY_ATTR = @"font-family";
+		public const string FONT_SIZE_ATTR = @"font-size";
+		public const string FONT_STYLE_ATTR = @"font-style";
+		public const string FONT_WEIGHT_ATTR = @"font-weight";
+		/// <summary>
+		/// Placement is a raw string, and the above and below values are not checked here.
+		/// </summary>
+		public const string PLACEMENT_ATTR = @"placement";
+		public const string RELATIVE_X_ATTR = @"relative-x";
+		public const string RELATIVE_Y_ATTR = @"relative-y";
+		/// <summary>
+		/// Smufl holds a glyph name string and is kept as given.
+		/// </summary>
+		public const string SMUFL_ATTR = @"smufl";
+
+		#endregion
+    }
+}

@@ -1,0 +1,132 @@
+#pragma warning disable
+
+using System;
+using System.Xml;
+using System.Xml.Schema;
+using System.Xml.Serialization;
+using IZ.Core.Data.Attributes;
+using Veldetro.Core.Xml.MusicXml.BaseClasses;
+
+namespace Veldetro.Core.Xml.MusicXml.Generated
+{
+    /// <summary>
+    /// Maps string-mute. Type holds whether the mute goes on or off, kept as a raw string.
+    /// </summary>
+    public class StringMute : MXml
+	{						
+		/// <summary>
+		/// Specifies if the string mute is going on or off.
+		/// </summary>
+		[MusicXmlAttribute(StringMute.TYPE_ATTR)]
+		[ApiDocs(@"Specifies if the string mute is going on or off.")]
+		public string Type { get; set; }
+		/// <summary>
+		/// Indicates the color of an element.
+		/// </summary>
+		[MusicXmlAttribute(StringMute.COLOR_ATTR)]
+		[ApiDocs(@"Indicates the color of an element.")]
+		public string Color { get; set; }
+		/// <summary>
+		/// <para>Changes the computation of the default horizontal position. The origin is changed relative to the start of the entire current measure, at either the left barline or the start of the system. Positive x is right and negative x is left.</para>
+		/// <para>This attribute provides higher-resolution positioning data than the &lt;offset&gt; element. Applications reading a MusicXML file that can understand both features should generally rely on this attribute for its greater accuracy.</para>
+		/// </summary>
+		[MusicXmlAttribute(StringMute.DEFAULT_X_ATTR)]
+		[ApiDocs(@"Changes the computation of the default horizontal position. The origin is changed relative to the start of the entire current measure, at either the left barline or the start of the system. Positive x is right and negative x is left.<br><br>This attribute provides higher-resolution positioning data than the &lt;offset&gt; element. Applications reading a MusicXML file that can understand both features should generally rely on this attribute for its greater accuracy.")]
+		public Decimal? DefaultX { get; set; }
+		/// <summary>
+		/// <para>Changes the computation of the default vertical position. The origin is changed relative to the top line of the staff. Positive y is up and negative y is down.</para>
+		/// <para>This attribute provides higher-resolution positioning data than the placement attribute. Applications reading a MusicXML file that can understand both attributes should generally rely on this attribute for its greater accuracy.</para>
+		/// </summary>
+		[MusicXmlAttribute(StringMute.DEFAULT_Y_ATTR)]
+		[ApiDocs(@"Changes the computation of the default vertical position. The origin is changed relative to the top line of the staff. Positive y is up and negative y is down.<br><br>This attribute provides higher-resolution positioning data than the placement attribute. Applications reading a MusicXML file that can understand both attributes should generally rely on this attribute for its greater accuracy.")]
+		public Decimal? DefaultY { get; set; }
+		/// <summary>
+		/// A comma-separated list of font names.
+		/// </summary>
+		[MusicXmlAttribute(StringMute.FONT_FAMILY_ATTR)]
+		[ApiDocs(@"A comma-separated list of font names.")]
+		public string FontFamily { get; set; }
+		/// <summary>
+		/// One of the CSS sizes or a numeric point size.
+		/// </summary>
+		[MusicXmlAttribute(StringMute.FONT_SIZE_ATTR)]
+		[ApiDocs(@"One of the CSS sizes or a numeric point size.")]
+		public string FontSize { get; set; }
+		/// <summary>
+		/// Normal or italic style.
+		/// </summary>
+		[MusicXmlAttribute(StringMute.FONT_STYLE_ATTR)]
+		[ApiDocs(@"Normal or italic style.")]
+		public string FontStyle { get; set; }
+		/// <summary>
+		/// Normal or bold weight.
+		/// </summary>
+		[MusicXmlAttribute(StringMute.FONT_WEIGHT_ATTR)]
+		[ApiDocs(@"Normal or bold weight.")]
+		public string FontWeight { get; set; }
+		/// <summary>
+		/// <para>In cases where text extends over more than one line, horizontal alignment and justify values can be different. The most typical case is for credits, such as:</para>
+		/// <para><pre>Words and music by
+		///   Pat Songwriter</pre></para>
+		/// <para>Typically this type of credit is aligned to the right, so that the position information refers to the right-most part of the text. But in this example, the text is center-justified, not right-justified.</para>
+		/// <para>The halign attribute is used in these situations. If it is not present, its value is the same as for the justify attribute. For elements where a justify attribute is not allowed, the default is implementation-dependent.</para>
+		/// </summary>
+		[MusicXmlAttribute(StringMute.HALIGN_ATTR)]
+		[ApiDocs(@"In cases where text extends over more than one line, horizontal alignment and justify values can be different. The most typical case is for credits, such as:<br><br><pre>Words and music by<br>  Pat Songwriter</pre><br>Typically this type of credit is aligned to the right, so that the position information refers to the right-most part of the text. But in this example, the text is center-justified, not right-justified.<br><br>The halign attribute is used in these situations. If it is not present, its value is the same as for the justify attribute. For elements where a justify attribute is not allowed, the default is implementation-dependent.")]
+		public string Halign { get; set; }
+		/// <summary>
+		/// Specifies an ID that is unique to the entire document.
+		/// </summary>
+		[MusicXmlAttribute(StringMute.ID_ATTR)]
+		[ApiDocs(@"Specifies an ID that is unique to the entire document.")]
+		public string Id { get; set; }
+		/// <summary>
+		/// Changes the horizontal position relative to the default position, either as computed by the individual program, or as overridden by the default-x attribute.  Positive x is right and negative x is left. It should be interpreted in the context of the &lt;offset&gt; element or directive attribute if those are present.
+		/// </summary>
+		[MusicXmlAttribute(StringMute.RELATIVE_X_ATTR)]
+		[ApiDocs(@"Changes the horizontal position relative to the default position, either as computed by the individual program, or as overridden by the default-x attribute.  Positive x is right and negative x is left. It should be interpreted in the context of the &lt;offset&gt; element or directive attribute if those are present.")]
+		public Decimal? RelativeX { get; set; }
+		/// <summary>
+		/// Changes the vertical position relative to the default position, either as computed by the individual program, or as overridden by the default-y attribute. Positive y is up and negative y is down. It should be interpreted in the context of the placement attribute if that is present.
+		/// </summary>
+		[MusicXmlAttribute(StringMute.RELATIVE_Y_ATTR)]
+		[ApiDocs(@"Changes the vertical position relative to the default position, either as computed by the individual program, or as overridden by the default-y attribute. Positive y is up and negative y is down. It should be interpreted in the context of the placement attribute if that is present.")]
+		public Decimal? RelativeY { get; set; }
+		/// <summary>
+		/// Indicates vertical alignment to the top, middle, bottom, or baseline of the text. The default is implementation-dependent.
+		/// </summary>
+		[MusicXmlAttribute(StringMute.VALIGN_ATTR)]
+		[ApiDocs(@"Indicates vertical alignment to the top, middle, bottom, or baseline of the text. The default is implementation-dependent.")]
+		public string Valign { get; set; }
+		
+		#region Constants
+		public const string ELEM = @"string-mute";
+		
+		/// <summary>
+		/// The attribute set matches staff-divide, including halign, id and valign. The default-x
+		/// origin is the measure start.
+		/// </summary>
+		public const string TYPE_ATTR = @"type";
+		public const string COLOR_ATTR = @"color";
+		public const string DEFAULT_X_ATTR = @"default-x";
+		public const string DEFAULT_Y_ATTR = @"default-y";
+		public const string FONT_FAMILY_ATTR = @"font-family";
+		public const string FONT_SIZE_ATTR = @"font-size";
+		public const string FONT_STYLE_ATTR = @"font-style";
+		public const string FONT_WEIGHT_ATTR = @"font-weight";
+		/// <summary>
+		/// Halign stays null when absent, and any fallback to justify is left to the reader of this
+		/// data.
+		/// </summary>
+		public const string HALIGN_ATTR = @"halign";
+		/// <summary>
+		/// Id is stored as given, and uniqueness is not checked here.
+		/// </summary>
+		public const string ID_ATTR = @"id";
+		public const string RELATIVE_X_ATTR = @"relative-x";
+		public const string RELATIVE_Y_ATTR = @"relative-y";
+		public const string VALIGN_ATTR = @"valign";
+
+		#endregion
+    }
+}

@@ -1,0 +1,8 @@
+using IZ.Core.Contexts;
+
+namespace Veldetro.Midi.Synth.Sfizz
+{
+    public partial class SfizzSynthEngine : LogicBase, IMidiSynthEngine
+    {
+    }
+}
