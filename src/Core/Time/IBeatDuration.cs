@@ -1,0 +1,7 @@
+namespace Veldetro.Core.Time
+{
+    public interface IBeatDuration
+    {
+        long BeatDuration { get; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Veldetro.Core.Time
+{
+    public interface IMicroTimeDuration
+    {
+        /// <summary>
+        /// Duration in seconds.
+        /// </summary>
+        decimal Td { get; }
+    }
+}
