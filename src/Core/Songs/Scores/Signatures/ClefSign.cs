@@ -1,0 +1,14 @@
+namespace Veldetro.Core.Songs.Scores.Signatures
+{
+    public enum ClefSign
+    {
+        Treble = 0,
+        Bass,
+        Alto,
+        Tenor,
+        FBass,
+        Tab,
+        Percussion,
+        Jianpu
+    }
+}
