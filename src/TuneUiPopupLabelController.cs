@@ -1,4 +1,4 @@
-using LORVOTIA.Core.Contexts;
+using IZ.Core.Contexts;
 using Lib.Behaviours;
 using UnityEngine.UIElements;
 

@@ -1,4 +1,4 @@
-using LORVOTIA.Core.Data;
+using IZ.Core.Data;
 
 namespace Veldetro.Core.WebPages
 {

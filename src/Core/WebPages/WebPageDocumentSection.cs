@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using LORVOTIA.Core.Data;
-using LORVOTIA.Core.Data.Attributes;
+using IZ.Core.Data;
+using IZ.Core.Data.Attributes;
 
 namespace Veldetro.Core.WebPages
 {

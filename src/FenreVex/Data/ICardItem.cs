@@ -1,5 +1,4 @@
-using LORVOTIA.Core.Data;
-using LORVOTIA.Core.Data.Attributes;
+using IZ.Core.Data;
 
 namespace FenreVex.Data
 {

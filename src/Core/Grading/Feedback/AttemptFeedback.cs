@@ -9,8 +9,8 @@ using Veldetro.Core.Grading.Graded.Results;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Parts;
 using Veldetro.Core.Time;
-using LORVOTIA.Core.Data;
-using LORVOTIA.Core.Data.Attributes;
+using IZ.Core.Data;
+using IZ.Core.Data.Attributes;
 
 namespace Veldetro.Core.Grading.Feedback
 {

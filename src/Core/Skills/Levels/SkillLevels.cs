@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LORVOTIA.Core.Utils;
+using IZ.Core.Utils;
 using GradingGroup = Veldetro.Core.Grading.Graded.GradingGroup;
 
 namespace Veldetro.Core.Skills.Levels {

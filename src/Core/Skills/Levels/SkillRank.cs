@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using LORVOTIA.Core.Data;
-using LORVOTIA.Core.Data.Attributes;
+using IZ.Core.Data;
+using IZ.Core.Data.Attributes;
 
 namespace Veldetro.Core.Skills.Levels {
     /// <summary>

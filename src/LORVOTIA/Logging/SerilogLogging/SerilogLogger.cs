@@ -1,6 +1,5 @@
-using LORVOTIA.Core.Contexts;
-using LORVOTIA.Core.Data.Attributes;
-using LORVOTIA.Core.Observability.Logging;
+using IZ.Core.Contexts;
+using IZ.Core.Observability.Logging;
 using Serilog;
 using Serilog.Core;
 using System;

@@ -1,4 +1,4 @@
-using LORVOTIA.Core.Data.Attributes;
+using IZ.Core.Data.Attributes;
 using Serilog.Core;
 using System.Collections.Generic;
 

@@ -1,8 +1,8 @@
 using Pages.Jams.Components.Volume;
 using System;
 using Bass;
-using LORVOTIA.Core.Contexts;
-using LORVOTIA.Core.Utils;
+using IZ.Core.Contexts;
+using IZ.Core.Utils;
 using JetBrains.Annotations;
 using Lib.Behaviours;
 using Veldetro.Core.Jams.Data;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using LORVOTIA.Core.Contexts;
+using IZ.Core.Contexts;
 using JetBrains.Annotations;
 using Lib.Behaviours;
 using Veldetro.Core.Jams.Data;

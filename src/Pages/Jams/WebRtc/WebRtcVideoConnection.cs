@@ -2,13 +2,13 @@
 using System.Collections.Generic;
 using Bass;
 using Cysharp.Threading.Tasks;
-using LORVOTIA.Core.Contexts;
+using IZ.Core.Contexts;
 using JetBrains.Annotations;
 using Veldetro.Core.Jams.Data;
 using Veldetro.Core.Jams.Packets.Video;
 using LiteNetLib.Utils;
-using LORVOTIA.Core.Data;
-using LORVOTIA.Core.Utils;
+using IZ.Core.Data;
+using IZ.Core.Utils;
 using Veldetro.Core.Jams.Packets;
 using Veldetro.Core.Logging;
 using UnityEngine;

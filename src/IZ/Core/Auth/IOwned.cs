@@ -1,0 +1,6 @@
+namespace IZ.Core.Auth
+{
+    public interface IOwned : IMightBeOwned
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace IZ.Core.Auth
+{
+    /// <summary>
+    /// Who a context acts for.
+    /// </summary>
+    public interface IZIdentity
+    {
+        IZUser IZUser { get; }
+
+        IZSession UserSession { get; }
+    }
+}

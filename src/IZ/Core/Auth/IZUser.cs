@@ -1,0 +1,9 @@
+namespace IZ.Core.Auth
+{
+    public interface IZUser
+    {
+        string Id { get; }
+
+        ZUserRole Role { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace IZ.Core.Contexts
+{
+    public interface IHaveContext
+    {
+        IZContext Context { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace IZ.Core.Contexts
+{
+    /// <summary>
+    /// The settings an app loads at start.
+    /// </summary>
+    public interface IZAppSettings
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using IZ.Core.Contexts;
+
+namespace IZ.Core.Data
+{
+    /// <summary>
+    /// A stored model.
+    /// </summary>
+    public partial class DataObject : ModelId
+    {
+        public DataObject()
+        {
+        }
+
+        public DataObject(IZContext context) : base(context)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace IZ.Core.Data
+{
+    public interface ICreatedAt
+    {
+        DateTime CreatedAt { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IZ.Core.Data
+{
+    public interface IItemizable<T> : IItemizable
+    {
+    }
+}

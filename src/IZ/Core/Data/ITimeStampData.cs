@@ -1,0 +1,6 @@
+namespace IZ.Core.Data
+{
+    public interface ITimeStampData : ICreatedAt, IUpdatedAt
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace IZ.Core.Data
+{
+    public interface IUpdatedAt
+    {
+        DateTime? UpdatedAt { get; set; }
+    }
+}

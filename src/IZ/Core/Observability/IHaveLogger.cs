@@ -1,0 +1,9 @@
+using IZ.Core.Observability.Logging;
+
+namespace IZ.Core.Observability
+{
+    public interface IHaveLogger
+    {
+        IZLogger Log { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IZ.Core.Observability.Logging
+{
+    public interface IEventEnricher
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace IZ.Core.Observability.Logging
+{
+    public enum ZEventLevel
+    {
+        Verbose,
+        Debug,
+        Info,
+        Information = Info,
+        Warning,
+        Error,
+        Fatal,
+    }
+}
