@@ -1,8 +1,12 @@
 namespace Veldetro.Core.Songs.Scores.Signatures
 {
+    /// <summary>
+    /// Unknown is the unset value, which key names and skill levels read as Major.
+    /// </summary>
     public enum SongKeyMode
     {
-        Major = 0,
+        Unknown = 0,
+        Major,
         Minor,
         Ionian,
         Dorian,

@@ -109,7 +109,42 @@ public enum SpanFlag : ulong
     
     UProngUp = 1L << 47,
     
-    UProngDown = 1L << 48
+    UProngDown = 1L << 48,
+
+    Up = 1L << 43,
+    Down = 1L << 49,
+    Start = 1L << 50,
+    Stop = 1L << 51,
+    Begin = 1L << 52,
+    Middle = 1L << 53,
+    End = 1L << 54,
+    Hide = 1L << 55,
+    Line = 1L << 56,
+    Symbol = 1L << 57,
+    Change = 1L << 58,
+    Discontinue = 1L << 59,
+    Bracket = 1L << 60,
+    Dashed = 1L << 61,
+    Below = 1L << 62,
+    Above = AboveStaff,
+
+    // Flags only one kind of span carries share bits with flags of other kinds:
+    // lyrics
+    Humming = ShowTypeNormal,
+    Laughing = ShowNumNormal,
+    // pedals
+    Resume = SlipTrill,
+    Sostenuto = SlipMordent,
+    // words
+    Overline = SlipInvertedMordent,
+    LineThrough = SlipReverse,
+    // endings and jumps
+    AfterJump = ShowNumActual,
+    NumberingContinue = ShowTypeActual,
+    Double = SlurLink,
+    Abbreviated = Cadenza,
+    // tuplet brackets
+    Curved = Lyrics
 }
 
 public static class SpanFlagExtensions

@@ -1,0 +1,7 @@
+namespace Veldetro.Core.Sounds.Notes
+{
+    public interface IActivate
+    {
+        bool IsActive { get; }
+    }
+}

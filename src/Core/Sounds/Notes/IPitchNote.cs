@@ -1,0 +1,7 @@
+namespace Veldetro.Core.Sounds.Notes
+{
+    public interface IPitchNote
+    {
+        NotePitch Pitch { get; }
+    }
+}
