@@ -25,6 +25,7 @@ namespace Cysharp.Threading.Tasks
             {
                 return new UniTask(Poll(done, cancellationToken));
             }
+            int frame = Time.frameCount;
             var source = new TaskCompletionSource();
             var registration = cancellationToken.Register(() => source.TrySetCanceled(cancellationToken));
             PlayerLoopRunner.AddStep(phase, () =>
@@ -32,6 +33,10 @@ namespace Cysharp.Threading.Tasks
                 if (source.Task.IsCompleted)
                 {
                     return false;
+                }
+                if (phase == PlayerLoopPhase.Update && Time.frameCount == frame)
+                {
+                    return true;
                 }
                 try
                 {
