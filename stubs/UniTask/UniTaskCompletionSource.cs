@@ -1,6 +1,4 @@
 // Stand-in for Cysharp.Threading.Tasks.UniTaskCompletionSource<T>: a UniTask<T> completed by hand, awaitable by many.
-using System;
-using System.Threading;
 using System.Threading.Tasks;
 
 namespace Cysharp.Threading.Tasks
@@ -12,9 +10,5 @@ namespace Cysharp.Threading.Tasks
         public UniTask<T> Task => new UniTask<T>(_source.Task);
 
         public bool TrySetResult(T result) => _source.TrySetResult(result);
-
-        public bool TrySetException(Exception exception) => _source.TrySetException(exception);
-
-        public bool TrySetCanceled(CancellationToken cancellationToken = default) => _source.TrySetCanceled(cancellationToken);
     }
 }

@@ -5,15 +5,13 @@ namespace Cysharp.Threading.Tasks
 {
     public static class UniTaskScheduler
     {
-        public static bool PropagateOperationCanceledException { get; set; }
-
         internal static void PublishUnobservedTaskException(Exception exception)
         {
             if (exception is AggregateException aggregate && aggregate.InnerExceptions.Count == 1)
             {
                 exception = aggregate.InnerException;
             }
-            if (exception is OperationCanceledException && !PropagateOperationCanceledException)
+            if (exception is OperationCanceledException)
             {
                 return;
             }

@@ -23,7 +23,9 @@ namespace Zenject
         public DiContainer(DiContainer parentContainer)
         {
             _parent = parentContainer;
-            BindInstance(this);
+            var self = Add(typeof(DiContainer));
+            self.Source = BindingSource.Instance;
+            self.Instance = this;
         }
 
         public FromBinderGeneric<TContract> Bind<TContract>() => new FromBinderGeneric<TContract>(this, Add(typeof(TContract)));
@@ -80,7 +82,7 @@ namespace Zenject
             }
         }
 
-        public void QueueForInject(object injectable)
+        internal void QueueForInject(object injectable)
         {
             lock (_gate)
             {

@@ -7,18 +7,17 @@ namespace Zenject
     public class SceneContext : Context
     {
         private SceneContextRegistry _registry;
-
-        public bool HasInstalled { get; private set; }
+        private bool _installed;
 
         private void Awake() => Run();
 
         public void Run()
         {
-            if (HasInstalled)
+            if (_installed)
             {
                 return;
             }
-            HasInstalled = true;
+            _installed = true;
             var project = ProjectContext.Instance;
             Container = new DiContainer(project.Container);
             Container.BindInstance(this);
