@@ -101,6 +101,28 @@ namespace UnityEngine
             return data;
         }
 
+        public void ReadPixels(Rect source, int destX, int destY)
+        {
+            var from = RenderTexture.active;
+            if (from == null)
+            {
+                throw new InvalidOperationException("ReadPixels needs an active RenderTexture");
+            }
+            var src = from.Target();
+            for (int y = 0; y < (int)source.height; y++)
+            {
+                int sy = (int)source.y + y, dy = destY + y;
+                for (int x = 0; x < (int)source.width; x++)
+                {
+                    int sx = (int)source.x + x, dx = destX + x;
+                    if (sx >= 0 && sy >= 0 && sx < from.width && sy < from.height && dx >= 0 && dy >= 0 && dx < _width && dy < _height)
+                    {
+                        _pixels[dy * _width + dx] = src[sy * from.width + sx];
+                    }
+                }
+            }
+        }
+
         public void Apply()
         {
         }
