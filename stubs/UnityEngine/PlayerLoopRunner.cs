@@ -190,7 +190,17 @@ namespace UnityEngine
         }
 
         /// <summary>Runs the action inside the next frame on the main thread. Any thread.</summary>
-        public static void Post(Action action) => _context.Post(_ => action(), null);
+        public static void Post(Action action)
+        {
+            if (_context == null)
+            {
+                action();
+            }
+            else
+            {
+                _context.Post(_ => action(), null);
+            }
+        }
 
         internal static void Register(MonoBehaviour b)
         {
