@@ -8,6 +8,10 @@ namespace UnityEngine
         private int _width;
         private int _height;
 
+        public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.ARGB32)
+        {
+        }
+
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
         {
             _width = width;
