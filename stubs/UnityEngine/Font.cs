@@ -19,5 +19,9 @@ namespace UnityEngine
         }
 
         internal byte[] Data { get; }
+
+        private FontFile _metrics;
+
+        internal FontFile Metrics => _metrics ??= FontFile.Read(Data);
     }
 }

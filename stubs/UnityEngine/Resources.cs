@@ -61,6 +61,10 @@ namespace UnityEngine
             {
                 return ext == ".ttf" || ext == ".otf" ? new Font(Path.GetFileNameWithoutExtension(file), bytes) : null;
             }
+            if (type == typeof(TMPro.TMP_FontAsset))
+            {
+                return ext == ".ttf" || ext == ".otf" ? TMPro.TMP_FontAsset.CreateFontAsset(new Font(Path.GetFileNameWithoutExtension(file), bytes)) : null;
+            }
             if (type == typeof(Texture2D) || type == typeof(Texture) || (type == typeof(Object) && ext == ".png"))
             {
                 var texture = new Texture2D(2, 2);
