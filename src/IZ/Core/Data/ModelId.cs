@@ -29,6 +29,8 @@ namespace IZ.Core.Data
 
         public virtual string Id { get; set; }
 
+        protected override string UuidId => Id;
+
         /// <summary>
         /// A random alphanumeric id.
         /// </summary>

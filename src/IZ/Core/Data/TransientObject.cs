@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using System.Text.Json.Serialization;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
@@ -11,8 +15,12 @@ namespace IZ.Core.Data
     /// </summary>
     public partial class TransientObject : IDisposable
     {
+        private static readonly ConcurrentDictionary<Type, (string, PropertyInfo)[]> ObservableProperties = new();
+
         private IZLogger _logSource;
         private IZLogger _log;
+        private string _uuid;
+        private Dictionary<string, object> _eventTags;
 
         public TransientObject()
         {
@@ -44,6 +52,28 @@ namespace IZ.Core.Data
             }
         }
 
+        /// <summary>
+        /// The id that tells this object apart in logs and events: <see cref="UuidId"/> when the
+        /// type has one, else one made for this instance.
+        /// </summary>
+        [JsonIgnore, InputIgnore, OutputIgnore]
+        public string Uuid => UuidId ?? (_uuid ??= Guid.NewGuid().ToString("N"));
+
+        protected virtual string UuidId => null;
+
+        /// <summary>
+        /// The values of the <see cref="ObservableAttribute"/> members, under their observable names.
+        /// </summary>
+        [JsonIgnore, InputIgnore, OutputIgnore]
+        public Dictionary<string, object> EventProperties =>
+            ObservableProperties.GetOrAdd(GetType(), FindObservables).ToDictionary(p => p.Item1, p => p.Item2.GetValue(this));
+
+        /// <summary>
+        /// Tags added to the events this object reports.
+        /// </summary>
+        [JsonIgnore, InputIgnore, OutputIgnore]
+        public Dictionary<string, object> EventTags => _eventTags ??= new Dictionary<string, object>();
+
         [JsonIgnore, InputIgnore, OutputIgnore]
         public bool IsDisposed { get; private set; }
 
@@ -51,5 +81,13 @@ namespace IZ.Core.Data
         {
             IsDisposed = true;
         }
+
+        private static (string, PropertyInfo)[] FindObservables(Type type) => type
+            .GetProperties(BindingFlags.Public | BindingFlags.Instance)
+            .Where(p => p.CanRead && p.GetIndexParameters().Length == 0)
+            .Select(p => (p.GetCustomAttribute<ObservableAttribute>()?.Name ?? p.Name, p, p.IsDefined(typeof(ObservableAttribute), true)))
+            .Where(p => p.Item3)
+            .Select(p => (p.Item1, p.Item2))
+            .ToArray();
     }
 }

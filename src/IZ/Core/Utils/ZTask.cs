@@ -4,6 +4,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
+using Cysharp.Threading.Tasks;
 
 namespace IZ.Core.Utils
 {
@@ -77,6 +78,8 @@ namespace IZ.Core.Utils
 
         public static implicit operator Task(ZTask task) => task.AsTask();
 
+        public static implicit operator ZTask(UniTask task) => new(task.AsTask());
+
     }
 
     /// <summary>
@@ -113,6 +116,8 @@ namespace IZ.Core.Utils
         public static implicit operator ZTask<T>(Task<T> task) => new(task);
 
         public static implicit operator Task<T>(ZTask<T> task) => task.AsTask();
+
+        public static implicit operator ZTask<T>(UniTask<T> task) => new(task.AsTask());
 
         public static implicit operator ZTask(ZTask<T> task) => new(task.AsTask());
 
