@@ -2,10 +2,6 @@ using System.ComponentModel.DataAnnotations;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Utils;
-using Veldetro.Core.Red;
-using Veldetro.Core.Red.Data.Instruments;
-using Veldetro.Core.Users.Instruments;
-using Voice = Veldetro.Core.Songs.Voice;
 
 namespace Veldetro.Core.Songs {
   /// <summary>

@@ -5,6 +5,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 using System.Threading.Tasks;
 using IZ.Core.Contexts;
+using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Utils;
 using Veldetro.Core.Files;
@@ -43,7 +44,7 @@ namespace Veldetro.Core.Songs.Scores
 
         [JsonIgnore] public string PlayableHeading => Name;
 
-        [MaxLength(128)] [ApiFormat(Full)] public string ScoreId { get; set; }
+        [MaxLength(128)] [ApiFormat(nameof(MarkFormat.Full))] public string ScoreId { get; set; }
         [JsonIgnore] public Score Score { get; set; }
 
         [MaxLength(64)] public string Name { get; set; }
@@ -59,7 +60,7 @@ namespace Veldetro.Core.Songs.Scores
         public List<Staff> Staves { get; set; } = new List<Staff>();
 
         [ApiDocs("Get the staves of the part")]
-        [ApiFormat(Score)]
+        [ApiFormat(nameof(MarkFormat.Score))]
         public Task<Staff[]> GetStaves() => ResolveArray<Staff>(GetScoreUuid(), nameof(Staves), nameof(ParentUuid));
 
         [NotMapped, InputIgnore, OutputIgnore, JsonIgnore]
@@ -83,28 +84,28 @@ namespace Veldetro.Core.Songs.Scores
         public List<ScoreSegment> Segments { get; set; } = new List<ScoreSegment>();
 
         [ApiDocs("Get the segments of the part")]
-        [ApiFormat(Score)]
+        [ApiFormat(nameof(MarkFormat.Score))]
         public Task<ScoreSegment[]> GetSegments() => ResolveArray<ScoreSegment>(GetScoreUuid(), nameof(Segments), nameof(ParentUuid));
 
-        [MaxLength(255)] [ApiFormat(Full)] public string TrainingPlanId { get; set; }
-        [ApiFormat(Score)] public ScorePartTrainingPlan TrainingPlan { get; set; }
+        [MaxLength(255)] [ApiFormat(nameof(MarkFormat.Full))] public string TrainingPlanId { get; set; }
+        [ApiFormat(nameof(MarkFormat.Score))] public ScorePartTrainingPlan TrainingPlan { get; set; }
 
         [ApiDocs("Get the training plan of the part")]
-        [ApiFormat(Score)]
+        [ApiFormat(nameof(MarkFormat.Score))]
         public Task<ScorePartTrainingPlan> GetTrainingPlan() => ResolveModelId<ScorePartTrainingPlan>(TrainingPlanId);
 
         [MaxLength(255)] public string CoverImageFileId { get; set; }
-        [ApiFormat(Score)] public DataFile CoverImageFile { get; set; }
+        [ApiFormat(nameof(MarkFormat.Score))] public DataFile CoverImageFile { get; set; }
 
         [ApiDocs("Get the cover image of the part")]
-        [ApiFormat(Score)]
+        [ApiFormat(nameof(MarkFormat.Score))]
         public Task<DataFile> GetCoverImageFile() => ResolveModelId<DataFile>(CoverImageFileId);
 
-        [MaxLength(255)] [ApiFormat(Full)] public string PageId { get; set; }
-        [ApiFormat(Full)] public WebPageContent Page { get; set; }
+        [MaxLength(255)] [ApiFormat(nameof(MarkFormat.Full))] public string PageId { get; set; }
+        [ApiFormat(nameof(MarkFormat.Full))] public WebPageContent Page { get; set; }
 
         [ApiDocs("Get the web page of the part")]
-        [ApiFormat(Full)]
+        [ApiFormat(nameof(MarkFormat.Full))]
         public Task<WebPageContent> GetPage() => ResolveModelId<WebPageContent>(PageId);
 
         /// <summary>
@@ -156,7 +157,7 @@ namespace Veldetro.Core.Songs.Scores
         public List<ScorePartSpan> Spans { get; set; } = new List<ScorePartSpan>();
 
         [ApiDocs("Get the spans of the part")]
-        [ApiFormat(Score)]
+        [ApiFormat(nameof(MarkFormat.Score))]
         public Task<ScorePartSpan[]> GetSpans() => ResolveArray<ScorePartSpan>(GetScoreUuid(), nameof(Spans), nameof(ParentUuid));
 
         public List<ScorePartChange> Changes { get; set; } = new List<ScorePartChange>();
@@ -169,7 +170,7 @@ namespace Veldetro.Core.Songs.Scores
         }
 
         [ApiDocs("Get the tempo changes of the part")]
-        [ApiFormat(Score)]
+        [ApiFormat(nameof(MarkFormat.Score))]
         public Task<ScoreTempo[]> GetTempos() => Task.FromResult(Tempos.ToArray());
 
         [NotMapped, InputIgnore, OutputIgnore]
@@ -180,7 +181,7 @@ namespace Veldetro.Core.Songs.Scores
         }
 
         [ApiDocs("Get the key changes of the part")]
-        [ApiFormat(Score)]
+        [ApiFormat(nameof(MarkFormat.Score))]
         public Task<ScoreKey[]> GetKeys() => Task.FromResult(Keys.ToArray());
 
         [NotMapped, InputIgnore, OutputIgnore, JsonIgnore]

@@ -13,11 +13,11 @@ namespace Veldetro.Core.Songs.Scores
     {
         public override long Id { get; set; }
 
-        [ApiFormat(Full), MaxLength(16)] public string ScorePartId { get; set; }
+        [ApiFormat(nameof(MarkFormat.Full)), MaxLength(16)] public string ScorePartId { get; set; }
         [JsonIgnore] public ScorePart ScorePart { get; set; }
 
         [ApiDocs("[DB] topmost score ID")]
-        [Column("ScoreId")] [MaxLength(128)] [ApiFormat(Full)] public string ScorePartScoreId { get; set; }
+        [Column("ScoreId")] [MaxLength(128)] [ApiFormat(nameof(MarkFormat.Full))] public string ScorePartScoreId { get; set; }
         [JsonIgnore] public Score ScorePartScore { get; set; }
 
         public override string GetParentUuid() => $"{ScorePartId}-{ScorePartScoreId}";

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 using System.Threading.Tasks;
+using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using Veldetro.Core.Songs.Scores.Changes;
 using Veldetro.Core.Songs.Scores.Signatures;
@@ -22,7 +23,7 @@ namespace Veldetro.Core.Songs.Scores
         public List<Measure> Measures { get; set; } = new List<Measure>();
 
         [ApiDocs("Get the measures of the staff")]
-        [ApiFormat(Score)]
+        [ApiFormat(nameof(MarkFormat.Score))]
         public Task<Measure[]> GetMeasures() => ResolveArray<Measure>(GetScoreUuid(), nameof(Measures), nameof(ParentUuid));
 
         [OutputIgnore, InputIgnore, JsonIgnore]

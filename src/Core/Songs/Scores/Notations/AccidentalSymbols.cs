@@ -1,6 +1,9 @@
 namespace Veldetro.Core.Songs.Scores.Notations;
 
+using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
 using IZ.Core.Utils;
 using Signatures;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text.Json.Serialization;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Parsing;
 using IZ.Core.Utils;
 using Veldetro.Core.Skills.Chords;
 using Veldetro.Core.Skills.Levels;
