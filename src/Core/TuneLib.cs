@@ -1,9 +1,7 @@
 using IZ.Core.Assets;
 using IZ.Core.Data.Seeds;
-using Veldetro.Core.Coins.Seed;
 using Veldetro.Core.Files;
 using Veldetro.Core.Lessons.Seed;
-using Veldetro.Core.Skills.Seed;
 using Veldetro.Core.Songs.Seeds;
 using Veldetro.Core.Songs.SongCredits;
 using Veldetro.Core.Synths;

@@ -9,7 +9,6 @@ using IZ.Core.Data.Attributes;
 using IZ.Core.Game;
 using IZ.Core.Navigation;
 using IZ.Core.Observability.Analytics;
-using IZ.Core.Utils.ReCaptcha;
 using JetBrains.Annotations;
 using Veldetro.Core.Analytics;
 using Veldetro.Core.Analytics.Events;

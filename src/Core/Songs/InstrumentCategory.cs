@@ -1,8 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using Veldetro.Core.Red;
-using Veldetro.Core.Users.Instruments;
 
 namespace Veldetro.Core.Songs {
   /// <summary>

@@ -2,9 +2,6 @@ using System.ComponentModel.DataAnnotations;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Utils;
-using Veldetro.Core.Red;
-using Veldetro.Core.Red.Data;
-using Veldetro.Core.Songs.Data;
 
 namespace Veldetro.Core.Songs {
   /// <summary>

@@ -1,8 +1,6 @@
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Utils;
-using IZ.Core.Web.Auth;
-using IZ.Core.Web.Data;
 
 namespace Veldetro.Core.Songs {
   /// <summary>

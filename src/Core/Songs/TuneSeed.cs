@@ -5,7 +5,6 @@ using Veldetro.Core.Songs.Sources;
 using IZ.Core.Api;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
-using IZ.Core.Scribe;
 
 namespace Veldetro.Core.Songs {
     public class TuneSeed : TransientObject {

@@ -1,7 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using Veldetro.Core.Red;
 
 namespace Veldetro.Core.Skills.Levels {
   /// <summary>

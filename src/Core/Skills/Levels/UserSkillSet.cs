@@ -8,7 +8,6 @@ using IZ.Core.Data.Attributes;
 using Veldetro.Core.Grading.PracticePlanning;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores.Signatures;
-using Veldetro.Core.Songs.Songs;
 
 namespace Veldetro.Core.Skills.Levels
 {

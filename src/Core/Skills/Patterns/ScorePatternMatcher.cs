@@ -11,7 +11,6 @@ using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Segmentation;
 using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Time;
-using TuneLib;
 
 namespace Veldetro.Core.Skills.Patterns;
 

@@ -14,7 +14,6 @@ using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Sounds;
 using Veldetro.Core.Time;
-using TuneLib;
 
 namespace Veldetro.Core.Skills.Patterns;
 

@@ -1,5 +1,3 @@
-using IZ.Core.Constants;
-using Veldetro.Core.Naming;
 using Veldetro.Core.Songs.Scores;
 using IZ.Core.Utils;
 

@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Music.Patterns;
-using IZ.Core.Time;
 using Veldetro.Core.Sounds.Notes;
 using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Time;

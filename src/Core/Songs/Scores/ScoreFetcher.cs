@@ -1,7 +1,6 @@
 using System.Linq.Expressions;
 using IZ.Core.Api;
 using IZ.Core.Data;
-using IZ.Core.Data.ObjectSpaces;
 using Veldetro.Core.Grading.Graded;
 using Veldetro.Core.Grading.PracticePlanning;
 using Veldetro.Core.Lessons;

@@ -1,10 +1,8 @@
 #define FIX_FORMAT
 using System.ComponentModel.DataAnnotations;
-using IZ.Common;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Data.ObjectSpaces;
 using BrewedInk.Algorithms;
 using MusicTheory.Pitches.Degrees;
 using Veldetro.Core.Lessons;
@@ -18,7 +16,6 @@ using Veldetro.Core.Sounds;
 using Veldetro.Core.Time;
 using Veldetro.Core.Xml.MusicXml;
 using IZ.Core.Observability.Logging;
-using Veldetro.Core.Sounds.Vocals;
 
 namespace Veldetro.Core.Songs.Scores;
 

@@ -3,7 +3,6 @@ using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Seeds;
 using IZ.Core.Json;
-using IZ.Core.Logging;
 using IZ.Core.Utils;
 using Cysharp.Threading.Tasks;
 using System;

@@ -8,15 +8,12 @@ using Veldetro.Core.Skills.Scales;
 using Veldetro.Core.Skills.Techniques;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Notations;
-using Veldetro.Core.Songs.Scores.Parsers.Clefs;
 using Veldetro.Core.Songs.Scores.Playables;
 using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Songs.Seeds.Stubs;
 using Veldetro.Core.Songs.Seeds.Stubs.Chunkers;
-using Veldetro.Core.Sounds.Chords;
 using Veldetro.Core.Sounds.Intervals;
 using Veldetro.Core.Sounds.Notes;
-using static Veldetro.Core.Songs.Scores.Notations.MeasureBarStyle;
 
 namespace Veldetro.Core.Songs.Seeds.Exercises;
 

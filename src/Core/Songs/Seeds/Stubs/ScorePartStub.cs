@@ -9,7 +9,6 @@ using Veldetro.Core.Grading.Training.Trainers;
 using Veldetro.Core.Skills.Levels;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Signatures;
-using Veldetro.Core.Sounds.Voices;
 
 namespace Veldetro.Core.Songs.Seeds.Stubs
 {

@@ -6,7 +6,6 @@ using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Notations;
 using Veldetro.Core.Songs.Scores.Segmentation;
 using Veldetro.Core.Songs.Scores.Signatures;
-using Veldetro.Core.Songs.Scores.Tempos;
 
 namespace Veldetro.Core.Songs.Seeds.Stubs {
   /// <summary>
