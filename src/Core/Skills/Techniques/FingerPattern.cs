@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Veldetro.Core.Xml.MusicXml;
 using Veldetro.Core.Skills.Scales;
 
 namespace Veldetro.Core.Skills.Techniques;

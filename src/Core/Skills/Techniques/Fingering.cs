@@ -1,4 +1,3 @@
-using Veldetro.Core.Xml.MusicXml;
 
 namespace Veldetro.Core.Skills.Techniques;
 //

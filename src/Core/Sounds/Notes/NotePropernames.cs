@@ -127,7 +127,7 @@ namespace Veldetro.Core.Sounds.Notes
         }
 
         public static AccidentalSymbol ToAccidental(this NoteProperName name) =>
-            ToAccidentalValue(name).FromSemitones();
+            AccidentalSymbols.FromSemitones(ToAccidentalValue(name));
         public static string ToAccidentalUnicode(this NoteProperName name) => ToAccidental(name).ToUnicode();
 
         public static string ToNoteString(this NoteProperName name)
