@@ -148,7 +148,7 @@ namespace Veldetro.Core.Skills.Scales
                 idx = Notes.FindIndex(n => n == scaleNote);
             }
 
-            return new Tuple<ScaleDegree, AccidentalSymbol>(idx.FromWholeSteps(), accidentalSymbol);
+            return new Tuple<ScaleDegree, AccidentalSymbol>(ScaleDegrees.FromWholeSteps(idx), accidentalSymbol);
         }
 
         public string GetNoteDegreeName(NoteName name, bool romanNumerals = false)
@@ -161,7 +161,7 @@ namespace Veldetro.Core.Skills.Scales
 
         public NoteProperName GetNoteDegreeName(int degree)
         {
-            return Notes[ScaleDegrees.ToDegreeNumber(degree.FromWholeSteps())];
+            return Notes[ScaleDegrees.ToDegreeNumber(ScaleDegrees.FromWholeSteps(degree))];
         }
 
         public short GetNoteOctaveOffset(NoteProperName note, short off = 0)

@@ -90,8 +90,8 @@ namespace Veldetro.Core.Skills.Scales
             var (rightRoot, rightFirst7, rightLast) = ToFingerPatternParams(lHAsc);
 
             // The constructor takes the left pattern before the right.
-            return new ScaleFingering(scale, new FingerPattern(scale, leftRoot, first7: leftFirst7.ToList(), lastFinger: leftLast),
-                new FingerPattern(scale, rightRoot, first7: rightFirst7.ToList(), lastFinger: rightLast));
+            return new ScaleFingering(scale, new FingerPattern(scale, leftRoot, pattern: leftFirst7.ToList(), finish: leftLast),
+                new FingerPattern(scale, rightRoot, pattern: rightFirst7.ToList(), finish: rightLast));
         }
 
         /// <summary>
