@@ -352,8 +352,8 @@ namespace Veldetro.Core.Skills.Scales
             else
                 throw new ArgumentException($"No fingering for mode {scale.Mode}");
 
-            return new ScaleFingering(scale, new FingerPattern(scale, leftRoot, first7: first7L, lastFinger: lastFingerL),
-                new FingerPattern(scale, rightRoot, first7: first7R, lastFinger: lastFingerR));
+            return new ScaleFingering(scale, new FingerPattern(scale, leftRoot, pattern: first7L, finish: lastFingerL),
+                new FingerPattern(scale, rightRoot, pattern: first7R, finish: lastFingerR));
         }
 
         /// <summary>
