@@ -1,0 +1,9 @@
+namespace Veldetro.Core.Sounds.Backing
+{
+    public enum BackingRole
+    {
+        Keys,
+        Bass,
+        Drums
+    }
+}
