@@ -50,5 +50,7 @@ namespace Veldetro.Core.Skills.Levels {
     /// Counts the levels 0 through 8; it is not a real level.
     /// </summary>
     NumLevels = 9,
+
+    Infinity = NumLevels,
   }
 }

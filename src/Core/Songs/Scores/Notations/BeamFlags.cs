@@ -1,5 +1,8 @@
 namespace Veldetro.Core.Songs.Scores.Notations;
 
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Observability;

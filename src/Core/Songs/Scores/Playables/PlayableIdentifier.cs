@@ -1,3 +1,5 @@
+using System;
+
 namespace Veldetro.Core.Songs.Scores.Playables;
 
 public class PlayableIdentifier
