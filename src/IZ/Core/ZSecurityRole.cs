@@ -1,12 +1,13 @@
+using IZ.Core.Auth;
+
 namespace IZ.Core
 {
     /// <summary>
-    /// Staff powers, from none up.
+    /// The user roles that carry staff powers.
     /// </summary>
-    public enum ZSecurityRole
+    public static class ZSecurityRole
     {
-        None,
-        Moderator,
-        Admin,
+        public const ZUserRole Moderator = ZUserRole.Moderator;
+        public const ZUserRole Admin = ZUserRole.Admin;
     }
 }

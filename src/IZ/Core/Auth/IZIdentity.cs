@@ -1,3 +1,5 @@
+using System.Security.Claims;
+
 namespace IZ.Core.Auth
 {
     /// <summary>
@@ -8,5 +10,9 @@ namespace IZ.Core.Auth
         IZUser IZUser { get; }
 
         IZSession UserSession { get; }
+
+        string SessionId { get; }
+
+        ClaimsPrincipal Principal { get; }
     }
 }

@@ -1,4 +1,5 @@
 using IZ.Core.Data;
+using IZ.Core.Observability.Analytics;
 using IZ.Core.Utils;
 
 namespace IZ.Core.Auth
@@ -27,6 +28,8 @@ namespace IZ.Core.Auth
         public DeviceType DeviceType { get; set; }
 
         public uint LaunchNumber { get; set; }
+
+        public AnalyticsTrafficStatus AnalyticsTrafficStatus { get; set; }
 
         public int ProcessorCount { get; set; }
 

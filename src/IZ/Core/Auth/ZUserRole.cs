@@ -11,6 +11,7 @@ namespace IZ.Core.Auth
         Guest,
         User,
         Subscriber,
+        Moderator,
         Admin,
     }
 }

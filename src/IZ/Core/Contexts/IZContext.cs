@@ -4,7 +4,6 @@ using System.Threading;
 using IZ.Core.Auth;
 using IZ.Core.Data;
 using IZ.Core.Json;
-using IZ.Core.Observability;
 using IZ.Core.Observability.Logging;
 using IZ.Core.Utils;
 
@@ -19,6 +18,11 @@ namespace IZ.Core.Contexts
         ZApp App { get; }
 
         IZIdentity CurrentIdentity { get; }
+
+        /// <summary>
+        /// The signed-in user, if any.
+        /// </summary>
+        IZUser Me => CurrentIdentity?.IZUser;
 
         IZRootContext Root { get; }
 
@@ -37,8 +41,5 @@ namespace IZ.Core.Contexts
             GetService<T>() ?? throw new InvalidOperationException($"No service of type {typeof(T).Name} is registered");
 
         T DeserializeObject<T>(string json) => ZJson.DeserializeObject<T>(this, json);
-
-        void IncrementMetric(string name, int value = 1, Dictionary<string, object> tags = null) =>
-            ZMetrics.IncrementMetric(this, name, value, tags);
     }
 }

@@ -56,7 +56,7 @@ namespace IZ.Core.Contexts
 
         public static bool IsLoggedIn(IZContext context) => CurrentUserId(context) != null;
 
-        public static string CurrentUserId(IZContext context) => context?.CurrentIdentity?.IZUser?.Id;
+        public static string CurrentUserId(this IZContext context) => context?.CurrentIdentity?.IZUser?.Id;
 
         /// <summary>
         /// The id the caller may act for: its own when none is given, the given one when it is the

@@ -18,11 +18,7 @@ namespace IZ.Core.Data
         {
         }
 
-        public ModelId(IZContext context) : base(context)
-        {
-        }
-
-        public ModelId(string id, IZContext context) : base(context)
+        public ModelId(IZContext context, string id = null) : base(context)
         {
             Id = id;
         }

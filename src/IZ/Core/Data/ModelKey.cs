@@ -10,6 +10,7 @@ namespace IZ.Core.Data
     public partial class ModelKey<T> : TransientObject
     {
         public const string Full = ApiFormat.Full;
+        public const string Score = "Score";
 
         private readonly string _uuid;
 

@@ -27,7 +27,7 @@ namespace IZ.Core.Observability
         public const string VerbCreate = "create";
         public const string VerbOpen = "open";
 
-        public static void IncrementMetric(object source, string name, int value = 1, Dictionary<string, object> tags = null)
+        public static void IncrementMetric(this object source, string name, int value = 1, Dictionary<string, object> tags = null)
         {
             var context = ContextOf(source);
             var metrics = Metrics(context);
@@ -35,7 +35,7 @@ namespace IZ.Core.Observability
             else ZContexts.Verbose(context?.Log ?? ZEnv.Log, "[METRIC] {name} +{value} {@tags}", name, value, tags);
         }
 
-        public static void HistogramMetric(object source, string name, double value, Dictionary<string, object> tags = null)
+        public static void HistogramMetric(this object source, string name, double value, Dictionary<string, object> tags = null)
         {
             var context = ContextOf(source);
             var metrics = Metrics(context);
@@ -43,7 +43,7 @@ namespace IZ.Core.Observability
             else ZContexts.Verbose(context?.Log ?? ZEnv.Log, "[METRIC] {name} ~{value} {@tags}", name, value, tags);
         }
 
-        public static void GaugeMetric(object source, string name, double value, Dictionary<string, object> tags = null)
+        public static void GaugeMetric(this object source, string name, double value, Dictionary<string, object> tags = null)
         {
             var context = ContextOf(source);
             var metrics = Metrics(context);

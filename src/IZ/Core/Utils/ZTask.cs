@@ -113,6 +113,8 @@ namespace IZ.Core.Utils
 
         public static ZTask<T> FromResult(T result) => new(Task.FromResult(result));
 
+        public static ZTask<T> FromException(Exception e) => new(Task.FromException<T>(e));
+
         public static implicit operator ZTask<T>(Task<T> task) => new(task);
 
         public static implicit operator Task<T>(ZTask<T> task) => task.AsTask();

@@ -1,7 +1,14 @@
 namespace IZ.Core.Utils.Drawing
 {
-    public struct ZPoint
+    /// <summary>
+    /// A point that can be moved in place.
+    /// </summary>
+    public class ZPoint
     {
+        public ZPoint()
+        {
+        }
+
         public ZPoint(float x, float y)
         {
             X = x;

@@ -1,19 +1,22 @@
+using System;
+
 namespace IZ.Core.Utils.Drawing
 {
     /// <summary>
-    /// A rectangle whose position and size can be changed in place.
+    /// A rectangle whose position and size can be changed in place. Y grows upwards, so the top is
+    /// the larger Y.
     /// </summary>
     public class ZRect
     {
-        public ZPoint Position;
-
-        public ZSize Size;
-
         public ZRect(float x, float y, float width, float height)
         {
             Position = new ZPoint(x, y);
             Size = new ZSize(width, height);
         }
+
+        public ZPoint Position { get; set; }
+
+        public ZSize Size { get; set; }
 
         public float X
         {
@@ -39,7 +42,11 @@ namespace IZ.Core.Utils.Drawing
             set => Size.Height = value;
         }
 
-        public float MinY => Height < 0 ? Y + Height : Y;
+        public float MinY => Math.Min(Y, Y + Height);
+
+        public float Top => Math.Max(Y, Y + Height);
+
+        public float Right => Math.Max(X, X + Width);
 
         public override string ToString() => $"[{X}, {Y}, {Width}x{Height}]";
     }

@@ -1,6 +1,11 @@
+using System;
+
 namespace IZ.Core.Utils.Drawing
 {
-    public struct ZSize
+    /// <summary>
+    /// A size that can be changed in place.
+    /// </summary>
+    public class ZSize
     {
         public ZSize(float width, float height)
         {
@@ -13,6 +18,8 @@ namespace IZ.Core.Utils.Drawing
         public float Height { get; set; }
 
         public ZSize WithScale(float scale) => new(Width * scale, Height * scale);
+
+        public ZSize Rounded() => new(MathF.Round(Width), MathF.Round(Height));
 
         public override string ToString() => $"{Width}x{Height}";
     }
