@@ -1,6 +1,8 @@
 using System;
 using System.Security.Cryptography;
+using System.Text.Json.Serialization;
 using IZ.Core.Contexts;
+using IZ.Core.Data.Attributes;
 
 namespace IZ.Core.Data
 {
@@ -8,7 +10,7 @@ namespace IZ.Core.Data
     /// A model identified by a string id. Child ids are the parent id and the child's key joined by
     /// a separator.
     /// </summary>
-    public partial class ModelId : TransientObject
+    public partial class ModelId : TransientObject, IItemizable
     {
         public const string ChildSeparator = ".";
 
@@ -24,6 +26,18 @@ namespace IZ.Core.Data
         }
 
         public virtual string Id { get; set; }
+
+        /// <summary>
+        /// The id as the key the model is stored and cached under.
+        /// </summary>
+        [JsonIgnore, InputIgnore, OutputIgnore]
+        public virtual string KeyId => Id;
+
+        /// <summary>
+        /// The id as an item of a list.
+        /// </summary>
+        [JsonIgnore, InputIgnore, OutputIgnore]
+        public virtual string ItemId => Id;
 
         protected override string UuidId => Id;
 

@@ -82,6 +82,31 @@ namespace IZ.Core.Data
             IsDisposed = true;
         }
 
+        /// <summary>
+        /// Called once the object has been read from JSON in a context.
+        /// </summary>
+        public virtual void OnDeserialized(IZContext context)
+        {
+            Context ??= context;
+        }
+
+        /// <summary>
+        /// A new child with the given key, in this object's context and pointing back at this
+        /// object through its member of this type. It is not added to this object's children.
+        /// </summary>
+        public virtual TData CreateChildModelId<TData, TChildKey>(TChildKey id) where TData : TransientObject, new()
+        {
+            var child = new TData { Context = Context };
+            if (child is ModelKey<TChildKey> keyed) keyed.Id = id;
+            else if (child is ModelId model) model.Id = id?.ToString();
+            var link = typeof(TData).GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                .Where(p => p.CanWrite && p.GetIndexParameters().Length == 0 && p.PropertyType != typeof(object) && p.PropertyType.IsInstanceOfType(this))
+                .OrderByDescending(p => p.PropertyType == GetType())
+                .FirstOrDefault();
+            link?.SetValue(child, this);
+            return child;
+        }
+
         private static (string, PropertyInfo)[] FindObservables(Type type) => type
             .GetProperties(BindingFlags.Public | BindingFlags.Instance)
             .Where(p => p.CanRead && p.GetIndexParameters().Length == 0)

@@ -8,7 +8,7 @@ namespace IZ.Core.Data.Attributes
     [AttributeUsage(AttributeTargets.All, Inherited = true)]
     public class ApiDocsAttribute : Attribute
     {
-        public ApiDocsAttribute(string docs)
+        public ApiDocsAttribute(string docs = null)
         {
             Docs = docs;
         }
