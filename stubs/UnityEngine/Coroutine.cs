@@ -10,6 +10,7 @@ namespace UnityEngine
         private readonly MonoBehaviour _owner;
         private readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
         private object _waitingOn;
+        private int _waitingSince;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
@@ -34,6 +35,10 @@ namespace UnityEngine
 
         internal bool Ready()
         {
+            if (_waitingOn == null && Time.frameCount <= _waitingSince)
+            {
+                return false;
+            }
             switch (_waitingOn)
             {
                 case WaitForSeconds w:
@@ -90,6 +95,7 @@ namespace UnityEngine
                     r.Until = Time.realtimeSinceStartupAsDouble + r.Seconds;
                 }
                 _waitingOn = current;
+                _waitingSince = Time.frameCount;
                 PlayerLoopRunner.Schedule(this, current is WaitForEndOfFrame);
                 return;
             }

@@ -140,7 +140,13 @@ namespace UnityEngine
             {
                 foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (m.Name == key.Item2 && !m.IsGenericMethodDefinition && m.GetParameters().Length <= 1)
+                    if (m.Name != key.Item2 || m.IsGenericMethodDefinition)
+                    {
+                        continue;
+                    }
+                    var parameters = m.GetParameters();
+                    bool takesFlag = key.Item2 == "OnApplicationFocus" || key.Item2 == "OnApplicationPause";
+                    if (takesFlag ? parameters.Length == 1 && parameters[0].ParameterType == typeof(bool) : parameters.Length == 0)
                     {
                         return m;
                     }

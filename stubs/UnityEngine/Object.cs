@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        private static readonly List<Object> Live = new List<Object>();
+        private static readonly HashSet<Object> Live = new HashSet<Object>(ReferenceEqualityComparer.Instance);
         private static int _nextId;
 
         private readonly int _instanceId;
@@ -118,7 +118,7 @@ namespace UnityEngine
         {
             lock (Live)
             {
-                return Live.OfType<T>().Where(o => !o.IsDestroyed).ToArray();
+                return Live.OfType<T>().Where(o => !o.IsDestroyed).OrderBy(o => o._instanceId).ToArray();
             }
         }
 

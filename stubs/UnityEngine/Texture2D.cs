@@ -19,6 +19,10 @@ namespace UnityEngine
             Resize(width, height);
         }
 
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain, bool linear) : this(width, height, textureFormat, mipChain)
+        {
+        }
+
         public TextureFormat format { get; private set; }
 
         public override int width
@@ -131,7 +135,9 @@ namespace UnityEngine
         {
         }
 
-        public bool LoadImage(byte[] data)
+        public bool LoadImage(byte[] data) => LoadImage(data, false);
+
+        public bool LoadImage(byte[] data, bool markNonReadable)
         {
             if (!PngCodec.TryDecode(data, out int w, out int h, out var rgbaTopDown))
             {
