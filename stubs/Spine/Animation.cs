@@ -1,0 +1,67 @@
+// Stand-in for Spine.Animation: named timelines applied to a skeleton at a time.
+namespace Spine
+{
+    public enum MixBlend
+    {
+        Setup,
+        First,
+        Replace,
+        Add
+    }
+
+    public enum MixDirection
+    {
+        In,
+        Out
+    }
+
+    public class Event
+    {
+        public Event(float time, string name)
+        {
+            Time = time;
+            Name = name;
+        }
+
+        public float Time { get; }
+
+        public string Name { get; }
+    }
+
+    public interface Timeline
+    {
+        void Apply(Skeleton skeleton, float lastTime, float time, ExposedList<Event> events, float alpha, MixBlend blend, MixDirection direction);
+    }
+
+    public class Animation
+    {
+        public Animation(string name, ExposedList<Timeline> timelines, float duration)
+        {
+            Name = name;
+            Timelines = timelines;
+            Duration = duration;
+        }
+
+        public string Name { get; }
+
+        public ExposedList<Timeline> Timelines { get; }
+
+        public float Duration { get; set; }
+
+        public void Apply(Skeleton skeleton, float lastTime, float time, bool loop, ExposedList<Event> events, float alpha, MixBlend blend, MixDirection direction)
+        {
+            if (loop && Duration > 0)
+            {
+                time %= Duration;
+                if (lastTime > 0)
+                {
+                    lastTime %= Duration;
+                }
+            }
+            foreach (var timeline in Timelines)
+            {
+                timeline.Apply(skeleton, lastTime, time, events, alpha, blend, direction);
+            }
+        }
+    }
+}
