@@ -92,12 +92,12 @@ namespace UnityEngine
 
         private static void CopyFields(object from, object to, Dictionary<Object, Object> map, bool serializedOnly)
         {
-            for (var type = from.GetType(); type != null && type != typeof(Component) && type != typeof(Object); type = type.BaseType)
+            for (var type = from.GetType(); type != null && type != typeof(Component) && type != typeof(Object) && type != typeof(object); type = type.BaseType)
             {
                 bool engineType = type.Assembly == typeof(Cloner).Assembly;
                 foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (EngineState.Contains(field.Name) || field.IsNotSerialized)
+                    if (EngineState.Contains(field.Name) || field.IsNotSerialized || typeof(Delegate).IsAssignableFrom(field.FieldType))
                     {
                         continue;
                     }
@@ -105,22 +105,38 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    field.SetValue(to, Remap(field.GetValue(from), map));
+                    var value = field.GetValue(from);
+                    if (value != null && !IsCopied(value.GetType()))
+                    {
+                        continue;
+                    }
+                    field.SetValue(to, Remap(value, map));
                 }
             }
         }
+
+        private static bool IsCopied(Type type) =>
+            !typeof(Events.UnityEventBase).IsAssignableFrom(type) && (type.IsValueType || type == typeof(string) || typeof(Object).IsAssignableFrom(type) || type.IsArray || type == typeof(Gradient)
+            || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) || type.IsDefined(typeof(SerializableAttribute), false));
 
         private static object Remap(object value, Dictionary<Object, Object> map)
         {
             switch (value)
             {
+                case null:
+                    return null;
                 case Object obj:
                     return map.TryGetValue(obj, out var mapped) ? mapped : obj;
-                case Array array when !array.GetType().GetElementType().IsValueType:
+                case Gradient gradient:
+                    return gradient.Copy();
+                case Array array:
                     var arrayCopy = (Array)array.Clone();
-                    for (int i = 0; i < arrayCopy.Length; i++)
+                    if (!array.GetType().GetElementType().IsValueType)
                     {
-                        arrayCopy.SetValue(Remap(arrayCopy.GetValue(i), map), i);
+                        for (int i = 0; i < arrayCopy.Length; i++)
+                        {
+                            arrayCopy.SetValue(Remap(arrayCopy.GetValue(i), map), i);
+                        }
                     }
                     return arrayCopy;
                 case IList list when value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>):
@@ -130,6 +146,10 @@ namespace UnityEngine
                         listCopy.Add(Remap(item, map));
                     }
                     return listCopy;
+                case var serializable when !value.GetType().IsValueType && value.GetType() != typeof(string) && value.GetType().GetConstructor(Type.EmptyTypes) != null:
+                    var copy = Activator.CreateInstance(serializable.GetType());
+                    CopyFields(serializable, copy, map, true);
+                    return copy;
                 default:
                     return value;
             }
