@@ -1,0 +1,324 @@
+// Stands in for Unity UI Toolkit's ListView: one element per item of itemsSource made by makeItem (or itemTemplate) and bound by bindItem, inside a ScrollView, with single/multiple selection.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine.UIElements
+{
+    public enum SelectionType
+    {
+        None,
+        Single,
+        Multiple
+    }
+
+    public enum CollectionVirtualizationMethod
+    {
+        FixedHeight,
+        DynamicHeight
+    }
+
+    public enum AlternatingRowBackground
+    {
+        None,
+        ContentOnly,
+        All
+    }
+
+    public class ListView : BindableElement
+    {
+        public static readonly string ussClassName = "unity-list-view";
+        public static readonly string itemUssClassName = ussClassName + "__item";
+        public static readonly string itemSelectedVariantUssClassName = "unity-collection-view__item--selected";
+
+        private readonly List<VisualElement> _items = new();
+        private VisualElement _noneElement;
+        private readonly List<int> _selected = new();
+        private IList _itemsSource;
+        private Func<VisualElement> _makeItem;
+        private Action<VisualElement, int> _bindItem;
+        private VisualTreeAsset _itemTemplate;
+        private float _fixedItemHeight = 22;
+        private CollectionVirtualizationMethod _virtualizationMethod;
+        private SelectionType _selectionType = SelectionType.Single;
+
+        public ListView()
+        {
+            AddToClassList(ussClassName);
+            focusable = true;
+            scrollView = new ScrollView { name = "unity-list-view__scroll-view" };
+            scrollView.style.flexGrow = 1;
+            hierarchy.Add(scrollView);
+            RegisterCallback<PointerDownEvent>(OnPointerDown);
+            RegisterCallback<NavigationMoveEvent>(OnNavigationMove);
+            RegisterCallback<NavigationSubmitEvent>(_ =>
+            {
+                if (_selected.Count > 0)
+                    itemsChosen?.Invoke(selectedItems);
+            });
+        }
+
+        public ListView(IList itemsSource, float itemHeight = -1, Func<VisualElement> makeItem = null, Action<VisualElement, int> bindItem = null) : this()
+        {
+            if (itemHeight > 0)
+                _fixedItemHeight = itemHeight;
+            _makeItem = makeItem;
+            _bindItem = bindItem;
+            this.itemsSource = itemsSource;
+        }
+
+        public ScrollView scrollView { get; }
+
+        public event Action<IEnumerable<int>> selectedIndicesChanged;
+        public event Action<IEnumerable<object>> selectionChanged;
+        public event Action<IEnumerable<object>> itemsChosen;
+
+        public Func<VisualElement> makeNoneElement { get; set; }
+        public Action<VisualElement, int> unbindItem { get; set; }
+        public Action<VisualElement> destroyItem { get; set; }
+        public bool showBorder { get; set; }
+        public bool reorderable { get; set; }
+        public bool horizontalScrollingEnabled { get; set; }
+        public AlternatingRowBackground showAlternatingRowBackgrounds { get; set; }
+
+        public IList itemsSource
+        {
+            get => _itemsSource;
+            set
+            {
+                _itemsSource = value;
+                _selected.RemoveAll(i => value == null || i >= value.Count);
+                Rebuild();
+            }
+        }
+
+        public Func<VisualElement> makeItem
+        {
+            get => _makeItem;
+            set
+            {
+                _makeItem = value;
+                Rebuild();
+            }
+        }
+
+        public Action<VisualElement, int> bindItem
+        {
+            get => _bindItem;
+            set
+            {
+                _bindItem = value;
+                RefreshItems();
+            }
+        }
+
+        public VisualTreeAsset itemTemplate
+        {
+            get => _itemTemplate;
+            set
+            {
+                _itemTemplate = value;
+                Rebuild();
+            }
+        }
+
+        public float fixedItemHeight
+        {
+            get => _fixedItemHeight;
+            set
+            {
+                _fixedItemHeight = value;
+                ApplyItemHeights();
+            }
+        }
+
+        public CollectionVirtualizationMethod virtualizationMethod
+        {
+            get => _virtualizationMethod;
+            set
+            {
+                _virtualizationMethod = value;
+                ApplyItemHeights();
+            }
+        }
+
+        public SelectionType selectionType
+        {
+            get => _selectionType;
+            set
+            {
+                _selectionType = value;
+                if (value == SelectionType.None)
+                    ClearSelection();
+                else if (value == SelectionType.Single && _selected.Count > 1)
+                    SetSelection(_selected[0]);
+            }
+        }
+
+        public int selectedIndex
+        {
+            get => _selected.Count == 0 ? -1 : _selected[0];
+            set => SetSelection(value);
+        }
+
+        public IEnumerable<int> selectedIndices => _selected.ToArray();
+        public object selectedItem => selectedIndex >= 0 && _itemsSource != null && selectedIndex < _itemsSource.Count ? _itemsSource[selectedIndex] : null;
+        public IEnumerable<object> selectedItems => _selected.Where(i => _itemsSource != null && i < _itemsSource.Count).Select(i => _itemsSource[i]).ToArray();
+
+        public void SetSelection(int index) => SetSelection(index < 0 ? Array.Empty<int>() : new[] { index });
+
+        public void SetSelection(IEnumerable<int> indices) => SetSelectionInternal(indices, true);
+
+        public void SetSelectionWithoutNotify(IEnumerable<int> indices) => SetSelectionInternal(indices, false);
+
+        public void AddToSelection(int index) => SetSelection(_selected.Append(index).ToArray());
+
+        public void RemoveFromSelection(int index) => SetSelection(_selected.Where(i => i != index).ToArray());
+
+        public void ClearSelection() => SetSelectionInternal(Array.Empty<int>(), true);
+
+        private void SetSelectionInternal(IEnumerable<int> indices, bool notify)
+        {
+            int count = _itemsSource?.Count ?? 0;
+            List<int> next = (indices ?? Array.Empty<int>()).Where(i => i >= 0 && i < count).Distinct().ToList();
+            if (_selectionType == SelectionType.None)
+                next.Clear();
+            else if (_selectionType == SelectionType.Single && next.Count > 1)
+                next = new List<int> { next[next.Count - 1] };
+            if (next.SequenceEqual(_selected))
+                return;
+            _selected.Clear();
+            _selected.AddRange(next);
+            for (int i = 0; i < _items.Count; i++)
+                _items[i].EnableInClassList(itemSelectedVariantUssClassName, _selected.Contains(i));
+            if (!notify)
+                return;
+            selectedIndicesChanged?.Invoke(selectedIndices);
+            selectionChanged?.Invoke(selectedItems);
+        }
+
+        public void Rebuild()
+        {
+            foreach (VisualElement item in _items)
+            {
+                Unbind(item);
+                item.RemoveFromHierarchy();
+                destroyItem?.Invoke(item);
+            }
+            _items.Clear();
+            _noneElement?.RemoveFromHierarchy();
+            _noneElement = null;
+            if ((_itemsSource == null || _itemsSource.Count == 0) && makeNoneElement != null)
+            {
+                _noneElement = makeNoneElement();
+                if (_noneElement != null)
+                    scrollView.Add(_noneElement);
+            }
+            Func<VisualElement> make = MakeItem;
+            if (_itemsSource == null || make == null)
+                return;
+            for (int i = 0; i < _itemsSource.Count; i++)
+            {
+                VisualElement item = make();
+                if (item == null)
+                    continue;
+                item.AddToClassList(itemUssClassName);
+                item.EnableInClassList(itemSelectedVariantUssClassName, _selected.Contains(i));
+                _items.Add(item);
+                scrollView.Add(item);
+                Bind(item, i);
+            }
+            ApplyItemHeights();
+        }
+
+        public void RefreshItems()
+        {
+            if (_itemsSource == null || _items.Count != _itemsSource.Count)
+            {
+                Rebuild();
+                return;
+            }
+            for (int i = 0; i < _items.Count; i++)
+            {
+                Unbind(_items[i]);
+                Bind(_items[i], i);
+            }
+        }
+
+        public void RefreshItem(int index)
+        {
+            if (index < 0 || index >= _items.Count)
+                return;
+            Unbind(_items[index]);
+            Bind(_items[index], index);
+        }
+
+        public void ScrollToItem(int index)
+        {
+            if (_items.Count == 0)
+                return;
+            scrollView.ScrollTo(_items[index < 0 || index >= _items.Count ? _items.Count - 1 : index]);
+        }
+
+        public VisualElement GetRootElementForIndex(int index) => index >= 0 && index < _items.Count ? _items[index] : null;
+
+        private Func<VisualElement> MakeItem
+            => _makeItem ?? (_itemTemplate != null ? () => _itemTemplate.Instantiate() : null);
+
+        private void Bind(VisualElement item, int index)
+        {
+            if (_bindItem != null)
+                _bindItem(item, index);
+            else if (item is Label label && _makeItem == null && _itemTemplate == null)
+                label.text = _itemsSource[index]?.ToString();
+        }
+
+        private void Unbind(VisualElement item)
+        {
+            int index = _items.IndexOf(item);
+            if (index >= 0)
+                unbindItem?.Invoke(item, index);
+        }
+
+        private void ApplyItemHeights()
+        {
+            foreach (VisualElement item in _items)
+                item.style.height = _virtualizationMethod == CollectionVirtualizationMethod.FixedHeight ? new StyleLength(_fixedItemHeight) : new StyleLength(StyleKeyword.Null);
+        }
+
+        private void OnPointerDown(PointerDownEvent evt)
+        {
+            for (VisualElement e = evt.target as VisualElement; e != null && e != this; e = e.hierarchy.parent)
+            {
+                int index = _items.IndexOf(e);
+                if (index < 0)
+                    continue;
+                if (_selectionType == SelectionType.Multiple && evt.ctrlKey)
+                {
+                    if (_selected.Contains(index))
+                        RemoveFromSelection(index);
+                    else
+                        AddToSelection(index);
+                }
+                else
+                    SetSelection(index);
+                return;
+            }
+        }
+
+        private void OnNavigationMove(NavigationMoveEvent evt)
+        {
+            int count = _items.Count;
+            if (count == 0)
+                return;
+            if (evt.direction == NavigationMoveEvent.Direction.Up)
+                SetSelection(Math.Max(0, selectedIndex - 1));
+            else if (evt.direction == NavigationMoveEvent.Direction.Down)
+                SetSelection(Math.Min(count - 1, selectedIndex + 1));
+            else
+                return;
+            ScrollToItem(selectedIndex);
+        }
+    }
+}

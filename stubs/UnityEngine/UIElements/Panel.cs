@@ -1,0 +1,282 @@
+// Stands in for Unity UI Toolkit's panel: IPanel (visual tree root, Pick, focus controller), FocusController, pointer routing (picking, hover enter/leave, clicks, capture) and the per-frame panel update (schedule, layout, geometry events).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.UIElements
+{
+    public enum ContextType
+    {
+        Player,
+        Editor
+    }
+
+    public interface IPanel : IDisposable
+    {
+        VisualElement visualTree { get; }
+        FocusController focusController { get; }
+        ContextType contextType { get; }
+        VisualElement Pick(Vector2 point);
+        VisualElement PickAll(Vector2 point, List<VisualElement> picked);
+    }
+
+    public class FocusController
+    {
+        private readonly IPanel _panel;
+
+        internal FocusController(IPanel panel)
+        {
+            _panel = panel;
+        }
+
+        public Focusable focusedElement { get; private set; }
+
+        internal void SwitchFocus(Focusable next)
+        {
+            Focusable previous = focusedElement;
+            if (previous == next)
+                return;
+            if (previous is VisualElement old)
+            {
+                using (FocusOutEvent outEvt = FocusOutEvent.GetPooled(old, next, FocusChangeDirection.unspecified))
+                    old.SendEvent(outEvt);
+                focusedElement = null;
+                using (BlurEvent blur = BlurEvent.GetPooled(old, next, FocusChangeDirection.unspecified))
+                    old.SendEvent(blur);
+            }
+            if (next is VisualElement element)
+            {
+                using (FocusInEvent inEvt = FocusInEvent.GetPooled(element, previous, FocusChangeDirection.unspecified))
+                    element.SendEvent(inEvt);
+                focusedElement = next;
+                using (FocusEvent focus = FocusEvent.GetPooled(element, previous, FocusChangeDirection.unspecified))
+                    element.SendEvent(focus);
+            }
+        }
+
+        public void IgnoreEvent(EventBase evt) => evt?.PreventDefault();
+
+        internal void Forget(VisualElement element)
+        {
+            if (focusedElement == element)
+                focusedElement = null;
+        }
+    }
+
+    internal sealed class BaseVisualElementPanel : IPanel
+    {
+        private static readonly List<BaseVisualElementPanel> Panels = new();
+        private static bool _stepAdded;
+
+        private readonly VisualElement _root;
+        private readonly List<VisualElement> _hovered = new();
+        private readonly HashSet<VisualElement> _repaint = new();
+        private VisualElement _pressed;
+        private bool _layoutDirty = true;
+        private bool _inLayout;
+
+        internal BaseVisualElementPanel(string name)
+        {
+            _root = new VisualElement { name = name };
+            _root.SetPanelAsRoot(this);
+            focusController = new FocusController(this);
+            if (!_stepAdded)
+            {
+                _stepAdded = true;
+                PlayerLoopRunner.AddStep(PlayerLoopPhase.LateUpdate, () =>
+                {
+                    UpdateAll();
+                    return true;
+                });
+            }
+            Panels.Add(this);
+        }
+
+        public VisualElement visualTree => _root;
+        public FocusController focusController { get; }
+        public ContextType contextType => ContextType.Player;
+        internal float Scale { get; set; } = 1f;
+
+        internal static void UpdateAll()
+        {
+            Scheduler.UpdateAll();
+            foreach (BaseVisualElementPanel panel in Panels.ToArray())
+            {
+                panel.ValidateLayout();
+                panel.Repaint();
+            }
+        }
+
+        internal void MarkDirtyRepaint(VisualElement element) => _repaint.Add(element);
+
+        private void Repaint()
+        {
+            if (_repaint.Count == 0)
+                return;
+            VisualElement[] dirty = new VisualElement[_repaint.Count];
+            _repaint.CopyTo(dirty);
+            _repaint.Clear();
+            foreach (VisualElement element in dirty)
+                if (element.panel == this)
+                    element.Repaint();
+        }
+
+        internal void MarkLayoutDirty() => _layoutDirty = true;
+
+        internal void ValidateLayout()
+        {
+            float width = Screen.width / Scale, height = Screen.height / Scale;
+            Rect size = _root.RawLayout;
+            if (size.width != width || size.height != height)
+                _layoutDirty = true;
+            if (!_layoutDirty || _inLayout)
+                return;
+            _inLayout = true;
+            try
+            {
+                for (int pass = 0; pass < 4 && _layoutDirty; pass++)
+                {
+                    _layoutDirty = false;
+                    List<(VisualElement Element, Rect Old, Rect New)> changed = LayoutPass.Run(_root, width, height);
+                    foreach ((VisualElement element, Rect old, Rect now) in changed)
+                    {
+                        if (element.panel != this)
+                            continue;
+                        if (element.generateVisualContent != null)
+                            _repaint.Add(element);
+                        using GeometryChangedEvent evt = GeometryChangedEvent.GetPooled(old, now);
+                        evt.target = element;
+                        element.DispatchEvent(evt);
+                    }
+                }
+            }
+            finally
+            {
+                _inLayout = false;
+            }
+        }
+
+        public VisualElement Pick(Vector2 point)
+        {
+            ValidateLayout();
+            return Pick(_root, point);
+        }
+
+        public VisualElement PickAll(Vector2 point, List<VisualElement> picked)
+        {
+            ValidateLayout();
+            VisualElement top = null;
+            Collect(_root, point, picked, ref top);
+            return top;
+        }
+
+        private static VisualElement Pick(VisualElement e, Vector2 point)
+        {
+            IResolvedStyle style = e.resolvedStyle;
+            if (style.display == DisplayStyle.None)
+                return null;
+            Rect bound = e.RawWorldBound;
+            bool inside = bound.Contains(point);
+            if (!inside && e.ClipsChildren)
+                return null;
+            List<VisualElement> children = e.ChildList;
+            for (int i = children.Count - 1; i >= 0; i--)
+            {
+                VisualElement hit = Pick(children[i], point);
+                if (hit != null)
+                    return hit;
+            }
+            return inside && e.pickingMode == PickingMode.Position && style.visibility == Visibility.Visible ? e : null;
+        }
+
+        private static void Collect(VisualElement e, Vector2 point, List<VisualElement> picked, ref VisualElement top)
+        {
+            if (e.resolvedStyle.display == DisplayStyle.None)
+                return;
+            if (e.RawWorldBound.Contains(point) && e.pickingMode == PickingMode.Position && e.resolvedStyle.visibility == Visibility.Visible)
+            {
+                picked?.Add(e);
+                top = e;
+            }
+            foreach (VisualElement child in e.ChildList)
+                Collect(child, point, picked, ref top);
+        }
+
+        internal void DispatchPointerEvent(EventBase evt)
+        {
+            Vector2 position = evt is IPointerEvent p ? (Vector2)p.position : ((IMouseEvent)evt).mousePosition;
+            int pointerId = evt is IPointerEvent pe ? pe.pointerId : PointerId.mousePointerId;
+            VisualElement target = PointerCaptureHelper.GetCapturingElement(pointerId) as VisualElement;
+            if (target == null || target.panel != this)
+                target = Pick(position);
+            if (evt is PointerMoveEvent || evt is PointerDownEvent || evt is PointerUpEvent)
+                UpdateHover(target, position);
+            if (target == null)
+                return;
+            evt.target = target;
+            target.DispatchEvent(evt);
+            if (evt is PointerDownEvent)
+                _pressed = target;
+            else if (evt is PointerUpEvent)
+            {
+                VisualElement pressed = _pressed;
+                _pressed = null;
+                if (pressed != null && (pressed == target || pressed.Contains(target)))
+                {
+                    using ClickEvent click = ClickEvent.At(position, ((IPointerEvent)evt).button);
+                    click.target = pressed;
+                    pressed.DispatchEvent(click);
+                }
+            }
+        }
+
+        private void UpdateHover(VisualElement target, Vector2 position)
+        {
+            List<VisualElement> chain = new();
+            for (VisualElement e = target; e != null; e = e.hierarchy.parent)
+                chain.Add(e);
+            foreach (VisualElement left in _hovered.ToArray())
+            {
+                if (chain.Contains(left))
+                    continue;
+                _hovered.Remove(left);
+                using PointerLeaveEvent leave = PointerLeaveEvent.At(position);
+                leave.target = left;
+                left.DispatchEvent(leave);
+                using MouseLeaveEvent mouseLeave = MouseLeaveEvent.GetPooled(new Event { mousePosition = position });
+                mouseLeave.target = left;
+                left.DispatchEvent(mouseLeave);
+            }
+            for (int i = chain.Count - 1; i >= 0; i--)
+            {
+                VisualElement entered = chain[i];
+                if (_hovered.Contains(entered))
+                    continue;
+                _hovered.Add(entered);
+                using PointerEnterEvent enter = PointerEnterEvent.At(position);
+                enter.target = entered;
+                entered.DispatchEvent(enter);
+                using MouseEnterEvent mouseEnter = MouseEnterEvent.GetPooled(new Event { mousePosition = position });
+                mouseEnter.target = entered;
+                entered.DispatchEvent(mouseEnter);
+            }
+        }
+
+        internal void OnElementsLeaving(List<VisualElement> elements)
+        {
+            foreach (VisualElement e in elements)
+            {
+                focusController.Forget(e);
+                _repaint.Remove(e);
+                _hovered.Remove(e);
+                PointerCaptureHelper.ReleaseAll(e);
+                if (_pressed == e)
+                    _pressed = null;
+            }
+        }
+
+        public void Dispose()
+        {
+            Panels.Remove(this);
+        }
+    }
+}
