@@ -447,6 +447,9 @@ namespace UnityEngine.UIElements
         }
 
         internal bool TryGet<T>(string property, out T value) where T : struct, IStyleValue
+            => TryGetLocal(property, out value) || (_owner != null && _owner.TryGetFromSheets(property, out value));
+
+        internal bool TryGetLocal<T>(string property, out T value) where T : struct, IStyleValue
         {
             if (_values.TryGetValue(property, out object stored) && stored is T typed && typed.keyword == StyleKeyword.Undefined)
             {
@@ -472,7 +475,7 @@ namespace UnityEngine.UIElements
                 _values.Remove(property);
             else
                 _values[property] = value;
-            _owner.OnStyleChanged();
+            _owner?.OnStyleChanged();
         }
 
         public StyleEnum<DisplayStyle> display { get => Get<StyleEnum<DisplayStyle>>(); set => Set(value); }

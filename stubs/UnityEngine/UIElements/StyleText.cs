@@ -1,12 +1,13 @@
 // Stands in for Unity UI Toolkit's reading of USS property text (a UXML style="..." attribute) into an element's inline style.
 using System;
 using System.Globalization;
+using System.IO;
 
 namespace UnityEngine.UIElements
 {
     internal static class StyleText
     {
-        internal static void ApplyDeclarations(VisualElement e, string declarations)
+        internal static void ApplyDeclarations(IStyle s, string declarations, string basePath)
         {
             if (string.IsNullOrWhiteSpace(declarations))
                 return;
@@ -15,13 +16,12 @@ namespace UnityEngine.UIElements
                 int colon = declaration.IndexOf(':');
                 if (colon <= 0)
                     continue;
-                Apply(e, declaration.Substring(0, colon).Trim().ToLowerInvariant(), declaration.Substring(colon + 1).Trim());
+                Apply(s, declaration.Substring(0, colon).Trim().ToLowerInvariant(), declaration.Substring(colon + 1).Trim(), basePath);
             }
         }
 
-        private static void Apply(VisualElement e, string property, string value)
+        private static void Apply(IStyle s, string property, string value, string basePath)
         {
-            IStyle s = e.style;
             string[] parts = value.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             switch (property)
             {
@@ -86,6 +86,17 @@ namespace UnityEngine.UIElements
                         s.color = color;
                     break;
                 case "font-size": s.fontSize = LengthOf(value); break;
+                case "background-image":
+                    s.backgroundImage = value == "none" ? new StyleBackground(StyleKeyword.None) : Asset<Texture2D>(value, basePath) is Texture2D texture ? new StyleBackground(texture) : new StyleBackground(StyleKeyword.Null);
+                    break;
+                case "-unity-font":
+                    if (Asset<Font>(value, basePath) is Font font)
+                        s.unityFontDefinition = FontDefinition.FromFont(font);
+                    break;
+                case "-unity-font-definition":
+                    if (Asset<Font>(value, basePath) is Font definition)
+                        s.unityFontDefinition = FontDefinition.FromFont(definition);
+                    break;
                 case "white-space": s.whiteSpace = value == "nowrap" ? WhiteSpace.NoWrap : WhiteSpace.Normal; break;
                 case "overflow": s.overflow = value == "hidden" ? Overflow.Hidden : Overflow.Visible; break;
                 case "align-items": s.alignItems = AlignOf(value); break;
@@ -101,6 +112,32 @@ namespace UnityEngine.UIElements
                     s.rotate = new Rotate(new Angle(Number(value.Replace("deg", string.Empty)).value));
                     break;
             }
+        }
+
+        private static T Asset<T>(string value, string basePath) where T : Object
+        {
+            int open = value.IndexOf('('), close = value.LastIndexOf(')');
+            if (open < 0 || close < open)
+                return null;
+            string path = value.Substring(open + 1, close - open - 1).Trim().Trim('"', '\'');
+            if (value.StartsWith("resource", StringComparison.Ordinal))
+                return Resources.Load<T>(path);
+            if (path.StartsWith("project://database/", StringComparison.Ordinal))
+                path = path.Substring("project://database/".Length);
+            int cut = path.IndexOfAny(new[] { '?', '#' });
+            if (cut >= 0)
+                path = path.Substring(0, cut);
+            path = Uri.UnescapeDataString(path);
+            if (!Path.IsPathRooted(path) && basePath != null)
+                path = Path.Combine(Path.GetDirectoryName(basePath), path);
+            if (!File.Exists(path))
+                return null;
+            if (typeof(T) == typeof(Texture2D))
+            {
+                Texture2D texture = new Texture2D(2, 2) { name = Path.GetFileNameWithoutExtension(path) };
+                return texture.LoadImage(File.ReadAllBytes(path)) ? texture as T : null;
+            }
+            return null;
         }
 
         private static StyleKeyword? Keyword(string value) => value switch

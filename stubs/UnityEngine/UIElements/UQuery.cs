@@ -10,25 +10,25 @@ namespace UnityEngine.UIElements
         public static T Q<T>(this VisualElement e, string name = null, params string[] classes) where T : VisualElement
             => e.Query<T>(name, classes).First();
 
-        public static T Q<T>(this VisualElement e, string name, string className) where T : VisualElement
+        public static T Q<T>(this VisualElement e, string name = null, string className = null) where T : VisualElement
             => e.Query<T>(name, className).First();
 
         public static VisualElement Q(this VisualElement e, string name = null, params string[] classes)
             => e.Query<VisualElement>(name, classes).First();
 
-        public static VisualElement Q(this VisualElement e, string name, string className)
+        public static VisualElement Q(this VisualElement e, string name = null, string className = null)
             => e.Query<VisualElement>(name, className).First();
 
         public static UQueryBuilder<T> Query<T>(this VisualElement e, string name = null, params string[] classes) where T : VisualElement
             => new UQueryBuilder<T>(e, name, classes);
 
-        public static UQueryBuilder<T> Query<T>(this VisualElement e, string name, string className) where T : VisualElement
+        public static UQueryBuilder<T> Query<T>(this VisualElement e, string name = null, string className = null) where T : VisualElement
             => new UQueryBuilder<T>(e, name, className == null ? null : new[] { className });
 
         public static UQueryBuilder<VisualElement> Query(this VisualElement e, string name = null, params string[] classes)
             => new UQueryBuilder<VisualElement>(e, name, classes);
 
-        public static UQueryBuilder<VisualElement> Query(this VisualElement e, string name, string className)
+        public static UQueryBuilder<VisualElement> Query(this VisualElement e, string name = null, string className = null)
             => new UQueryBuilder<VisualElement>(e, name, className == null ? null : new[] { className });
 
         public static UQueryBuilder<VisualElement> Query(this VisualElement e) => new UQueryBuilder<VisualElement>(e, null, null);

@@ -63,7 +63,13 @@ namespace UnityEngine.UIElements
         public string name
         {
             get => _name;
-            set => _name = value;
+            set
+            {
+                if (_name == value)
+                    return;
+                _name = value;
+                StylesChanged();
+            }
         }
 
         public object userData { get; set; }
@@ -117,6 +123,7 @@ namespace UnityEngine.UIElements
                 return;
             _enabledSelf = value;
             RefreshDisabledClass();
+            StylesChanged();
             if (!enabledInHierarchy && focusController?.focusedElement is VisualElement focused && (focused == this || Contains(focused)))
                 focused.Blur();
         }
@@ -158,7 +165,7 @@ namespace UnityEngine.UIElements
                     if (current < index)
                         index--;
                     _owner._children.Insert(Math.Min(index, _owner._children.Count), child);
-                    _owner.MarkLayoutDirty();
+                    _owner.StylesChanged();
                     _owner.ChildrenChanged();
                     return;
                 }
@@ -168,7 +175,7 @@ namespace UnityEngine.UIElements
                 child.RefreshDisabledClass();
                 if (child._panel != _owner._panel)
                     child.SetPanel(_owner._panel);
-                _owner.MarkLayoutDirty();
+                _owner.StylesChanged();
                 _owner.ChildrenChanged();
             }
 
@@ -188,7 +195,7 @@ namespace UnityEngine.UIElements
                 child._parent = null;
                 if (child._panel != null)
                     child.SetPanel(null);
-                _owner.MarkLayoutDirty();
+                _owner.StylesChanged();
                 _owner.ChildrenChanged();
             }
 
@@ -205,7 +212,7 @@ namespace UnityEngine.UIElements
             public void Sort(Comparison<VisualElement> comp)
             {
                 _owner._children.Sort(comp);
-                _owner.MarkLayoutDirty();
+                _owner.StylesChanged();
             }
         }
 
@@ -368,12 +375,13 @@ namespace UnityEngine.UIElements
             if (string.IsNullOrEmpty(className) || _classes.Contains(className))
                 return;
             _classes.Add(className);
+            StylesChanged();
         }
 
         public void RemoveFromClassList(string className)
         {
-            if (className != null)
-                _classes.Remove(className);
+            if (className != null && _classes.Remove(className))
+                StylesChanged();
         }
 
         public void ToggleInClassList(string className) => EnableInClassList(className, !ClassListContains(className));
@@ -387,7 +395,69 @@ namespace UnityEngine.UIElements
         }
 
         public bool ClassListContains(string cls) => cls != null && _classes.Contains(cls);
-        public void ClearClassList() => _classes.Clear();
+        public void ClearClassList()
+        {
+            _classes.Clear();
+            StylesChanged();
+        }
+
+        // Style sheets
+
+        private static int _styleVersion;
+        internal static int SheetsInUse;
+        private int _matchedVersion = -1;
+        private List<InlineStyle> _matched;
+
+        internal List<StyleSheet> SheetList { get; set; }
+
+        public VisualElementStyleSheetSet styleSheets => new VisualElementStyleSheetSet(this);
+
+        internal void StylesChanged()
+        {
+            _styleVersion++;
+            MarkLayoutDirty();
+        }
+
+        internal bool TryGetFromSheets<T>(string property, out T value) where T : struct, IStyleValue
+        {
+            value = default;
+            if (SheetsInUse == 0)
+                return false;
+            if (_matchedVersion != _styleVersion)
+            {
+                _matched = MatchRules();
+                _matchedVersion = _styleVersion;
+            }
+            if (_matched == null)
+                return false;
+            foreach (InlineStyle rule in _matched)
+                if (rule.TryGetLocal(property, out value))
+                    return true;
+            return false;
+        }
+
+        private List<InlineStyle> MatchRules()
+        {
+            List<(StyleSheet.Rule Rule, int Depth)> found = null;
+            int depth = 0;
+            for (VisualElement e = this; e != null; e = e._parent, depth++)
+            {
+                if (e.SheetList == null)
+                    continue;
+                foreach (StyleSheet sheet in e.SheetList)
+                {
+                    foreach (StyleSheet.Rule rule in sheet.Rules)
+                        if (StyleSheet.Matches(rule.Parts, rule.Parts.Length - 1, this))
+                            (found ??= new()).Add((rule, depth));
+                }
+            }
+            if (found == null)
+                return null;
+            found.Sort((a, b) => a.Rule.Specificity != b.Rule.Specificity ? b.Rule.Specificity.CompareTo(a.Rule.Specificity)
+                : a.Depth != b.Depth ? a.Depth.CompareTo(b.Depth) : b.Rule.Order.CompareTo(a.Rule.Order));
+            return found.ConvertAll(f => f.Rule.Values);
+        }
+
         public IEnumerable<string> GetClasses() => _classes.ToArray();
 
         // Geometry

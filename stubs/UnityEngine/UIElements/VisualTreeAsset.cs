@@ -16,6 +16,7 @@ namespace UnityEngine.UIElements
         private XElement _document;
         private string _sourcePath;
         private readonly Dictionary<string, VisualTreeAsset> _templates = new();
+        private readonly Dictionary<string, StyleSheet> _styles = new();
 
         public static VisualTreeAsset FromFile(string path)
         {
@@ -58,6 +59,7 @@ namespace UnityEngine.UIElements
             VisualElement contentContainer = null;
             foreach (XElement child in _document.Elements())
             {
+                AddStyle(target, child);
                 VisualElement element = Create(child, ref contentContainer);
                 if (element != null)
                     target.Add(element);
@@ -95,11 +97,25 @@ namespace UnityEngine.UIElements
                 contentContainer = element;
             foreach (XElement child in x.Elements())
             {
+                AddStyle(element, child);
                 VisualElement created = Create(child, ref contentContainer);
                 if (created != null)
                     element.Add(created);
             }
             return element;
+        }
+
+        private void AddStyle(VisualElement element, XElement x)
+        {
+            if (x.Name.LocalName != "Style")
+                return;
+            string src = (string)x.Attribute("src") ?? (string)x.Attribute("path");
+            string file = src == null ? null : Locate(src);
+            if (file == null)
+                return;
+            if (!_styles.TryGetValue(file, out StyleSheet sheet))
+                _styles[file] = sheet = StyleSheet.FromFile(file);
+            element.styleSheets.Add(sheet);
         }
 
         private VisualTreeAsset Template(string templateName)
@@ -215,7 +231,7 @@ namespace UnityEngine.UIElements
                         element.AddToClassList(c);
                     return;
                 case "style":
-                    StyleText.ApplyDeclarations(element, value);
+                    StyleText.ApplyDeclarations(element.style, value, null);
                     return;
                 case "enabled":
                     element.SetEnabled(!string.Equals(value, "false", StringComparison.OrdinalIgnoreCase));
