@@ -315,6 +315,8 @@ namespace UnityEngine.UIElements
                 Rect local = row
                     ? new Rect(left + position, top + crossPosition, main, cross)
                     : new Rect(left + crossPosition, top + position, cross, main);
+                local.x += TryLength(item.Element, nameof(IStyle.left), width, out float dx) ? dx : -Length(item.Element, nameof(IStyle.right), width);
+                local.y += TryLength(item.Element, nameof(IStyle.top), height, out float dy) ? dy : -Length(item.Element, nameof(IStyle.bottom), height);
                 Place(item.Element, local, origin, pass);
                 position += main + item.MarginEnd + gap;
             }

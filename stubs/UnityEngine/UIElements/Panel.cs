@@ -70,6 +70,7 @@ namespace UnityEngine.UIElements
         private readonly VisualElement _root;
         private readonly List<VisualElement> _hovered = new();
         private readonly HashSet<VisualElement> _repaint = new();
+        private readonly Dictionary<VisualElement, (Rect Old, Rect New)> _geometry = new();
         private VisualElement _pressed;
         private bool _layoutDirty = true;
         private bool _inLayout;
@@ -101,7 +102,12 @@ namespace UnityEngine.UIElements
             Scheduler.UpdateAll();
             foreach (BaseVisualElementPanel panel in Panels.ToArray())
             {
-                panel.ValidateLayout();
+                for (int pass = 0; pass < 4; pass++)
+                {
+                    panel.ValidateLayout();
+                    if (!panel.DispatchGeometryChanges())
+                        break;
+                }
                 panel.Repaint();
             }
         }
@@ -133,26 +139,36 @@ namespace UnityEngine.UIElements
             _inLayout = true;
             try
             {
-                for (int pass = 0; pass < 4 && _layoutDirty; pass++)
+                _layoutDirty = false;
+                foreach ((VisualElement element, Rect old, Rect now) in LayoutPass.Run(_root, width, height))
                 {
-                    _layoutDirty = false;
-                    List<(VisualElement Element, Rect Old, Rect New)> changed = LayoutPass.Run(_root, width, height);
-                    foreach ((VisualElement element, Rect old, Rect now) in changed)
-                    {
-                        if (element.panel != this)
-                            continue;
-                        if (element.generateVisualContent != null)
-                            _repaint.Add(element);
-                        using GeometryChangedEvent evt = GeometryChangedEvent.GetPooled(old, now);
-                        evt.target = element;
-                        element.DispatchEvent(evt);
-                    }
+                    _geometry[element] = (_geometry.TryGetValue(element, out (Rect Old, Rect New) pending) ? pending.Old : old, now);
+                    if (element.generateVisualContent != null)
+                        _repaint.Add(element);
                 }
             }
             finally
             {
                 _inLayout = false;
             }
+        }
+
+        private bool DispatchGeometryChanges()
+        {
+            if (_geometry.Count == 0)
+                return false;
+            List<KeyValuePair<VisualElement, (Rect Old, Rect New)>> changes = new(_geometry);
+            _geometry.Clear();
+            foreach (KeyValuePair<VisualElement, (Rect Old, Rect New)> change in changes)
+            {
+                VisualElement element = change.Key;
+                if (element.panel != this || change.Value.Old == change.Value.New)
+                    continue;
+                using GeometryChangedEvent evt = GeometryChangedEvent.GetPooled(change.Value.Old, change.Value.New);
+                evt.target = element;
+                element.DispatchEvent(evt);
+            }
+            return true;
         }
 
         public VisualElement Pick(Vector2 point)
@@ -267,6 +283,7 @@ namespace UnityEngine.UIElements
             {
                 focusController.Forget(e);
                 _repaint.Remove(e);
+                _geometry.Remove(e);
                 _hovered.Remove(e);
                 PointerCaptureHelper.ReleaseAll(e);
                 if (_pressed == e)
