@@ -469,13 +469,21 @@ namespace UnityEngine.UIElements
             return unset;
         }
 
+        private static readonly HashSet<string> Paint = new()
+        {
+            nameof(opacity), nameof(visibility), nameof(color), nameof(backgroundColor), nameof(backgroundImage), nameof(unityBackgroundImageTintColor),
+            nameof(borderLeftColor), nameof(borderTopColor), nameof(borderRightColor), nameof(borderBottomColor),
+            nameof(borderTopLeftRadius), nameof(borderTopRightRadius), nameof(borderBottomLeftRadius), nameof(borderBottomRightRadius), nameof(rotate)
+        };
+
         private void Set<T>(T value, [CallerMemberName] string property = null) where T : struct, IStyleValue
         {
             if (value.keyword == StyleKeyword.Null)
                 _values.Remove(property);
             else
                 _values[property] = value;
-            _owner?.OnStyleChanged();
+            if (!Paint.Contains(property))
+                _owner?.OnStyleChanged();
         }
 
         public StyleEnum<DisplayStyle> display { get => Get<StyleEnum<DisplayStyle>>(); set => Set(value); }

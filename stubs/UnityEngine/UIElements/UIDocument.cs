@@ -1,4 +1,5 @@
 // Stands in for Unity UI Toolkit's UIDocument (a MonoBehaviour whose root element, built from its visualTreeAsset, sits in its panel while enabled), PanelSettings (one panel per settings asset) and PanelTextSettings.
+using System;
 using System.Collections.Generic;
 using UnityEngine.TextCore.Text;
 
@@ -19,6 +20,7 @@ namespace UnityEngine.UIElements
     {
         private static PanelSettings _default;
 
+        [NonSerialized]
         private BaseVisualElementPanel _panel;
         private float _scale = 1f;
         private float _sortingOrder;
@@ -68,6 +70,7 @@ namespace UnityEngine.UIElements
 
         private PanelSettings _panelSettings;
         private VisualTreeAsset _visualTreeAsset;
+        [NonSerialized]
         private TemplateContainer _root;
         private float _sortingOrder;
 
@@ -147,7 +150,7 @@ namespace UnityEngine.UIElements
             int index = 0;
             foreach (UIDocument other in Attached)
                 if (other._root?.panel == panel && other._sortingOrder <= _sortingOrder)
-                    index = System.Math.Max(index, panel.visualTree.hierarchy.IndexOf(other._root) + 1);
+                    index = Math.Max(index, panel.visualTree.hierarchy.IndexOf(other._root) + 1);
             panel.visualTree.hierarchy.Insert(index, root);
             Attached.Add(this);
         }
