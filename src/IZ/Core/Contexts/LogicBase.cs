@@ -11,6 +11,10 @@ namespace IZ.Core.Contexts
         private IZLogger _logSource;
         private IZLogger _log;
 
+        public LogicBase()
+        {
+        }
+
         public LogicBase(IZContext context)
         {
             Context = context;
