@@ -1,4 +1,6 @@
-namespace IZ.Core.Contexts
+using IZ.Core.Contexts;
+
+namespace IZ.Core.Observability
 {
     public interface IHaveContext
     {
