@@ -50,11 +50,11 @@ namespace IZ.Core.Contexts
 
         public static void Error(IZContext context, Exception e, string template, params object[] args) => Error(context?.Log, e, template, args);
 
-        public static T GetService<T>(IZContext context) where T : class => context.GetService<T>();
+        public static T GetService<T>(this IZContext context) where T : class => context.GetService<T>();
 
-        public static T GetRequiredService<T>(IZContext context) where T : class => context.GetRequiredService<T>();
+        public static T GetRequiredService<T>(this IZContext context) where T : class => context.GetRequiredService<T>();
 
-        public static bool IsLoggedIn(IZContext context) => CurrentUserId(context) != null;
+        public static bool IsLoggedIn(this IZContext context) => CurrentUserId(context) != null;
 
         public static string CurrentUserId(this IZContext context) => context?.CurrentIdentity?.IZUser?.Id;
 
