@@ -14,7 +14,10 @@ namespace Program.Tests.Foundation
         {
             public readonly List<LogEvent> Events = new();
 
-            public void Emit(LogEvent logEvent) => Events.Add(logEvent);
+            public void Emit(LogEvent logEvent)
+            {
+                lock (Events) Events.Add(logEvent);
+            }
         }
 
         [Fact]
@@ -32,6 +35,20 @@ namespace Program.Tests.Foundation
             Assert.Equal("[TEST] hello \"world\"", sink.Events[0].RenderMessage());
             Assert.Equal(LogEventLevel.Warning, sink.Events[1].Level);
             Assert.Equal("boom", sink.Events[1].Exception.Message);
+        }
+
+        [Fact]
+        public void BuiltLoggersAlsoFeedTheSinkSingleton()
+        {
+            var shared = new Collect();
+            ZLogSink.Singleton.AddSink(shared);
+            var log = SerilogZLogBuilder.GetDefault().Build();
+
+            ZContexts.Error(log, "[TEST] shared {id}", 7);
+
+            List<LogEvent> seen;
+            lock (shared.Events) seen = new List<LogEvent>(shared.Events);
+            Assert.Contains(seen, e => e.Level == LogEventLevel.Error && e.RenderMessage() == "[TEST] shared 7");
         }
 
         [Fact]
