@@ -47,7 +47,7 @@ namespace Veldetro.Core.Songs.Composition
             var events = new List<CompositionEvent>(document.Events.Count);
             foreach (var saved in document.Events)
             {
-                var error = CompositionLimits.ValidateEvent(saved, retained: true);
+                var error = CompositionLimits.ValidateEvent(saved, musicalTime: true);
                 if (error != null) return Refused(error);
                 events.Add(new CompositionEvent
                 {
