@@ -1,0 +1,9 @@
+namespace Veldetro.Core.Users.Instruments
+{
+    public enum DeviceCategory
+    {
+        Unknown = 0,
+        Midi,
+        Microphone
+    }
+}
