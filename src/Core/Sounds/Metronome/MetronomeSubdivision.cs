@@ -1,0 +1,10 @@
+namespace Veldetro.Core.Sounds.Metronome
+{
+    public enum MetronomeSubdivision
+    {
+        None = 0,
+        Eighths,
+        Triplets,
+        Sixteenths
+    }
+}
