@@ -1,0 +1,10 @@
+using System;
+
+namespace Veldetro.Core.Songs.SongCredits
+{
+    [Flags]
+    public enum ArtistFlag : uint
+    {
+        None = 0
+    }
+}

@@ -1,0 +1,11 @@
+namespace Veldetro.Core.Songs.SongCredits
+{
+    /// <summary>
+    /// Anything credits can name as an artist: its slug id and the title shown for it.
+    /// </summary>
+    public interface IIAmArtist
+    {
+        string Id { get; }
+        string Title { get; }
+    }
+}
