@@ -23,15 +23,48 @@ namespace Veldetro.Core.Skills.Chords
             return suffix == null ? pitch.GetRootNoteProperName() : Enum.Parse<NoteProperName>(letter + suffix);
         }
 
-        /// <summary>
-        /// The chord's notes from the root upwards, turned by its inversion: the first inversion
-        /// of C major is E G C.
-        /// </summary>
-        public static List<NoteProperName> GetNoteNames(IChordStep chord)
+        private static List<T> Invert<T>(List<T> notes, ushort inversion)
         {
-            var notes = chord.Interval.ToSemitonePattern().Select(st => Spell(chord.RootNote, st)).ToList();
-            var inversion = chord is IChord c ? c.Inversion % Math.Max(1, notes.Count) : 0;
-            return notes.Skip(inversion).Concat(notes.Take(inversion)).ToList();
+            var turn = inversion % Math.Max(1, notes.Count);
+            return notes.Skip(turn).Concat(notes.Take(turn)).ToList();
+        }
+
+        /// <summary>
+        /// The chord's notes in playing order, from the root upwards and turned by its inversion
+        /// (the first inversion of C major is E G C), each named as the chord's key spells that
+        /// pitch.
+        /// </summary>
+        public static List<NoteProperName> GetNoteNames(IChord chord)
+        {
+            var root = chord.RootNote.ToNoteName();
+            var scale = chord.KeySignature.Scale;
+            return Invert(chord.Interval.ToSemitonePattern()
+                .Select(st => st == 0 ? chord.RootNote : scale.GetNoteProperName(root.AddSemitones(st)))
+                .ToList(), chord.Inversion);
+        }
+
+        /// <summary>
+        /// The chord's notes spelled by interval, as a chord chart writes them: a minor third
+        /// over C is E flat whatever the key.
+        /// </summary>
+        public static List<NoteProperName> GetSpelledNoteNames(IChord chord) =>
+            Invert(chord.Interval.ToSemitonePattern().Select(st => Spell(chord.RootNote, st)).ToList(), chord.Inversion);
+
+        /// <summary>
+        /// Octaves above the chord's first note that its note at the index sits, stacking the
+        /// notes upwards: each note at or below the pitch class of the one before starts a new
+        /// octave, so in A C E the C and E are one octave up (A3 C4 E4).
+        /// </summary>
+        public static short GetOctaveOffset(this Chord chord, NoteProperName note, int index)
+        {
+            short octave = 0;
+            for (var i = 1; i <= index && i < chord.Notes.Count; i++)
+            {
+                if ((int) chord.Notes[i].ToNoteName() <= (int) chord.Notes[i - 1].ToNoteName())
+                    octave++;
+            }
+
+            return octave;
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Veldetro.Core.Songs.Seeds.Stubs
     public interface IMarkStub
     {
         List<INoteStub> Notes { get; }
-        long Duration { get; }
+        long Duration { get; set; }
         ushort Voice { get; }
         BeamFlags Beams { get; set; }
         ClefSign? Clef { get; set; }

@@ -82,7 +82,7 @@ namespace Veldetro.Core.Songs.Seeds.Stubs
             return this;
         }
 
-        public static long InferNoteDuration(int numNotes, long divisions)
+        public static long InferNoteDuration(int numNotes, long divisions = Scores.Changes.ScoreTempo.DefaultDivisions)
         {
             // One note or none gets four beats, two get two, three or four get one, more get half
             // a beat; with 128 divisions, 3 notes give 128 and 6 give 64.

@@ -62,7 +62,7 @@ namespace Veldetro.Core.Songs.Seeds.Stubs {
                            ScoreSegment segment,
                            ScorePartStub stub,
                            SegmentStub segmentStub,
-                           long beatNum) {
+                           long beatNum = 0) {
       // Returns the beat just past the last measure it opens, so a caller can chain the next
       // segment from there.
       var measure = CreateMeasure(staff, beatNum, segmentStub, stub);
@@ -75,12 +75,12 @@ namespace Veldetro.Core.Songs.Seeds.Stubs {
         // Unset voices default to 1 on the staff with id 0 and to 5 on any other staff.
         mark.Voice = stubMark.Voice > 0 ? stubMark.Voice : (ushort) (staff.Id == 0U ? 1 : 5);
         mark.Beams = stubMark.Beams ?? stubMark.Notes.FirstOrDefault(n => n.Beams != null)?.Beams;
-        mark.Clef = stubMark.Clef == null ? null : new MusicClef(stubMark.Clef.Value);
+        mark.Clef = stubMark.Clef == null ? null : new MusicClef(stubMark.Clef.Value, null, 0);
         if (!stubMark.Notes.Any()) {
           // Rest spanning the mark
           var note = mark.CreateChildModelId<Note, long>(0);
           note.BeatDuration = stubMark.Duration;
-          note.BeatFragment = BeatFragments.FromMilliBeats(note.BeatDuration);
+          note.BeatFragment = BeatFragments.FromMilliBeats(note.BeatDuration, measure.Tempo.Divisions);
           note.Flags |= NoteFlag.Rest;
           var clef = staff.GetClefAtBeat(note.BeatNumber);
           note.NoteOctave = ClefSigns.GetStaffRestOctave(clef.Sign);
@@ -91,7 +91,7 @@ namespace Veldetro.Core.Songs.Seeds.Stubs {
             var note = mark.CreateChildModelId<Note, long>(mark.Notes.Count);
             // A note with zero or negative duration takes the mark's duration instead.
             note.BeatDuration = stubNote.Duration <= 0 ? mark.BeatDuration : stubNote.Duration;
-            note.BeatFragment = new EngravedNoteLength(note.BeatDuration).BeatFragment;
+            note.BeatFragment = new EngravedNoteLength(note.BeatDuration, measure.Tempo.Divisions).BeatFragment;
             note.NoteLetter = stubNote.NoteLetter;
             note.NoteOctave = stubNote.NoteOctave;
             note.Accidental = stubNote.Accidental;
