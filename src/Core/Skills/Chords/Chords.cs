@@ -68,6 +68,26 @@ namespace Veldetro.Core.Skills.Chords
         }
 
         /// <summary>
+        /// The chord's third: the minor or major third it holds, else (suspended) its fourth or
+        /// second.
+        /// </summary>
+        public static NoteName ThirdNote(this IChord chord) =>
+            chord.RootNote.ToNoteName().AddSemitones(
+                chord.Interval.HasFlag(MusicInterval.ThirdMinor) ? (short) 3
+                : chord.Interval.HasFlag(MusicInterval.ThirdMajor) ? (short) 4
+                : chord.Interval.HasFlag(MusicInterval.Fourth) ? (short) 5
+                : chord.Interval.HasFlag(MusicInterval.SecondMajor) ? (short) 2 : (short) 4);
+
+        /// <summary>
+        /// The chord's fifth: perfect, else diminished, else augmented (the minor sixth).
+        /// </summary>
+        public static NoteName FifthNote(this IChord chord) =>
+            chord.RootNote.ToNoteName().AddSemitones(
+                chord.Interval.HasFlag(MusicInterval.Fifth) ? (short) 7
+                : chord.Interval.HasFlag(MusicInterval.FifthDim) ? (short) 6
+                : chord.Interval.HasFlag(MusicInterval.SixthMinor) ? (short) 8 : (short) 7);
+
+        /// <summary>
         /// Two chords sound alike when they play the same pitches in the same order, however they
         /// are spelled.
         /// </summary>

@@ -207,6 +207,20 @@ namespace Veldetro.Core.Songs.Scores
         public ScoreTempo GetTempo(long beat) => this.GetTempoAtBeatNumber(beat);
 
         /// <summary>
+        /// Seconds the range takes to play, cut off at the end of the part.
+        /// </summary>
+        public decimal GetTimeDuration(BeatRange range)
+        {
+            var end = Math.Min(range.GetBeatEndNumber(), BeatNumber + BeatDuration);
+            return end <= range.BeatNumber ? 0 : this.GetTimeOfBeatNumber(end) - this.GetTimeOfBeatNumber(range.BeatNumber);
+        }
+
+        /// <summary>
+        /// The name written before the part's first system; null when it has none.
+        /// </summary>
+        public string DisplayName() => string.IsNullOrWhiteSpace(Name) ? null : Name;
+
+        /// <summary>
         /// The key in force at the beat; C major before any key is set.
         /// </summary>
         public KeySignature GetKeySignature(long beat) =>

@@ -69,6 +69,14 @@ namespace Veldetro.Core.Songs.Scores
             ?? GetDefaultClef();
 
         /// <summary>
+        /// The clef in force where the measure starts, counting a clef on its first mark; the
+        /// fallback (else the staff's default) before any clef is set.
+        /// </summary>
+        public MusicClef GetClefAtMeasureStart(Measure measure, MusicClef fallback) =>
+            Events.Where(m => m.Clef != null && m.BeatNumber <= measure.BeatNumber).OrderBy(m => m.BeatNumber).LastOrDefault()?.Clef
+            ?? fallback ?? GetDefaultClef();
+
+        /// <summary>
         /// Octaves the notes at this beat are written away from where they sound, from the ottava
         /// spans over this staff: one octave for an 8va, two for a 15ma, written lower (negative)
         /// when the span is marked Down.
