@@ -3,6 +3,7 @@ using System.Linq;
 using Veldetro.Core.Skills.Chords;
 using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Sounds.Intervals;
+using Veldetro.Core.Sounds.Notes;
 
 namespace Veldetro.Core.Skills.Patterns;
 
