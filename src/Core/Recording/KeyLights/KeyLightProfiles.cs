@@ -149,7 +149,7 @@ namespace Veldetro.Core.Recording.KeyLights
         /// Index 0 is C, so pitch 60 gives "C" plus 60 / 12 - 1 = 4, that is C4; negative pitches
         /// are treated as 0.
         /// </summary>
-        static readonly string[] NoteNames = { "C", "C#", "D", "D#", "E", "F", "F#", "G", "G#", "A", "A#", "B" };
+        static string[] NoteNames => new[] { "C", "C#", "D", "D#", "E", "F", "F#", "G", "G#", "A", "A#", "B" };
 
         /// <summary>The profile for an id, or null when it names none.</summary>
         public static KeyLightProfile? Get( KeyLightProfileId id ) => All.FirstOrDefault( p => p.Id == id );
