@@ -1,0 +1,9 @@
+namespace IZ.Core.Data
+{
+    public enum DataState
+    {
+        Created,
+        Updated,
+        Deleted
+    }
+}

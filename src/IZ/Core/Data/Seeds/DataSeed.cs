@@ -1,0 +1,43 @@
+using System.Threading.Tasks;
+using IZ.Core.Contexts;
+using IZ.Core.Observability.Logging;
+
+namespace IZ.Core.Data.Seeds
+{
+    /// <summary>
+    /// Data the app ships with. The client stubs it in memory; a server seeds it into its store.
+    /// </summary>
+    public abstract class DataSeed : IDataSeed
+    {
+        public IZContext Context { get; private set; }
+
+        public IZLogger Log => Context?.Log?.ForContext(GetType());
+
+        public virtual bool StubOnClient => false;
+
+        public bool IsStubbed { get; private set; }
+
+        public void StubLibrary(IZContext context)
+        {
+            Context = context;
+            Stub();
+            IsStubbed = true;
+        }
+
+        public async Task SeedAsync(IZContext context)
+        {
+            Context = context;
+            BeginSeed();
+            await Exec();
+            IsStubbed = true;
+        }
+
+        protected virtual void BeginSeed()
+        {
+        }
+
+        protected abstract void Stub();
+
+        protected abstract Task Exec();
+    }
+}

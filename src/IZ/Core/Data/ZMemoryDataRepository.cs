@@ -1,0 +1,357 @@
+using System;
+using System.Collections;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Collections.Immutable;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Threading.Tasks;
+using IZ.Core.Contexts.Roles.Data;
+
+namespace IZ.Core.Data
+{
+    /// <summary>
+    /// A data store held in memory: one table of models per model type, keyed by string id (models
+    /// with numeric ids are kept by identity, under their parents). Added and removed models wait
+    /// for a save; models loaded with full tracking keep their loaded values until the next save, so
+    /// a rollback can put them back. A server stand-in and a client each register their own.
+    /// </summary>
+    public class ZMemoryDataRepository : IZDataRepository
+    {
+        private static readonly AsyncLocal<ImmutableHashSet<string>> HeldLocks = new();
+
+        private readonly object _gate = new();
+        private readonly Dictionary<Type, Dictionary<object, object>> _tables = new();
+        private readonly List<object> _added = new();
+        private readonly List<object> _removed = new();
+        private readonly Dictionary<object, object[]> _tracked = new(ReferenceEqualityComparer.Instance);
+        private readonly ConcurrentDictionary<string, SemaphoreSlim> _locks = new();
+
+        /// <summary>
+        /// Every stored model of <paramref name="type"/> or a type derived from it.
+        /// </summary>
+        public List<object> Rows(Type type)
+        {
+            lock (_gate)
+            {
+                return _tables.Where(t => type.IsAssignableFrom(t.Key)).SelectMany(t => t.Value.Values).ToList();
+            }
+        }
+
+        public object Find(Type type, object id)
+        {
+            if (id == null) return null;
+            lock (_gate)
+            {
+                if (id is string key)
+                {
+                    foreach (var table in _tables.Where(t => type.IsAssignableFrom(t.Key)))
+                        if (table.Value.TryGetValue(key, out var found))
+                            return found;
+                    return null;
+                }
+            }
+            var matches = Rows(type).Where(r => Equals(ZDataModels.IdOf(r), id)).Take(2).ToList();
+            return matches.Count == 1 ? matches[0] : null;
+        }
+
+        public void Track(object model)
+        {
+            if (model == null || !ZDataModels.IsModel(model.GetType())) return;
+            lock (_gate)
+            {
+                if (!_tracked.ContainsKey(model))
+                    _tracked[model] = ZDataModels.Snapshot(model);
+            }
+        }
+
+        /// <summary>
+        /// Fills one chain of navigation properties on <paramref name="owners"/> from the stored
+        /// models, one step at a time; what is already filled is kept.
+        /// </summary>
+        public void Fetch(IEnumerable<object> owners, IReadOnlyList<LambdaExpression> path)
+        {
+            var current = owners.Where(o => o != null).Distinct(ReferenceEqualityComparer.Instance).ToList();
+            foreach (var step in path)
+            {
+                var property = ZDataModels.MemberOf(step);
+                var holders = current.Where(o => property.DeclaringType.IsInstanceOfType(o)).ToList();
+                current = ZDataModels.ChildType(property.PropertyType) is { } childType
+                    ? FetchChildren(holders, property, childType)
+                    : FetchReferences(holders, property);
+            }
+        }
+
+        private List<object> FetchReferences(List<object> owners, PropertyInfo property)
+        {
+            var next = new List<object>();
+            foreach (var owner in owners)
+            {
+                var value = property.GetValue(owner);
+                var key = ZDataModels.KeyProperty(owner.GetType(), property);
+                if (value == null && key != null && property.CanWrite)
+                {
+                    value = Find(property.PropertyType, key.GetValue(owner));
+                    if (value != null) property.SetValue(owner, value);
+                }
+                if (value != null) next.Add(value);
+            }
+            return next.Distinct(ReferenceEqualityComparer.Instance).ToList();
+        }
+
+        private List<object> FetchChildren(List<object> owners, PropertyInfo property, Type childType)
+        {
+            var next = new List<object>();
+            ILookup<object, object> byParent = null, byKey = null;
+            PropertyInfo parent = null, key = null;
+            foreach (var owner in owners)
+            {
+                var list = property.GetValue(owner) as IList;
+                if (list == null)
+                {
+                    if (!property.CanWrite) continue;
+                    var listType = property.PropertyType.IsInterface ? typeof(List<>).MakeGenericType(childType) : property.PropertyType;
+                    list = (IList)Activator.CreateInstance(listType);
+                    property.SetValue(owner, list);
+                }
+                if (list.Count == 0)
+                {
+                    if (byParent == null)
+                    {
+                        parent = ZDataModels.ParentProperty(childType, owner.GetType());
+                        key = parent == null ? null : ZDataModels.KeyProperty(childType, parent);
+                        var rows = Rows(childType);
+                        byParent = rows.Where(r => parent != null && parent.DeclaringType.IsInstanceOfType(r) && parent.GetValue(r) != null)
+                            .ToLookup(r => parent.GetValue(r), ReferenceEqualityComparer.Instance);
+                        byKey = rows.Where(r => key != null && key.DeclaringType.IsInstanceOfType(r) && parent.GetValue(r) == null && key.GetValue(r) != null)
+                            .ToLookup(r => key.GetValue(r));
+                    }
+                    var id = ZDataModels.IdOf(owner);
+                    foreach (var child in byParent[owner].Concat(id == null ? Enumerable.Empty<object>() : byKey[id]))
+                    {
+                        if (parent.GetValue(child) == null) parent.SetValue(child, owner);
+                        list.Add(child);
+                    }
+                }
+                next.AddRange(list.Cast<object>().Where(c => c != null));
+            }
+            return next.Distinct(ReferenceEqualityComparer.Instance).ToList();
+        }
+
+        public bool HasChanges
+        {
+            get
+            {
+                lock (_gate)
+                {
+                    return _added.Count > 0 || _removed.Count > 0 || _tracked.Any(t => ZDataModels.Differs(t.Key, t.Value));
+                }
+            }
+        }
+
+        public ZDataChangeType GetEntityState(object model)
+        {
+            lock (_gate)
+            {
+                if (_removed.Contains(model, ReferenceEqualityComparer.Instance)) return ZDataChangeType.Deleted;
+                if (_added.Contains(model, ReferenceEqualityComparer.Instance)) return ZDataChangeType.Created;
+                if (_tracked.TryGetValue(model, out var loaded) && ZDataModels.Differs(model, loaded)) return ZDataChangeType.Updated;
+                return ZDataChangeType.None;
+            }
+        }
+
+        public Task AddAsync<T>(params T[] models)
+        {
+            lock (_gate)
+            {
+                _added.AddRange(Flatten(models));
+            }
+            return Task.CompletedTask;
+        }
+
+        public Task RemoveAsync<T>(params T[] models)
+        {
+            lock (_gate)
+            {
+                _removed.AddRange(Flatten(models));
+            }
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Writes the model at once unless a model with its id is stored already.
+        /// </summary>
+        public Task<bool> InsertIfAbsentAsync<T>(T model)
+        {
+            lock (_gate)
+            {
+                if (ZDataModels.KeyOf(model) is string id && TableOf(model.GetType()).ContainsKey(id))
+                    return Task.FromResult(false);
+                (model as IAutoUpdate)?.OnSavingData(DataState.Created);
+                Attach(model, new HashSet<object>(ReferenceEqualityComparer.Instance), true);
+                return Task.FromResult(true);
+            }
+        }
+
+        /// <summary>
+        /// Removes, then adds (with every new model reachable from them), then takes the tracked
+        /// models' current values as their saved ones.
+        /// </summary>
+        public Task SaveAsync(CancellationToken cancellationToken = default)
+        {
+            cancellationToken.ThrowIfCancellationRequested();
+            lock (_gate)
+            {
+                foreach (var model in _removed)
+                {
+                    (model as IAutoUpdate)?.OnSavingData(DataState.Deleted);
+                    TableOf(model.GetType()).Remove(ZDataModels.KeyOf(model));
+                    _tracked.Remove(model);
+                }
+                var visited = new HashSet<object>(ReferenceEqualityComparer.Instance);
+                foreach (var model in _added)
+                {
+                    (model as IAutoUpdate)?.OnSavingData(DataState.Created);
+                    Attach(model, visited, true);
+                }
+                foreach (var tracked in _tracked.Keys.ToList())
+                {
+                    if (ZDataModels.Differs(tracked, _tracked[tracked]))
+                        (tracked as IAutoUpdate)?.OnSavingData(DataState.Updated);
+                    Attach(tracked, visited, true);
+                    _tracked[tracked] = ZDataModels.Snapshot(tracked);
+                }
+                _added.Clear();
+                _removed.Clear();
+            }
+            return Task.CompletedTask;
+        }
+
+        public Task SaveSeedAsync() => SaveAsync();
+
+        public Task SaveIfNeededAsync() => HasChanges ? SaveAsync() : Task.CompletedTask;
+
+        /// <summary>
+        /// Drops the unsaved adds and removes and puts the tracked models' saved values back.
+        /// </summary>
+        public void Rollback()
+        {
+            lock (_gate)
+            {
+                _added.Clear();
+                _removed.Clear();
+                foreach (var tracked in _tracked)
+                    if (ZDataModels.Differs(tracked.Key, tracked.Value))
+                        ZDataModels.Restore(tracked.Key, tracked.Value);
+            }
+        }
+
+        /// <summary>
+        /// Runs <paramref name="action"/> while no other caller runs one for the same owner, then saves
+        /// what it changed; when it throws, its changes are rolled back. A caller already holding the
+        /// owner's lock runs straight through.
+        /// </summary>
+        public async Task<TResult> ExecuteAtomic<TLock, TResult>(TLock owner, Func<TLock, Task<TResult>> action)
+        {
+            var key = typeof(TLock).FullName + "#" + ZDataModels.IdOf(owner) + "@" + RuntimeHelpers.GetHashCode(this);
+            var held = HeldLocks.Value ?? ImmutableHashSet<string>.Empty;
+            if (held.Contains(key))
+                return await action(owner);
+            var gate = _locks.GetOrAdd(key, _ => new SemaphoreSlim(1, 1));
+            await gate.WaitAsync();
+            HeldLocks.Value = held.Add(key);
+            try
+            {
+                var result = await action(owner);
+                await SaveIfNeededAsync();
+                return result;
+            }
+            catch
+            {
+                Rollback();
+                throw;
+            }
+            finally
+            {
+                HeldLocks.Value = held;
+                gate.Release();
+            }
+        }
+
+        private Dictionary<object, object> TableOf(Type type)
+        {
+            if (!_tables.TryGetValue(type, out var table))
+                _tables[type] = table = new Dictionary<object, object>(KeyComparer.Instance);
+            return table;
+        }
+
+        /// <summary>
+        /// Stores a model and the new models reachable from it, setting each child's parent and key
+        /// columns as it goes. A reachable model stored already is left as it is.
+        /// </summary>
+        private void Attach(object model, HashSet<object> visited, bool top)
+        {
+            if (model == null || !visited.Add(model)) return;
+            var type = model.GetType();
+            var table = TableOf(type);
+            var key = ZDataModels.KeyOf(model);
+            if (!top && table.ContainsKey(key)) return;
+            table[key] = model;
+            foreach (var navigation in ZDataModels.NavigationProperties(type))
+            {
+                var value = navigation.GetValue(model);
+                if (value == null) continue;
+                if (ZDataModels.ChildType(navigation.PropertyType) is { } childType)
+                {
+                    var parent = ZDataModels.ParentProperty(childType, type);
+                    var parentKey = parent == null ? null : ZDataModels.KeyProperty(childType, parent);
+                    var id = ZDataModels.IdOf(model);
+                    foreach (var child in ((IEnumerable)value).Cast<object>().Where(c => c != null).ToList())
+                    {
+                        if (parent != null && parent.DeclaringType.IsInstanceOfType(child))
+                        {
+                            if (parent.GetValue(child) == null) parent.SetValue(child, model);
+                            if (parentKey != null && parentKey.CanWrite && id != null && ReferenceEquals(parent.GetValue(child), model))
+                                parentKey.SetValue(child, id);
+                        }
+                        Attach(child, visited, false);
+                    }
+                }
+                else
+                {
+                    var valueKey = ZDataModels.KeyProperty(type, navigation);
+                    var id = ZDataModels.IdOf(value);
+                    if (valueKey != null && valueKey.CanWrite && id != null) valueKey.SetValue(model, id);
+                    Attach(value, visited, false);
+                }
+            }
+        }
+
+        private static IEnumerable<object> Flatten<T>(IEnumerable<T> models)
+        {
+            foreach (var model in models)
+            {
+                if (model is IEnumerable many and not string)
+                {
+                    foreach (var inner in many)
+                        if (inner != null) yield return inner;
+                }
+                else if (model != null)
+                    yield return model;
+            }
+        }
+
+        private class KeyComparer : IEqualityComparer<object>
+        {
+            public static readonly KeyComparer Instance = new();
+
+            public new bool Equals(object x, object y) =>
+                x is string a ? y is string b && string.Equals(a, b, StringComparison.Ordinal) : ReferenceEquals(x, y);
+
+            public int GetHashCode(object obj) => obj is string s ? s.GetHashCode() : RuntimeHelpers.GetHashCode(obj);
+        }
+    }
+}
