@@ -78,6 +78,21 @@ namespace Program.Tests.Data
         }
 
         [Fact]
+        public async Task ChildIdsAreKeptApartUnderTheirParents()
+        {
+            var context = NewContext();
+            var jazz = new Shelf { Id = "jazz", Books = { new Book { Id = "1" } } };
+            var rock = new Shelf { Id = "rock", Books = { new Book { Id = "1" } } };
+            await context.Data.AddAsync(jazz, rock);
+            await context.Data.SaveAsync();
+            jazz.Books.Clear();
+
+            Assert.Equal(2, await context.QueryFor<Book>().Filter(b => b.Id == "1").LoadCountAsync());
+            var shelves = await context.QueryFor<Shelf>().Fetch(s => s.Books).SortAsc(s => s.Id).LoadDataModelsAsync();
+            Assert.All(shelves, s => Assert.Same(s, s.Books.Single().Shelf));
+        }
+
+        [Fact]
         public async Task RollbackRestoresTrackedValuesAndDropsUnsavedAdds()
         {
             var context = NewContext();

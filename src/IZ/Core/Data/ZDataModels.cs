@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
+using System.Globalization;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
@@ -20,6 +21,7 @@ namespace IZ.Core.Data
         private static readonly ConcurrentDictionary<Type, PropertyInfo> Ids = new();
         private static readonly ConcurrentDictionary<Type, PropertyInfo[]> Values = new();
         private static readonly ConcurrentDictionary<Type, PropertyInfo[]> Navigations = new();
+        private static readonly ConcurrentDictionary<Type, PropertyInfo[]> Keys = new();
 
         public static PropertyInfo IdProperty(Type type) => Ids.GetOrAdd(type, t =>
         {
@@ -34,10 +36,32 @@ namespace IZ.Core.Data
         public static object IdOf(object model) => model == null ? null : IdProperty(model.GetType())?.GetValue(model);
 
         /// <summary>
-        /// The key a model is stored under: its id when that is a string, else the model itself
-        /// (numeric ids are only unique within their parent).
+        /// The key a model is stored under: the columns its <see cref="ApiKeyAttribute"/> names; else
+        /// its string id, joined with its parents' keys when it lives in a parent's list (a part
+        /// "P1" of one score is not the "P1" of another); else, for numeric ids, which are only
+        /// unique within their parent, the model itself.
         /// </summary>
-        public static object KeyOf(object model) => IdOf(model) is string id ? id : model;
+        public static object KeyOf(object model)
+        {
+            var columns = KeyProperties(model.GetType());
+            if (columns == null) return model;
+            if (columns.Length == 1) return columns[0].GetValue(model) as string ?? (object)model;
+            return string.Join("\u001f", columns.Select(c => Convert.ToString(c.GetValue(model), CultureInfo.InvariantCulture)));
+        }
+
+        public static PropertyInfo[] KeyProperties(Type type) => Keys.GetOrAdd(type, t =>
+        {
+            var declared = t.GetCustomAttribute<ApiKeyAttribute>(true);
+            if (declared != null)
+                return declared.Columns.Select(c => t.GetProperty(c, BindingFlags.Public | BindingFlags.Instance)).Where(p => p != null).ToArray();
+            if (IdProperty(t)?.PropertyType != typeof(string)) return null;
+            var parents = NavigationProperties(t)
+                .Where(n => ChildType(n.PropertyType) == null && NavigationProperties(n.PropertyType)
+                    .Any(c => ChildType(c.PropertyType) is { } child && child.IsAssignableFrom(t)))
+                .Select(n => KeyProperty(t, n))
+                .Where(k => k != null);
+            return new[] { IdProperty(t) }.Concat(parents).ToArray();
+        });
 
         public static bool IsModel(Type type) =>
             type != null && type.IsClass && typeof(TransientObject).IsAssignableFrom(type) && IdProperty(type) != null;

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.Immutable;
+using System.Globalization;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
@@ -24,7 +25,7 @@ namespace IZ.Core.Data
         private static readonly AsyncLocal<ImmutableHashSet<string>> HeldLocks = new();
 
         private readonly object _gate = new();
-        private readonly Dictionary<Type, Dictionary<object, object>> _tables = new();
+        private readonly Dictionary<Type, Table> _tables = new();
         private readonly List<object> _added = new();
         private readonly List<object> _removed = new();
         private readonly Dictionary<object, object[]> _tracked = new(ReferenceEqualityComparer.Instance);
@@ -37,7 +38,7 @@ namespace IZ.Core.Data
         {
             lock (_gate)
             {
-                return _tables.Where(t => type.IsAssignableFrom(t.Key)).SelectMany(t => t.Value.Values).ToList();
+                return _tables.Where(t => type.IsAssignableFrom(t.Key)).SelectMany(t => t.Value.Models).ToList();
             }
         }
 
@@ -47,15 +48,42 @@ namespace IZ.Core.Data
             lock (_gate)
             {
                 if (id is string key)
-                {
                     foreach (var table in _tables.Where(t => type.IsAssignableFrom(t.Key)))
-                        if (table.Value.TryGetValue(key, out var found))
+                        if (table.Value.TryGet(key, out var found))
                             return found;
-                    return null;
-                }
             }
             var matches = Rows(type).Where(r => Equals(ZDataModels.IdOf(r), id)).Take(2).ToList();
             return matches.Count == 1 ? matches[0] : null;
+        }
+
+        /// <summary>
+        /// The model a reference navigation points at, by the owner's key columns for it: the
+        /// navigation's name followed by each key column of the target (<c>ScorePartId</c>,
+        /// <c>ScorePartScoreId</c>), or just <c>NavId</c>.
+        /// </summary>
+        private object FindReferenced(object owner, PropertyInfo navigation)
+        {
+            var ownerType = owner.GetType();
+            var targetKey = ZDataModels.KeyProperties(navigation.PropertyType);
+            if (targetKey is { Length: > 1 })
+            {
+                var columns = targetKey.Select(k => ownerType.GetProperty(navigation.Name + k.Name, BindingFlags.Public | BindingFlags.Instance)).ToArray();
+                if (columns.All(c => c != null))
+                {
+                    var values = columns.Select(c => c.GetValue(owner)).ToArray();
+                    if (values.Any(v => v == null)) return null;
+                    var key = string.Join("\u001f", values.Select(v => Convert.ToString(v, CultureInfo.InvariantCulture)));
+                    lock (_gate)
+                    {
+                        foreach (var table in _tables.Where(t => navigation.PropertyType.IsAssignableFrom(t.Key)))
+                            if (table.Value.TryGet(key, out var found))
+                                return found;
+                    }
+                    return null;
+                }
+            }
+            var id = ZDataModels.KeyProperty(ownerType, navigation)?.GetValue(owner);
+            return Find(navigation.PropertyType, id);
         }
 
         public void Track(object model)
@@ -91,10 +119,9 @@ namespace IZ.Core.Data
             foreach (var owner in owners)
             {
                 var value = property.GetValue(owner);
-                var key = ZDataModels.KeyProperty(owner.GetType(), property);
-                if (value == null && key != null && property.CanWrite)
+                if (value == null && property.CanWrite)
                 {
-                    value = Find(property.PropertyType, key.GetValue(owner));
+                    value = FindReferenced(owner, property);
                     if (value != null) property.SetValue(owner, value);
                 }
                 if (value != null) next.Add(value);
@@ -188,7 +215,7 @@ namespace IZ.Core.Data
         {
             lock (_gate)
             {
-                if (ZDataModels.KeyOf(model) is string id && TableOf(model.GetType()).ContainsKey(id))
+                if (ZDataModels.KeyOf(model) is string id && TableOf(model.GetType()).TryGet(id, out _))
                     return Task.FromResult(false);
                 (model as IAutoUpdate)?.OnSavingData(DataState.Created);
                 Attach(model, new HashSet<object>(ReferenceEqualityComparer.Instance), true);
@@ -208,7 +235,7 @@ namespace IZ.Core.Data
                 foreach (var model in _removed)
                 {
                     (model as IAutoUpdate)?.OnSavingData(DataState.Deleted);
-                    TableOf(model.GetType()).Remove(ZDataModels.KeyOf(model));
+                    TableOf(model.GetType()).Remove(model);
                     _tracked.Remove(model);
                 }
                 var visited = new HashSet<object>(ReferenceEqualityComparer.Instance);
@@ -219,6 +246,11 @@ namespace IZ.Core.Data
                 }
                 foreach (var tracked in _tracked.Keys.ToList())
                 {
+                    if (!TableOf(tracked.GetType()).Holds(tracked))
+                    {
+                        _tracked.Remove(tracked);
+                        continue;
+                    }
                     if (ZDataModels.Differs(tracked, _tracked[tracked]))
                         (tracked as IAutoUpdate)?.OnSavingData(DataState.Updated);
                     Attach(tracked, visited, true);
@@ -281,10 +313,10 @@ namespace IZ.Core.Data
             }
         }
 
-        private Dictionary<object, object> TableOf(Type type)
+        private Table TableOf(Type type)
         {
             if (!_tables.TryGetValue(type, out var table))
-                _tables[type] = table = new Dictionary<object, object>(KeyComparer.Instance);
+                _tables[type] = table = new Table();
             return table;
         }
 
@@ -296,10 +328,21 @@ namespace IZ.Core.Data
         {
             if (model == null || !visited.Add(model)) return;
             var type = model.GetType();
+            var references = ZDataModels.NavigationProperties(type)
+                .Where(n => ZDataModels.ChildType(n.PropertyType) == null)
+                .Select(n => (Navigation: n, Value: n.GetValue(model)))
+                .Where(r => r.Value != null)
+                .ToList();
+            foreach (var (navigation, value) in references)
+            {
+                var valueKey = ZDataModels.KeyProperty(type, navigation);
+                var id = ZDataModels.IdOf(value);
+                if (valueKey != null && valueKey.CanWrite && id != null) valueKey.SetValue(model, id);
+            }
             var table = TableOf(type);
             var key = ZDataModels.KeyOf(model);
-            if (!top && table.ContainsKey(key)) return;
-            table[key] = model;
+            if (!top && table.TryGet(key, out _)) return;
+            table.Put(key, model);
             foreach (var navigation in ZDataModels.NavigationProperties(type))
             {
                 var value = navigation.GetValue(model);
@@ -321,12 +364,7 @@ namespace IZ.Core.Data
                     }
                 }
                 else
-                {
-                    var valueKey = ZDataModels.KeyProperty(type, navigation);
-                    var id = ZDataModels.IdOf(value);
-                    if (valueKey != null && valueKey.CanWrite && id != null) valueKey.SetValue(model, id);
                     Attach(value, visited, false);
-                }
             }
         }
 
@@ -341,6 +379,40 @@ namespace IZ.Core.Data
                 }
                 else if (model != null)
                     yield return model;
+            }
+        }
+
+        /// <summary>
+        /// The models of one type by key; a model whose key columns changed moves to its new key.
+        /// </summary>
+        private class Table
+        {
+            private readonly Dictionary<object, object> _byKey = new(KeyComparer.Instance);
+            private readonly Dictionary<object, object> _keys = new(ReferenceEqualityComparer.Instance);
+
+            public IEnumerable<object> Models => _byKey.Values;
+
+            public bool TryGet(object key, out object model) => _byKey.TryGetValue(key, out model);
+
+            public bool Holds(object model) => _keys.ContainsKey(model);
+
+            public void Put(object key, object model)
+            {
+                if (_keys.TryGetValue(model, out var old)) _byKey.Remove(old);
+                if (_byKey.TryGetValue(key, out var replaced)) _keys.Remove(replaced);
+                _byKey[key] = model;
+                _keys[model] = key;
+            }
+
+            public void Remove(object model)
+            {
+                if (_keys.Remove(model, out var key))
+                    _byKey.Remove(key);
+                else if (_byKey.TryGetValue(ZDataModels.KeyOf(model), out var stored))
+                {
+                    _byKey.Remove(ZDataModels.KeyOf(model));
+                    _keys.Remove(stored);
+                }
             }
         }
 
