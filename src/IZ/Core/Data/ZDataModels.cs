@@ -46,7 +46,7 @@ namespace IZ.Core.Data
             var columns = KeyProperties(model.GetType());
             if (columns == null) return model;
             if (columns.Length == 1) return columns[0].GetValue(model) as string ?? (object)model;
-            return string.Join("\u001f", columns.Select(c => Convert.ToString(c.GetValue(model), CultureInfo.InvariantCulture)));
+            return JoinKey(columns.Select(c => c.GetValue(model)));
         }
 
         public static PropertyInfo[] KeyProperties(Type type) => Keys.GetOrAdd(type, t =>
@@ -126,6 +126,27 @@ namespace IZ.Core.Data
             var keyType = Nullable.GetUnderlyingType(key.PropertyType) ?? key.PropertyType;
             return keyType == targetId.PropertyType ? key : null;
         }
+
+        /// <summary>
+        /// The columns on <paramref name="holder"/> that hold the key of what <paramref name="navigation"/>
+        /// points at (the navigation's name followed by each key column of the target, e.g.
+        /// <c>ScorePartId</c> and <c>ScorePartScoreId</c>, or just <c>NavId</c>), with the target's key
+        /// columns they match; null when the holder has none.
+        /// </summary>
+        public static (PropertyInfo[] Columns, PropertyInfo[] TargetKey)? ForeignKey(Type holder, PropertyInfo navigation)
+        {
+            var target = navigation.PropertyType;
+            if (KeyProperties(target) is { Length: > 1 } targetKey)
+            {
+                var columns = targetKey.Select(k => holder.GetProperty(navigation.Name + k.Name, BindingFlags.Public | BindingFlags.Instance)).ToArray();
+                if (columns.All(c => c != null)) return (columns, targetKey);
+            }
+            var single = KeyProperty(holder, navigation);
+            return single == null ? null : (new[] { single }, new[] { IdProperty(target) });
+        }
+
+        public static string JoinKey(IEnumerable<object> values) =>
+            string.Join("\u001f", values.Select(v => Convert.ToString(v, CultureInfo.InvariantCulture)));
 
         public static PropertyInfo MemberOf(LambdaExpression lambda)
         {

@@ -57,33 +57,22 @@ namespace IZ.Core.Data
         }
 
         /// <summary>
-        /// The model a reference navigation points at, by the owner's key columns for it: the
-        /// navigation's name followed by each key column of the target (<c>ScorePartId</c>,
-        /// <c>ScorePartScoreId</c>), or just <c>NavId</c>.
+        /// The model a reference navigation points at, found by the owner's key columns for it.
         /// </summary>
         private object FindReferenced(object owner, PropertyInfo navigation)
         {
-            var ownerType = owner.GetType();
-            var targetKey = ZDataModels.KeyProperties(navigation.PropertyType);
-            if (targetKey is { Length: > 1 })
+            if (ZDataModels.ForeignKey(owner.GetType(), navigation) is not var (columns, targetKey)) return null;
+            var values = columns.Select(c => c.GetValue(owner)).ToArray();
+            if (values.Any(v => v == null)) return null;
+            if (columns.Length == 1) return Find(navigation.PropertyType, values[0]);
+            var key = ZDataModels.JoinKey(values);
+            lock (_gate)
             {
-                var columns = targetKey.Select(k => ownerType.GetProperty(navigation.Name + k.Name, BindingFlags.Public | BindingFlags.Instance)).ToArray();
-                if (columns.All(c => c != null))
-                {
-                    var values = columns.Select(c => c.GetValue(owner)).ToArray();
-                    if (values.Any(v => v == null)) return null;
-                    var key = string.Join("\u001f", values.Select(v => Convert.ToString(v, CultureInfo.InvariantCulture)));
-                    lock (_gate)
-                    {
-                        foreach (var table in _tables.Where(t => navigation.PropertyType.IsAssignableFrom(t.Key)))
-                            if (table.Value.TryGet(key, out var found))
-                                return found;
-                    }
-                    return null;
-                }
+                foreach (var table in _tables.Where(t => navigation.PropertyType.IsAssignableFrom(t.Key)))
+                    if (table.Value.TryGet(key, out var found))
+                        return found;
             }
-            var id = ZDataModels.KeyProperty(ownerType, navigation)?.GetValue(owner);
-            return Find(navigation.PropertyType, id);
+            return null;
         }
 
         public void Track(object model)
@@ -129,11 +118,17 @@ namespace IZ.Core.Data
             return next.Distinct(ReferenceEqualityComparer.Instance).ToList();
         }
 
+        /// <summary>
+        /// Fills each owner's empty list with the stored children that point back at it: by
+        /// reference when a child's parent navigation is set, else by its key columns for the parent.
+        /// </summary>
         private List<object> FetchChildren(List<object> owners, PropertyInfo property, Type childType)
         {
             var next = new List<object>();
-            ILookup<object, object> byParent = null, byKey = null;
-            PropertyInfo parent = null, key = null;
+            ILookup<object, object> byParent = null;
+            ILookup<string, object> byKey = null;
+            PropertyInfo parent = null;
+            PropertyInfo[] targetKey = null;
             foreach (var owner in owners)
             {
                 var list = property.GetValue(owner) as IList;
@@ -149,15 +144,20 @@ namespace IZ.Core.Data
                     if (byParent == null)
                     {
                         parent = ZDataModels.ParentProperty(childType, owner.GetType());
-                        key = parent == null ? null : ZDataModels.KeyProperty(childType, parent);
-                        var rows = Rows(childType);
-                        byParent = rows.Where(r => parent != null && parent.DeclaringType.IsInstanceOfType(r) && parent.GetValue(r) != null)
+                        var foreignKey = parent == null ? null : ZDataModels.ForeignKey(childType, parent);
+                        targetKey = foreignKey?.TargetKey;
+                        var rows = parent == null ? new List<object>() : Rows(childType).Where(r => parent.DeclaringType.IsInstanceOfType(r)).ToList();
+                        byParent = rows.Where(r => parent.GetValue(r) != null)
                             .ToLookup(r => parent.GetValue(r), ReferenceEqualityComparer.Instance);
-                        byKey = rows.Where(r => key != null && key.DeclaringType.IsInstanceOfType(r) && parent.GetValue(r) == null && key.GetValue(r) != null)
-                            .ToLookup(r => key.GetValue(r));
+                        byKey = rows.Where(r => foreignKey != null && parent.GetValue(r) == null)
+                            .Select(r => (Row: r, Key: foreignKey.Value.Columns.Select(c => c.GetValue(r)).ToArray()))
+                            .Where(r => r.Key.All(v => v != null))
+                            .ToLookup(r => ZDataModels.JoinKey(r.Key), r => r.Row);
                     }
-                    var id = ZDataModels.IdOf(owner);
-                    foreach (var child in byParent[owner].Concat(id == null ? Enumerable.Empty<object>() : byKey[id]))
+                    var children = byParent[owner];
+                    if (targetKey != null && targetKey.All(k => k.DeclaringType.IsInstanceOfType(owner)))
+                        children = children.Concat(byKey[ZDataModels.JoinKey(targetKey.Select(k => k.GetValue(owner)))]);
+                    foreach (var child in children)
                     {
                         if (parent.GetValue(child) == null) parent.SetValue(child, owner);
                         list.Add(child);
