@@ -89,9 +89,15 @@ namespace IZ.Core.Data
             .GetProperties(BindingFlags.Public | BindingFlags.Instance)
             .Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && p.GetMethod.IsPublic
                 && p.GetCustomAttribute<NotMappedAttribute>() == null
-                && (p.CanWrite && IsModel(p.PropertyType) || ChildType(p.PropertyType) != null))
+                && (p.CanWrite && IsModel(p.PropertyType) || ChildType(p.PropertyType) != null && (p.CanWrite || IsStored(p))))
             .GroupBy(p => p.Name).Select(g => g.First())
             .ToArray());
+
+        /// <summary>
+        /// Whether a get-only property keeps its value (an auto-property) rather than computing it.
+        /// </summary>
+        private static bool IsStored(PropertyInfo property) =>
+            property.DeclaringType?.GetField($"<{property.Name}>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance) != null;
 
         /// <summary>
         /// The model type held by a list property, or null when the type is not a list of models.
