@@ -9,8 +9,8 @@ namespace IZ.Core.Data
 {
     /// <summary>
     /// Runs store queries as LINQ over objects: the query's root is bound to the stored models of its
-    /// type, with the fetched navigation properties filled from the store first, so filters and
-    /// sorts may read them.
+    /// type, with the first navigation property of each fetch filled from the store first, so
+    /// filters and sorts may read it; the loaded models get the whole fetch.
     /// </summary>
     public class ZQueryProvider : IQueryProvider
     {
@@ -72,20 +72,25 @@ namespace IZ.Core.Data
         public List<T> Load<T>(Expression expression)
         {
             var rows = Execute<IEnumerable<T>>(expression).ToList();
-            if (Tracking == DataModelTracking.Full && Store != null)
+            if (Store == null) return rows;
+            foreach (var path in FetchesFrom(typeof(T)))
+                Store.Fetch(rows.Cast<object>(), path);
+            if (Tracking == DataModelTracking.Full)
                 foreach (var row in rows)
                     Store.Track(row);
             return rows;
         }
+
+        private IEnumerable<IReadOnlyList<LambdaExpression>> FetchesFrom(Type type) =>
+            Fetches.Where(path => path.Count > 0 && path[0].Parameters[0].Type.IsAssignableFrom(type));
 
         private Expression Bind(Expression expression) => new RootBinder(this).Visit(expression);
 
         private Expression BindRoot<T>()
         {
             List<T> rows = Store == null ? new List<T>() : Store.Rows(typeof(T)).Cast<T>().ToList();
-            foreach (var path in Fetches)
-                if (path.Count > 0 && path[0].Parameters[0].Type.IsAssignableFrom(typeof(T)))
-                    Store?.Fetch(rows.Cast<object>(), path);
+            foreach (var path in FetchesFrom(typeof(T)))
+                Store?.Fetch(rows.Cast<object>(), path.Take(1).ToList());
             return Expression.Constant(rows.AsQueryable(), typeof(IQueryable<T>));
         }
 

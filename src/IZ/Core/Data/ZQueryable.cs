@@ -42,7 +42,7 @@ namespace IZ.Core.Data
 
         bool IZQueryRoot.IsRoot => _expression == null;
 
-        public IEnumerator<T> GetEnumerator() => QueryProvider.Execute<IEnumerable<T>>(Expression).GetEnumerator();
+        public IEnumerator<T> GetEnumerator() => QueryProvider.Load<T>(Expression).GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
