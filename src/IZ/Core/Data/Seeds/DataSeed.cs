@@ -11,7 +11,7 @@ namespace IZ.Core.Data.Seeds
     {
         public IZContext Context { get; private set; }
 
-        public IZLogger Log => Context?.Log?.ForContext(GetType());
+        public IZLogger Log => (Context?.Log ?? ZEnv.Log)?.ForContext(GetType());
 
         public virtual bool StubOnClient => false;
 
