@@ -93,6 +93,23 @@ namespace Program.Tests.Data
         }
 
         [Fact]
+        public async Task NavigationsResolveFromTheStoreWhenNotLoaded()
+        {
+            var context = NewContext();
+            await context.Data.AddAsync<ModelId>(new Shelf { Id = "s1" }, new Book { Id = "b1", ShelfId = "s1" }, new Book { Id = "b2", ShelfId = "s1" });
+            await context.Data.SaveAsync();
+            var book = new Book { Context = context, ShelfId = "s1" };
+            var shelf = await book.ResolveLocalId<Shelf>(nameof(Book.Shelf)).Required();
+            shelf.Books.Clear();
+
+            var books = await shelf.ResolveArray<Book>(shelf.Id, nameof(Shelf.Books), nameof(Book.ShelfId), q => q.SortDsc(b => b.Id));
+
+            Assert.Equal(new[] { "b2", "b1" }, books.Select(b => b.Id));
+            Assert.Equal(2, shelf.Books.Count);
+            await Assert.ThrowsAsync<NotFoundZException>(() => new Book { Context = context, ShelfId = "s9" }.ResolveLocalId<Shelf>(nameof(Book.Shelf)).Required());
+        }
+
+        [Fact]
         public async Task RollbackRestoresTrackedValuesAndDropsUnsavedAdds()
         {
             var context = NewContext();

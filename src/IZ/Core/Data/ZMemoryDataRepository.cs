@@ -59,7 +59,7 @@ namespace IZ.Core.Data
         /// <summary>
         /// The model a reference navigation points at, found by the owner's key columns for it.
         /// </summary>
-        private object FindReferenced(object owner, PropertyInfo navigation)
+        public object FindReferenced(object owner, PropertyInfo navigation)
         {
             if (ZDataModels.ForeignKey(owner.GetType(), navigation) is not var (columns, targetKey)) return null;
             var values = columns.Select(c => c.GetValue(owner)).ToArray();
