@@ -110,6 +110,21 @@ namespace Program.Tests.Data
         }
 
         [Fact]
+        public async Task AddingATakenKeyFailsTheSaveAsADuplicate()
+        {
+            var context = NewContext();
+            await context.Data.AddAsync(new Shelf { Id = "s1", Name = "first" });
+            await context.Data.SaveAsync();
+            await context.Data.AddAsync(new Shelf { Id = "s1", Name = "second" });
+
+            var failure = await Assert.ThrowsAnyAsync<Exception>(() => context.Data.SaveAsync());
+
+            Assert.True(DataRepositoryBase.IsDuplicateKey(failure));
+            context.Data.Rollback();
+            Assert.Equal("first", (await context.LoadRequiredModelId<Shelf>("s1")).Name);
+        }
+
+        [Fact]
         public async Task RollbackRestoresTrackedValuesAndDropsUnsavedAdds()
         {
             var context = NewContext();

@@ -20,7 +20,7 @@ namespace IZ.Core.Data
     /// for a save; models loaded with full tracking keep their loaded values until the next save, so
     /// a rollback can put them back. A server stand-in and a client each register their own.
     /// </summary>
-    public class ZMemoryDataRepository : IZDataRepository
+    public class ZMemoryDataRepository : DataRepositoryBase, IZDataRepository
     {
         private static readonly AsyncLocal<ImmutableHashSet<string>> HeldLocks = new();
 
@@ -232,6 +232,7 @@ namespace IZ.Core.Data
             cancellationToken.ThrowIfCancellationRequested();
             lock (_gate)
             {
+                RefuseTakenKeys();
                 foreach (var model in _removed)
                 {
                     (model as IAutoUpdate)?.OnSavingData(DataState.Deleted);
@@ -260,6 +261,25 @@ namespace IZ.Core.Data
                 _removed.Clear();
             }
             return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Fails the save, before anything is written, when an added model's key is held by another
+        /// model that stays stored, or by another added model.
+        /// </summary>
+        private void RefuseTakenKeys()
+        {
+            var adding = new Dictionary<(Type, object), object>();
+            foreach (var model in _added)
+            {
+                FixReferenceKeys(model);
+                var key = ZDataModels.KeyOf(model);
+                var taken = TableOf(model.GetType()).TryGet(key, out var stored) && !ReferenceEquals(stored, model)
+                    && !_removed.Contains(stored, ReferenceEqualityComparer.Instance);
+                if (adding.TryGetValue((model.GetType(), key), out var other) && !ReferenceEquals(other, model)) taken = true;
+                if (taken) throw new DuplicateKeyZException(null, $"{model.GetType().Name} {key} is stored already");
+                adding[(model.GetType(), key)] = model;
+            }
         }
 
         public Task SaveSeedAsync() => SaveAsync();
@@ -328,17 +348,7 @@ namespace IZ.Core.Data
         {
             if (model == null || !visited.Add(model)) return;
             var type = model.GetType();
-            var references = ZDataModels.NavigationProperties(type)
-                .Where(n => ZDataModels.ChildType(n.PropertyType) == null)
-                .Select(n => (Navigation: n, Value: n.GetValue(model)))
-                .Where(r => r.Value != null)
-                .ToList();
-            foreach (var (navigation, value) in references)
-            {
-                var valueKey = ZDataModels.KeyProperty(type, navigation);
-                var id = ZDataModels.IdOf(value);
-                if (valueKey != null && valueKey.CanWrite && id != null) valueKey.SetValue(model, id);
-            }
+            FixReferenceKeys(model);
             var table = TableOf(type);
             var key = ZDataModels.KeyOf(model);
             if (!top && table.TryGet(key, out _)) return;
@@ -365,6 +375,22 @@ namespace IZ.Core.Data
                 }
                 else
                     Attach(value, visited, false);
+            }
+        }
+
+        /// <summary>
+        /// Sets each <c>NavId</c> column from the model its navigation holds.
+        /// </summary>
+        private static void FixReferenceKeys(object model)
+        {
+            var type = model.GetType();
+            foreach (var navigation in ZDataModels.NavigationProperties(type))
+            {
+                if (ZDataModels.ChildType(navigation.PropertyType) != null) continue;
+                var value = navigation.GetValue(model);
+                var key = ZDataModels.KeyProperty(type, navigation);
+                var id = ZDataModels.IdOf(value);
+                if (key != null && key.CanWrite && id != null) key.SetValue(model, id);
             }
         }
 
