@@ -102,7 +102,7 @@ namespace Program.Tests.Data
             var shelf = await book.ResolveLocalId<Shelf>(nameof(Book.Shelf)).Required();
             shelf.Books.Clear();
 
-            var books = await shelf.ResolveArray<Book>(shelf.Id, nameof(Shelf.Books), nameof(Book.ShelfId), q => q.SortDsc(b => b.Id));
+            var books = await shelf.ResolveArray<Book>(shelf.Id, nameof(Shelf.Books), nameof(Book.ShelfId), q => q.Fetch(b => b.Shelf).Filter(b => b.Shelf.Id == "s1").SortDsc(b => b.Id));
 
             Assert.Equal(new[] { "b2", "b1" }, books.Select(b => b.Id));
             Assert.Equal(2, shelf.Books.Count);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 
 namespace IZ.Core.Data
 {
@@ -7,5 +8,10 @@ namespace IZ.Core.Data
         bool IsRoot { get; }
 
         Type ElementType { get; }
+
+        /// <summary>
+        /// The models the query runs over; null for the stored ones.
+        /// </summary>
+        IEnumerable Rows { get; }
     }
 }

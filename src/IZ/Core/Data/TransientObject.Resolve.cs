@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
@@ -41,7 +42,8 @@ namespace IZ.Core.Data
             var loaded = property?.GetValue(this) as IList;
             IZQueryable<T> query;
             if (loaded is { Count: > 0 } || parentId == null || Context?.Data is not ZMemoryDataRepository)
-                query = (loaded?.Cast<T>() ?? Enumerable.Empty<T>()).AsQueryable().AsZQueryable(new ZQueryProvider(Context, null, DataModelTracking.None));
+                query = ZQueryable<T>.Root(new ZQueryProvider(Context, Context?.Data as ZMemoryDataRepository, DataModelTracking.None),
+                    loaded?.Cast<T>().ToList() ?? new List<T>());
             else
             {
                 var model = Expression.Parameter(typeof(T), "m");
@@ -71,7 +73,7 @@ namespace IZ.Core.Data
                 found = property == null ? null : store.FindReferenced(this, property);
             if (found is TransientObject stored) stored.Context = Context;
             if (found is T model && loadAction != null)
-                found = loadAction(new[] { model }.AsQueryable().AsZQueryable(new ZQueryProvider(Context, store, DataModelTracking.None))).FirstOrDefault();
+                found = loadAction(ZQueryable<T>.Root(new ZQueryProvider(Context, store, DataModelTracking.None), new[] { model })).FirstOrDefault();
             if (found != null && property != null && property.CanWrite && property.PropertyType.IsInstanceOfType(found))
                 property.SetValue(this, found);
             return Task.FromResult(found is T result ? result : default);

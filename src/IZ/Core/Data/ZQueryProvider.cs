@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
@@ -86,9 +87,10 @@ namespace IZ.Core.Data
 
         private Expression Bind(Expression expression) => new RootBinder(this).Visit(expression);
 
-        private Expression BindRoot<T>()
+        private Expression BindRoot<T>(IEnumerable given)
         {
-            List<T> rows = Store == null ? new List<T>() : Store.Rows(typeof(T)).Cast<T>().ToList();
+            List<T> rows = given != null ? given.Cast<T>().ToList()
+                : Store == null ? new List<T>() : Store.Rows(typeof(T)).Cast<T>().ToList();
             foreach (var path in FetchesFrom(typeof(T)))
                 Store?.Fetch(rows.Cast<object>(), path.Take(1).ToList());
             return Expression.Constant(rows.AsQueryable(), typeof(IQueryable<T>));
@@ -115,7 +117,7 @@ namespace IZ.Core.Data
             protected override Expression VisitConstant(ConstantExpression node)
             {
                 if (node.Value is IZQueryRoot { IsRoot: true } root)
-                    return (Expression)BindRootMethod.MakeGenericMethod(root.ElementType).Invoke(_provider, null);
+                    return (Expression)BindRootMethod.MakeGenericMethod(root.ElementType).Invoke(_provider, new object[] { root.Rows });
                 return node;
             }
         }

@@ -25,10 +25,13 @@ namespace IZ.Core.Data
             _expression = expression;
         }
 
+        private IEnumerable<T> _rows;
+
         /// <summary>
-        /// The query of every stored model of type <typeparamref name="T"/>.
+        /// The query of every stored model of type <typeparamref name="T"/>, or of the given models.
         /// </summary>
-        internal static ZQueryable<T> Root(ZQueryProvider provider) => new ZQueryable<T>(provider, (Expression)null);
+        internal static ZQueryable<T> Root(ZQueryProvider provider, IEnumerable<T> rows = null) =>
+            new ZQueryable<T>(provider, (Expression)null) { _rows = rows };
 
         public ZQueryProvider QueryProvider { get; }
 
@@ -41,6 +44,8 @@ namespace IZ.Core.Data
         public IQueryProvider Provider => QueryProvider;
 
         bool IZQueryRoot.IsRoot => _expression == null;
+
+        IEnumerable IZQueryRoot.Rows => _rows;
 
         public IEnumerator<T> GetEnumerator() => QueryProvider.Load<T>(Expression).GetEnumerator();
 
