@@ -46,6 +46,6 @@ namespace IZ.Core.Contexts
         /// told which of the two it is filling in.
         /// </summary>
         public static Task<T> UpsertModel<T>(this IZContext context, IQueryable<T> query, Func<T, DataState, Task> update) =>
-            query.UpsertModel(update);
+            DataModelLoader.UpsertModel(query, update);
     }
 }

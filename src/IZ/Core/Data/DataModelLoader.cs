@@ -10,28 +10,29 @@ namespace IZ.Core.Data
 {
     /// <summary>
     /// Builds and runs store queries. The builders keep the query on its provider, so what is
-    /// fetched and tracked carries over; the loaders run it.
+    /// fetched and tracked carries over; the loaders run it. <see cref="DataModelQueries"/> offers
+    /// the same calls on the query.
     /// </summary>
     public static class DataModelLoader
     {
-        public static IZQueryable<T> Filter<T>(this IQueryable<T> query, Expression<Func<T, bool>> predicate) =>
+        public static IZQueryable<T> Filter<T>(IQueryable<T> query, Expression<Func<T, bool>> predicate) =>
             Keep(query, query.Where(predicate));
 
-        public static IZQueryable<T> Limit<T>(this IQueryable<T> query, int count) => Keep(query, query.Take(count));
+        public static IZQueryable<T> Limit<T>(IQueryable<T> query, int count) => Keep(query, query.Take(count));
 
-        public static IZQueryable<T> SortAsc<T, TKey>(this IQueryable<T> query, Expression<Func<T, TKey>> key) =>
+        public static IZQueryable<T> SortAsc<T, TKey>(IQueryable<T> query, Expression<Func<T, TKey>> key) =>
             Keep(query, query.OrderBy(key));
 
-        public static IZQueryable<T> SortDsc<T, TKey>(this IQueryable<T> query, Expression<Func<T, TKey>> key) =>
+        public static IZQueryable<T> SortDsc<T, TKey>(IQueryable<T> query, Expression<Func<T, TKey>> key) =>
             Keep(query, query.OrderByDescending(key));
 
-        public static IZQueryable<TResult> Choose<T, TResult>(this IQueryable<T> query, Expression<Func<T, TResult>> selector) =>
+        public static IZQueryable<TResult> Choose<T, TResult>(IQueryable<T> query, Expression<Func<T, TResult>> selector) =>
             Keep(query, query.Select(selector));
 
         /// <summary>
         /// The models whose property <paramref name="key"/> is one of <paramref name="values"/>.
         /// </summary>
-        public static IZQueryable<T> FilterKeyIn<T, TKey>(this IQueryable<T> query, string key, IEnumerable<TKey> values)
+        public static IZQueryable<T> FilterKeyIn<T, TKey>(IQueryable<T> query, string key, IEnumerable<TKey> values)
         {
             var set = new HashSet<TKey>(values ?? Enumerable.Empty<TKey>());
             var model = Expression.Parameter(typeof(T), "m");
@@ -41,7 +42,7 @@ namespace IZ.Core.Data
             return Filter(query, Expression.Lambda<Func<T, bool>>(contains, model));
         }
 
-        public static IZQueryable<T> AsZQueryable<T>(this IQueryable<T> query, ZQueryProvider provider) =>
+        public static IZQueryable<T> AsZQueryable<T>(IQueryable<T> query, ZQueryProvider provider) =>
             query as IZQueryable<T> is { } z && z.QueryProvider == provider ? z : new ZQueryable<T>(provider, query);
 
         public static IZQueryable<T> QueryForId<T>(IZContext context, string id) => QueryForId<T, string>(context, id);
@@ -53,7 +54,7 @@ namespace IZ.Core.Data
             Expression value = Expression.Constant(id, typeof(TId));
             if (value.Type != idProperty.PropertyType) value = Expression.Convert(value, idProperty.PropertyType);
             var match = Expression.Lambda<Func<T, bool>>(Expression.Equal(Expression.Property(model, idProperty), value), model);
-            return ZContexts.QueryFor<T>(context, null, tracking).Filter(match);
+            return Filter(ZContexts.QueryFor<T>(context, null, tracking), match);
         }
 
         /// <summary>
@@ -71,36 +72,36 @@ namespace IZ.Core.Data
             await LoadModelId<T>(context, id, track)
             ?? throw new NotFoundZException(context, $"{typeof(T).Name} {id} not found");
 
-        public static Task<T> LoadDataModelAsync<T>(this IQueryable<T> query, IZContext context = null) =>
+        public static Task<T> LoadDataModelAsync<T>(IQueryable<T> query, IZContext context = null) =>
             Task.FromResult(Load(query, query.Take(1)).FirstOrDefault());
 
-        public static async Task<T> LoadDataModelAsync<T>(this IQueryable<T> query, string notFoundMessage) =>
+        public static async Task<T> LoadDataModelAsync<T>(IQueryable<T> query, string notFoundMessage) =>
             await LoadDataModelAsync(query)
             ?? throw new NotFoundZException(ContextOf(query), notFoundMessage);
 
-        public static Task<T> LoadRequiredDataModelAsync<T>(this IQueryable<T> query, IZContext context = null) =>
+        public static Task<T> LoadRequiredDataModelAsync<T>(IQueryable<T> query, IZContext context = null) =>
             LoadDataModelAsync(query, $"{typeof(T).Name} not found");
 
-        public static Task<List<T>> LoadDataModelsAsync<T>(this IQueryable<T> query, IZContext context = null) =>
+        public static Task<List<T>> LoadDataModelsAsync<T>(IQueryable<T> query, IZContext context = null) =>
             Task.FromResult(Load(query, query));
 
-        public static Task<long> LoadCountAsync<T>(this IQueryable<T> query, IZContext context = null) =>
+        public static Task<long> LoadCountAsync<T>(IQueryable<T> query, IZContext context = null) =>
             Task.FromResult(query.LongCount());
 
-        public static Task<List<T>> LoadScalarsAsync<T>(this IQueryable<T> query, IZContext context = null) =>
+        public static Task<List<T>> LoadScalarsAsync<T>(IQueryable<T> query, IZContext context = null) =>
             Task.FromResult(query.ToList());
 
         /// <summary>
         /// Updates the first model the query finds, or creates one when it finds none, and saves it.
         /// </summary>
-        public static async Task<T> Upsert<T>(this IQueryable<T> query, Action<T> update) =>
-            await query.UpsertModel((model, state) =>
+        public static async Task<T> Upsert<T>(IQueryable<T> query, Action<T> update) =>
+            await UpsertModel(query, (model, state) =>
             {
                 update(model);
                 return Task.CompletedTask;
             });
 
-        internal static async Task<T> UpsertModel<T>(this IQueryable<T> query, Func<T, DataState, Task> update)
+        internal static async Task<T> UpsertModel<T>(IQueryable<T> query, Func<T, DataState, Task> update)
         {
             var context = ContextOf(query);
             var model = await LoadDataModelAsync(query);
