@@ -25,6 +25,7 @@ namespace IZ.Core.Data
         private static readonly AsyncLocal<ImmutableHashSet<string>> HeldLocks = new();
 
         private readonly object _gate = new();
+        private readonly object _fetchGate = new();
         private readonly Dictionary<Type, Table> _tables = new();
         private readonly List<object> _added = new();
         private readonly List<object> _removed = new();
@@ -91,14 +92,17 @@ namespace IZ.Core.Data
         /// </summary>
         public void Fetch(IEnumerable<object> owners, IReadOnlyList<LambdaExpression> path)
         {
-            var current = owners.Where(o => o != null).Distinct(ReferenceEqualityComparer.Instance).ToList();
-            foreach (var step in path)
+            lock (_fetchGate)
             {
-                var property = ZDataModels.MemberOf(step);
-                var holders = current.Where(o => property.DeclaringType.IsInstanceOfType(o)).ToList();
-                current = ZDataModels.ChildType(property.PropertyType) is { } childType
-                    ? FetchChildren(holders, property, childType)
-                    : FetchReferences(holders, property);
+                var current = owners.Where(o => o != null).Distinct(ReferenceEqualityComparer.Instance).ToList();
+                foreach (var step in path)
+                {
+                    var property = ZDataModels.MemberOf(step);
+                    var holders = current.Where(o => property.DeclaringType.IsInstanceOfType(o)).ToList();
+                    current = ZDataModels.ChildType(property.PropertyType) is { } childType
+                        ? FetchChildren(holders, property, childType)
+                        : FetchReferences(holders, property);
+                }
             }
         }
 
