@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.Immutable;
-using System.Globalization;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
@@ -15,10 +14,11 @@ using IZ.Core.Contexts.Roles.Data;
 namespace IZ.Core.Data
 {
     /// <summary>
-    /// A data store held in memory: one table of models per model type, keyed by string id (models
-    /// with numeric ids are kept by identity, under their parents). Added and removed models wait
-    /// for a save; models loaded with full tracking keep their loaded values until the next save, so
-    /// a rollback can put them back. A server stand-in and a client each register their own.
+    /// A data store held in memory: one table of models per model type, keyed as
+    /// <see cref="ZDataModels.KeyOf"/> says. Added and removed models wait for a save; models loaded
+    /// with full tracking keep their loaded values until the next save, so a rollback can put them
+    /// back. A server stand-in and a client each register their own as their
+    /// <see cref="IZDataRepository"/>.
     /// </summary>
     public class ZMemoryDataRepository : DataRepositoryBase, IZDataRepository
     {
