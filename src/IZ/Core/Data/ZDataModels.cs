@@ -22,6 +22,7 @@ namespace IZ.Core.Data
         private static readonly ConcurrentDictionary<Type, PropertyInfo[]> Values = new();
         private static readonly ConcurrentDictionary<Type, PropertyInfo[]> Navigations = new();
         private static readonly ConcurrentDictionary<Type, PropertyInfo[]> Keys = new();
+        private static readonly ConcurrentDictionary<Type, MethodInfo> SavingHooks = new();
 
         public static PropertyInfo IdProperty(Type type) => Ids.GetOrAdd(type, t =>
         {
@@ -161,6 +162,19 @@ namespace IZ.Core.Data
                 body = unary.Operand;
             return (body as MemberExpression)?.Member as PropertyInfo
                 ?? throw new ArgumentException($"Fetch expects a navigation property, not {lambda}");
+        }
+
+        /// <summary>
+        /// Lets a model bring its derived columns up to date before it is written: through
+        /// <see cref="IAutoUpdate"/>, or a public <c>OnSavingData(DataState)</c> of the same shape.
+        /// </summary>
+        public static void OnSaving(object model, DataState state)
+        {
+            if (model is IAutoUpdate update)
+                update.OnSavingData(state);
+            else
+                SavingHooks.GetOrAdd(model.GetType(), t => t.GetMethod(nameof(IAutoUpdate.OnSavingData),
+                    BindingFlags.Public | BindingFlags.Instance, null, new[] { typeof(DataState) }, null))?.Invoke(model, new object[] { state });
         }
 
         public static object[] Snapshot(object model)

@@ -221,7 +221,7 @@ namespace IZ.Core.Data
             {
                 if (ZDataModels.KeyOf(model) is string id && TableOf(model.GetType()).TryGet(id, out _))
                     return Task.FromResult(false);
-                (model as IAutoUpdate)?.OnSavingData(DataState.Created);
+                ZDataModels.OnSaving(model, DataState.Created);
                 Attach(model, new HashSet<object>(ReferenceEqualityComparer.Instance), true);
                 return Task.FromResult(true);
             }
@@ -239,14 +239,14 @@ namespace IZ.Core.Data
                 RefuseTakenKeys();
                 foreach (var model in _removed)
                 {
-                    (model as IAutoUpdate)?.OnSavingData(DataState.Deleted);
+                    ZDataModels.OnSaving(model, DataState.Deleted);
                     TableOf(model.GetType()).Remove(model);
                     _tracked.Remove(model);
                 }
                 var visited = new HashSet<object>(ReferenceEqualityComparer.Instance);
                 foreach (var model in _added)
                 {
-                    (model as IAutoUpdate)?.OnSavingData(DataState.Created);
+                    ZDataModels.OnSaving(model, DataState.Created);
                     Attach(model, visited, true);
                 }
                 foreach (var tracked in _tracked.Keys.ToList())
@@ -257,7 +257,7 @@ namespace IZ.Core.Data
                         continue;
                     }
                     if (ZDataModels.Differs(tracked, _tracked[tracked]))
-                        (tracked as IAutoUpdate)?.OnSavingData(DataState.Updated);
+                        ZDataModels.OnSaving(tracked, DataState.Updated);
                     Attach(tracked, visited, true);
                     _tracked[tracked] = ZDataModels.Snapshot(tracked);
                 }
