@@ -221,7 +221,6 @@ namespace IZ.Core.Data
             {
                 if (ZDataModels.KeyOf(model) is string id && TableOf(model.GetType()).TryGet(id, out _))
                     return Task.FromResult(false);
-                ZDataModels.OnSaving(model, DataState.Created);
                 Attach(model, new HashSet<object>(ReferenceEqualityComparer.Instance), true);
                 return Task.FromResult(true);
             }
@@ -245,10 +244,7 @@ namespace IZ.Core.Data
                 }
                 var visited = new HashSet<object>(ReferenceEqualityComparer.Instance);
                 foreach (var model in _added)
-                {
-                    ZDataModels.OnSaving(model, DataState.Created);
                     Attach(model, visited, true);
-                }
                 foreach (var tracked in _tracked.Keys.ToList())
                 {
                     if (!TableOf(tracked.GetType()).Holds(tracked))
@@ -346,7 +342,8 @@ namespace IZ.Core.Data
 
         /// <summary>
         /// Stores a model and the new models reachable from it, setting each child's parent and key
-        /// columns as it goes. A reachable model stored already is left as it is.
+        /// columns as it goes, and lets each new one update itself. A reachable model stored already
+        /// is left as it is.
         /// </summary>
         private void Attach(object model, HashSet<object> visited, bool top)
         {
@@ -356,7 +353,9 @@ namespace IZ.Core.Data
             var table = TableOf(type);
             var key = ZDataModels.KeyOf(model);
             if (!top && table.TryGet(key, out _)) return;
+            var isNew = !table.Holds(model);
             table.Put(key, model);
+            if (isNew) ZDataModels.OnSaving(model, DataState.Created);
             foreach (var navigation in ZDataModels.NavigationProperties(type))
             {
                 var value = navigation.GetValue(model);
