@@ -21,6 +21,7 @@ namespace Program.Tests.Data
             public List<Book> Books { get; set; } = new();
         }
 
+        [ApiKey(nameof(Id), nameof(ShelfId))]
         public class Book : ModelId
         {
             public string ShelfId { get; set; }
@@ -78,7 +79,7 @@ namespace Program.Tests.Data
         }
 
         [Fact]
-        public async Task ChildIdsAreKeptApartUnderTheirParents()
+        public async Task ApiKeyColumnsKeepChildIdsApart()
         {
             var context = NewContext();
             var jazz = new Shelf { Id = "jazz", Books = { new Book { Id = "1" } } };

@@ -37,10 +37,9 @@ namespace IZ.Core.Data
         public static object IdOf(object model) => model == null ? null : IdProperty(model.GetType())?.GetValue(model);
 
         /// <summary>
-        /// The key a model is stored under: the columns its <see cref="ApiKeyAttribute"/> names; else
-        /// its string id, joined with its parents' keys when it lives in a parent's list (a part
-        /// "P1" of one score is not the "P1" of another); else, for numeric ids, which are only
-        /// unique within their parent, the model itself.
+        /// The key a model is stored under: the columns its <see cref="ApiKeyAttribute"/> names (a
+        /// part "P1" of one score is not the "P1" of another); else its string id; else, for numeric
+        /// ids, which new models have not been given yet, the model itself.
         /// </summary>
         public static object KeyOf(object model)
         {
@@ -55,13 +54,7 @@ namespace IZ.Core.Data
             var declared = t.GetCustomAttribute<ApiKeyAttribute>(true);
             if (declared != null)
                 return declared.Columns.Select(c => t.GetProperty(c, BindingFlags.Public | BindingFlags.Instance)).Where(p => p != null).ToArray();
-            if (IdProperty(t)?.PropertyType != typeof(string)) return null;
-            var parents = NavigationProperties(t)
-                .Where(n => ChildType(n.PropertyType) == null && NavigationProperties(n.PropertyType)
-                    .Any(c => ChildType(c.PropertyType) is { } child && child.IsAssignableFrom(t)))
-                .Select(n => KeyProperty(t, n))
-                .Where(k => k != null);
-            return new[] { IdProperty(t) }.Concat(parents).ToArray();
+            return IdProperty(t)?.PropertyType == typeof(string) ? new[] { IdProperty(t) } : null;
         });
 
         public static bool IsModel(Type type) =>
