@@ -1,0 +1,9 @@
+namespace IZ.Core.Api
+{
+    public enum ApiExecutionType
+    {
+        Query,
+        Mutation,
+        Subscription,
+    }
+}

@@ -1,0 +1,12 @@
+namespace IZ.Core.Api.GraphQLWebSockets
+{
+    public enum GqlWebSocketState
+    {
+        Connecting,
+        Open,
+        Closed,
+        Error,
+        MaxAttempts,
+        StartFailed,
+    }
+}
