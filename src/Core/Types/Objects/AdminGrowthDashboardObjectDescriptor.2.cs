@@ -10,6 +10,8 @@ using System.Collections.Generic;
 
 namespace Veldetro.Core.Types.Objects
 {
+    // Repeats what AdminGrowthDashboardObjectDescriptor.cs declares in full; that copy is built.
+#if DUPLICATE
     /// <summary>
     /// Describes the AdminGrowthDashboard type to the API type map. Every property it registers is
     /// hidden from both input and output, so no dashboard field is sent or read through the API.
@@ -32,6 +34,7 @@ namespace Veldetro.Core.Types.Objects
             LoadProperty(new AdminGrowthDashboardObjectDescriptor_Context_Property(typeMap));
         }
     }
+#endif
 }
 
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using IZ.Core.Observability.Logging;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Api;
-using IZ.Core.Data.Query;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using Veldetro.Core.Analytics;

@@ -1,23 +1,12 @@
-using IZ.Json;
-using IZ.Json.Types;
 using System;
-using IZ.Core.Client;
-using IZ.Core.Client.Resolvers;
-using IZ.Core.Client.Requests;
-using IZ.Core.Client.Responses;
 using IZ.Core.Api;
 using System.Collections.Generic;
 using FenreVex = IZ.Core.Api;
-using ZEnum = IZ.Core.Api.Enums;
-using ZInput = IZ.Core.Api.Inputs;
 using ZType = IZ.Core.Api.Types;
-using ZObject = IZ.Core.Api.Objects;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Tasking;
 using IZ.Core.Contexts;
 using IZ.Core.Api.Types;
-using IZ.Core.Api.Utils;
 
 namespace Veldetro.Core.Types.Objects
 {

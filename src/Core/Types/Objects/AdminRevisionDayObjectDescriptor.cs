@@ -1,7 +1,6 @@
 using IZ.Core.Api.Types;
 using IZ.Core.Api;
 using System;
-using IZ.Core.Api.Resolvers;
 using IZ.Core.Data.Attributes;
 using System.Collections.Generic;
 using Veldetro.Core.Analytics;

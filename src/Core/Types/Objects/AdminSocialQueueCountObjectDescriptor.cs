@@ -4,7 +4,6 @@ using IZ.Core.Api.Types;
 using IZ.Core.Api;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Extensions;
 using global::Veldetro.Core.Analytics;
 using global::Veldetro.Core.Api.Types;
 using global::Veldetro.Core.Api.Types.Enums;

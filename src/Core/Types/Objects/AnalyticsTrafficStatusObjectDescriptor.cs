@@ -13,8 +13,8 @@ namespace Veldetro.Core.Types.Objects {
             "AnalyticsTrafficStatus",
             "AnalyticsTrafficStatus",
             typeof(AnalyticsTrafficStatus),
-            sealedInput: false,
-            sealedOutput: true,
+            isInterface: false,
+            isEnum: true,
             0
         ) {
         }

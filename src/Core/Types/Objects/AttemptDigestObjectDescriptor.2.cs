@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using IZ.Core.Api;
-using IZ.Core.Api.Decorators;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
@@ -22,7 +21,7 @@ namespace Veldetro.Core.Types.Objects
 		/// Registers the property under its C# name and its camel-case API name, typed as Int32
 		/// with a default of 0; null is not allowed as a batch element.
 		/// </summary>
-		public AttemptDigestObjectDescriptor_VelocityMin_Property(IZTypeMap typeMap) : base(typeMap, "VelocityMin", "velocityMin", typeof(System.Int32), 0, new HashSet<string>() { null }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptDigestObjectDescriptor_VelocityMin_Property(IZTypeMap typeMap) : base(typeMap, "VelocityMin", "velocityMin", typeof(System.Int32), 0, new HashSet<string>() { null }, null, isNullable: (false))
 		{
 			// Settable is turned on so API input can write this value back onto an AttemptDigest.
 			IsSettable = true;
@@ -53,7 +52,7 @@ namespace Veldetro.Core.Types.Objects
 		/// This is the only Double in the digest; its default is 0d, so callers must box a double
 		/// and not an int.
 		/// </summary>
-		public AttemptDigestObjectDescriptor_VelocityMedian_Property(IZTypeMap typeMap) : base(typeMap, "VelocityMedian", "velocityMedian", typeof(System.Double), 0d, new HashSet<string>() { null }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptDigestObjectDescriptor_VelocityMedian_Property(IZTypeMap typeMap) : base(typeMap, "VelocityMedian", "velocityMedian", typeof(System.Double), 0d, new HashSet<string>() { null }, null, isNullable: (false))
 		{
 			IsSettable = true;
 		}
@@ -76,7 +75,7 @@ namespace Veldetro.Core.Types.Objects
 	public class AttemptDigestObjectDescriptor_VelocityMax_Property : ZPropertyDescriptor
 	{
 
-		public AttemptDigestObjectDescriptor_VelocityMax_Property(IZTypeMap typeMap) : base(typeMap, "VelocityMax", "velocityMax", typeof(System.Int32), 0, new HashSet<string>() { null }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptDigestObjectDescriptor_VelocityMax_Property(IZTypeMap typeMap) : base(typeMap, "VelocityMax", "velocityMax", typeof(System.Int32), 0, new HashSet<string>() { null }, null, isNullable: (false))
 		{
 			IsSettable = true;
 		}
@@ -98,7 +97,7 @@ namespace Veldetro.Core.Types.Objects
 	public class AttemptDigestObjectDescriptor_LongestStreak_Property : ZPropertyDescriptor
 	{
 
-		public AttemptDigestObjectDescriptor_LongestStreak_Property(IZTypeMap typeMap) : base(typeMap, "LongestStreak", "longestStreak", typeof(System.Int32), 0, new HashSet<string>() { null }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptDigestObjectDescriptor_LongestStreak_Property(IZTypeMap typeMap) : base(typeMap, "LongestStreak", "longestStreak", typeof(System.Int32), 0, new HashSet<string>() { null }, null, isNullable: (false))
 		{
 			IsSettable = true;
 		}
@@ -121,7 +120,7 @@ namespace Veldetro.Core.Types.Objects
 		/// Unlike the data properties, the allowed-value set here is empty rather than holding
 		/// null.
 		/// </summary>
-		public AttemptDigestObjectDescriptor_Uuid_Property(IZTypeMap typeMap) : base(typeMap, "Uuid", "uuid", typeof(System.String), null, new HashSet<string>() { }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptDigestObjectDescriptor_Uuid_Property(IZTypeMap typeMap) : base(typeMap, "Uuid", "uuid", typeof(System.String), null, new HashSet<string>() { }, null, isNullable: (false))
 		{
 			// Uuid, EventProperties, EventTags and Log are hidden from both input and output and
 			// marked inherited. With no SetValue override, these can only be read through the
@@ -140,7 +139,7 @@ namespace Veldetro.Core.Types.Objects
 	public class AttemptDigestObjectDescriptor_EventProperties_Property : ZPropertyDescriptor
 	{
 
-		public AttemptDigestObjectDescriptor_EventProperties_Property(IZTypeMap typeMap) : base(typeMap, "EventProperties", "eventProperties", typeof(System.Collections.Generic.Dictionary<string, object>), null, new HashSet<string>() { }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptDigestObjectDescriptor_EventProperties_Property(IZTypeMap typeMap) : base(typeMap, "EventProperties", "eventProperties", typeof(System.Collections.Generic.Dictionary<string, object>), null, new HashSet<string>() { }, null, isNullable: (false))
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -156,7 +155,7 @@ namespace Veldetro.Core.Types.Objects
 	public class AttemptDigestObjectDescriptor_EventTags_Property : ZPropertyDescriptor
 	{
 
-		public AttemptDigestObjectDescriptor_EventTags_Property(IZTypeMap typeMap) : base(typeMap, "EventTags", "eventTags", typeof(System.Collections.Generic.Dictionary<string, object>), null, new HashSet<string>() { }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptDigestObjectDescriptor_EventTags_Property(IZTypeMap typeMap) : base(typeMap, "EventTags", "eventTags", typeof(System.Collections.Generic.Dictionary<string, object>), null, new HashSet<string>() { }, null, isNullable: (false))
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -172,7 +171,7 @@ namespace Veldetro.Core.Types.Objects
 	public class AttemptDigestObjectDescriptor_Log_Property : ZPropertyDescriptor
 	{
 
-		public AttemptDigestObjectDescriptor_Log_Property(IZTypeMap typeMap) : base(typeMap, "Log", "log", typeof(global::IZ.Core.Observability.Logging.IZLogger), null, new HashSet<string>() { }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptDigestObjectDescriptor_Log_Property(IZTypeMap typeMap) : base(typeMap, "Log", "log", typeof(global::IZ.Core.Observability.Logging.IZLogger), null, new HashSet<string>() { }, null, isNullable: (false))
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -192,7 +191,7 @@ namespace Veldetro.Core.Types.Objects
 		/// Context is hidden from the API like the other inherited members, but it stays settable
 		/// so the host can attach a context to a record it has built.
 		/// </summary>
-		public AttemptDigestObjectDescriptor_Context_Property(IZTypeMap typeMap) : base(typeMap, "Context", "context", typeof(IZ.Core.Contexts.IZContext), null, new HashSet<string>() { }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptDigestObjectDescriptor_Context_Property(IZTypeMap typeMap) : base(typeMap, "Context", "context", typeof(IZ.Core.Contexts.IZContext), null, new HashSet<string>() { }, null, isNullable: (false))
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;

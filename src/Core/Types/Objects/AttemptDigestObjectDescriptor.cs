@@ -19,8 +19,8 @@ namespace Veldetro.Core.Types.Objects {
             "AttemptDigest",
             "AttemptDigestInput",
             typeof(AttemptDigest),
-            sealedInput: false,
-            sealedOutput: false,
+            isInterface: false,
+            isEnum: false,
             0
         ) {
             // Each LoadProperty needs a matching descriptor class. Adding a field to AttemptDigest

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using IZ.Core.Api;
-using IZ.Core.Api.Decorators;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
@@ -55,7 +54,7 @@ namespace Veldetro.Core.Types.Objects
 		/// <summary>
 		/// A String with a null default; the set holding null matches the other data properties.
 		/// </summary>
-		public AttemptFactObjectDescriptor_Kind_Property(IZTypeMap typeMap) : base(typeMap, "Kind", "kind", typeof(System.String), null, new HashSet<string>() { null }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptFactObjectDescriptor_Kind_Property(IZTypeMap typeMap) : base(typeMap, "Kind", "kind", typeof(System.String), null, new HashSet<string>() { null }, null, isNullable: (false))
 		{
 			IsSettable = true;
 		}
@@ -82,7 +81,7 @@ namespace Veldetro.Core.Types.Objects
 		/// MeasureIndex, MeasureStop and StaffIndex are Int64 with a 0L default. A value boxed as
 		/// Int32 fails the unbox in SetValue.
 		/// </summary>
-		public AttemptFactObjectDescriptor_MeasureIndex_Property(IZTypeMap typeMap) : base(typeMap, "MeasureIndex", "measureIndex", typeof(System.Int64), 0L, new HashSet<string>() { null }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptFactObjectDescriptor_MeasureIndex_Property(IZTypeMap typeMap) : base(typeMap, "MeasureIndex", "measureIndex", typeof(System.Int64), 0L, new HashSet<string>() { null }, null, isNullable: (false))
 		{
 			IsSettable = true;
 		}
@@ -108,7 +107,7 @@ namespace Veldetro.Core.Types.Objects
 		/// Stored separately from MeasureIndex; nothing in this descriptor checks the order of the
 		/// two values.
 		/// </summary>
-		public AttemptFactObjectDescriptor_MeasureStop_Property(IZTypeMap typeMap) : base(typeMap, "MeasureStop", "measureStop", typeof(System.Int64), 0L, new HashSet<string>() { null }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptFactObjectDescriptor_MeasureStop_Property(IZTypeMap typeMap) : base(typeMap, "MeasureStop", "measureStop", typeof(System.Int64), 0L, new HashSet<string>() { null }, null, isNullable: (false))
 		{
 			IsSettable = true;
 		}
@@ -127,7 +126,7 @@ namespace Veldetro.Core.Types.Objects
 	public class AttemptFactObjectDescriptor_StaffIndex_Property : ZPropertyDescriptor
 	{
 
-		public AttemptFactObjectDescriptor_StaffIndex_Property(IZTypeMap typeMap) : base(typeMap, "StaffIndex", "staffIndex", typeof(System.Int64), 0L, new HashSet<string>() { null }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptFactObjectDescriptor_StaffIndex_Property(IZTypeMap typeMap) : base(typeMap, "StaffIndex", "staffIndex", typeof(System.Int64), 0L, new HashSet<string>() { null }, null, isNullable: (false))
 		{
 			IsSettable = true;
 		}
@@ -149,7 +148,7 @@ namespace Veldetro.Core.Types.Objects
 		/// <summary>
 		/// Hand, Notes, Intended and Theory share the same string pattern as Kind.
 		/// </summary>
-		public AttemptFactObjectDescriptor_Hand_Property(IZTypeMap typeMap) : base(typeMap, "Hand", "hand", typeof(System.String), null, new HashSet<string>() { null }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptFactObjectDescriptor_Hand_Property(IZTypeMap typeMap) : base(typeMap, "Hand", "hand", typeof(System.String), null, new HashSet<string>() { null }, null, isNullable: (false))
 		{
 			IsSettable = true;
 		}
@@ -168,7 +167,7 @@ namespace Veldetro.Core.Types.Objects
 	public class AttemptFactObjectDescriptor_Notes_Property : ZPropertyDescriptor
 	{
 
-		public AttemptFactObjectDescriptor_Notes_Property(IZTypeMap typeMap) : base(typeMap, "Notes", "notes", typeof(System.String), null, new HashSet<string>() { null }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptFactObjectDescriptor_Notes_Property(IZTypeMap typeMap) : base(typeMap, "Notes", "notes", typeof(System.String), null, new HashSet<string>() { null }, null, isNullable: (false))
 		{
 			IsSettable = true;
 		}
@@ -187,7 +186,7 @@ namespace Veldetro.Core.Types.Objects
 	public class AttemptFactObjectDescriptor_Intended_Property : ZPropertyDescriptor
 	{
 
-		public AttemptFactObjectDescriptor_Intended_Property(IZTypeMap typeMap) : base(typeMap, "Intended", "intended", typeof(System.String), null, new HashSet<string>() { null }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptFactObjectDescriptor_Intended_Property(IZTypeMap typeMap) : base(typeMap, "Intended", "intended", typeof(System.String), null, new HashSet<string>() { null }, null, isNullable: (false))
 		{
 			IsSettable = true;
 		}
@@ -206,7 +205,7 @@ namespace Veldetro.Core.Types.Objects
 	public class AttemptFactObjectDescriptor_Theory_Property : ZPropertyDescriptor
 	{
 
-		public AttemptFactObjectDescriptor_Theory_Property(IZTypeMap typeMap) : base(typeMap, "Theory", "theory", typeof(System.String), null, new HashSet<string>() { null }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptFactObjectDescriptor_Theory_Property(IZTypeMap typeMap) : base(typeMap, "Theory", "theory", typeof(System.String), null, new HashSet<string>() { null }, null, isNullable: (false))
 		{
 			IsSettable = true;
 		}
@@ -229,7 +228,7 @@ namespace Veldetro.Core.Types.Objects
 		/// Double with a default of 0d; a boxed int or float passed to SetValue throws when it is
 		/// unboxed.
 		/// </summary>
-		public AttemptFactObjectDescriptor_Seconds_Property(IZTypeMap typeMap) : base(typeMap, "Seconds", "seconds", typeof(System.Double), 0d, new HashSet<string>() { null }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptFactObjectDescriptor_Seconds_Property(IZTypeMap typeMap) : base(typeMap, "Seconds", "seconds", typeof(System.Double), 0d, new HashSet<string>() { null }, null, isNullable: (false))
 		{
 			IsSettable = true;
 		}
@@ -252,7 +251,7 @@ namespace Veldetro.Core.Types.Objects
 		/// Count is Int32 while the measure fields are Int64, so callers must box each field with
 		/// its own exact type.
 		/// </summary>
-		public AttemptFactObjectDescriptor_Count_Property(IZTypeMap typeMap) : base(typeMap, "Count", "count", typeof(System.Int32), 0, new HashSet<string>() { null }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptFactObjectDescriptor_Count_Property(IZTypeMap typeMap) : base(typeMap, "Count", "count", typeof(System.Int32), 0, new HashSet<string>() { null }, null, isNullable: (false))
 		{
 			IsSettable = true;
 		}
@@ -274,7 +273,7 @@ namespace Veldetro.Core.Types.Objects
 		/// <summary>
 		/// Cost follows the same Double rules as Seconds.
 		/// </summary>
-		public AttemptFactObjectDescriptor_Cost_Property(IZTypeMap typeMap) : base(typeMap, "Cost", "cost", typeof(System.Double), 0d, new HashSet<string>() { null }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptFactObjectDescriptor_Cost_Property(IZTypeMap typeMap) : base(typeMap, "Cost", "cost", typeof(System.Double), 0d, new HashSet<string>() { null }, null, isNullable: (false))
 		{
 			IsSettable = true;
 		}
@@ -297,7 +296,7 @@ namespace Veldetro.Core.Types.Objects
 		/// Read-only, with no SetValue, and ignored for both input and output, so the API never
 		/// exposes or accepts it.
 		/// </summary>
-		public AttemptFactObjectDescriptor_Uuid_Property(IZTypeMap typeMap) : base(typeMap, "Uuid", "uuid", typeof(System.String), null, new HashSet<string>() { }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptFactObjectDescriptor_Uuid_Property(IZTypeMap typeMap) : base(typeMap, "Uuid", "uuid", typeof(System.String), null, new HashSet<string>() { }, null, isNullable: (false))
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -313,7 +312,7 @@ namespace Veldetro.Core.Types.Objects
 	public class AttemptFactObjectDescriptor_EventProperties_Property : ZPropertyDescriptor
 	{
 
-		public AttemptFactObjectDescriptor_EventProperties_Property(IZTypeMap typeMap) : base(typeMap, "EventProperties", "eventProperties", typeof(System.Collections.Generic.Dictionary<string, object>), null, new HashSet<string>() { }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptFactObjectDescriptor_EventProperties_Property(IZTypeMap typeMap) : base(typeMap, "EventProperties", "eventProperties", typeof(System.Collections.Generic.Dictionary<string, object>), null, new HashSet<string>() { }, null, isNullable: (false))
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -329,7 +328,7 @@ namespace Veldetro.Core.Types.Objects
 	public class AttemptFactObjectDescriptor_EventTags_Property : ZPropertyDescriptor
 	{
 
-		public AttemptFactObjectDescriptor_EventTags_Property(IZTypeMap typeMap) : base(typeMap, "EventTags", "eventTags", typeof(System.Collections.Generic.Dictionary<string, object>), null, new HashSet<string>() { }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptFactObjectDescriptor_EventTags_Property(IZTypeMap typeMap) : base(typeMap, "EventTags", "eventTags", typeof(System.Collections.Generic.Dictionary<string, object>), null, new HashSet<string>() { }, null, isNullable: (false))
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -345,7 +344,7 @@ namespace Veldetro.Core.Types.Objects
 	public class AttemptFactObjectDescriptor_Log_Property : ZPropertyDescriptor
 	{
 
-		public AttemptFactObjectDescriptor_Log_Property(IZTypeMap typeMap) : base(typeMap, "Log", "log", typeof(global::IZ.Core.Observability.Logging.IZLogger), null, new HashSet<string>() { }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptFactObjectDescriptor_Log_Property(IZTypeMap typeMap) : base(typeMap, "Log", "log", typeof(global::IZ.Core.Observability.Logging.IZLogger), null, new HashSet<string>() { }, null, isNullable: (false))
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -365,7 +364,7 @@ namespace Veldetro.Core.Types.Objects
 		/// This is the only inherited member that can be set; it is hidden from API input and
 		/// output.
 		/// </summary>
-		public AttemptFactObjectDescriptor_Context_Property(IZTypeMap typeMap) : base(typeMap, "Context", "context", typeof(IZ.Core.Contexts.IZContext), null, new HashSet<string>() { }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptFactObjectDescriptor_Context_Property(IZTypeMap typeMap) : base(typeMap, "Context", "context", typeof(IZ.Core.Contexts.IZContext), null, new HashSet<string>() { }, null, isNullable: (false))
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using IZ.Core.Api;
-using IZ.Core.Api.Decorators;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
@@ -42,7 +41,7 @@ namespace Veldetro.Core.Types.Objects
 		/// Samples is typed as a List of AttemptFeedbackSample with a null default. Batch null
 		/// elements are disallowed.
 		/// </summary>
-		public AttemptFeedbackPageObjectDescriptor_Samples_Property(IZTypeMap typeMap) : base(typeMap, "Samples", "samples", typeof(System.Collections.Generic.List<Veldetro.Core.Analytics.AttemptFeedbackSample>), null, new HashSet<string>() { null }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptFeedbackPageObjectDescriptor_Samples_Property(IZTypeMap typeMap) : base(typeMap, "Samples", "samples", typeof(System.Collections.Generic.List<Veldetro.Core.Analytics.AttemptFeedbackSample>), null, new HashSet<string>() { null }, null, isNullable: (false))
 		{
 			IsSettable = true;
 		}
@@ -96,7 +95,7 @@ namespace Veldetro.Core.Types.Objects
 		/// <summary>
 		/// Hidden, inherited and read-only, the same as Uuid on the other records.
 		/// </summary>
-		public AttemptFeedbackPageObjectDescriptor_Uuid_Property(IZTypeMap typeMap) : base(typeMap, "Uuid", "uuid", typeof(System.String), null, new HashSet<string>() { }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptFeedbackPageObjectDescriptor_Uuid_Property(IZTypeMap typeMap) : base(typeMap, "Uuid", "uuid", typeof(System.String), null, new HashSet<string>() { }, null, isNullable: (false))
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -115,7 +114,7 @@ namespace Veldetro.Core.Types.Objects
 		/// <summary>
 		/// Hidden from API input and output, with a getter only.
 		/// </summary>
-		public AttemptFeedbackPageObjectDescriptor_EventProperties_Property(IZTypeMap typeMap) : base(typeMap, "EventProperties", "eventProperties", typeof(System.Collections.Generic.Dictionary<string, object>), null, new HashSet<string>() { }, null, AreBatchNullElementsAllowed: (false))
+		public AttemptFeedbackPageObjectDescriptor_EventProperties_Property(IZTypeMap typeMap) : base(typeMap, "EventProperties", "eventProperties", typeof(System.Collections.Generic.Dictionary<string, object>), null, new HashSet<string>() { }, null, isNullable: (false))
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;

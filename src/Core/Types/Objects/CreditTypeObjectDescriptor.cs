@@ -5,7 +5,6 @@ using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Data.Types;
 using Veldetro.Core.Songs.SongCredits;
 
 /// <summary>

@@ -7,8 +7,6 @@ using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Data.Types;
-using IZ.Core.Models;
 using IZ.Core.Observability.Logging;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.SongCredits;

@@ -5,8 +5,6 @@ using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Threading;
-using IZ.Core.Types;
 using Veldetro.Core;
 using Veldetro.Core.Files;
 using Veldetro.Core.Users;

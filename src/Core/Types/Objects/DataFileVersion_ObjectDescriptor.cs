@@ -4,7 +4,6 @@ using System.IO;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
-using IZ.Core.Contexts.Persistence;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;

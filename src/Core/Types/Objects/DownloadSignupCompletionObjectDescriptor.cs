@@ -1,22 +1,8 @@
 using System;
 using System.Collections.Generic;
 using IZ.Core.Contexts;
-using IZ.Core.Data.Bindings;
-using IZ.Core.Data.Contexts;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
-using IZ.Core.Api.Types.Markdown;
-using IZ.Core.Api.Types.AssertX;
-using IZ.Core.Api.Types.Html;
-using IZ.Core.Api.Types.TextX.Iterable;
-using IZ.Core.Api.Types.TextX.String;
-using IZ.Core.Api.Types.DictionaryX.ReadableDictionary;
-using IZ.Core.Api.Types.DictionaryX.WritableDictionary;
-using IZ.Core.Api.Types.RandomX.Bytes;
-using IZ.Core.Api.Types.ComparisonX.Comparable;
-using IZ.Core.Api.Types.PageX;
-using IZ.Core.Api.Types.FileX;
-using IZ.Core.Api.Types.ListX.ReadableList;
 using ModMode = IZ.Core.Data.Constants.ModMode;
 using QueryMode = IZ.Core.Data.Constants.QueryMode;
 
@@ -24,8 +10,6 @@ using Veldetro.Core.Auth;
 using IZ.Core.Observability.Logging;
 using IZ.Core.Data.Attributes;
 using System.Text.Json;
-using IZ.Core.Api.Live;
-using IZ.Core.Data.Queries;
 using Veldetro.Core.Notifications;
 
 namespace Veldetro.Core.Types.Objects

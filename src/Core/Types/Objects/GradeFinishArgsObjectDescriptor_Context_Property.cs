@@ -22,14 +22,14 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: nameof(GradeFinishArgs.Context),
-				graphQLName: "context",
+				selectionName: "context",
 				type: typeof(IZContext),
 				defaultValue: null,
-				hashes: new HashSet<string>
+				selectionSets: new HashSet<string>
 				{
 				},
-				apiAuthorize: null,
-				isNonNullable: false
+				authorize: null,
+				isNullable: false
 			)
 		{
 			// Hidden from API input and output, yet settable, so code can attach a context that

@@ -22,14 +22,14 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: nameof(GradeFinishArgs.EventProperties),
-				graphQLName: "eventProperties",
+				selectionName: "eventProperties",
 				type: typeof(Dictionary<string, object>),
 				defaultValue: null,
-				hashes: new HashSet<string>
+				selectionSets: new HashSet<string>
 				{
 				},
-				apiAuthorize: null,
-				isNonNullable: false
+				authorize: null,
+				isNullable: false
 			)
 		{
 			// Hidden from API input and output. With no SetValue override, the descriptor only

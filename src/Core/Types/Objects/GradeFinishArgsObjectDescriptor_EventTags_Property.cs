@@ -21,14 +21,14 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: nameof(GradeFinishArgs.EventTags),
-				graphQLName: "eventTags",
+				selectionName: "eventTags",
 				type: typeof(Dictionary<string, object>),
 				defaultValue: null,
-				hashes: new HashSet<string>
+				selectionSets: new HashSet<string>
 				{
 				},
-				apiAuthorize: null,
-				isNonNullable: false
+				authorize: null,
+				isNullable: false
 			)
 		{
 			// Kept out of API input and output and marked inherited. It is read-only here, since

@@ -21,14 +21,14 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: nameof(GradeFinishArgs.Log),
-				graphQLName: "log",
+				selectionName: "log",
 				type: typeof(IZLogger),
 				defaultValue: null,
-				hashes: new HashSet<string>
+				selectionSets: new HashSet<string>
 				{
 				},
-				apiAuthorize: null,
-				isNonNullable: false
+				authorize: null,
+				isNullable: false
 			)
 		{
 			// A logger is never exchanged through the API, so both directions are ignored. No

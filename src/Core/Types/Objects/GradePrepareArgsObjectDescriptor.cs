@@ -2,7 +2,6 @@ using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Repositories;
 
 using MessagePack;
 
@@ -25,10 +24,10 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: "GradePrepareArgs",
-				graphQLName: "GradePrepareArgsInput",
+				inputName: "GradePrepareArgsInput",
 				type: typeof(GradePrepareArgs),
-				isInput: false,
-				isPayload: false
+				isInterface: false,
+				isEnum: false
 			)
 		{
 			// Each LoadProperty adds one property descriptor. The order here is the order the

@@ -22,14 +22,14 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: nameof(GradePrepareArgs.ChallengeId),
-				graphQLName: "challengeId",
+				selectionName: "challengeId",
 				type: typeof(string),
 				defaultValue: null,
-				hashes: new HashSet<string>
+				selectionSets: new HashSet<string>
 				{
 				},
-				apiAuthorize: null,
-				isNonNullable: true
+				authorize: null,
+				isNullable: true
 			)
 		{
 			IsSettable = true;

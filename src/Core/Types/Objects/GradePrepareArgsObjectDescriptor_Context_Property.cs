@@ -22,14 +22,14 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: nameof(GradePrepareArgs.Context),
-				graphQLName: "context",
+				selectionName: "context",
 				type: typeof(IZContext),
 				defaultValue: null,
-				hashes: new HashSet<string>
+				selectionSets: new HashSet<string>
 				{
 				},
-				apiAuthorize: null,
-				isNonNullable: false
+				authorize: null,
+				isNullable: false
 			)
 		{
 			// The API never sees Context, but code can still set it through SetValue.

@@ -21,14 +21,14 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: nameof(GradePrepareArgs.EventProperties),
-				graphQLName: "eventProperties",
+				selectionName: "eventProperties",
 				type: typeof(Dictionary<string, object>),
 				defaultValue: null,
-				hashes: new HashSet<string>
+				selectionSets: new HashSet<string>
 				{
 				},
-				apiAuthorize: null,
-				isNonNullable: false
+				authorize: null,
+				isNullable: false
 			)
 		{
 			// Inherited and hidden from API input and output. It has no setter here.

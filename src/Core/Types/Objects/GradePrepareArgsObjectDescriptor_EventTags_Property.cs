@@ -22,14 +22,14 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: nameof(GradePrepareArgs.EventTags),
-				graphQLName: "eventTags",
+				selectionName: "eventTags",
 				type: typeof(Dictionary<string, object>),
 				defaultValue: null,
-				hashes: new HashSet<string>
+				selectionSets: new HashSet<string>
 				{
 				},
-				apiAuthorize: null,
-				isNonNullable: false
+				authorize: null,
+				isNullable: false
 			)
 		{
 			// Never read from or written to the API, and not settable through this descriptor.

@@ -23,14 +23,14 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: nameof(ExerciseKind),
-				graphQLName: "exerciseKind",
+				selectionName: "exerciseKind",
 				type: typeof(ExerciseKind),
 				defaultValue: null,
-				hashes: new HashSet<string>
+				selectionSets: new HashSet<string>
 				{
 				},
-				apiAuthorize: null,
-				isNonNullable: false
+				authorize: null,
+				isNullable: false
 			)
 		{
 			IsSettable = true;

@@ -21,14 +21,14 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: nameof(GradePrepareArgs.ExerciseSeed),
-				graphQLName: "exerciseSeed",
+				selectionName: "exerciseSeed",
 				type: typeof(int),
 				defaultValue: 0,
-				hashes: new HashSet<string>
+				selectionSets: new HashSet<string>
 				{
 				},
-				apiAuthorize: null,
-				isNonNullable: false
+				authorize: null,
+				isNullable: false
 			)
 		{
 			IsSettable = true;

@@ -21,14 +21,14 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: nameof(GradePrepareArgs.Log),
-				graphQLName: "log",
+				selectionName: "log",
 				type: typeof(IZLogger),
 				defaultValue: null,
-				hashes: new HashSet<string>
+				selectionSets: new HashSet<string>
 				{
 				},
-				apiAuthorize: null,
-				isNonNullable: false
+				authorize: null,
+				isNullable: false
 			)
 		{
 			// Hidden from the API in both directions and inherited. Only GetValue is provided.

@@ -22,14 +22,14 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: nameof(GradePrepareArgs.PracticeSessionId),
-				graphQLName: "practiceSessionId",
+				selectionName: "practiceSessionId",
 				type: typeof(string),
 				defaultValue: null,
-				hashes: new HashSet<string>
+				selectionSets: new HashSet<string>
 				{
 				},
-				apiAuthorize: null,
-				isNonNullable: false
+				authorize: null,
+				isNullable: false
 			)
 		{
 			IsSettable = true;

@@ -21,14 +21,14 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: nameof(GradePrepareArgs.StageId),
-				graphQLName: "stageId",
+				selectionName: "stageId",
 				type: typeof(string),
 				defaultValue: null,
-				hashes: new HashSet<string>
+				selectionSets: new HashSet<string>
 				{
 				},
-				apiAuthorize: null,
-				isNonNullable: true
+				authorize: null,
+				isNullable: true
 			)
 		{
 			IsSettable = true;

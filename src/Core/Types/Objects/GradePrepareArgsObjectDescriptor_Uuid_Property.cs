@@ -21,14 +21,14 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: nameof(GradePrepareArgs.Uuid),
-				graphQLName: "uuid",
+				selectionName: "uuid",
 				type: typeof(string),
 				defaultValue: null,
-				hashes: new HashSet<string>
+				selectionSets: new HashSet<string>
 				{
 				},
-				apiAuthorize: null,
-				isNonNullable: false
+				authorize: null,
+				isNullable: false
 			)
 		{
 			// With no SetValue override, Uuid can only be read through this descriptor.

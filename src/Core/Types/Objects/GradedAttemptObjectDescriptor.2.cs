@@ -18,13 +18,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedAttemptObjectDescriptor_Id_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "Id",
-                ioPropertyName:       "id",
-                propertyType:         typeof(String),
-                propertyDefaultValue: default(String),
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "Id",
+                selectionName:       "id",
+                type:         typeof(String),
+                defaultValue: default(String),
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             // IsSettable is what allows SetValue to be used, and IsInherited marks the property as
             // coming from a base type.
@@ -54,13 +54,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedAttemptObjectDescriptor_KeyId_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "KeyId",
-                ioPropertyName:       "keyId",
-                propertyType:         typeof(String),
-                propertyDefaultValue: default(String),
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     true)
+                name:         "KeyId",
+                selectionName:       "keyId",
+                type:         typeof(String),
+                defaultValue: default(String),
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     true)
         {
             // With input and output both ignored and no SetValue override, the generic layer can
             // read KeyId but never write it.
@@ -81,13 +81,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedAttemptObjectDescriptor_ItemId_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "ItemId",
-                ioPropertyName:       "itemId",
-                propertyType:         typeof(String),
-                propertyDefaultValue: default(String),
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "ItemId",
+                selectionName:       "itemId",
+                type:         typeof(String),
+                defaultValue: default(String),
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsInputIgnored = true; this.IsOutputIgnored = true; this.IsInherited = true;
         }
@@ -105,13 +105,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedAttemptObjectDescriptor_Uuid_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "Uuid",
-                ioPropertyName:       "uuid",
-                propertyType:         typeof(String),
-                propertyDefaultValue: default(String),
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "Uuid",
+                selectionName:       "uuid",
+                type:         typeof(String),
+                defaultValue: default(String),
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsInputIgnored = true; this.IsOutputIgnored = true; this.IsInherited = true;
         }
@@ -130,13 +130,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedAttemptObjectDescriptor_EventProperties_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "EventProperties",
-                ioPropertyName:       "eventProperties",
-                propertyType:         typeof(Dictionary<String, Object?>),
-                propertyDefaultValue: default(Dictionary<String, Object?>),
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "EventProperties",
+                selectionName:       "eventProperties",
+                type:         typeof(Dictionary<String, Object?>),
+                defaultValue: default(Dictionary<String, Object?>),
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsInputIgnored = true; this.IsOutputIgnored = true; this.IsInherited = true;
         }
@@ -155,13 +155,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedAttemptObjectDescriptor_EventTags_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "EventTags",
-                ioPropertyName:       "eventTags",
-                propertyType:         typeof(Dictionary<String, Object?>),
-                propertyDefaultValue: default(Dictionary<String, Object?>),
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "EventTags",
+                selectionName:       "eventTags",
+                type:         typeof(Dictionary<String, Object?>),
+                defaultValue: default(Dictionary<String, Object?>),
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsInputIgnored = true; this.IsOutputIgnored = true; this.IsInherited = true;
         }
@@ -179,13 +179,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedAttemptObjectDescriptor_Log_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "Log",
-                ioPropertyName:       "log",
-                propertyType:         typeof(IZLogger),
-                propertyDefaultValue: default(IZLogger),
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "Log",
+                selectionName:       "log",
+                type:         typeof(IZLogger),
+                defaultValue: default(IZLogger),
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsInputIgnored = true; this.IsOutputIgnored = true; this.IsInherited = true;
         }
@@ -204,13 +204,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedAttemptObjectDescriptor_Context_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "Context",
-                ioPropertyName:       "context",
-                propertyType:         typeof(IZContext),
-                propertyDefaultValue: default(IZContext),
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "Context",
+                selectionName:       "context",
+                type:         typeof(IZContext),
+                defaultValue: default(IZContext),
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             // Setting Context goes through RequireReference, so the value must be an IZContext
             // reference.

@@ -1,10 +1,7 @@
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
-using IZ.Core.Indexing.Attributes;
 using IZ.Core.Observability.Logging;
 using IZ.Core.Contexts;
-using IZ.Core.Repositories;
-using IZ.Core.Services;
 
 using MessagePack;
 
@@ -38,10 +35,10 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: "GradedAttempt",
-				graphQLName: "GradedAttemptInput",
+				inputName: "GradedAttemptInput",
 				type: typeof(GradedAttempt),
-				isInput: false,
-				isPayload: false
+				isInterface: false,
+				isEnum: false
 			)
 		{
 			// One descriptor is loaded per GradedAttempt property, in this order. A property with

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
-using IZ.Core.Indexing.Attributes;
 using System.Collections.Generic;
 using IZ.Core.Observability.Logging;
 
@@ -21,14 +20,14 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: nameof(GradedAttempt.ExpectedScorePartScoreId),
-				graphQLName: "expectedScorePartScoreId",
+				selectionName: "expectedScorePartScoreId",
 				type: typeof(string),
 				defaultValue: null,
-				hashes: new HashSet<string>
+				selectionSets: new HashSet<string>
 				{
 				},
-				apiAuthorize: null,
-				isNonNullable: false
+				authorize: null,
+				isNullable: false
 			)
 		{
 			// Output-only through the API, because input is ignored. Code can still set it here.

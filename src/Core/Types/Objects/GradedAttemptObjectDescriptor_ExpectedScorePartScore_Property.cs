@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
-using IZ.Core.Indexing.Attributes;
 using System.Collections.Generic;
 using IZ.Core.Observability.Logging;
 
@@ -23,14 +22,14 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: nameof(GradedAttempt.ExpectedScorePartScore),
-				graphQLName: "expectedScorePartScore",
+				selectionName: "expectedScorePartScore",
 				type: typeof(Score),
 				defaultValue: null,
-				hashes: new HashSet<string>
+				selectionSets: new HashSet<string>
 				{
 				},
-				apiAuthorize: null,
-				isNonNullable: false
+				authorize: null,
+				isNullable: false
 			)
 		{
 			IsSettable = true;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
-using IZ.Core.Indexing.Attributes;
 using System.Collections.Generic;
 using IZ.Core.Observability.Logging;
 
@@ -22,14 +21,14 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: nameof(GradedAttempt.ExpectedScorePart),
-				graphQLName: "expectedScorePart",
+				selectionName: "expectedScorePart",
 				type: typeof(ScorePart),
 				defaultValue: null,
-				hashes: new HashSet<string>
+				selectionSets: new HashSet<string>
 				{
 				},
-				apiAuthorize: null,
-				isNonNullable: false
+				authorize: null,
+				isNullable: false
 			)
 		{
 			// Hidden from both API directions but settable, so it is filled in code rather than

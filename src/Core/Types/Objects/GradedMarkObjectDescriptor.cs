@@ -67,13 +67,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_MarkIndex_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "MarkIndex",
-                ioPropertyName:       "markIndex",
-                propertyType:         typeof(Int64),
-                propertyDefaultValue: (Int64) 0L,
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "MarkIndex",
+                selectionName:       "markIndex",
+                type:         typeof(Int64),
+                defaultValue: (Int64) 0L,
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             // IsObservable marks this value for change observation; MarkIndex is not inherited.
             this.IsSettable = true; this.IsObservable = true;
@@ -102,13 +102,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_MeasureId_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "MeasureId",
-                ioPropertyName:       "measureId",
-                propertyType:         typeof(String),
-                propertyDefaultValue: default(String),
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "MeasureId",
+                selectionName:       "measureId",
+                type:         typeof(String),
+                defaultValue: default(String),
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsSettable = true; this.IsObservable = true;
         }
@@ -135,13 +135,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_Measure_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "Measure",
-                ioPropertyName:       "measure",
-                propertyType:         typeof(GradedMeasure),
-                propertyDefaultValue: default(GradedMeasure),
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "Measure",
+                selectionName:       "measure",
+                type:         typeof(GradedMeasure),
+                defaultValue: default(GradedMeasure),
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsInputIgnored = true; this.IsOutputIgnored = true; this.IsSettable = true;
         }
@@ -165,13 +165,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_ExpectedMark_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "ExpectedMark",
-                ioPropertyName:       "expectedMark",
-                propertyType:         typeof(Mark),
-                propertyDefaultValue: default(Mark),
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "ExpectedMark",
+                selectionName:       "expectedMark",
+                type:         typeof(Mark),
+                defaultValue: default(Mark),
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsInputIgnored = true; this.IsOutputIgnored = true; this.IsSettable = true;
         }
@@ -195,13 +195,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_GradedNotes_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "GradedNotes",
-                ioPropertyName:       "gradedNotes",
-                propertyType:         typeof(List<GradedNote>),
-                propertyDefaultValue: default(List<GradedNote>),
-                tags:                 new HashSet<String>() { null },
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "GradedNotes",
+                selectionName:       "gradedNotes",
+                type:         typeof(List<GradedNote>),
+                defaultValue: default(List<GradedNote>),
+                selectionSets:                 new HashSet<String>() { null },
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             // Only IsSettable is set, so GradedNotes takes part in input and output and is neither
             // inherited nor observed.
@@ -226,13 +226,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_PlayedNotes_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "PlayedNotes",
-                ioPropertyName:       "playedNotes",
-                propertyType:         typeof(List<PlayedNote>),
-                propertyDefaultValue: default(List<PlayedNote>),
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "PlayedNotes",
+                selectionName:       "playedNotes",
+                type:         typeof(List<PlayedNote>),
+                defaultValue: default(List<PlayedNote>),
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsInputIgnored = true; this.IsOutputIgnored = true; this.IsInherited = true;
         }
@@ -251,13 +251,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_NotesMissed_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "NotesMissed",
-                ioPropertyName:       "notesMissed",
-                propertyType:         typeof(UInt32),
-                propertyDefaultValue: (UInt32) 0u,
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "NotesMissed",
+                selectionName:       "notesMissed",
+                type:         typeof(UInt32),
+                defaultValue: (UInt32) 0u,
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsInputIgnored = true; this.IsOutputIgnored = true; this.IsInherited = true;
         }
@@ -276,13 +276,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_GradedChildren_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "GradedChildren",
-                ioPropertyName:       "gradedChildren",
-                propertyType:         typeof(List<IGradedObject>),
-                propertyDefaultValue: default(List<IGradedObject>),
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "GradedChildren",
+                selectionName:       "gradedChildren",
+                type:         typeof(List<IGradedObject>),
+                defaultValue: default(List<IGradedObject>),
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsInputIgnored = true; this.IsOutputIgnored = true; this.IsInherited = true;
         }
@@ -300,13 +300,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_ExtraNotes_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "ExtraNotes",
-                ioPropertyName:       "extraNotes",
-                propertyType:         typeof(List<PlayedNote>),
-                propertyDefaultValue: default(List<PlayedNote>),
-                tags:                 new HashSet<String>() { null },
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "ExtraNotes",
+                selectionName:       "extraNotes",
+                type:         typeof(List<PlayedNote>),
+                defaultValue: default(List<PlayedNote>),
+                selectionSets:                 new HashSet<String>() { null },
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             // With Cascade delete behavior, deleting the mark also deletes the PlayedNote children
             // linked through ExtraMark.
@@ -331,13 +331,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_Points_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "Points",
-                ioPropertyName:       "points",
-                propertyType:         typeof(UInt64),
-                propertyDefaultValue: (UInt64) 0ul,
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "Points",
+                selectionName:       "points",
+                type:         typeof(UInt64),
+                defaultValue: (UInt64) 0ul,
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsSettable = true; this.IsInherited = true; this.IsObservable = true;
         }
@@ -364,13 +364,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_Score_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "Score",
-                ioPropertyName:       "score",
-                propertyType:         typeof(Int16),
-                propertyDefaultValue: (Int16) 0,
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "Score",
+                selectionName:       "score",
+                type:         typeof(Int16),
+                defaultValue: (Int16) 0,
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsSettable = true; this.IsInherited = true; this.IsObservable = true;
         }
@@ -397,13 +397,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_Accuracy_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "Accuracy",
-                ioPropertyName:       "accuracy",
-                propertyType:         typeof(Int16),
-                propertyDefaultValue: (Int16) 0,
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "Accuracy",
+                selectionName:       "accuracy",
+                type:         typeof(Int16),
+                defaultValue: (Int16) 0,
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsSettable = true; this.IsInherited = true; this.IsObservable = true;
         }
@@ -426,13 +426,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_Timing_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "Timing",
-                ioPropertyName:       "timing",
-                propertyType:         typeof(Int16),
-                propertyDefaultValue: (Int16) 0,
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "Timing",
+                selectionName:       "timing",
+                type:         typeof(Int16),
+                defaultValue: (Int16) 0,
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsSettable = true; this.IsInherited = true; this.IsObservable = true;
         }
@@ -455,13 +455,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_Dynamics_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "Dynamics",
-                ioPropertyName:       "dynamics",
-                propertyType:         typeof(Int16),
-                propertyDefaultValue: (Int16) 0,
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "Dynamics",
+                selectionName:       "dynamics",
+                type:         typeof(Int16),
+                defaultValue: (Int16) 0,
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsSettable = true; this.IsInherited = true; this.IsObservable = true;
         }
@@ -485,13 +485,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_TimingAttack_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "TimingAttack",
-                ioPropertyName:       "timingAttack",
-                propertyType:         typeof(Decimal),
-                propertyDefaultValue: (Decimal) 0.0,
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "TimingAttack",
+                selectionName:       "timingAttack",
+                type:         typeof(Decimal),
+                defaultValue: (Decimal) 0.0,
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsSettable = true; this.IsInherited = true; this.IsObservable = true;
         }
@@ -518,13 +518,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_TimingRelease_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "TimingRelease",
-                ioPropertyName:       "timingRelease",
-                propertyType:         typeof(Decimal),
-                propertyDefaultValue: (Decimal) 0.0,
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "TimingRelease",
+                selectionName:       "timingRelease",
+                type:         typeof(Decimal),
+                defaultValue: (Decimal) 0.0,
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsSettable = true; this.IsInherited = true; this.IsObservable = true;
         }
@@ -547,13 +547,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_NotesHit_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "NotesHit",
-                ioPropertyName:       "notesHit",
-                propertyType:         typeof(UInt32),
-                propertyDefaultValue: (UInt32) 0u,
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "NotesHit",
+                selectionName:       "notesHit",
+                type:         typeof(UInt32),
+                defaultValue: (UInt32) 0u,
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsSettable = true; this.IsInherited = true; this.IsObservable = true;
         }
@@ -580,13 +580,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_NoteCount_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "NoteCount",
-                ioPropertyName:       "noteCount",
-                propertyType:         typeof(UInt32),
-                propertyDefaultValue: (UInt32) 0u,
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "NoteCount",
+                selectionName:       "noteCount",
+                type:         typeof(UInt32),
+                defaultValue: (UInt32) 0u,
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsSettable = true; this.IsInherited = true; this.IsObservable = true;
         }
@@ -609,13 +609,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_NotesExtra_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "NotesExtra",
-                ioPropertyName:       "notesExtra",
-                propertyType:         typeof(UInt32),
-                propertyDefaultValue: (UInt32) 0u,
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "NotesExtra",
+                selectionName:       "notesExtra",
+                type:         typeof(UInt32),
+                defaultValue: (UInt32) 0u,
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsSettable = true; this.IsInherited = true; this.IsObservable = true;
         }
@@ -639,13 +639,13 @@ namespace Veldetro.Core.Types.Objects
     {
         public GradedMarkObjectDescriptor_Options_Property(IZTypeMap typeMap)
             : base(typeMap,
-                propertyName:         "Options",
-                ioPropertyName:       "options",
-                propertyType:         typeof(GradingOptions),
-                propertyDefaultValue: default(GradingOptions),
-                tags:                 new HashSet<String>(),
-                authorization:        default(IApiAuthorize),
-                hideFromDesigner:     false)
+                name:         "Options",
+                selectionName:       "options",
+                type:         typeof(GradingOptions),
+                defaultValue: default(GradingOptions),
+                selectionSets:                 new HashSet<String>(),
+                authorize:        default(IApiAuthorize),
+                isNullable:     false)
         {
             this.IsInputIgnored = true; this.IsOutputIgnored = true; this.IsSettable = true; this.IsInherited = true;
         }

@@ -5,7 +5,6 @@ using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Time;
 using Veldetro.Core.Grading.Graded;
 
 namespace Veldetro.Core.Types.Objects

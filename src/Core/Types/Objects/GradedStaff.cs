@@ -20,7 +20,7 @@ namespace Veldetro.Core.Types.Objects
 		/// The framework name is "NoteCount" and the serialized name is "noteCount"; renaming
 		/// either changes how the field is looked up or read from stored and transmitted data.
 		/// </summary>
-		public GradedStaffObjectDescriptor_NoteCount_Property(IZTypeMap typeMap) : base(typeMap, "NoteCount", "noteCount", typeof(uint), ((uint)0), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+		public GradedStaffObjectDescriptor_NoteCount_Property(IZTypeMap typeMap) : base(typeMap, "NoteCount", "noteCount", typeof(uint), ((uint)0), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
 		{
 			IsSettable = true;
 			IsInherited = true;
@@ -46,7 +46,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class GradedStaffObjectDescriptor_NotesExtra_Property : ZPropertyDescriptor
 	{
-		public GradedStaffObjectDescriptor_NotesExtra_Property(IZTypeMap typeMap) : base(typeMap, "NotesExtra", "notesExtra", typeof(uint), ((uint)0), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+		public GradedStaffObjectDescriptor_NotesExtra_Property(IZTypeMap typeMap) : base(typeMap, "NotesExtra", "notesExtra", typeof(uint), ((uint)0), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
 		{
 			IsSettable = true;
 			IsInherited = true;
@@ -71,7 +71,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class GradedStaffObjectDescriptor_NotesMissed_Property : ZPropertyDescriptor
 	{
-		public GradedStaffObjectDescriptor_NotesMissed_Property(IZTypeMap typeMap) : base(typeMap, "NotesMissed", "notesMissed", typeof(uint), ((uint)0), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+		public GradedStaffObjectDescriptor_NotesMissed_Property(IZTypeMap typeMap) : base(typeMap, "NotesMissed", "notesMissed", typeof(uint), ((uint)0), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -90,7 +90,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class GradedStaffObjectDescriptor_Options_Property : ZPropertyDescriptor
 	{
-		public GradedStaffObjectDescriptor_Options_Property(IZTypeMap typeMap) : base(typeMap, "Options", "options", typeof(GradingOptions), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+		public GradedStaffObjectDescriptor_Options_Property(IZTypeMap typeMap) : base(typeMap, "Options", "options", typeof(GradingOptions), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -115,7 +115,7 @@ namespace Veldetro.Core.Types.Objects
 
 	public class GradedStaffObjectDescriptor_Id_Property : ZPropertyDescriptor
 	{
-		public GradedStaffObjectDescriptor_Id_Property(IZTypeMap typeMap) : base(typeMap, "Id", "id", typeof(string), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+		public GradedStaffObjectDescriptor_Id_Property(IZTypeMap typeMap) : base(typeMap, "Id", "id", typeof(string), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
 		{
 			IsSettable = true;
 			IsInherited = true;
@@ -138,7 +138,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class GradedStaffObjectDescriptor_KeyId_Property : ZPropertyDescriptor
 	{
-		public GradedStaffObjectDescriptor_KeyId_Property(IZTypeMap typeMap) : base(typeMap, "KeyId", "keyId", typeof(string), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: true)
+		public GradedStaffObjectDescriptor_KeyId_Property(IZTypeMap typeMap) : base(typeMap, "KeyId", "keyId", typeof(string), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isNullable: true)
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -153,7 +153,7 @@ namespace Veldetro.Core.Types.Objects
 
 	public class GradedStaffObjectDescriptor_ItemId_Property : ZPropertyDescriptor
 	{
-		public GradedStaffObjectDescriptor_ItemId_Property(IZTypeMap typeMap) : base(typeMap, "ItemId", "itemId", typeof(string), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+		public GradedStaffObjectDescriptor_ItemId_Property(IZTypeMap typeMap) : base(typeMap, "ItemId", "itemId", typeof(string), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -168,7 +168,7 @@ namespace Veldetro.Core.Types.Objects
 
 	public class GradedStaffObjectDescriptor_Uuid_Property : ZPropertyDescriptor
 	{
-		public GradedStaffObjectDescriptor_Uuid_Property(IZTypeMap typeMap) : base(typeMap, "Uuid", "uuid", typeof(string), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+		public GradedStaffObjectDescriptor_Uuid_Property(IZTypeMap typeMap) : base(typeMap, "Uuid", "uuid", typeof(string), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -188,7 +188,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class GradedStaffObjectDescriptor_EventProperties_Property : ZPropertyDescriptor
 	{
-		public GradedStaffObjectDescriptor_EventProperties_Property(IZTypeMap typeMap) : base(typeMap, "EventProperties", "eventProperties", typeof(Dictionary<string, object>), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+		public GradedStaffObjectDescriptor_EventProperties_Property(IZTypeMap typeMap) : base(typeMap, "EventProperties", "eventProperties", typeof(Dictionary<string, object>), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -203,7 +203,7 @@ namespace Veldetro.Core.Types.Objects
 
 	public class GradedStaffObjectDescriptor_EventTags_Property : ZPropertyDescriptor
 	{
-		public GradedStaffObjectDescriptor_EventTags_Property(IZTypeMap typeMap) : base(typeMap, "EventTags", "eventTags", typeof(Dictionary<string, object>), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+		public GradedStaffObjectDescriptor_EventTags_Property(IZTypeMap typeMap) : base(typeMap, "EventTags", "eventTags", typeof(Dictionary<string, object>), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -218,7 +218,7 @@ namespace Veldetro.Core.Types.Objects
 
 	public class GradedStaffObjectDescriptor_Log_Property : ZPropertyDescriptor
 	{
-		public GradedStaffObjectDescriptor_Log_Property(IZTypeMap typeMap) : base(typeMap, "Log", "log", typeof(IZLogger), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+		public GradedStaffObjectDescriptor_Log_Property(IZTypeMap typeMap) : base(typeMap, "Log", "log", typeof(IZLogger), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -233,7 +233,7 @@ namespace Veldetro.Core.Types.Objects
 
 	public class GradedStaffObjectDescriptor_Context_Property : ZPropertyDescriptor
 	{
-		public GradedStaffObjectDescriptor_Context_Property(IZTypeMap typeMap) : base(typeMap, "Context", "context", typeof(IZContext), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+		public GradedStaffObjectDescriptor_Context_Property(IZTypeMap typeMap) : base(typeMap, "Context", "context", typeof(IZContext), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;

@@ -66,7 +66,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class GradingOptionsObjectDescriptor_PlayableId_Property : ZPropertyDescriptor
     {
-        public GradingOptionsObjectDescriptor_PlayableId_Property(IZTypeMap typeMap) : base(typeMap, "PlayableId", "playableId", typeof(string), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+        public GradingOptionsObjectDescriptor_PlayableId_Property(IZTypeMap typeMap) : base(typeMap, "PlayableId", "playableId", typeof(string), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
         {
             IsSettable = true;
         }
@@ -88,7 +88,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class GradingOptionsObjectDescriptor_BeatStart_Property : ZPropertyDescriptor
     {
-        public GradingOptionsObjectDescriptor_BeatStart_Property(IZTypeMap typeMap) : base(typeMap, "BeatStart", "beatStart", typeof(long), ((long)0), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+        public GradingOptionsObjectDescriptor_BeatStart_Property(IZTypeMap typeMap) : base(typeMap, "BeatStart", "beatStart", typeof(long), ((long)0), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
         {
             IsSettable = true;
             IsObservable = true;
@@ -107,7 +107,7 @@ namespace Veldetro.Core.Types.Objects
 
     public class GradingOptionsObjectDescriptor_BeatStop_Property : ZPropertyDescriptor
     {
-        public GradingOptionsObjectDescriptor_BeatStop_Property(IZTypeMap typeMap) : base(typeMap, "BeatStop", "beatStop", typeof(long), ((long)0), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+        public GradingOptionsObjectDescriptor_BeatStop_Property(IZTypeMap typeMap) : base(typeMap, "BeatStop", "beatStop", typeof(long), ((long)0), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
         {
             IsSettable = true;
             IsObservable = true;
@@ -130,7 +130,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class GradingOptionsObjectDescriptor_BeatRange_Property : ZPropertyDescriptor
     {
-        public GradingOptionsObjectDescriptor_BeatRange_Property(IZTypeMap typeMap) : base(typeMap, "BeatRange", "beatRange", typeof(BeatRange), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+        public GradingOptionsObjectDescriptor_BeatRange_Property(IZTypeMap typeMap) : base(typeMap, "BeatRange", "beatRange", typeof(BeatRange), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -148,7 +148,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class GradingOptionsObjectDescriptor_MeasureStart_Property : ZPropertyDescriptor
     {
-        public GradingOptionsObjectDescriptor_MeasureStart_Property(IZTypeMap typeMap) : base(typeMap, "MeasureStart", "measureStart", typeof(long), ((long)0), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+        public GradingOptionsObjectDescriptor_MeasureStart_Property(IZTypeMap typeMap) : base(typeMap, "MeasureStart", "measureStart", typeof(long), ((long)0), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
         {
             IsSettable = true;
             IsObservable = true;
@@ -167,7 +167,7 @@ namespace Veldetro.Core.Types.Objects
 
     public class GradingOptionsObjectDescriptor_MeasureStop_Property : ZPropertyDescriptor
     {
-        public GradingOptionsObjectDescriptor_MeasureStop_Property(IZTypeMap typeMap) : base(typeMap, "MeasureStop", "measureStop", typeof(long), ((long)0), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+        public GradingOptionsObjectDescriptor_MeasureStop_Property(IZTypeMap typeMap) : base(typeMap, "MeasureStop", "measureStop", typeof(long), ((long)0), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
         {
             IsSettable = true;
             IsObservable = true;
@@ -189,7 +189,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class GradingOptionsObjectDescriptor_MeasureRange_Property : ZPropertyDescriptor
     {
-        public GradingOptionsObjectDescriptor_MeasureRange_Property(IZTypeMap typeMap) : base(typeMap, "MeasureRange", "measureRange", typeof(MeasureRange), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+        public GradingOptionsObjectDescriptor_MeasureRange_Property(IZTypeMap typeMap) : base(typeMap, "MeasureRange", "measureRange", typeof(MeasureRange), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -207,7 +207,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class GradingOptionsObjectDescriptor_Speed_Property : ZPropertyDescriptor
     {
-        public GradingOptionsObjectDescriptor_Speed_Property(IZTypeMap typeMap) : base(typeMap, "Speed", "speed", typeof(int), ((int)0), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+        public GradingOptionsObjectDescriptor_Speed_Property(IZTypeMap typeMap) : base(typeMap, "Speed", "speed", typeof(int), ((int)0), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
         {
             IsSettable = true;
             IsObservable = true;
@@ -230,7 +230,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class GradingOptionsObjectDescriptor_WaitForMe_Property : ZPropertyDescriptor
     {
-        public GradingOptionsObjectDescriptor_WaitForMe_Property(IZTypeMap typeMap) : base(typeMap, "WaitForMe", "waitForMe", typeof(bool), ((bool)false), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+        public GradingOptionsObjectDescriptor_WaitForMe_Property(IZTypeMap typeMap) : base(typeMap, "WaitForMe", "waitForMe", typeof(bool), ((bool)false), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -248,7 +248,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class GradingOptionsObjectDescriptor_CountInBars_Property : ZPropertyDescriptor
     {
-        public GradingOptionsObjectDescriptor_CountInBars_Property(IZTypeMap typeMap) : base(typeMap, "CountInBars", "countInBars", typeof(int), ((int)0), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+        public GradingOptionsObjectDescriptor_CountInBars_Property(IZTypeMap typeMap) : base(typeMap, "CountInBars", "countInBars", typeof(int), ((int)0), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -271,7 +271,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class GradingOptionsObjectDescriptor_IsImprov_Property : ZPropertyDescriptor
     {
-        public GradingOptionsObjectDescriptor_IsImprov_Property(IZTypeMap typeMap) : base(typeMap, "IsImprov", "isImprov", typeof(bool), ((bool)false), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+        public GradingOptionsObjectDescriptor_IsImprov_Property(IZTypeMap typeMap) : base(typeMap, "IsImprov", "isImprov", typeof(bool), ((bool)false), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -290,7 +290,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class GradingOptionsObjectDescriptor_Skill_Property : ZPropertyDescriptor
     {
-        public GradingOptionsObjectDescriptor_Skill_Property(IZTypeMap typeMap) : base(typeMap, "Skill", "skill", typeof(SkillLevel), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+        public GradingOptionsObjectDescriptor_Skill_Property(IZTypeMap typeMap) : base(typeMap, "Skill", "skill", typeof(SkillLevel), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
         {
             IsSettable = true;
             IsObservable = true;
@@ -313,7 +313,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class GradingOptionsObjectDescriptor_ChordleChunk_Property : ZPropertyDescriptor
     {
-        public GradingOptionsObjectDescriptor_ChordleChunk_Property(IZTypeMap typeMap) : base(typeMap, "ChordleChunk", "chordleChunk", typeof(ScoreChunk), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: true)
+        public GradingOptionsObjectDescriptor_ChordleChunk_Property(IZTypeMap typeMap) : base(typeMap, "ChordleChunk", "chordleChunk", typeof(ScoreChunk), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isNullable: true)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -331,7 +331,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class GradingOptionsObjectDescriptor_Focus_Property : ZPropertyDescriptor
     {
-        public GradingOptionsObjectDescriptor_Focus_Property(IZTypeMap typeMap) : base(typeMap, "Focus", "focus", typeof(GradingGroup), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+        public GradingOptionsObjectDescriptor_Focus_Property(IZTypeMap typeMap) : base(typeMap, "Focus", "focus", typeof(GradingGroup), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
         {
             IsOutputIgnored = true;
             IsSettable = true;
@@ -356,7 +356,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class GradingOptionsObjectDescriptor_FocusVal_Property : ZPropertyDescriptor
     {
-        public GradingOptionsObjectDescriptor_FocusVal_Property(IZTypeMap typeMap) : base(typeMap, "FocusVal", "focusVal", typeof(int), ((int)0), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+        public GradingOptionsObjectDescriptor_FocusVal_Property(IZTypeMap typeMap) : base(typeMap, "FocusVal", "focusVal", typeof(int), ((int)0), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
         {
             IsSettable = true;
         }
@@ -379,7 +379,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class GradingOptionsObjectDescriptor_MeasuredDimensionsVal_Property : ZPropertyDescriptor
     {
-        public GradingOptionsObjectDescriptor_MeasuredDimensionsVal_Property(IZTypeMap typeMap) : base(typeMap, "MeasuredDimensionsVal", "measuredDimensionsVal", typeof(int), ((int)0), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+        public GradingOptionsObjectDescriptor_MeasuredDimensionsVal_Property(IZTypeMap typeMap) : base(typeMap, "MeasuredDimensionsVal", "measuredDimensionsVal", typeof(int), ((int)0), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
         {
             IsSettable = true;
         }
@@ -400,7 +400,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class GradingOptionsObjectDescriptor_MeasuredDimensions_Property : ZPropertyDescriptor
     {
-        public GradingOptionsObjectDescriptor_MeasuredDimensions_Property(IZTypeMap typeMap) : base(typeMap, "MeasuredDimensions", "measuredDimensions", typeof(GradedDimensions), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isIdentifying: false)
+        public GradingOptionsObjectDescriptor_MeasuredDimensions_Property(IZTypeMap typeMap) : base(typeMap, "MeasuredDimensions", "measuredDimensions", typeof(GradedDimensions), ((object)null), new HashSet<string>(), ((IApiAuthorize)null), isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;

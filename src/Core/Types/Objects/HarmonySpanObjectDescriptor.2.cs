@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
-using IZ.Core.Api.Constants;
-using IZ.Core.Api.Extensions;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Data.Enums;
 #if UNITY
 using UnityEngine;
 #endif

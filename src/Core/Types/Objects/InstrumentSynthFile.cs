@@ -1,6 +1,5 @@
 using System;
 using IZ.Core.Api;
-using IZ.Core.Api.Formatters;
 using IZ.Core.Api.Types;
 using IZ.Core.Data.Attributes;
 using Veldetro.Core.Songs;
@@ -14,7 +13,7 @@ namespace Veldetro.Core.Types.Objects {
 	/// </summary>
 	public class InstrumentSynthFileObjectDescriptor_UserId_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_UserId_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "UserId", graphQlProperty: "userId", type: typeof(System.String), @default: null, aliases: new(), apiAuth: null, isNullable: true) {
+			base(typeMap: typeMap, name: "UserId", selectionName: "userId", type: typeof(System.String), defaultValue: null, selectionSets: new(), authorize: null, isNullable: true) {
 			// The owner id can be written but is never sent out. UserId is kept out of output
 			// while User is not.
 			IsOutputIgnored = true;
@@ -46,7 +45,7 @@ namespace Veldetro.Core.Types.Objects {
 	/// </summary>
 	public class InstrumentSynthFileObjectDescriptor_User_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_User_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "User", graphQlProperty: "user", type: typeof(global::Veldetro.Core.Users.TuneUser), @default: null, aliases: new(), apiAuth: null, isNullable: true) {
+			base(typeMap: typeMap, name: "User", selectionName: "user", type: typeof(global::Veldetro.Core.Users.TuneUser), defaultValue: null, selectionSets: new(), authorize: null, isNullable: true) {
 			IsSettable = true;
 		}
 
@@ -69,7 +68,7 @@ namespace Veldetro.Core.Types.Objects {
 	/// </summary>
 	public class InstrumentSynthFileObjectDescriptor_Visibility_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_Visibility_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "Visibility", graphQlProperty: "visibility", type: typeof(global::Veldetro.Core.Synths.SynthVisibility), @default: null, aliases: new(), apiAuth: null, isNullable: false) {
+			base(typeMap: typeMap, name: "Visibility", selectionName: "visibility", type: typeof(global::Veldetro.Core.Synths.SynthVisibility), defaultValue: null, selectionSets: new(), authorize: null, isNullable: false) {
 			IsSettable = true;
 		}
 
@@ -94,7 +93,7 @@ namespace Veldetro.Core.Types.Objects {
 	/// </summary>
 	public class InstrumentSynthFileObjectDescriptor_CreatedAt_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_CreatedAt_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "CreatedAt", graphQlProperty: "createdAt", type: typeof(System.DateTime), @default: null, aliases: new(), apiAuth: null, isNullable: false) {
+			base(typeMap: typeMap, name: "CreatedAt", selectionName: "createdAt", type: typeof(System.DateTime), defaultValue: null, selectionSets: new(), authorize: null, isNullable: false) {
 			IsSettable = true;
 		}
 
@@ -115,7 +114,7 @@ namespace Veldetro.Core.Types.Objects {
 	
 	public class InstrumentSynthFileObjectDescriptor_UpdatedAt_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_UpdatedAt_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "UpdatedAt", graphQlProperty: "updatedAt", type: typeof(System.DateTime?), @default: null, aliases: new(), apiAuth: null, isNullable: true) {
+			base(typeMap: typeMap, name: "UpdatedAt", selectionName: "updatedAt", type: typeof(System.DateTime?), defaultValue: null, selectionSets: new(), authorize: null, isNullable: true) {
 			IsSettable = true;
 		}
 
@@ -136,7 +135,7 @@ namespace Veldetro.Core.Types.Objects {
 	
 	public class InstrumentSynthFileObjectDescriptor_DeletedAt_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_DeletedAt_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "DeletedAt", graphQlProperty: "deletedAt", type: typeof(System.DateTime?), @default: null, aliases: new(), apiAuth: null, isNullable: true) {
+			base(typeMap: typeMap, name: "DeletedAt", selectionName: "deletedAt", type: typeof(System.DateTime?), defaultValue: null, selectionSets: new(), authorize: null, isNullable: true) {
 			IsSettable = true;
 		}
 
@@ -156,7 +155,7 @@ namespace Veldetro.Core.Types.Objects {
 	
 	public class InstrumentSynthFileObjectDescriptor_Sha256_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_Sha256_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "Sha256", graphQlProperty: "sha256", type: typeof(System.String), @default: null, aliases: new(), apiAuth: null, isNullable: true) {
+			base(typeMap: typeMap, name: "Sha256", selectionName: "sha256", type: typeof(System.String), defaultValue: null, selectionSets: new(), authorize: null, isNullable: true) {
 			// The hash is accepted on input but never written to output.
 			IsOutputIgnored = true;
 			IsSettable = true;
@@ -180,7 +179,7 @@ namespace Veldetro.Core.Types.Objects {
 	/// </summary>
 	public class InstrumentSynthFileObjectDescriptor_ByteLength_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_ByteLength_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "ByteLength", graphQlProperty: "byteLength", type: typeof(System.Int64?), @default: null, aliases: new(), apiAuth: null, isNullable: true) {
+			base(typeMap: typeMap, name: "ByteLength", selectionName: "byteLength", type: typeof(System.Int64?), defaultValue: null, selectionSets: new(), authorize: null, isNullable: true) {
 			IsSettable = true;
 		}
 
@@ -201,7 +200,7 @@ namespace Veldetro.Core.Types.Objects {
 	
 	public class InstrumentSynthFileObjectDescriptor_ReferencedSampleBytes_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_ReferencedSampleBytes_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "ReferencedSampleBytes", graphQlProperty: "referencedSampleBytes", type: typeof(System.Int64?), @default: null, aliases: new(), apiAuth: null, isNullable: true) {
+			base(typeMap: typeMap, name: "ReferencedSampleBytes", selectionName: "referencedSampleBytes", type: typeof(System.Int64?), defaultValue: null, selectionSets: new(), authorize: null, isNullable: true) {
 			// The sample byte count can be set but is hidden from output.
 			IsOutputIgnored = true;
 			IsSettable = true;
@@ -226,7 +225,7 @@ namespace Veldetro.Core.Types.Objects {
 		/// survives the 'as' cast below, and a boxed long becomes null.
 		/// </summary>
 		public InstrumentSynthFileObjectDescriptor_WebByteLength_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "WebByteLength", graphQlProperty: "webByteLength", type: typeof(System.Int32?), @default: null, aliases: new(), apiAuth: null, isNullable: true) {
+			base(typeMap: typeMap, name: "WebByteLength", selectionName: "webByteLength", type: typeof(System.Int32?), defaultValue: null, selectionSets: new(), authorize: null, isNullable: true) {
 			IsSettable = true;
 		}
 
@@ -250,7 +249,7 @@ namespace Veldetro.Core.Types.Objects {
 	/// </summary>
 	public class InstrumentSynthFileObjectDescriptor_SoundFontId_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_SoundFontId_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "SoundFontId", graphQlProperty: "soundFontId", type: typeof(System.String), @default: null, aliases: new(), apiAuth: null, isNullable: true) {
+			base(typeMap: typeMap, name: "SoundFontId", selectionName: "soundFontId", type: typeof(System.String), defaultValue: null, selectionSets: new(), authorize: null, isNullable: true) {
 			IsSettable = true;
 		}
 
@@ -272,7 +271,7 @@ namespace Veldetro.Core.Types.Objects {
 	/// </summary>
 	public class InstrumentSynthFileObjectDescriptor_CanonicalAssetId_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_CanonicalAssetId_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "CanonicalAssetId", graphQlProperty: "canonicalAssetId", type: typeof(System.String), @default: null, aliases: new(), apiAuth: null, isNullable: true) {
+			base(typeMap: typeMap, name: "CanonicalAssetId", selectionName: "canonicalAssetId", type: typeof(System.String), defaultValue: null, selectionSets: new(), authorize: null, isNullable: true) {
 			IsSettable = true;
 		}
 
@@ -291,7 +290,7 @@ namespace Veldetro.Core.Types.Objects {
 	
 	public class InstrumentSynthFileObjectDescriptor_CanonicalAsset_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_CanonicalAsset_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "CanonicalAsset", graphQlProperty: "canonicalAsset", type: typeof(global::Veldetro.Core.Synths.SynthAsset), @default: null, aliases: new(), apiAuth: null, isNullable: true) {
+			base(typeMap: typeMap, name: "CanonicalAsset", selectionName: "canonicalAsset", type: typeof(global::Veldetro.Core.Synths.SynthAsset), defaultValue: null, selectionSets: new(), authorize: null, isNullable: true) {
 			// The linked asset object is input-only; output exposes only CanonicalAssetId.
 			IsOutputIgnored = true;
 			IsSettable = true;
@@ -312,7 +311,7 @@ namespace Veldetro.Core.Types.Objects {
 	
 	public class InstrumentSynthFileObjectDescriptor_EngineKind_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_EngineKind_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "EngineKind", graphQlProperty: "engineKind", type: typeof(global::Veldetro.Core.Synths.SynthEngineKind?), @default: null, aliases: new(), apiAuth: null, isNullable: true) {
+			base(typeMap: typeMap, name: "EngineKind", selectionName: "engineKind", type: typeof(global::Veldetro.Core.Synths.SynthEngineKind?), defaultValue: null, selectionSets: new(), authorize: null, isNullable: true) {
 			IsSettable = true;
 		}
 
@@ -333,7 +332,7 @@ namespace Veldetro.Core.Types.Objects {
 	
 	public class InstrumentSynthFileObjectDescriptor_FormatVersion_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_FormatVersion_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "FormatVersion", graphQlProperty: "formatVersion", type: typeof(System.Int32?), @default: null, aliases: new(), apiAuth: null, isNullable: true) {
+			base(typeMap: typeMap, name: "FormatVersion", selectionName: "formatVersion", type: typeof(System.Int32?), defaultValue: null, selectionSets: new(), authorize: null, isNullable: true) {
 			IsSettable = true;
 		}
 
@@ -353,7 +352,7 @@ namespace Veldetro.Core.Types.Objects {
 	
 	public class InstrumentSynthFileObjectDescriptor_PatchId_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_PatchId_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "PatchId", graphQlProperty: "patchId", type: typeof(System.String), @default: null, aliases: new(), apiAuth: null, isNullable: true) {
+			base(typeMap: typeMap, name: "PatchId", selectionName: "patchId", type: typeof(System.String), defaultValue: null, selectionSets: new(), authorize: null, isNullable: true) {
 			IsSettable = true;
 		}
 
@@ -372,7 +371,7 @@ namespace Veldetro.Core.Types.Objects {
 	
 	public class InstrumentSynthFileObjectDescriptor_Patch_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_Patch_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "Patch", graphQlProperty: "patch", type: typeof(global::Veldetro.Core.Synths.SynthPatch), @default: null, aliases: new(), apiAuth: null, isNullable: true) {
+			base(typeMap: typeMap, name: "Patch", selectionName: "patch", type: typeof(global::Veldetro.Core.Synths.SynthPatch), defaultValue: null, selectionSets: new(), authorize: null, isNullable: true) {
 			// The patch object can be set but is not sent out; PatchId stays visible.
 			IsOutputIgnored = true;
 			IsSettable = true;
@@ -397,7 +396,7 @@ namespace Veldetro.Core.Types.Objects {
 		/// marked settable, so SetValue stays reachable by anything that bypasses the input path.
 		/// </summary>
 		public InstrumentSynthFileObjectDescriptor_PatchValues_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "PatchValues", graphQlProperty: "patchValues", type: typeof(global::Veldetro.Core.Synths.SynthPatchValues), @default: null, aliases: new() { "Me" }, apiAuth: null, isNullable: true) {
+			base(typeMap: typeMap, name: "PatchValues", selectionName: "patchValues", type: typeof(global::Veldetro.Core.Synths.SynthPatchValues), defaultValue: null, selectionSets: new() { "Me" }, authorize: null, isNullable: true) {
 			// IsInputIgnored hides this field from incoming data, while the descriptor itself can
 			// still set it.
 			IsInputIgnored = true;
@@ -422,7 +421,7 @@ namespace Veldetro.Core.Types.Objects {
 	/// </summary>
 	public class InstrumentSynthFileObjectDescriptor_License_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_License_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "License", graphQlProperty: "license", type: typeof(global::Veldetro.Core.Songs.License), @default: null, aliases: new(), apiAuth: null, isNullable: false) {
+			base(typeMap: typeMap, name: "License", selectionName: "license", type: typeof(global::Veldetro.Core.Songs.License), defaultValue: null, selectionSets: new(), authorize: null, isNullable: false) {
 			IsSettable = true;
 		}
 
@@ -443,7 +442,7 @@ namespace Veldetro.Core.Types.Objects {
 	
 	public class InstrumentSynthFileObjectDescriptor_AttributionLine_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_AttributionLine_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "AttributionLine", graphQlProperty: "attributionLine", type: typeof(System.String), @default: null, aliases: new(), apiAuth: null, isNullable: true) {
+			base(typeMap: typeMap, name: "AttributionLine", selectionName: "attributionLine", type: typeof(System.String), defaultValue: null, selectionSets: new(), authorize: null, isNullable: true) {
 			IsSettable = true;
 		}
 
@@ -466,7 +465,7 @@ namespace Veldetro.Core.Types.Objects {
 		/// is left unset.
 		/// </summary>
 		public InstrumentSynthFileObjectDescriptor_PackageName_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "PackageName", graphQlProperty: "packageName", type: typeof(System.String), @default: null, aliases: new(), apiAuth: null, isNullable: false) {
+			base(typeMap: typeMap, name: "PackageName", selectionName: "packageName", type: typeof(System.String), defaultValue: null, selectionSets: new(), authorize: null, isNullable: false) {
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
 		}
@@ -483,7 +482,7 @@ namespace Veldetro.Core.Types.Objects {
 	/// </summary>
 	public class InstrumentSynthFileObjectDescriptor_InstrumentCategory_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_InstrumentCategory_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "InstrumentCategory", graphQlProperty: "instrumentCategory", type: typeof(global::Veldetro.Core.Songs.InstrumentCategory), @default: null, aliases: new(), apiAuth: null, isNullable: false) {
+			base(typeMap: typeMap, name: "InstrumentCategory", selectionName: "instrumentCategory", type: typeof(global::Veldetro.Core.Songs.InstrumentCategory), defaultValue: null, selectionSets: new(), authorize: null, isNullable: false) {
 			IsSettable = true;
 		}
 
@@ -504,7 +503,7 @@ namespace Veldetro.Core.Types.Objects {
 	
 	public class InstrumentSynthFileObjectDescriptor_Name_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_Name_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "Name", graphQlProperty: "name", type: typeof(System.String), @default: null, aliases: new(), apiAuth: null, isNullable: false) {
+			base(typeMap: typeMap, name: "Name", selectionName: "name", type: typeof(System.String), defaultValue: null, selectionSets: new(), authorize: null, isNullable: false) {
 			IsSettable = true;
 		}
 
@@ -526,7 +525,7 @@ namespace Veldetro.Core.Types.Objects {
 	
 	public class InstrumentSynthFileObjectDescriptor_FileName_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_FileName_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "FileName", graphQlProperty: "fileName", type: typeof(System.String), @default: null, aliases: new(), apiAuth: null, isNullable: false) {
+			base(typeMap: typeMap, name: "FileName", selectionName: "fileName", type: typeof(System.String), defaultValue: null, selectionSets: new(), authorize: null, isNullable: false) {
 			IsSettable = true;
 		}
 
@@ -547,7 +546,7 @@ namespace Veldetro.Core.Types.Objects {
 	
 	public class InstrumentSynthFileObjectDescriptor_Extension_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_Extension_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "Extension", graphQlProperty: "extension", type: typeof(System.String), @default: null, aliases: new(), apiAuth: null, isNullable: false) {
+			base(typeMap: typeMap, name: "Extension", selectionName: "extension", type: typeof(System.String), defaultValue: null, selectionSets: new(), authorize: null, isNullable: false) {
 			IsSettable = true;
 		}
 
@@ -571,7 +570,7 @@ namespace Veldetro.Core.Types.Objects {
 	/// </summary>
 	public class InstrumentSynthFileObjectDescriptor_MidiPreset_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_MidiPreset_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "MidiPreset", graphQlProperty: "midiPreset", type: typeof(global::Veldetro.Core.Users.Instruments.GeneralMidiPreset), @default: null, aliases: new(), apiAuth: null, isNullable: false) {
+			base(typeMap: typeMap, name: "MidiPreset", selectionName: "midiPreset", type: typeof(global::Veldetro.Core.Users.Instruments.GeneralMidiPreset), defaultValue: null, selectionSets: new(), authorize: null, isNullable: false) {
 			IsSettable = true;
 		}
 
@@ -595,7 +594,7 @@ namespace Veldetro.Core.Types.Objects {
 	/// </summary>
 	public class InstrumentSynthFileObjectDescriptor_Bank_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_Bank_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "Bank", graphQlProperty: "bank", type: typeof(System.UInt16), @default: (System.UInt16)0, aliases: new(), apiAuth: null, isNullable: false) {
+			base(typeMap: typeMap, name: "Bank", selectionName: "bank", type: typeof(System.UInt16), defaultValue: (System.UInt16)0, selectionSets: new(), authorize: null, isNullable: false) {
 			IsSettable = true;
 		}
 
@@ -620,7 +619,7 @@ namespace Veldetro.Core.Types.Objects {
 		/// be read through GetValue.
 		/// </summary>
 		public InstrumentSynthFileObjectDescriptor_IsDrumKit_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "IsDrumKit", graphQlProperty: "isDrumKit", type: typeof(System.Boolean), @default: false, aliases: new(), apiAuth: null, isNullable: false) {
+			base(typeMap: typeMap, name: "IsDrumKit", selectionName: "isDrumKit", type: typeof(System.Boolean), defaultValue: false, selectionSets: new(), authorize: null, isNullable: false) {
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
 		}
@@ -638,7 +637,7 @@ namespace Veldetro.Core.Types.Objects {
 	/// </summary>
 	public class InstrumentSynthFileObjectDescriptor_Preset_Property : ZPropertyDescriptor {
 		public InstrumentSynthFileObjectDescriptor_Preset_Property(IZTypeMap typeMap) :
-			base(typeMap: typeMap, clrProperty: "Preset", graphQlProperty: "preset", type: typeof(System.UInt16), @default: (System.UInt16)0, aliases: new(), apiAuth: null, isNullable: false) {
+			base(typeMap: typeMap, name: "Preset", selectionName: "preset", type: typeof(System.UInt16), defaultValue: (System.UInt16)0, selectionSets: new(), authorize: null, isNullable: false) {
 			IsSettable = true;
 		}
 

@@ -15,7 +15,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class InstrumentSynthSectionObjectDescriptor_VelocityMax_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthSectionObjectDescriptor_VelocityMax_Property(IZTypeMap typeMap) : base(typeMap, "VelocityMax", "velocityMax", typeof(Int32), defaultValue: 0, excludedLabels: new HashSet<string> { })
+        public InstrumentSynthSectionObjectDescriptor_VelocityMax_Property(IZTypeMap typeMap) : base(typeMap, "VelocityMax", "velocityMax", typeof(Int32), defaultValue: 0, selectionSets: new HashSet<string> { })
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -33,7 +33,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class InstrumentSynthSectionObjectDescriptor_LinearGain_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthSectionObjectDescriptor_LinearGain_Property(IZTypeMap typeMap) : base(typeMap, "LinearGain", "linearGain", typeof(Single), defaultValue: 0f, excludedLabels: new HashSet<string> { })
+        public InstrumentSynthSectionObjectDescriptor_LinearGain_Property(IZTypeMap typeMap) : base(typeMap, "LinearGain", "linearGain", typeof(Single), defaultValue: 0f, selectionSets: new HashSet<string> { })
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -47,7 +47,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class InstrumentSynthSectionObjectDescriptor_Id_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthSectionObjectDescriptor_Id_Property(IZTypeMap typeMap) : base(typeMap, "Id", "id", typeof(String), defaultValue: null, excludedLabels: new HashSet<string> { })
+        public InstrumentSynthSectionObjectDescriptor_Id_Property(IZTypeMap typeMap) : base(typeMap, "Id", "id", typeof(String), defaultValue: null, selectionSets: new HashSet<string> { })
         {
             IsSettable = true;
             IsInherited = true;
@@ -66,7 +66,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class InstrumentSynthSectionObjectDescriptor_KeyId_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthSectionObjectDescriptor_KeyId_Property(IZTypeMap typeMap) : base(typeMap, "KeyId", "keyId", typeof(String), defaultValue: null, excludedLabels: new HashSet<string> { }, canAssign: true)
+        public InstrumentSynthSectionObjectDescriptor_KeyId_Property(IZTypeMap typeMap) : base(typeMap, "KeyId", "keyId", typeof(String), defaultValue: null, selectionSets: new HashSet<string> { }, isNullable: true)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -77,7 +77,7 @@ namespace Veldetro.Core.Types.Objects
     }
     public class InstrumentSynthSectionObjectDescriptor_ItemId_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthSectionObjectDescriptor_ItemId_Property(IZTypeMap typeMap) : base(typeMap, "ItemId", "itemId", typeof(String), defaultValue: null, excludedLabels: new HashSet<string> { })
+        public InstrumentSynthSectionObjectDescriptor_ItemId_Property(IZTypeMap typeMap) : base(typeMap, "ItemId", "itemId", typeof(String), defaultValue: null, selectionSets: new HashSet<string> { })
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -88,7 +88,7 @@ namespace Veldetro.Core.Types.Objects
     }
     public class InstrumentSynthSectionObjectDescriptor_Uuid_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthSectionObjectDescriptor_Uuid_Property(IZTypeMap typeMap) : base(typeMap, "Uuid", "uuid", typeof(String), defaultValue: null, excludedLabels: new HashSet<string> { })
+        public InstrumentSynthSectionObjectDescriptor_Uuid_Property(IZTypeMap typeMap) : base(typeMap, "Uuid", "uuid", typeof(String), defaultValue: null, selectionSets: new HashSet<string> { })
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -103,7 +103,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class InstrumentSynthSectionObjectDescriptor_EventProperties_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthSectionObjectDescriptor_EventProperties_Property(IZTypeMap typeMap) : base(typeMap, "EventProperties", "eventProperties", typeof(Dictionary<string, object?>), defaultValue: null, excludedLabels: new HashSet<string> { })
+        public InstrumentSynthSectionObjectDescriptor_EventProperties_Property(IZTypeMap typeMap) : base(typeMap, "EventProperties", "eventProperties", typeof(Dictionary<string, object?>), defaultValue: null, selectionSets: new HashSet<string> { })
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -114,7 +114,7 @@ namespace Veldetro.Core.Types.Objects
     }
     public class InstrumentSynthSectionObjectDescriptor_EventTags_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthSectionObjectDescriptor_EventTags_Property(IZTypeMap typeMap) : base(typeMap, "EventTags", "eventTags", typeof(Dictionary<string, object?>), defaultValue: null, excludedLabels: new HashSet<string> { })
+        public InstrumentSynthSectionObjectDescriptor_EventTags_Property(IZTypeMap typeMap) : base(typeMap, "EventTags", "eventTags", typeof(Dictionary<string, object?>), defaultValue: null, selectionSets: new HashSet<string> { })
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -125,7 +125,7 @@ namespace Veldetro.Core.Types.Objects
     }
     public class InstrumentSynthSectionObjectDescriptor_Log_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthSectionObjectDescriptor_Log_Property(IZTypeMap typeMap) : base(typeMap, "Log", "log", typeof(IZLogger), defaultValue: null, excludedLabels: new HashSet<string> { })
+        public InstrumentSynthSectionObjectDescriptor_Log_Property(IZTypeMap typeMap) : base(typeMap, "Log", "log", typeof(IZLogger), defaultValue: null, selectionSets: new HashSet<string> { })
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -140,7 +140,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class InstrumentSynthSectionObjectDescriptor_Context_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthSectionObjectDescriptor_Context_Property(IZTypeMap typeMap) : base(typeMap, "Context", "context", typeof(IZContext), defaultValue: null, excludedLabels: new HashSet<string> { })
+        public InstrumentSynthSectionObjectDescriptor_Context_Property(IZTypeMap typeMap) : base(typeMap, "Context", "context", typeof(IZContext), defaultValue: null, selectionSets: new HashSet<string> { })
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -163,7 +163,7 @@ namespace Veldetro.Core.Types.Objects
         /// The excluded set holds null together with "Seed" and "Me", so the method is left out for
         /// those labels and for the null label.
         /// </summary>
-        public InstrumentSynthSectionObjectDescriptor_GetSynthFile_Method(IZTypeMap typeMap) : base(typeMap, "GetSynthFile", ApiExecutionType.Query, parameters: new List<ZParameterDescriptor> { },returnType: typeof(InstrumentSynthFile), excludedLabels: new HashSet<string> { null, "Seed", "Me"})
+        public InstrumentSynthSectionObjectDescriptor_GetSynthFile_Method(IZTypeMap typeMap) : base(typeMap, "GetSynthFile", ApiExecutionType.Query, parameters: new List<ZParameterDescriptor> { },returnType: typeof(InstrumentSynthFile), selectionSets: new HashSet<string> { null, "Seed", "Me"})
         {
         }
 

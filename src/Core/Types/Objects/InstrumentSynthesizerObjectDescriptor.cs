@@ -55,7 +55,7 @@ namespace Veldetro.Core.Types.Objects
     }
     public class InstrumentSynthesizerObjectDescriptor_Visibility_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthesizerObjectDescriptor_Visibility_Property(IZTypeMap typeMap) : base(typeMap, "Visibility", "visibility", typeof(SynthVisibility), defaultValue: null, excludedLabels: new HashSet<string> { })
+        public InstrumentSynthesizerObjectDescriptor_Visibility_Property(IZTypeMap typeMap) : base(typeMap, "Visibility", "visibility", typeof(SynthVisibility), defaultValue: null, selectionSets: new HashSet<string> { })
         {
             IsSettable = true;
         }
@@ -69,7 +69,7 @@ namespace Veldetro.Core.Types.Objects
     }
     public class InstrumentSynthesizerObjectDescriptor_Origin_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthesizerObjectDescriptor_Origin_Property(IZTypeMap typeMap) : base(typeMap, "Origin", "origin", typeof(SynthOrigin), defaultValue: null, excludedLabels: new HashSet<string> { })
+        public InstrumentSynthesizerObjectDescriptor_Origin_Property(IZTypeMap typeMap) : base(typeMap, "Origin", "origin", typeof(SynthOrigin), defaultValue: null, selectionSets: new HashSet<string> { })
         {
             IsSettable = true;
         }
@@ -82,7 +82,7 @@ namespace Veldetro.Core.Types.Objects
     }
     public class InstrumentSynthesizerObjectDescriptor_SourceSynthId_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthesizerObjectDescriptor_SourceSynthId_Property(IZTypeMap typeMap) : base(typeMap, "SourceSynthId", "sourceSynthId", typeof(String), defaultValue: null, excludedLabels: new HashSet<string> { }, canAssign: true)
+        public InstrumentSynthesizerObjectDescriptor_SourceSynthId_Property(IZTypeMap typeMap) : base(typeMap, "SourceSynthId", "sourceSynthId", typeof(String), defaultValue: null, selectionSets: new HashSet<string> { }, isNullable: true)
         {
             IsSettable = true;
         }
@@ -96,7 +96,7 @@ namespace Veldetro.Core.Types.Objects
     }
     public class InstrumentSynthesizerObjectDescriptor_SourceRevision_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthesizerObjectDescriptor_SourceRevision_Property(IZTypeMap typeMap) : base(typeMap, "SourceRevision", "sourceRevision", typeof(Int32?), defaultValue: null, excludedLabels: new HashSet<string> { }, canAssign: true)
+        public InstrumentSynthesizerObjectDescriptor_SourceRevision_Property(IZTypeMap typeMap) : base(typeMap, "SourceRevision", "sourceRevision", typeof(Int32?), defaultValue: null, selectionSets: new HashSet<string> { }, isNullable: true)
         {
             IsSettable = true;
         }
@@ -113,7 +113,7 @@ namespace Veldetro.Core.Types.Objects
         /// <summary>
         /// OperationId is accepted on input but left out of output.
         /// </summary>
-        public InstrumentSynthesizerObjectDescriptor_OperationId_Property(IZTypeMap typeMap) : base(typeMap, "OperationId", "operationId", typeof(String), defaultValue: null, excludedLabels: new HashSet<string> { }, canAssign: true)
+        public InstrumentSynthesizerObjectDescriptor_OperationId_Property(IZTypeMap typeMap) : base(typeMap, "OperationId", "operationId", typeof(String), defaultValue: null, selectionSets: new HashSet<string> { }, isNullable: true)
         {
             IsOutputIgnored = true;
             IsSettable = true;
@@ -124,7 +124,7 @@ namespace Veldetro.Core.Types.Objects
     }
     public class InstrumentSynthesizerObjectDescriptor_Revision_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthesizerObjectDescriptor_Revision_Property(IZTypeMap typeMap) : base(typeMap, "Revision", "revision", typeof(Int32), defaultValue: 0, excludedLabels: new HashSet<string> { })
+        public InstrumentSynthesizerObjectDescriptor_Revision_Property(IZTypeMap typeMap) : base(typeMap, "Revision", "revision", typeof(Int32), defaultValue: 0, selectionSets: new HashSet<string> { })
         {
             IsSettable = true;
         }
@@ -141,7 +141,7 @@ namespace Veldetro.Core.Types.Objects
         /// ShareKey is excluded for the "Me" label and ignored on input, so it can only be set
         /// server side through SetValue.
         /// </summary>
-        public InstrumentSynthesizerObjectDescriptor_ShareKey_Property(IZTypeMap typeMap) : base(typeMap, "ShareKey", "shareKey", typeof(String), defaultValue: null, excludedLabels: new HashSet<string> { "Me"}, canAssign: true)
+        public InstrumentSynthesizerObjectDescriptor_ShareKey_Property(IZTypeMap typeMap) : base(typeMap, "ShareKey", "shareKey", typeof(String), defaultValue: null, selectionSets: new HashSet<string> { "Me"}, isNullable: true)
         {
             IsInputIgnored = true;
             IsSettable = true;
@@ -152,7 +152,7 @@ namespace Veldetro.Core.Types.Objects
     }
     public class InstrumentSynthesizerObjectDescriptor_Description_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthesizerObjectDescriptor_Description_Property(IZTypeMap typeMap) : base(typeMap, "Description", "description", typeof(String), defaultValue: null, excludedLabels: new HashSet<string> { }, canAssign: true)
+        public InstrumentSynthesizerObjectDescriptor_Description_Property(IZTypeMap typeMap) : base(typeMap, "Description", "description", typeof(String), defaultValue: null, selectionSets: new HashSet<string> { }, isNullable: true)
         {
             IsSettable = true;
         }
@@ -162,7 +162,7 @@ namespace Veldetro.Core.Types.Objects
     }
     public class InstrumentSynthesizerObjectDescriptor_CreatedAt_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthesizerObjectDescriptor_CreatedAt_Property(IZTypeMap typeMap) : base(typeMap, "CreatedAt", "createdAt", typeof(DateTime), defaultValue: null, excludedLabels: new HashSet<string> { })
+        public InstrumentSynthesizerObjectDescriptor_CreatedAt_Property(IZTypeMap typeMap) : base(typeMap, "CreatedAt", "createdAt", typeof(DateTime), defaultValue: null, selectionSets: new HashSet<string> { })
         {
             IsSettable = true;
         }
@@ -176,7 +176,7 @@ namespace Veldetro.Core.Types.Objects
     }
     public class InstrumentSynthesizerObjectDescriptor_UpdatedAt_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthesizerObjectDescriptor_UpdatedAt_Property(IZTypeMap typeMap) : base(typeMap, "UpdatedAt", "updatedAt", typeof(DateTime?), defaultValue: null, excludedLabels: new HashSet<string> { }, canAssign: true)
+        public InstrumentSynthesizerObjectDescriptor_UpdatedAt_Property(IZTypeMap typeMap) : base(typeMap, "UpdatedAt", "updatedAt", typeof(DateTime?), defaultValue: null, selectionSets: new HashSet<string> { }, isNullable: true)
         {
             IsSettable = true;
         }
@@ -190,7 +190,7 @@ namespace Veldetro.Core.Types.Objects
     }
     public class InstrumentSynthesizerObjectDescriptor_DeletedAt_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthesizerObjectDescriptor_DeletedAt_Property(IZTypeMap typeMap) : base(typeMap, "DeletedAt", "deletedAt", typeof(DateTime?), defaultValue: null, excludedLabels: new HashSet<string> { }, canAssign: true)
+        public InstrumentSynthesizerObjectDescriptor_DeletedAt_Property(IZTypeMap typeMap) : base(typeMap, "DeletedAt", "deletedAt", typeof(DateTime?), defaultValue: null, selectionSets: new HashSet<string> { }, isNullable: true)
         {
             IsSettable = true;
         }
@@ -203,7 +203,7 @@ namespace Veldetro.Core.Types.Objects
         /// <summary>
         /// OwnerName is excluded only for the null label and ignored on input.
         /// </summary>
-        public InstrumentSynthesizerObjectDescriptor_OwnerName_Property(IZTypeMap typeMap) : base(typeMap, "OwnerName", "ownerName", typeof(String), defaultValue: null, excludedLabels: new HashSet<string> { null }, canAssign: true)
+        public InstrumentSynthesizerObjectDescriptor_OwnerName_Property(IZTypeMap typeMap) : base(typeMap, "OwnerName", "ownerName", typeof(String), defaultValue: null, selectionSets: new HashSet<string> { null }, isNullable: true)
         {
             IsInputIgnored = true;
             IsSettable = true;
@@ -214,7 +214,7 @@ namespace Veldetro.Core.Types.Objects
     }
     public class InstrumentSynthesizerObjectDescriptor_Package_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthesizerObjectDescriptor_Package_Property(IZTypeMap typeMap) : base(typeMap, "Package", "package", typeof(String), defaultValue: null, excludedLabels: new HashSet<string> { })
+        public InstrumentSynthesizerObjectDescriptor_Package_Property(IZTypeMap typeMap) : base(typeMap, "Package", "package", typeof(String), defaultValue: null, selectionSets: new HashSet<string> { })
         {
             IsSettable = true;
         }
@@ -228,7 +228,7 @@ namespace Veldetro.Core.Types.Objects
     }
     public class InstrumentSynthesizerObjectDescriptor_Name_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthesizerObjectDescriptor_Name_Property(IZTypeMap typeMap) : base(typeMap, "Name", "name", typeof(String), defaultValue: null, excludedLabels: new HashSet<string> { })
+        public InstrumentSynthesizerObjectDescriptor_Name_Property(IZTypeMap typeMap) : base(typeMap, "Name", "name", typeof(String), defaultValue: null, selectionSets: new HashSet<string> { })
         {
             IsSettable = true;
         }
@@ -241,7 +241,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class InstrumentSynthesizerObjectDescriptor_ItemId_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthesizerObjectDescriptor_ItemId_Property(IZTypeMap typeMap) : base(typeMap, "ItemId", "itemId", typeof(String), defaultValue: null, excludedLabels: new HashSet<string> { })
+        public InstrumentSynthesizerObjectDescriptor_ItemId_Property(IZTypeMap typeMap) : base(typeMap, "ItemId", "itemId", typeof(String), defaultValue: null, selectionSets: new HashSet<string> { })
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -252,7 +252,7 @@ namespace Veldetro.Core.Types.Objects
     }
     public class InstrumentSynthesizerObjectDescriptor_InstrumentCategory_Property : ZPropertyDescriptor
     {
-        public InstrumentSynthesizerObjectDescriptor_InstrumentCategory_Property(IZTypeMap typeMap) : base(typeMap, "InstrumentCategory", "instrumentCategory", typeof(InstrumentCategory), defaultValue: null, excludedLabels: new HashSet<string> { })
+        public InstrumentSynthesizerObjectDescriptor_InstrumentCategory_Property(IZTypeMap typeMap) : base(typeMap, "InstrumentCategory", "instrumentCategory", typeof(InstrumentCategory), defaultValue: null, selectionSets: new HashSet<string> { })
         {
             IsSettable = true;
         }
@@ -270,7 +270,7 @@ namespace Veldetro.Core.Types.Objects
         /// Sections is excluded for the null, "Seed" and "Me" labels, like the section's
         /// GetSynthFile method.
         /// </summary>
-        public InstrumentSynthesizerObjectDescriptor_Sections_Property(IZTypeMap typeMap) : base(typeMap, "Sections", "sections", typeof(List<InstrumentSynthSection>), defaultValue: null, excludedLabels: new HashSet<string> { null, "Seed", "Me"})
+        public InstrumentSynthesizerObjectDescriptor_Sections_Property(IZTypeMap typeMap) : base(typeMap, "Sections", "sections", typeof(List<InstrumentSynthSection>), defaultValue: null, selectionSets: new HashSet<string> { null, "Seed", "Me"})
         {
             IsSettable = true;
         }

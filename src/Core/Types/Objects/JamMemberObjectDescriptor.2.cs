@@ -14,7 +14,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap: typeMap,
             name: "InstallId",
-            graphQLName: "installId",
+            selectionName: "installId",
             type: typeof(string),
             defaultValue: null,
             new System.Collections.Generic.HashSet<string>(),
@@ -67,7 +67,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap: typeMap,
             name: "CreatedAt",
-            graphQLName: "createdAt",
+            selectionName: "createdAt",
             type: typeof(System.DateTime),
             defaultValue: null,
             new System.Collections.Generic.HashSet<string>(),
@@ -113,7 +113,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap: typeMap,
             name: "DayNum",
-            graphQLName: "dayNum",
+            selectionName: "dayNum",
             type: typeof(System.UInt32),
             defaultValue: 0U,
             new System.Collections.Generic.HashSet<string>(),
@@ -159,7 +159,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap: typeMap,
             name: "MinutesConnected",
-            graphQLName: "minutesConnected",
+            selectionName: "minutesConnected",
             type: typeof(System.Double),
             defaultValue: 0D,
             new System.Collections.Generic.HashSet<string>(),
@@ -204,7 +204,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap: typeMap,
             name: "ConnectedAt",
-            graphQLName: "connectedAt",
+            selectionName: "connectedAt",
             type: typeof(System.Nullable<System.DateTime>),
             defaultValue: null,
             new System.Collections.Generic.HashSet<string>(),
@@ -249,7 +249,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap: typeMap,
             name: "DisconnectedAt",
-            graphQLName: "disconnectedAt",
+            selectionName: "disconnectedAt",
             type: typeof(System.Nullable<System.DateTime>),
             defaultValue: null,
             new System.Collections.Generic.HashSet<string>(),
@@ -293,7 +293,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap: typeMap,
             name: "Id",
-            graphQLName: "id",
+            selectionName: "id",
             type: typeof(string),
             defaultValue: null,
             new System.Collections.Generic.HashSet<string>(),
@@ -337,7 +337,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap: typeMap,
             name: "KeyId",
-            graphQLName: "keyId",
+            selectionName: "keyId",
             type: typeof(string),
             defaultValue: null,
             new System.Collections.Generic.HashSet<string>(),
@@ -372,7 +372,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap: typeMap,
             name: "ItemId",
-            graphQLName: "itemId",
+            selectionName: "itemId",
             type: typeof(string),
             defaultValue: null,
             new System.Collections.Generic.HashSet<string>(),
@@ -405,7 +405,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap: typeMap,
             name: "Uuid",
-            graphQLName: "uuid",
+            selectionName: "uuid",
             type: typeof(string),
             defaultValue: null,
             new System.Collections.Generic.HashSet<string>(),
@@ -439,7 +439,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap: typeMap,
             name: "EventProperties",
-            graphQLName: "eventProperties",
+            selectionName: "eventProperties",
             type: typeof(System.Collections.Generic.Dictionary<System.String, System.Object>),
             defaultValue: null,
             new System.Collections.Generic.HashSet<string>(),
@@ -472,7 +472,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap: typeMap,
             name: "EventTags",
-            graphQLName: "eventTags",
+            selectionName: "eventTags",
             type: typeof(System.Collections.Generic.Dictionary<System.String, System.Object>),
             defaultValue: null,
             new System.Collections.Generic.HashSet<string>(),
@@ -506,7 +506,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap: typeMap,
             name: "Log",
-            graphQLName: "log",
+            selectionName: "log",
             type: typeof(IZ.Core.Observability.Logging.IZLogger),
             defaultValue: null,
             new System.Collections.Generic.HashSet<string>(),
@@ -539,7 +539,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap: typeMap,
             name: "Context",
-            graphQLName: "context",
+            selectionName: "context",
             type: typeof(IZ.Core.Contexts.IZContext),
             defaultValue: null,
             new System.Collections.Generic.HashSet<string>(),
@@ -703,7 +703,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap                 : typeMap,
             name                    : "JamMemberState",
-            graphQLName             : "JamMemberState",
+            inputName             : "JamMemberState",
             type                    : typeof(Veldetro.Core.Jams.Data.JamMemberState),
             false,
             true,

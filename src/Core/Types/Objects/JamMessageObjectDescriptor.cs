@@ -17,7 +17,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap                 : typeMap,
             name                    : "JamMessage",
-            graphQLName             : "JamMessageInput",
+            inputName             : "JamMessageInput",
             type                    : typeof(Veldetro.Core.Jams.Data.JamMessage),
             false,
             false,
@@ -69,7 +69,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap: typeMap,
             name: "IsSessionClosed",
-            graphQLName: "isSessionClosed",
+            selectionName: "isSessionClosed",
             type: typeof(System.Boolean),
             defaultValue: false,
             new System.Collections.Generic.HashSet<string>(),
@@ -103,7 +103,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap: typeMap,
             name: "IsNewMember",
-            graphQLName: "isNewMember",
+            selectionName: "isNewMember",
             type: typeof(System.Boolean),
             defaultValue: false,
             new System.Collections.Generic.HashSet<string>(),
@@ -135,7 +135,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap: typeMap,
             name: "Type",
-            graphQLName: "type",
+            selectionName: "type",
             type: typeof(Veldetro.Core.Jams.Data.JamMessageType),
             defaultValue: null,
             new System.Collections.Generic.HashSet<string>(),
@@ -181,7 +181,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap: typeMap,
             name: "Member",
-            graphQLName: "member",
+            selectionName: "member",
             type: typeof(Veldetro.Core.Jams.Data.JamMember),
             defaultValue: null,
             new System.Collections.Generic.HashSet<string> { null },
@@ -225,7 +225,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap: typeMap,
             name: "MemberId",
-            graphQLName: "memberId",
+            selectionName: "memberId",
             type: typeof(System.String),
             defaultValue: null,
             new System.Collections.Generic.HashSet<string>(),
@@ -271,7 +271,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap                 : typeMap,
             name                    : "Session",
-            graphQLName             : "session",
+            selectionName             : "session",
             type                    : typeof(Veldetro.Core.Jams.Data.JamSession),
             defaultValue            : null,
             new System.Collections.Generic.HashSet<string> { null },
@@ -316,7 +316,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap                 : typeMap,
             name                    : "SessionId",
-            graphQLName             : "sessionId",
+            selectionName             : "sessionId",
             type                    : typeof(System.String),
             defaultValue            : null,
             new System.Collections.Generic.HashSet<string>(),
@@ -361,7 +361,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap                 : typeMap,
             name                    : "CreatedAt",
-            graphQLName             : "createdAt",
+            selectionName             : "createdAt",
             type                    : typeof(System.DateTime),
             defaultValue            : null,
             new System.Collections.Generic.HashSet<string>(),
@@ -407,7 +407,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap                 : typeMap,
             name                    : "Id",
-            graphQLName             : "id",
+            selectionName             : "id",
             type                    : typeof(System.String),
             defaultValue            : null,
             new System.Collections.Generic.HashSet<string>(),
@@ -452,7 +452,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap                 : typeMap,
             name                    : "KeyId",
-            graphQLName             : "keyId",
+            selectionName             : "keyId",
             type                    : typeof(System.String),
             defaultValue            : null,
             new System.Collections.Generic.HashSet<string>(),
@@ -485,7 +485,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap                 : typeMap,
             name                    : "ItemId",
-            graphQLName             : "itemId",
+            selectionName             : "itemId",
             type                    : typeof(System.String),
             defaultValue            : null,
             new System.Collections.Generic.HashSet<string>(),
@@ -518,7 +518,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap                 : typeMap,
             name                    : "Uuid",
-            graphQLName             : "uuid",
+            selectionName             : "uuid",
             type                    : typeof(System.String),
             defaultValue            : null,
             new System.Collections.Generic.HashSet<string>(),
@@ -551,7 +551,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap                 : typeMap,
             name                    : "EventProperties",
-            graphQLName             : "eventProperties",
+            selectionName             : "eventProperties",
             type                    : typeof(System.Collections.Generic.Dictionary<System.String, System.Object>),
             defaultValue            : null,
             new System.Collections.Generic.HashSet<string>(),
@@ -584,7 +584,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap                 : typeMap,
             name                    : "EventTags",
-            graphQLName             : "eventTags",
+            selectionName             : "eventTags",
             type                    : typeof(System.Collections.Generic.Dictionary<System.String, System.Object>),
             defaultValue            : null,
             new System.Collections.Generic.HashSet<string>(),
@@ -618,7 +618,7 @@ namespace Veldetro.Core.Types.Objects
         ) : base(
             typeMap                 : typeMap,
             name                    : "Log",
-            graphQLName             : "log",
+            selectionName             : "log",
             type                    : typeof(IZ.Core.Observability.Logging.IZLogger),
             defaultValue            : null,
             new System.Collections.Generic.HashSet<string>(),

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
-using IZ.Core.Attributes;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Exceptions;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Messaging;
 using IZ.Core.Observability;
 
 using Veldetro.Core.Sequences;

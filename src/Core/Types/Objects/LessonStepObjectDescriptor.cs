@@ -110,6 +110,8 @@ namespace Veldetro.Core.Types.Objects
         }
     }
 
+    // Repeats what LessonStep.cs declares in full; that copy is built.
+#if DUPLICATE
     public class LessonStepObjectDescriptor : ZObjectDescriptor
     {
         /// <summary>
@@ -133,4 +135,5 @@ namespace Veldetro.Core.Types.Objects
             LoadMethod(new LessonStepObjectDescriptor_GetQuiz_Method(typeMap));
         }
     }
+#endif
 }

@@ -1,8 +1,6 @@
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
-using IZ.Core.Data.Completion;
-using IZ.Core.Data.Paging;
 using IZ.Core.Observability.Logging;
 
 namespace Veldetro.Core.Types.Objects

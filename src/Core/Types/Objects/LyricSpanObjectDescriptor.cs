@@ -3,8 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
-using IZ.Core.Data.Completion;
-using IZ.Core.Data.Paging;
 using IZ.Core.Observability.Logging;
 
 using Veldetro.Core.Songs.Scores.Spans;

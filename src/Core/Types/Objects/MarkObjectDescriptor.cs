@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using IZ.Core.Api;
-using IZ.Core.Api.Extensions;
 using IZ.Core.Api.Types;
-using IZ.Core.Api.Types.Extensions;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Data.Extensions;
-using IZ.Core.Objects.Extensions;
 using IZ.Core.Observability.Logging;
 using Veldetro.Core.Songs.Maintenance;
 using Veldetro.Core.Songs.Scores;

@@ -5,7 +5,6 @@ using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
-using IZ.Core.Data.Services;
 using Veldetro.Core.Resources;
 using Veldetro.Core.Resources.ResourceDatas;
 using Uc = Veldetro.Core.Resources.ResourceDatas.Uc;
@@ -19,7 +18,6 @@ using Veldetro.Core.Users;
 using Veldetro.Core.Jams.Connections;
 using Veldetro.Core.Sounds;
 using IZ.P2P.Packets;
-using IZ.Core.Logging;
 using Veldetro.Core.Jams;
 using Veldetro.Core.Jams.TestGame;
 using Veldetro.Core.Jams.Actors;
@@ -43,6 +41,8 @@ namespace Veldetro.Core.Types.Objects
 
     #region ObjectDescriptors
 
+    // Repeats what MeasureSpanObjectDescriptor_GetMarks_Method.cs declares in full; that copy is built.
+#if DUPLICATE
     /// <summary>
     /// Maps MeasureSpan for the shared type map. Only ParentUuid and Context get setters here.
     /// Every other property is registered read-only, and only ParentUuid keeps both input and
@@ -70,6 +70,7 @@ namespace Veldetro.Core.Types.Objects
             LoadProperty(new Veldetro.Core.Types.Objects.MeasureSpanObjectDescriptor_Context_Property(typeMap));
         }
     }
+#endif
 
     /// <summary>
     /// ParentUuid is the only property here that names a group ("Full") in its set; every other

@@ -8,17 +8,6 @@ using IZ.Core.Auth;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Data.Conversion;
-using IZ.Core.Data.States;
-using IZ.Core.Errors;
-using IZ.Core.Jobs;
-using IZ.Core.Jobs.Source.Event;
-using IZ.Core.Jobs.Tasks;
-using IZ.Core.Jobs.Tasks.Arguments;
-using IZ.Core.Repos;
-using IZ.Core.Scopes;
-using IZ.Core.Security.Hashing;
-using IZ.Core.IDP;
 
 //
 // Generated code for Veldetro.

@@ -1,7 +1,4 @@
 using IZ.Core.Api;
-using IZ.Core.Api.Mutation;
-using IZ.Core.Api.Queries;
-using IZ.Core.Api.Subscription;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
@@ -23,8 +20,8 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class NoteObjectDescriptor_AdvanceBeats_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_AdvanceBeats_Property(IZTypeMap typeMap) : base(typeMap,"AdvanceBeats", "advanceBeats",typeof(System.Int64), (System.Int64)0, associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_AdvanceBeats_Property(IZTypeMap typeMap) : base(typeMap,"AdvanceBeats", "advanceBeats",typeof(System.Int64), (System.Int64)0, selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -44,8 +41,8 @@ namespace Veldetro.Core.Types.Objects
         /// NoteAlter is an Int16 with a default of 0, so the typed cast on the default must keep it
         /// Int16 and not widen it to Int32.
         /// </summary>
-        public NoteObjectDescriptor_NoteAlter_Property(IZTypeMap typeMap) : base(typeMap,"NoteAlter", "noteAlter",typeof(System.Int16), (System.Int16)0, associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_NoteAlter_Property(IZTypeMap typeMap) : base(typeMap,"NoteAlter", "noteAlter",typeof(System.Int16), (System.Int16)0, selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -63,8 +60,8 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class NoteObjectDescriptor_Pitch_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_Pitch_Property(IZTypeMap typeMap) : base(typeMap,"Pitch", "pitch",typeof(Veldetro.Core.Sounds.Notes.NotePitch), associations: new HashSet<String>()
-        , authorize: null, isArray: true)
+        public NoteObjectDescriptor_Pitch_Property(IZTypeMap typeMap) : base(typeMap,"Pitch", "pitch",typeof(Veldetro.Core.Sounds.Notes.NotePitch), selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: true)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -82,8 +79,8 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class NoteObjectDescriptor_NoteUtf8_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_NoteUtf8_Property(IZTypeMap typeMap) : base(typeMap,"NoteUtf8", "noteUtf8",typeof(System.String), associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_NoteUtf8_Property(IZTypeMap typeMap) : base(typeMap,"NoteUtf8", "noteUtf8",typeof(System.String), selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -97,8 +94,8 @@ namespace Veldetro.Core.Types.Objects
 
     public class NoteObjectDescriptor_NoteUnicode_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_NoteUnicode_Property(IZTypeMap typeMap) : base(typeMap,"NoteUnicode", "noteUnicode",typeof(System.String), associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_NoteUnicode_Property(IZTypeMap typeMap) : base(typeMap,"NoteUnicode", "noteUnicode",typeof(System.String), selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -116,8 +113,8 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class NoteObjectDescriptor_NoteName_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_NoteName_Property(IZTypeMap typeMap) : base(typeMap,"NoteName", "noteName",typeof(System.String), associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_NoteName_Property(IZTypeMap typeMap) : base(typeMap,"NoteName", "noteName",typeof(System.String), selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -135,8 +132,8 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class NoteObjectDescriptor_Id_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_Id_Property(IZTypeMap typeMap) : base(typeMap,"Id", "id",typeof(System.Int64), (System.Int64)0, associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_Id_Property(IZTypeMap typeMap) : base(typeMap,"Id", "id",typeof(System.Int64), (System.Int64)0, selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsSettable = true;
             IsInherited = true;
@@ -162,11 +159,11 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class NoteObjectDescriptor_ParentUuid_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_ParentUuid_Property(IZTypeMap typeMap) : base(typeMap,"ParentUuid", "parentUuid",typeof(System.String), associations: new HashSet<String>()
+        public NoteObjectDescriptor_ParentUuid_Property(IZTypeMap typeMap) : base(typeMap,"ParentUuid", "parentUuid",typeof(System.String), selectionSets: new HashSet<String>()
             {
                 "Full"
             }
-        , authorize: null, isArray: false)
+        , authorize: null, isNullable: false)
         {
             IsSettable = true;
             IsInherited = true;
@@ -192,11 +189,11 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class NoteObjectDescriptor_MarkId_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_MarkId_Property(IZTypeMap typeMap) : base(typeMap,"MarkId", "markId",typeof(System.Int64), (System.Int64)0, associations: new HashSet<String>()
+        public NoteObjectDescriptor_MarkId_Property(IZTypeMap typeMap) : base(typeMap,"MarkId", "markId",typeof(System.Int64), (System.Int64)0, selectionSets: new HashSet<String>()
             {
                 "Full"
             }
-        , authorize: null, isArray: false)
+        , authorize: null, isNullable: false)
         {
             IsSettable = true;
             IsInherited = true;
@@ -220,11 +217,11 @@ namespace Veldetro.Core.Types.Objects
         /// MarkVoice is a UInt16, so a set value must be boxed as UInt16; a boxed Int32 or Int64
         /// fails the unbox even when it is in range.
         /// </summary>
-        public NoteObjectDescriptor_MarkVoice_Property(IZTypeMap typeMap) : base(typeMap,"MarkVoice", "markVoice",typeof(System.UInt16), (System.UInt16)0, associations: new HashSet<String>()
+        public NoteObjectDescriptor_MarkVoice_Property(IZTypeMap typeMap) : base(typeMap,"MarkVoice", "markVoice",typeof(System.UInt16), (System.UInt16)0, selectionSets: new HashSet<String>()
             {
                 "Full"
             }
-        , authorize: null, isArray: false)
+        , authorize: null, isNullable: false)
         {
             IsSettable = true;
             IsInherited = true;
@@ -248,8 +245,8 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class NoteObjectDescriptor_Voice_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_Voice_Property(IZTypeMap typeMap) : base(typeMap,"Voice", "voice",typeof(System.UInt16), (System.UInt16)0, associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_Voice_Property(IZTypeMap typeMap) : base(typeMap,"Voice", "voice",typeof(System.UInt16), (System.UInt16)0, selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -268,8 +265,8 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class NoteObjectDescriptor_Mark_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_Mark_Property(IZTypeMap typeMap) : base(typeMap,"Mark", "mark",typeof(Veldetro.Core.Songs.Scores.Mark), associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_Mark_Property(IZTypeMap typeMap) : base(typeMap,"Mark", "mark",typeof(Veldetro.Core.Songs.Scores.Mark), selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -293,11 +290,11 @@ namespace Veldetro.Core.Types.Objects
 
     public class NoteObjectDescriptor_MarkMeasureId_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_MarkMeasureId_Property(IZTypeMap typeMap) : base(typeMap,"MarkMeasureId", "markMeasureId",typeof(System.Int64), (System.Int64)0, associations: new HashSet<String>()
+        public NoteObjectDescriptor_MarkMeasureId_Property(IZTypeMap typeMap) : base(typeMap,"MarkMeasureId", "markMeasureId",typeof(System.Int64), (System.Int64)0, selectionSets: new HashSet<String>()
             {
                 "Full"
             }
-        , authorize: null, isArray: false)
+        , authorize: null, isNullable: false)
         {
             IsSettable = true;
             IsInherited = true;
@@ -321,8 +318,8 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class NoteObjectDescriptor_MarkMeasure_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_MarkMeasure_Property(IZTypeMap typeMap) : base(typeMap,"MarkMeasure", "markMeasure",typeof(Veldetro.Core.Songs.Scores.Measure), associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_MarkMeasure_Property(IZTypeMap typeMap) : base(typeMap,"MarkMeasure", "markMeasure",typeof(Veldetro.Core.Songs.Scores.Measure), selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -344,11 +341,11 @@ namespace Veldetro.Core.Types.Objects
 
     public class NoteObjectDescriptor_MarkMeasureStaffId_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_MarkMeasureStaffId_Property(IZTypeMap typeMap) : base(typeMap,"MarkMeasureStaffId", "markMeasureStaffId",typeof(System.Int64), (System.Int64)0, associations: new HashSet<String>()
+        public NoteObjectDescriptor_MarkMeasureStaffId_Property(IZTypeMap typeMap) : base(typeMap,"MarkMeasureStaffId", "markMeasureStaffId",typeof(System.Int64), (System.Int64)0, selectionSets: new HashSet<String>()
             {
                 "Full"
             }
-        , authorize: null, isArray: false)
+        , authorize: null, isNullable: false)
         {
             IsSettable = true;
             IsInherited = true;
@@ -368,8 +365,8 @@ namespace Veldetro.Core.Types.Objects
 
     public class NoteObjectDescriptor_MarkMeasureStaff_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_MarkMeasureStaff_Property(IZTypeMap typeMap) : base(typeMap,"MarkMeasureStaff", "markMeasureStaff",typeof(Veldetro.Core.Songs.Scores.Staff), associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_MarkMeasureStaff_Property(IZTypeMap typeMap) : base(typeMap,"MarkMeasureStaff", "markMeasureStaff",typeof(Veldetro.Core.Songs.Scores.Staff), selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -395,11 +392,11 @@ namespace Veldetro.Core.Types.Objects
         /// ScorePartId and ScoreId at this level are strings, not Int64, so a null goes through
         /// RequireReference and is never replaced by 0.
         /// </summary>
-        public NoteObjectDescriptor_MarkMeasureStaffScorePartId_Property(IZTypeMap typeMap) : base(typeMap,"MarkMeasureStaffScorePartId", "markMeasureStaffScorePartId",typeof(System.String), associations: new HashSet<String>()
+        public NoteObjectDescriptor_MarkMeasureStaffScorePartId_Property(IZTypeMap typeMap) : base(typeMap,"MarkMeasureStaffScorePartId", "markMeasureStaffScorePartId",typeof(System.String), selectionSets: new HashSet<String>()
             {
                 "Full"
             }
-        , authorize: null, isArray: false)
+        , authorize: null, isNullable: false)
         {
             IsSettable = true;
             IsInherited = true;
@@ -419,8 +416,8 @@ namespace Veldetro.Core.Types.Objects
 
     public class NoteObjectDescriptor_MarkMeasureStaffScorePart_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_MarkMeasureStaffScorePart_Property(IZTypeMap typeMap) : base(typeMap,"MarkMeasureStaffScorePart", "markMeasureStaffScorePart",typeof(Veldetro.Core.Songs.Scores.ScorePart), associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_MarkMeasureStaffScorePart_Property(IZTypeMap typeMap) : base(typeMap,"MarkMeasureStaffScorePart", "markMeasureStaffScorePart",typeof(Veldetro.Core.Songs.Scores.ScorePart), selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -442,11 +439,11 @@ namespace Veldetro.Core.Types.Objects
 
     public class NoteObjectDescriptor_MarkMeasureStaffScorePartScoreId_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_MarkMeasureStaffScorePartScoreId_Property(IZTypeMap typeMap) : base(typeMap,"MarkMeasureStaffScorePartScoreId", "markMeasureStaffScorePartScoreId",typeof(System.String), associations: new HashSet<String>()
+        public NoteObjectDescriptor_MarkMeasureStaffScorePartScoreId_Property(IZTypeMap typeMap) : base(typeMap,"MarkMeasureStaffScorePartScoreId", "markMeasureStaffScorePartScoreId",typeof(System.String), selectionSets: new HashSet<String>()
             {
                 "Full"
             }
-        , authorize: null, isArray: false)
+        , authorize: null, isNullable: false)
         {
             IsSettable = true;
             IsInherited = true;
@@ -466,8 +463,8 @@ namespace Veldetro.Core.Types.Objects
 
     public class NoteObjectDescriptor_MarkMeasureStaffScorePartScore_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_MarkMeasureStaffScorePartScore_Property(IZTypeMap typeMap) : base(typeMap,"MarkMeasureStaffScorePartScore", "markMeasureStaffScorePartScore",typeof(Veldetro.Core.Songs.Scores.Score), associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_MarkMeasureStaffScorePartScore_Property(IZTypeMap typeMap) : base(typeMap,"MarkMeasureStaffScorePartScore", "markMeasureStaffScorePartScore",typeof(Veldetro.Core.Songs.Scores.Score), selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -493,8 +490,8 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class NoteObjectDescriptor_BeatNumber_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_BeatNumber_Property(IZTypeMap typeMap) : base(typeMap,"BeatNumber", "beatNumber",typeof(System.Int64), (System.Int64)0, associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_BeatNumber_Property(IZTypeMap typeMap) : base(typeMap,"BeatNumber", "beatNumber",typeof(System.Int64), (System.Int64)0, selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -509,8 +506,8 @@ namespace Veldetro.Core.Types.Objects
 
     public class NoteObjectDescriptor_BeatDuration_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_BeatDuration_Property(IZTypeMap typeMap) : base(typeMap,"BeatDuration", "beatDuration",typeof(System.Int64), (System.Int64)0, associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_BeatDuration_Property(IZTypeMap typeMap) : base(typeMap,"BeatDuration", "beatDuration",typeof(System.Int64), (System.Int64)0, selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsSettable = true;
             IsInherited = true;
@@ -534,8 +531,8 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class NoteObjectDescriptor_KeyId_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_KeyId_Property(IZTypeMap typeMap) : base(typeMap,"KeyId", "keyId",typeof(System.String), associations: new HashSet<String>()
-        , authorize: null, isArray: true)
+        public NoteObjectDescriptor_KeyId_Property(IZTypeMap typeMap) : base(typeMap,"KeyId", "keyId",typeof(System.String), selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: true)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -550,8 +547,8 @@ namespace Veldetro.Core.Types.Objects
 
     public class NoteObjectDescriptor_ItemId_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_ItemId_Property(IZTypeMap typeMap) : base(typeMap,"ItemId", "itemId",typeof(System.Int64), (System.Int64)0, associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_ItemId_Property(IZTypeMap typeMap) : base(typeMap,"ItemId", "itemId",typeof(System.Int64), (System.Int64)0, selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -566,8 +563,8 @@ namespace Veldetro.Core.Types.Objects
 
     public class NoteObjectDescriptor_Uuid_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_Uuid_Property(IZTypeMap typeMap) : base(typeMap,"Uuid", "uuid",typeof(System.String), associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_Uuid_Property(IZTypeMap typeMap) : base(typeMap,"Uuid", "uuid",typeof(System.String), selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -586,8 +583,8 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class NoteObjectDescriptor_EventProperties_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_EventProperties_Property(IZTypeMap typeMap) : base(typeMap,"EventProperties", "eventProperties",typeof(Dictionary<string, dynamic>), associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_EventProperties_Property(IZTypeMap typeMap) : base(typeMap,"EventProperties", "eventProperties",typeof(Dictionary<string, dynamic>), selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -602,8 +599,8 @@ namespace Veldetro.Core.Types.Objects
 
     public class NoteObjectDescriptor_EventTags_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_EventTags_Property(IZTypeMap typeMap) : base(typeMap,"EventTags", "eventTags",typeof(Dictionary<string, dynamic>), associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_EventTags_Property(IZTypeMap typeMap) : base(typeMap,"EventTags", "eventTags",typeof(Dictionary<string, dynamic>), selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -622,8 +619,8 @@ namespace Veldetro.Core.Types.Objects
         /// Log and Context are infrastructure members on Note; both are hidden, and only Context
         /// can be set.
         /// </summary>
-        public NoteObjectDescriptor_Log_Property(IZTypeMap typeMap) : base(typeMap,"Log", "log",typeof(IZ.Core.Observability.Logging.IZLogger), associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_Log_Property(IZTypeMap typeMap) : base(typeMap,"Log", "log",typeof(IZ.Core.Observability.Logging.IZLogger), selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -638,8 +635,8 @@ namespace Veldetro.Core.Types.Objects
 
     public class NoteObjectDescriptor_Context_Property : ZPropertyDescriptor
     {
-        public NoteObjectDescriptor_Context_Property(IZTypeMap typeMap) : base(typeMap,"Context", "context",typeof(IZ.Core.Contexts.IZContext), associations: new HashSet<String>()
-        , authorize: null, isArray: false)
+        public NoteObjectDescriptor_Context_Property(IZTypeMap typeMap) : base(typeMap,"Context", "context",typeof(IZ.Core.Contexts.IZContext), selectionSets: new HashSet<String>()
+        , authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;

@@ -8,6 +8,8 @@ using Veldetro.Core.Synths;
 
 namespace Veldetro.Core.Types.Objects
 {
+    // Repeats what _Auto_SoundFontUploadObjectDescriptorProperties.cs declares in full; that copy is built.
+#if DUPLICATE
     public class SoundFontUploadObjectDescriptor_EventTags_Property : ZPropertyDescriptor
     {
         public SoundFontUploadObjectDescriptor_EventTags_Property(IZTypeMap typeMap)
@@ -82,6 +84,7 @@ namespace Veldetro.Core.Types.Objects
             (o as SoundFontUpload ?? throw new NullReferenceException(string.Format("{0} is not a SoundFontUpload", o.GetType()))).Context = ZTypeDescriptor.RequireReference<IZContext>(val, "Context");
         }
     }
+#endif
 
     /// <summary>
     /// Object descriptor for SoundFontZoneInput. The API layer reads and writes the zone's filter,

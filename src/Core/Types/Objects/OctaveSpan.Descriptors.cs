@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using IZ.Core.Api.Types;
 using IZ.Core.Api;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Api.Schema.Types.Inbuilt;
-using IZ.Core.Api.Parsing.GraphQL;
-using IZ.Core.Api.Schema.Parsing;
-using IZ.Core.Api.Types.Parsing.GraphQL;
 using IZ.Core.Contexts;
 
 namespace Veldetro.Core.Types.Objects

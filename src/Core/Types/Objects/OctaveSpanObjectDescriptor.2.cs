@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using IZ.Core.Api;
-using IZ.Core.Data.Types;
 using IZ.Core.Api.Types;
-using IZ.Core.Api.Converters;
 using Veldetro.Core.Api;
 using Veldetro.Core.Api.Functions;
 // Type Imports

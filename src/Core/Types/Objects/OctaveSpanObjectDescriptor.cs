@@ -1,7 +1,4 @@
 using IZ.Core.Api;
-using IZ.Core.Api.Mutation;
-using IZ.Core.Api.Queries;
-using IZ.Core.Api.Subscription;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;

@@ -1,10 +1,6 @@
 using IZ.Core.Api.Types;
 using IZ.Core.Api;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Api.Schema.Types.Inbuilt;
-using IZ.Core.Api.Parsing.GraphQL;
-using IZ.Core.Api.Schema.Parsing;
-using IZ.Core.Api.Types.Parsing.GraphQL;
 using IZ.Core.Contexts;
 
 namespace Veldetro.Core.Types.Objects
@@ -18,11 +14,11 @@ namespace Veldetro.Core.Types.Objects
         public OnboardingInterestObjectDescriptor(IZTypeMap typeMap) : base(
             typeMap
             , name: "OnboardingInterest"
-            , alias: "OnboardingInterest"
+            , inputName: "OnboardingInterest"
             , type: typeof(Veldetro.Core.Engagement.OnboardingInterest)
-            , isRoot: false
-            , isConnection: true
-            , value: 0b0)
+            , isInterface: false
+            , isEnum: true
+            , typeCode: 0b0)
         {
         }
     }

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using IZ.Core.Api.Types;
 using IZ.Core.Api;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Api.Schema.Types.Inbuilt;
-using IZ.Core.Api.Parsing.GraphQL;
-using IZ.Core.Api.Schema.Parsing;
-using IZ.Core.Api.Types.Parsing.GraphQL;
 using IZ.Core.Contexts;
 
 namespace Veldetro.Core.Types.Objects
@@ -21,11 +17,11 @@ namespace Veldetro.Core.Types.Objects
         public OutreachSiteInputObjectDescriptor(IZTypeMap typeMap) : base(
             typeMap
             , name: "OutreachSiteInput"
-            , alias: "OutreachSiteInputInput"
+            , inputName: "OutreachSiteInputInput"
             , type: typeof(Veldetro.Core.Analytics.OutreachSiteInput)
-            , isRoot: false
-            , isConnection: false
-            , value: 0b0)
+            , isInterface: false
+            , isEnum: false
+            , typeCode: 0b0)
         {
             // Sixteen fields are loaded. Only the descriptor class for Domain is defined in this
             // file.

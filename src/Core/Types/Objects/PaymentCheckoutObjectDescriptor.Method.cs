@@ -5,8 +5,6 @@ using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Types;
-using IZ.Core.Packaging;
 using IZ.Core.Utils;
 using MessagePack;
 using Veldetro.Core.Packages;

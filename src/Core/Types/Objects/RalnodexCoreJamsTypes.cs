@@ -3,18 +3,10 @@ using System.Collections.Generic;
 using IZ.Core.Contexts;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
-using IZ.Core.Api.NetCode;
-using IZ.Core.Api.NetCode.Replication;
-using IZ.Core.Api.Caching;
-using IZ.Core.Infrastructure.Plugins;
-using IZ.Core.Api.Async;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Serializers;
-using IZ.Core.Storage;
 using System.Collections.Concurrent;
 using System.Xml.Serialization;
 namespace Veldetro.Core.Types.Objects {
-  using IZ.Core.Api.Events;
   using IZ.Core.Data.Attributes;
   
   using Veldetro.Core.Jams;
@@ -28,18 +20,15 @@ namespace Veldetro.Core.Types.Objects {
   using System.ComponentModel.Design;
   using System;
   
-  using Pg.Core.Data.Services.Subscriptions.Generated;
   
   using Veldetro.Core.Jams.Data;
   using Veldetro.Core.Songs.Scores.Spans;
-  using IZ.Core.Data.Types.Inputs;
   using IZ.Core.Api;
   using IZ.Core.Api.Types;
-  using IZ.Unity.Adapters.Services.WebRtc.P2P.Data.Services.Types.Generated;
   using IZ.Core.Data.Attributes;
-using IZ.Core.Data.Api.Types; using IZ.Core.Serializers.Native;
-using Veldetro.Godot.Tuning.Scales;
 using Veldetro.Core.Songs.Scores;
+  // Another engine's JoinedJamSession; JoinedJamSessionObjectDescriptor.cs describes this one.
+#if DUPLICATE
   public class JoinedJamSessionObjectDescriptor: ZObjectDescriptor {
     /// <summary>
     /// inputTypeName is null, so JoinedJamSession has no input type name. Every property shown for
@@ -180,13 +169,13 @@ using Veldetro.Core.Songs.Scores;
       (o as Veldetro.Core.Jams.Data.JoinedJamSession ?? throw new NullReferenceException($"{o.GetType()} is not a JoinedJamSession")).Context = RequireReference<IZContext>(val, "Context");
     }
   }
+#endif
 }
 namespace Veldetro.Core.Types.Enums {
   using Veldetro.Core.Songs.Scores.Spans;
   
 }
 namespace Veldetro.Core.Types.Objects {
-  using IZ.Core.Api.Events;
   using IZ.Core.Data.Attributes;
   
   using Veldetro.Core.Jams;
@@ -204,8 +193,6 @@ namespace Veldetro.Core.Types.Objects {
   using IZ.Core.Api;
   using IZ.Core.Api.Types;
   using IZ.Core.Data.Attributes;
-using IZ.Core.Data.Api.Types; using IZ.Core.Serializers.Native;
-using Veldetro.Godot.Tuning.Scales;
 using Veldetro.Core.Songs.Scores;
   public class JumpSpanObjectDescriptor: ZObjectDescriptor {
     /// <summary>
@@ -214,11 +201,11 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "JumpSpan", 
-      inputTypeName: "JumpSpanInput", 
+      inputName: "JumpSpanInput", 
       type: typeof(Veldetro.Core.Songs.Scores.Spans.JumpSpan), 
       isInterface: false, 
-      isNative: false, 
-      nativeTypeCode: ZNativeTypeCode.None
+      isEnum: false, 
+      typeCode: ZNativeTypeCode.None
     ) {
       // Every JumpSpan property descriptor in this file must appear in this list to be registered.
       // The list runs in the constructor, so it runs once per descriptor instance.
@@ -263,7 +250,7 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_JumpType_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "JumpType",
-      outputName: "jumpType", 
+      selectionName: "jumpType", 
       type: typeof(Veldetro.Core.Songs.Scores.Segmentation.JumpType), 
       defaultValue: null
     ) {
@@ -287,7 +274,7 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_ShouldEngraveText_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "ShouldEngraveText",
-      outputName: "shouldEngraveText", 
+      selectionName: "shouldEngraveText", 
       type: typeof(bool), 
       defaultValue: false
     ) {
@@ -305,7 +292,7 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_DisplayText_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "DisplayText",
-      outputName: "displayText", 
+      selectionName: "displayText", 
       type: typeof(string), 
       defaultValue: null
     ) {
@@ -322,7 +309,7 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_FontFace_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "FontFace",
-      outputName: "fontFace", 
+      selectionName: "fontFace", 
       type: typeof(Veldetro.Core.Engraving.Engravings.Utils.EngravingFontFace), 
       defaultValue: null
     ) {
@@ -339,7 +326,7 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_TypeName_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "TypeName",
-      outputName: "typeName", 
+      selectionName: "typeName", 
       type: typeof(string), 
       defaultValue: null
     ) {
@@ -356,7 +343,7 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_Discriminator_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "Discriminator",
-      outputName: "discriminator", 
+      selectionName: "discriminator", 
       type: typeof(string), 
       defaultValue: null
     ) {
@@ -379,7 +366,7 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_SubType_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "SubType",
-      outputName: "subType", 
+      selectionName: "subType", 
       type: typeof(uint), 
       defaultValue: 0u
     ) {
@@ -402,7 +389,7 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_StaffIds_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "StaffIds",
-      outputName: "staffIds", 
+      selectionName: "staffIds", 
       type: typeof(List<ushort>), 
       defaultValue: null
     ) {
@@ -425,10 +412,10 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_Staves_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "Staves",
-      outputName: "staves", 
+      selectionName: "staves", 
       type: typeof(string), 
       defaultValue: null,
-      isConvertable: true
+      isNullable: true
     ) {
       IsSettable = true;
       IsInherited = true;
@@ -449,7 +436,7 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_BeatNumber_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "BeatNumber",
-      outputName: "beatNumber", 
+      selectionName: "beatNumber", 
       type: typeof(long), 
       defaultValue: 0l
     ) {
@@ -472,7 +459,7 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_BeatDuration_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "BeatDuration",
-      outputName: "beatDuration", 
+      selectionName: "beatDuration", 
       type: typeof(long), 
       defaultValue: 0l
     ) {
@@ -491,10 +478,10 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_Number_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "Number",
-      outputName: "number", 
+      selectionName: "number", 
       type: typeof(uint?), 
       defaultValue: null,
-      isConvertable: true
+      isNullable: true
     ) {
       IsSettable = true;
       IsInherited = true;
@@ -515,7 +502,7 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_Flags_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "Flags",
-      outputName: "flags", 
+      selectionName: "flags", 
       type: typeof(Veldetro.Core.Songs.Scores.Spans.SpanFlag), 
       defaultValue: null
     ) {
@@ -541,7 +528,7 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_FlagVal_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "FlagVal",
-      outputName: "flagVal", 
+      selectionName: "flagVal", 
       type: typeof(ulong), 
       defaultValue: 0ul
     ) {
@@ -564,10 +551,10 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_Text_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "Text",
-      outputName: "text", 
+      selectionName: "text", 
       type: typeof(string), 
       defaultValue: null,
-      isConvertable: true
+      isNullable: true
     ) {
       IsSettable = true;
       IsInherited = true;
@@ -587,10 +574,10 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_Color_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "Color",
-      outputName: "color", 
+      selectionName: "color", 
       type: typeof(string), 
       defaultValue: null,
-      isConvertable: true
+      isNullable: true
     ) {
       IsSettable = true;
       IsInherited = true;
@@ -607,10 +594,10 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_Voice_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "Voice",
-      outputName: "voice", 
+      selectionName: "voice", 
       type: typeof(ushort?), 
       defaultValue: null,
-      isConvertable: true
+      isNullable: true
     ) {
       IsSettable = true;
       IsInherited = true;
@@ -631,10 +618,10 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_Val1_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "Val1",
-      outputName: "val1", 
+      selectionName: "val1", 
       type: typeof(long?), 
       defaultValue: null,
-      isConvertable: true
+      isNullable: true
     ) {
       IsSettable = true;
       IsInherited = true;
@@ -655,10 +642,10 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_Val2_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "Val2",
-      outputName: "val2", 
+      selectionName: "val2", 
       type: typeof(long?), 
       defaultValue: null,
-      isConvertable: true
+      isNullable: true
     ) {
       IsSettable = true;
       IsInherited = true;
@@ -675,10 +662,10 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_StartId_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "StartId",
-      outputName: "startId", 
+      selectionName: "startId", 
       type: typeof(string), 
       defaultValue: null,
-      isConvertable: true
+      isNullable: true
     ) {
       IsSettable = true;
       IsInherited = true;
@@ -695,10 +682,10 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_StopId_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "StopId",
-      outputName: "stopId", 
+      selectionName: "stopId", 
       type: typeof(string), 
       defaultValue: null,
-      isConvertable: true
+      isNullable: true
     ) {
       IsSettable = true;
       IsInherited = true;
@@ -715,7 +702,7 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_Id_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "Id",
-      outputName: "id", 
+      selectionName: "id", 
       type: typeof(long), 
       defaultValue: 0l
     ) {
@@ -742,11 +729,11 @@ using Veldetro.Core.Songs.Scores;
     public JumpSpanObjectDescriptor_ScorePartId_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "ScorePartId",
-      outputName: "scorePartId", 
+      selectionName: "scorePartId", 
       type: typeof(string), 
       defaultValue: null,
       authorize: null, 
-      hasAuthorizedIfRoleValues: new HashSet<string>() { "Full" }
+      selectionSets: new HashSet<string>() { "Full" }
     ) {
       // The property stays settable and inherited, in addition to the role gate set in the
       // constructor.

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Text.Json.Serialization;
 using Veldetro.Core.Time;
-using IZ.Core.Data.Children;
 using IZ.Core.Api;
 using Veldetro.Core.Data.Entities.Songs.Scores;
 using Veldetro.Core.Songs.Scores;
@@ -12,7 +11,6 @@ using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Songs.Scores.Segmentation;
 using IZ.Core.Contexts;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Runtime;
 using IZ.Core.Api.Types;
 
 namespace Veldetro.Core.Types.Objects

@@ -5,7 +5,6 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Text.Json.Serialization;
 using Veldetro.Core.Data.Entities.Songs.Scores;
 using Veldetro.Core.Time;
-using IZ.Core.Data.Children;
 using IZ.Core.Api;
 using Veldetro.Core.Data.Attributes.Songs.Scores;
 using Veldetro.Core.Songs.Scores;

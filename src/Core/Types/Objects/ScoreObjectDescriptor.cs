@@ -4,7 +4,6 @@ using IZ.Core.Api.Types;
 using IZ.Core.Api;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Data.Serialization;
 using IZ.Core.Contexts;
 using IZ.Core.Observability.Logging;
 

@@ -14,12 +14,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_About_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "About",
-                 serialName: "about",
+                 selectionName: "about",
                  type: typeof( string ),
                  defaultValue: null,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: true )
+                 isNullable: true )
       {
          IsSettable = true;
          IsInherited = true;

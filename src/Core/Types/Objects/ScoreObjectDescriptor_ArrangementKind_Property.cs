@@ -15,10 +15,10 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_ArrangementKind_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "ArrangementKind",
-                 serialName: "arrangementKind",
+                 selectionName: "arrangementKind",
                  type: typeof( ScoreArrangementKind ),
                  defaultValue: null,
-                 allowedInViews: new( new[]
+                 selectionSets: new( new[]
                  {
                     null,
                     "Score",
@@ -26,7 +26,7 @@ namespace Veldetro.Core.Types.Objects
                     "Full"
                  } ),
                  authorize: null,
-                 serialize: false )
+                 isNullable: false )
       {
          // Input for this field is ignored, but the descriptor can still set it directly.
          IsInputIgnored = true;

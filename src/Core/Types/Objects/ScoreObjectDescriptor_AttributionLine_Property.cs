@@ -15,12 +15,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_AttributionLine_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "AttributionLine",
-                 serialName: "attributionLine",
+                 selectionName: "attributionLine",
                  type: typeof( string ),
                  defaultValue: null,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: true )
+                 isNullable: true )
       {
          // With input and output both ignored and no setter, the value is only read through
          // GetValue.

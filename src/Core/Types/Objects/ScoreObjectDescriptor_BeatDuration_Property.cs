@@ -15,12 +15,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_BeatDuration_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "BeatDuration",
-                 serialName: "beatDuration",
+                 selectionName: "beatDuration",
                  type: typeof( long ),
                  defaultValue: 0L,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: false )
+                 isNullable: false )
       {
          // Both flags are set, so this value is only read through GetValue.
          IsInputIgnored = true;

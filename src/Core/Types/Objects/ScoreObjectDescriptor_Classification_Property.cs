@@ -16,12 +16,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_Classification_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "Classification",
-                 serialName: "classification",
+                 selectionName: "classification",
                  type: typeof( SongClassification ),
                  defaultValue: null,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: false )
+                 isNullable: false )
       {
          IsSettable = true;
          IsInherited = true;

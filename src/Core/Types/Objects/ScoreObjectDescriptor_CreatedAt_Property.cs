@@ -15,12 +15,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_CreatedAt_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "CreatedAt",
-                 serialName: "createdAt",
+                 selectionName: "createdAt",
                  type: typeof( DateTime ),
                  defaultValue: null,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: false )
+                 isNullable: false )
       {
          IsSettable = true;
       }

@@ -16,15 +16,15 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_Credits_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "Credits",
-                 serialName: "credits",
+                 selectionName: "credits",
                  type: typeof( Credits ),
                  defaultValue: null,
-                 allowedInViews: new( new[]
+                 selectionSets: new( new[]
                  {
                     "Full"
                  } ),
                  authorize: null,
-                 serialize: true )
+                 isNullable: true )
       {
          IsSettable = true;
          // The child's back-reference property is named "Score".

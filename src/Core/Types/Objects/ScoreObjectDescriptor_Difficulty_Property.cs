@@ -15,12 +15,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_Difficulty_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "Difficulty",
-                 serialName: "difficulty",
+                 selectionName: "difficulty",
                  type: typeof( short? ),
                  defaultValue: null,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: true )
+                 isNullable: true )
       {
          IsSettable = true;
       }

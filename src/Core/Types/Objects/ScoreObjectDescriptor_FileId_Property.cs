@@ -15,16 +15,16 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_FileId_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "FileId",
-                 serialName: "fileId",
+                 selectionName: "fileId",
                  type: typeof( string ),
                  defaultValue: null,
-                 allowedInViews: new( new[]
+                 selectionSets: new( new[]
                  {
                     "Full"
                  } ),
                  authorize: new ApiAuthorizeAttribute( ZPolicy.None,
                                                        ZUserRole.Admin ),
-                 serialize: true )
+                 isNullable: true )
       {
          IsSettable = true;
       }

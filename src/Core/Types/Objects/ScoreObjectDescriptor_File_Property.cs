@@ -17,13 +17,13 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_File_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "File",
-                 serialName: "file",
+                 selectionName: "file",
                  type: typeof( DataFile ),
                  defaultValue: null,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: new ApiAuthorizeAttribute( ZPolicy.None,
                                                        ZUserRole.Admin ),
-                 serialize: true )
+                 isNullable: true )
       {
          IsSettable = true;
       }

@@ -14,12 +14,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_GenreVal_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "GenreVal",
-                 serialName: "genreVal",
+                 selectionName: "genreVal",
                  type: typeof( ulong ),
                  defaultValue: 0UL,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: false )
+                 isNullable: false )
       {
          IsSettable = true;
          IsInherited = true;

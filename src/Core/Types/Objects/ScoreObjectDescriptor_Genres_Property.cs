@@ -15,12 +15,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_Genres_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "Genres",
-                 serialName: "genres",
+                 selectionName: "genres",
                  type: typeof( MusicGenre ),
                  defaultValue: null,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: false )
+                 isNullable: false )
       {
          IsInputIgnored = true;
          IsOutputIgnored = true;

@@ -15,12 +15,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_IsCatalogueManaged_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "IsCatalogueManaged",
-                 serialName: "isCatalogueManaged",
+                 selectionName: "isCatalogueManaged",
                  type: typeof( bool ),
                  defaultValue: false,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: false )
+                 isNullable: false )
       {
          // Both flags are set, so this value is only read through GetValue.
          IsInputIgnored = true;

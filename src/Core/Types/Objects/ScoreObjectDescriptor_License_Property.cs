@@ -15,12 +15,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_License_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "License",
-                 serialName: "license",
+                 selectionName: "license",
                  type: typeof( License ),
                  defaultValue: null,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: false )
+                 isNullable: false )
       {
          IsSettable = true;
          IsInherited = true;

@@ -15,10 +15,10 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_PageId_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "PageId",
-                 serialName: "pageId",
+                 selectionName: "pageId",
                  type: typeof( string ),
                  defaultValue: null,
-                 allowedInViews: new( new[]
+                 selectionSets: new( new[]
                  {
                     null,
                     "Score",
@@ -26,7 +26,7 @@ namespace Veldetro.Core.Types.Objects
                     "Full"
                  } ),
                  authorize: null,
-                 serialize: true )
+                 isNullable: true )
       {
          // Input is ignored, while SetValue stays available for internal assignment.
          IsInputIgnored = true;

@@ -15,16 +15,16 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_Page_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "Page",
-                 serialName: "page",
+                 selectionName: "page",
                  type: typeof( WebPageContent ),
                  defaultValue: null,
-                 allowedInViews: new( new[]
+                 selectionSets: new( new[]
                  {
                     "Score",
                     "Full"
                  } ),
                  authorize: null,
-                 serialize: true )
+                 isNullable: true )
       {
          // Input for Page is ignored, though code can still set it through SetValue.
          IsInputIgnored = true;

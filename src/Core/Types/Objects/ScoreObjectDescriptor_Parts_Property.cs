@@ -15,17 +15,17 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_Parts_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "Parts",
-                 serialName: "parts",
+                 selectionName: "parts",
                  type: typeof( List<ScorePart> ),
                  defaultValue: null,
-                 allowedInViews: new( new[]
+                 selectionSets: new( new[]
                  {
                     null,
                     "Score",
                     "Lite"
                  } ),
                  authorize: null,
-                 serialize: false )
+                 isNullable: false )
       {
          IsSettable = true;
       }

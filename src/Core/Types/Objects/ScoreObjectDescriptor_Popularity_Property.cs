@@ -15,12 +15,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_Popularity_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "Popularity",
-                 serialName: "popularity",
+                 selectionName: "popularity",
                  type: typeof( short? ),
                  defaultValue: null,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: true )
+                 isNullable: true )
       {
          IsSettable = true;
       }

@@ -16,12 +16,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_PrimaryArtist_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "PrimaryArtist",
-                 serialName: "primaryArtist",
+                 selectionName: "primaryArtist",
                  type: typeof( Artist ),
                  defaultValue: null,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: true )
+                 isNullable: true )
       {
          // Both flags are set, so the field does not travel through input or output even though it
          // is serialized.

@@ -14,12 +14,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_ReleasedVersionNumber_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "ReleasedVersionNumber",
-                 serialName: "releasedVersionNumber",
+                 selectionName: "releasedVersionNumber",
                  type: typeof( uint? ),
                  defaultValue: null,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: true )
+                 isNullable: true )
       {
          IsSettable = true;
       }

@@ -16,12 +16,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_SetLists_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "SetLists",
-                 serialName: "setLists",
+                 selectionName: "setLists",
                  type: typeof( List<UserSetList> ),
                  defaultValue: null,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: false )
+                 isNullable: false )
       {
          IsSettable = true;
       }

@@ -16,12 +16,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_SkillLevel_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "SkillLevel",
-                 serialName: "skillLevel",
+                 selectionName: "skillLevel",
                  type: typeof( SkillLevel? ),
                  defaultValue: null,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: true )
+                 isNullable: true )
       {
          IsSettable = true;
       }

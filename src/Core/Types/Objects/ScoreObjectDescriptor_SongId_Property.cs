@@ -14,12 +14,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_SongId_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "SongId",
-                 serialName: "songId",
+                 selectionName: "songId",
                  type: typeof( string ),
                  defaultValue: null,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: true )
+                 isNullable: true )
       {
          IsSettable = true;
       }

@@ -15,12 +15,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_Song_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "Song",
-                 serialName: "song",
+                 selectionName: "song",
                  type: typeof( Song ),
                  defaultValue: null,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: true )
+                 isNullable: true )
       {
          IsSettable = true;
       }

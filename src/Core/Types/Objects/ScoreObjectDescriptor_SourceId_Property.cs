@@ -17,16 +17,16 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_SourceId_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "SourceId",
-                 serialName: "sourceId",
+                 selectionName: "sourceId",
                  type: typeof( string ),
                  defaultValue: null,
-                 allowedInViews: new( new[]
+                 selectionSets: new( new[]
                  {
                     "Full"
                  } ),
                  authorize: new ApiAuthorizeAttribute( ZPolicy.None,
                                                        ZUserRole.Admin ),
-                 serialize: true )
+                 isNullable: true )
       {
          IsSettable = true;
       }

@@ -16,12 +16,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_Source_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "Source",
-                 serialName: "source",
+                 selectionName: "source",
                  type: typeof( ScoreSource ),
                  defaultValue: null,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: true )
+                 isNullable: true )
       {
          // Ignored on output, so a Source can be received on input but is not sent back.
          IsOutputIgnored = true;

@@ -14,12 +14,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_Title_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "Title",
-                 serialName: "title",
+                 selectionName: "title",
                  type: typeof( string ),
                  defaultValue: null,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: false )
+                 isNullable: false )
       {
          IsSettable = true;
          // Marked inherited, like the other descriptive fields below.

@@ -14,12 +14,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_UpdatedAt_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "UpdatedAt",
-                 serialName: "updatedAt",
+                 selectionName: "updatedAt",
                  type: typeof( DateTime? ),
                  defaultValue: null,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: true )
+                 isNullable: true )
       {
          IsSettable = true;
       }

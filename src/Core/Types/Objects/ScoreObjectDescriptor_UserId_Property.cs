@@ -14,15 +14,15 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_UserId_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "UserId",
-                 serialName: "userId",
+                 selectionName: "userId",
                  type: typeof( string ),
                  defaultValue: null,
-                 allowedInViews: new( new[]
+                 selectionSets: new( new[]
                  {
                     "Full"
                  } ),
                  authorize: null,
-                 serialize: true )
+                 isNullable: true )
       {
          IsSettable = true;
          IsInherited = true;

@@ -15,12 +15,12 @@ namespace Veldetro.Core.Types.Objects
       public ScoreObjectDescriptor_User_Property( IZTypeMap typeMap )
          : base( typeMap: typeMap,
                  name: "User",
-                 serialName: "user",
+                 selectionName: "user",
                  type: typeof( TuneUser ),
                  defaultValue: null,
-                 allowedInViews: new(),
+                 selectionSets: new(),
                  authorize: null,
-                 serialize: true )
+                 isNullable: true )
       {
          IsSettable = true;
          IsInherited = true;

@@ -1,9 +1,7 @@
 using IZ.Core.Api;
-using IZ.Core.Api.Execution;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Data.Relation;
 using IZ.Core.Observability.Logging;
 using System.Collections.Generic;
 using Veldetro.Core.Songs.Scores.Segmentation;
@@ -14,6 +12,8 @@ using Veldetro.Core.Songs.Scores.Signatures;
 
 namespace Veldetro.Core.Types.Objects
 {
+    // Repeats what ScoreSegment.cs declares in full; that copy is built.
+#if DUPLICATE
     /// <summary>
     /// Object Descriptor for ScoreSegment.
     /// </summary>
@@ -70,6 +70,7 @@ namespace Veldetro.Core.Types.Objects
             return (object.Equals(o1, o2));
         }
     }
+#endif
 
 
     /// <summary>

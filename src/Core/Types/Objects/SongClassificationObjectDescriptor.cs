@@ -3,7 +3,6 @@ using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Data.Objects;
 using IZ.Core.Observability.Logging;
 using Veldetro.Core.Songs;
 

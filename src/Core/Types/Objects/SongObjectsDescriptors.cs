@@ -1,14 +1,11 @@
 using IZ.Core.Api.Types;
 using IZ.Core.Api;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Lib.Messages;
 using IZ.Core.Observability.Logging;
 using Melanchall.DryWetMidi.Multimedia;
 using System;
 using System.Collections.Generic;
 using System.Runtime.ConstrainedExecution;
-using IZ.Core.Api.Objects;
-using IZ.Core.Api.Implementation;
 using IZ.Core.Contexts;
 using System.Text.Json;
 using Veldetro.Core.Types.Objects;
@@ -18,7 +15,6 @@ using Veldetro.Core.Songs.Scores;
 using System.Text.Json.Serialization;
 using Veldetro.Core.Users.Stats;
 using Veldetro.Core.Songs.Editing;
-using IZ.Core.Serialization.Helpers.Json;
 using System.Runtime.CompilerServices;
 using Veldetro.Core.Songs.Scores.Spans;
 

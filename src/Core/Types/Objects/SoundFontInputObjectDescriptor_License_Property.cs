@@ -3,7 +3,6 @@ namespace Veldetro.Core.Types.Objects {
 	using System.Collections.Generic;
 	using Veldetro.Api.Resolvers;
 	using IZ.Core.Api;
-	using IG.Core.Api;
 	using IZ.Core.Api.Types;
 	using IZ.Core.Data;
 	using IZ.Core.Data.Attributes;

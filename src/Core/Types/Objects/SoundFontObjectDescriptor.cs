@@ -1,7 +1,6 @@
 namespace Veldetro.Core.Types.Objects {
 	using Veldetro.Api.Resolvers;
 	using IZ.Core.Api;
-	using IG.Core.Api;
 	using IZ.Core.Api.Types;
 	using IZ.Core.Data;
 	using IZ.Core.Observability.Logging;

@@ -268,6 +268,8 @@ namespace Veldetro.Core.Types.Objects
     }
     
 
+	// Repeats what SongObjectsDescriptors.cs declares in full; that copy is built.
+#if DUPLICATE
 	/// <summary>
 	/// Registers TupletSpan under the output name "TupletSpan" and the input name
 	/// "TupletSpanInput", with no methods.
@@ -295,4 +297,5 @@ namespace Veldetro.Core.Types.Objects
 
     	}
     }
+#endif
 }

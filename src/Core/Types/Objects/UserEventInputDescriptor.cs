@@ -1,10 +1,8 @@
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Data.Binding;
 using IZ.Core.Observability.Analytics;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Transport;
 using IZCoreServer.Core.Auth;
 using System;
 using System.Collections.Generic;

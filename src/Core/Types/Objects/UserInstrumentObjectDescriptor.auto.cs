@@ -2,31 +2,10 @@ using System;
 using System.Collections.Immutable;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
-using IZ.Core.Annotations;
-using IZ.Core.Connections;
 using IZ.Core.Contexts;
-using IZ.Core.Conversions;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Data.Queries;
-using IZ.Core.Enums;
-using IZ.Core.Extensions;
 using IZ.Core.Json;
-using IZ.Core.MachineStates;
-using IZ.Core.MachineStates.Authentication;
-using IZ.Core.MachineStates.Authorization;
-using IZ.Core.MachineStates.Validation;
-using IZ.Core.Messaging;
-using IZ.Core.Messaging.Addressing;
-using IZ.Core.Observables;
-using IZ.Core.Observables.Dependencies;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Reflection;
-using IZ.Core.Reflection.TypeAny;
-using IZ.Core.State;
-using IZ.Core.Threading;
-using IZ.Core.Tools;
-using IZ.Core.Types;
-using IZ.Core.Types.Objects;
 
 namespace Veldetro.Core.Types.Objects
 {
@@ -46,7 +25,7 @@ namespace Veldetro.Core.Types.Objects
                 null, 
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: true)
+                isNullable: true)
         {
             // settable
             IsSettable = true;
@@ -79,7 +58,7 @@ namespace Veldetro.Core.Types.Objects
                 null, 
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: true)
+                isNullable: true)
         {
             // settable
             IsSettable = true;
@@ -112,7 +91,7 @@ namespace Veldetro.Core.Types.Objects
                 (ushort)0, 
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: false)
+                isNullable: false)
         {
             // settable
             IsSettable = true;
@@ -145,7 +124,7 @@ namespace Veldetro.Core.Types.Objects
                 (uint)0, 
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: false)
+                isNullable: false)
         {
             // settable
             IsSettable = true;
@@ -178,7 +157,7 @@ namespace Veldetro.Core.Types.Objects
                 null,
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: false)
+                isNullable: false)
         {
             // output ignored
             IsOutputIgnored = true;
@@ -213,7 +192,7 @@ namespace Veldetro.Core.Types.Objects
                 (uint)0, 
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: false)
+                isNullable: false)
         {
             // settable
             IsSettable = true;
@@ -246,7 +225,7 @@ namespace Veldetro.Core.Types.Objects
                 (short)0, 
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: false)
+                isNullable: false)
         {
             // settable
             IsSettable = true;
@@ -279,7 +258,7 @@ namespace Veldetro.Core.Types.Objects
                 0f,
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: false)
+                isNullable: false)
         {
             // input ignored
             IsInputIgnored = true;
@@ -309,7 +288,7 @@ namespace Veldetro.Core.Types.Objects
                 null, 
                 new System.Collections.Generic.HashSet<string>() { null, "Me" },
                 authorize: null,
-                isOptional: true)
+                isNullable: true)
         {
             // settable
             IsSettable = true;
@@ -342,7 +321,7 @@ namespace Veldetro.Core.Types.Objects
                 null, 
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: true)
+                isNullable: true)
         {
             // settable
             IsSettable = true;
@@ -375,7 +354,7 @@ namespace Veldetro.Core.Types.Objects
                 null,
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: false)
+                isNullable: false)
         {
             // input ignored
             IsInputIgnored = true;
@@ -405,7 +384,7 @@ namespace Veldetro.Core.Types.Objects
                 null, 
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: false)
+                isNullable: false)
         {
             // settable
             IsSettable = true;
@@ -457,7 +436,7 @@ namespace Veldetro.Core.Types.Objects
                 null, 
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: true)
+                isNullable: true)
         {
             // settable
             IsSettable = true;
@@ -490,7 +469,7 @@ namespace Veldetro.Core.Types.Objects
                 null, 
                 new System.Collections.Generic.HashSet<string>() { "Full" },
                 authorize: null,
-                isOptional: false)
+                isNullable: false)
         {
             // inherited
             IsInherited = true;
@@ -527,7 +506,7 @@ namespace Veldetro.Core.Types.Objects
                 null, 
                 new System.Collections.Generic.HashSet<string>() { "Full" },
                 authorize: null,
-                isOptional: false)
+                isNullable: false)
         {
             // inherited
             IsInherited = true;
@@ -562,7 +541,7 @@ namespace Veldetro.Core.Types.Objects
                 null, 
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: true)
+                isNullable: true)
         {
             // input ignored
             IsInputIgnored = true;
@@ -594,7 +573,7 @@ namespace Veldetro.Core.Types.Objects
                 null, 
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: false)
+                isNullable: false)
         {
             // input ignored
             IsInputIgnored = true;
@@ -626,7 +605,7 @@ namespace Veldetro.Core.Types.Objects
                 null, 
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: false)
+                isNullable: false)
         {
             // input ignored
             IsInputIgnored = true;
@@ -658,7 +637,7 @@ namespace Veldetro.Core.Types.Objects
                 null, 
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: false)
+                isNullable: false)
         {
             // input ignored
             IsInputIgnored = true;
@@ -690,7 +669,7 @@ namespace Veldetro.Core.Types.Objects
                 null, 
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: false)
+                isNullable: false)
         {
             // input ignored
             IsInputIgnored = true;
@@ -722,7 +701,7 @@ namespace Veldetro.Core.Types.Objects
                 null, 
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: false)
+                isNullable: false)
         {
             // input ignored
             IsInputIgnored = true;
@@ -754,7 +733,7 @@ namespace Veldetro.Core.Types.Objects
                 null, 
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: false)
+                isNullable: false)
         {
             // input ignored
             IsInputIgnored = true;
@@ -794,8 +773,8 @@ namespace Veldetro.Core.Types.Objects
                 },
                 typeof(string), 
                 new System.Collections.Generic.HashSet<string>() { null, "Me", "Full" }, 
-                authorize: null, 
-                isOptional: false)
+                ax: null, 
+                nullable: false)
         {
         }
     
@@ -822,8 +801,8 @@ namespace Veldetro.Core.Types.Objects
                 },
                 typeof(string), 
                 new System.Collections.Generic.HashSet<string>() { "Full" }, 
-                authorize: null, 
-                isOptional: false)
+                ax: null, 
+                nullable: false)
         {
         }
     
@@ -850,8 +829,8 @@ namespace Veldetro.Core.Types.Objects
                 },
                 typeof(Veldetro.Core.Synths.InstrumentSynthesizer), 
                 new System.Collections.Generic.HashSet<string>() { null, "Me" }, 
-                authorize: null, 
-                isOptional: true)
+                ax: null, 
+                nullable: true)
         {
         }
     
@@ -878,8 +857,8 @@ namespace Veldetro.Core.Types.Objects
                 },
                 typeof(Veldetro.Core.Users.TuneUser), 
                 new System.Collections.Generic.HashSet<string>() { "Full" }, 
-                authorize: null, 
-                isOptional: false)
+                ax: null, 
+                nullable: false)
         {
         }
     

@@ -2,30 +2,9 @@ using System;
 using System.Collections.Immutable;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
-using IZ.Core.Annotations;
-using IZ.Core.Connections;
-using IZ.Core.Conversions;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Data.Queries;
-using IZ.Core.Enums;
-using IZ.Core.Extensions;
 using IZ.Core.Json;
-using IZ.Core.MachineStates;
-using IZ.Core.MachineStates.Authentication;
-using IZ.Core.MachineStates.Authorization;
-using IZ.Core.MachineStates.Validation;
-using IZ.Core.Messaging;
-using IZ.Core.Messaging.Addressing;
-using IZ.Core.Observables;
-using IZ.Core.Observables.Dependencies;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Reflection;
-using IZ.Core.Reflection.TypeAny;
-using IZ.Core.State;
-using IZ.Core.Threading;
-using IZ.Core.Tools;
-using IZ.Core.Types;
-using IZ.Core.Types.Objects;
 
 namespace Veldetro.Core.Types.Objects
 {
@@ -45,7 +24,7 @@ namespace Veldetro.Core.Types.Objects
                 null, 
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: true)
+                isNullable: true)
         {
             // settable
             IsSettable = true;
@@ -78,7 +57,7 @@ namespace Veldetro.Core.Types.Objects
                 null, 
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: true)
+                isNullable: true)
         {
             // settable
             IsSettable = true;
@@ -111,7 +90,7 @@ namespace Veldetro.Core.Types.Objects
                 null, 
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: true)
+                isNullable: true)
         {
             // settable
             IsSettable = true;
@@ -144,7 +123,7 @@ namespace Veldetro.Core.Types.Objects
                 false,
                 new System.Collections.Generic.HashSet<string>(),
                 authorize: null,
-                isOptional: false)
+                isNullable: false)
         {
             // input ignored
             IsInputIgnored = true;
@@ -171,9 +150,9 @@ namespace Veldetro.Core.Types.Objects
                 "UserNotificationSettings",
                 "UserNotificationSettingsInput",
                 typeof(Veldetro.Core.Notifications.UserNotificationSettings),
-                isTransient: false,
-                isEnumerable: false,
-                authorizeGroup: default)
+                isInterface: false,
+                isEnum: false,
+                typeCode: default)
         {
             // Each LoadProperty call registers one property descriptor on this type, all sharing
             // the same typeMap. Adding a property to UserNotificationSettings needs a matching

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using IZ.Core.Api;
-using IZ.Core.Api.Rest;
 using IZ.Core.Api.Types;
 using IZ.Core.Observability.Logging;
 using IZ.Core.Contexts;

@@ -4,7 +4,6 @@ using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Util;
 using Veldetro.Core.Grading.Graded;
 using Veldetro.Core.Grading.PracticePlanning;
 using Veldetro.Core.Recording;

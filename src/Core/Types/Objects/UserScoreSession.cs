@@ -14,20 +14,10 @@ using Veldetro.Core.Grading.Exercises;
 using Veldetro.Core.Grading.PracticePlanning;
 using Veldetro.Core.Grading.Gradings;
 using IZ.Core;
-using IZ.Core.Math;
-using IZ.Core.Text;
-using IZ.Core.Threading;
-using IZ.Core.Time;
 using IZ.Core.Contexts;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Configuration;
-using IZ.Core.Security;
 using IZ.Core.Api;
-using IZ.Core.Api.Internal;
-using IZ.Core.Api.Channels;
 using IZ.Core.Api.Types;
-using IZ.Core.Api.Selection;
-using IZ.Core.Api.Serialization;
 
 namespace Veldetro.Core.Types.Objects
 {
@@ -37,7 +27,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserScoreSessionObjectDescriptor_Minutes_Property : ZPropertyDescriptor
     {
         public UserScoreSessionObjectDescriptor_Minutes_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "Minutes", selectionName: "minutes", valueType: typeof(double), defaultValue: 0d, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: false)
+            : base(typeMap, name: "Minutes", selectionName: "minutes", type: typeof(double), defaultValue: 0d, selectionSets: new HashSet<string>(), authorize: null, isNullable: false)
         {
             // IsSettable makes the layer call SetValue. Without it the field becomes read-only
             // through the descriptor even though SetValue is overridden.
@@ -69,7 +59,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserScoreSessionObjectDescriptor_WarmUpKeySig_Property : ZPropertyDescriptor
     {
         public UserScoreSessionObjectDescriptor_WarmUpKeySig_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "WarmUpKeySig", selectionName: "warmUpKeySig", valueType: typeof(ushort), defaultValue: (ushort)0, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: false)
+            : base(typeMap, name: "WarmUpKeySig", selectionName: "warmUpKeySig", type: typeof(ushort), defaultValue: (ushort)0, selectionSets: new HashSet<string>(), authorize: null, isNullable: false)
         {
             IsSettable = true;
         }
@@ -97,7 +87,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserScoreSessionObjectDescriptor_WarmUpKeySignature_Property : ZPropertyDescriptor
     {
         public UserScoreSessionObjectDescriptor_WarmUpKeySignature_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "WarmUpKeySignature", selectionName: "warmUpKeySignature", valueType: typeof(Veldetro.Core.Songs.Scores.Signatures.KeySignature), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: true)
+            : base(typeMap, name: "WarmUpKeySignature", selectionName: "warmUpKeySignature", type: typeof(Veldetro.Core.Songs.Scores.Signatures.KeySignature), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: true)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -123,7 +113,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserScoreSessionObjectDescriptor_LessonChallenge_Property : ZPropertyDescriptor
     {
         public UserScoreSessionObjectDescriptor_LessonChallenge_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "LessonChallenge", selectionName: "lessonChallenge", valueType: typeof(Veldetro.Core.Lessons.LessonChallenge), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: true)
+            : base(typeMap, name: "LessonChallenge", selectionName: "lessonChallenge", type: typeof(Veldetro.Core.Lessons.LessonChallenge), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: true)
         {
             IsSettable = true;
         }
@@ -143,7 +133,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserScoreSessionObjectDescriptor_LessonChallengeId_Property : ZPropertyDescriptor
     {
         public UserScoreSessionObjectDescriptor_LessonChallengeId_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "LessonChallengeId", selectionName: "lessonChallengeId", valueType: typeof(string), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: true)
+            : base(typeMap, name: "LessonChallengeId", selectionName: "lessonChallengeId", type: typeof(string), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: true)
         {
             IsSettable = true;
         }
@@ -164,7 +154,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserScoreSessionObjectDescriptor_ExercisePreparationJson_Property : ZPropertyDescriptor
     {
         public UserScoreSessionObjectDescriptor_ExercisePreparationJson_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "ExercisePreparationJson", selectionName: "exercisePreparationJson", valueType: typeof(string), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: true)
+            : base(typeMap, name: "ExercisePreparationJson", selectionName: "exercisePreparationJson", type: typeof(string), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: true)
         {
             IsSettable = true;
         }
@@ -184,7 +174,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserScoreSessionObjectDescriptor_ExercisePreparation_Property : ZPropertyDescriptor
     {
         public UserScoreSessionObjectDescriptor_ExercisePreparation_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "ExercisePreparation", selectionName: "exercisePreparation", valueType: typeof(Veldetro.Core.Grading.Exercises.ExercisePreparation), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: true)
+            : base(typeMap, name: "ExercisePreparation", selectionName: "exercisePreparation", type: typeof(Veldetro.Core.Grading.Exercises.ExercisePreparation), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: true)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -206,7 +196,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserScoreSessionObjectDescriptor_CreatedAt_Property : ZPropertyDescriptor
     {
         public UserScoreSessionObjectDescriptor_CreatedAt_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "CreatedAt", selectionName: "createdAt", valueType: typeof(DateTime), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: false)
+            : base(typeMap, name: "CreatedAt", selectionName: "createdAt", type: typeof(DateTime), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: false)
         {
             IsSettable = true;
         }
@@ -230,7 +220,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserScoreSessionObjectDescriptor_UpdatedAt_Property : ZPropertyDescriptor
     {
         public UserScoreSessionObjectDescriptor_UpdatedAt_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "UpdatedAt", selectionName: "updatedAt", valueType: typeof(DateTime?), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: true)
+            : base(typeMap, name: "UpdatedAt", selectionName: "updatedAt", type: typeof(DateTime?), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: true)
         {
             IsSettable = true;
         }
@@ -255,7 +245,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserScoreSessionObjectDescriptor_NextGradingOptions_Property : ZPropertyDescriptor
     {
         public UserScoreSessionObjectDescriptor_NextGradingOptions_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "NextGradingOptions", selectionName: "nextGradingOptions", valueType: typeof(Veldetro.Core.Grading.Gradings.GradingOptions), defaultValue: null, selectionSets: new HashSet<string> { null }, authorize: null, isOutputIgnored: true)
+            : base(typeMap, name: "NextGradingOptions", selectionName: "nextGradingOptions", type: typeof(Veldetro.Core.Grading.Gradings.GradingOptions), defaultValue: null, selectionSets: new HashSet<string> { null }, authorize: null, isNullable: true)
         {
             IsSettable = true;
         }
@@ -275,7 +265,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserScoreSessionObjectDescriptor_Id_Property : ZPropertyDescriptor
     {
         public UserScoreSessionObjectDescriptor_Id_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "Id", selectionName: "id", valueType: typeof(string), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: false)
+            : base(typeMap, name: "Id", selectionName: "id", type: typeof(string), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: false)
         {
             IsSettable = true;
             IsInherited = true;
@@ -300,7 +290,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserScoreSessionObjectDescriptor_KeyId_Property : ZPropertyDescriptor
     {
         public UserScoreSessionObjectDescriptor_KeyId_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "KeyId", selectionName: "keyId", valueType: typeof(string), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: true)
+            : base(typeMap, name: "KeyId", selectionName: "keyId", type: typeof(string), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: true)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -319,7 +309,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserScoreSessionObjectDescriptor_ItemId_Property : ZPropertyDescriptor
     {
         public UserScoreSessionObjectDescriptor_ItemId_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "ItemId", selectionName: "itemId", valueType: typeof(string), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: false)
+            : base(typeMap, name: "ItemId", selectionName: "itemId", type: typeof(string), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -338,7 +328,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserScoreSessionObjectDescriptor_Uuid_Property : ZPropertyDescriptor
     {
         public UserScoreSessionObjectDescriptor_Uuid_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "Uuid", selectionName: "uuid", valueType: typeof(string), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: false)
+            : base(typeMap, name: "Uuid", selectionName: "uuid", type: typeof(string), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -357,7 +347,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserScoreSessionObjectDescriptor_EventProperties_Property : ZPropertyDescriptor
     {
         public UserScoreSessionObjectDescriptor_EventProperties_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "EventProperties", selectionName: "eventProperties", valueType: typeof(System.Collections.Generic.Dictionary<System.String, System.Object>), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: false)
+            : base(typeMap, name: "EventProperties", selectionName: "eventProperties", type: typeof(System.Collections.Generic.Dictionary<System.String, System.Object>), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -372,7 +362,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserScoreSessionObjectDescriptor_EventTags_Property : ZPropertyDescriptor
     {
         public UserScoreSessionObjectDescriptor_EventTags_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "EventTags", selectionName: "eventTags", valueType: typeof(System.Collections.Generic.Dictionary<System.String, System.Object>), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: false)
+            : base(typeMap, name: "EventTags", selectionName: "eventTags", type: typeof(System.Collections.Generic.Dictionary<System.String, System.Object>), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -390,7 +380,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserScoreSessionObjectDescriptor_Log_Property : ZPropertyDescriptor
     {
         public UserScoreSessionObjectDescriptor_Log_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "Log", selectionName: "log", valueType: typeof(global::IZ.Core.Observability.Logging.IZLogger), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: false)
+            : base(typeMap, name: "Log", selectionName: "log", type: typeof(global::IZ.Core.Observability.Logging.IZLogger), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -409,7 +399,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserScoreSessionObjectDescriptor_Context_Property : ZPropertyDescriptor
     {
         public UserScoreSessionObjectDescriptor_Context_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "Context", selectionName: "context", valueType: typeof(global::IZ.Core.Contexts.IZContext), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: false)
+            : base(typeMap, name: "Context", selectionName: "context", type: typeof(global::IZ.Core.Contexts.IZContext), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -432,7 +422,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserScoreSessionObjectDescriptor_GetPracticeSession_Method : ZMethodDescriptor
     {
         public UserScoreSessionObjectDescriptor_GetPracticeSession_Method(IZTypeMap typeMap)
-            : base(typeMap, name: "GetPracticeSession", type: global::IZ.Core.Api.ApiExecutionType.Query, parameters: new List<ZParameterDescriptor>(), returnType: typeof(Veldetro.Core.Grading.PracticePlanning.UserPracticeSession), selectionSets: new HashSet<string> { null }, authorize: null, isOutputIgnored: false)
+            : base(typeMap, name: "GetPracticeSession", executionType: global::IZ.Core.Api.ApiExecutionType.Query, parameters: new List<ZParameterDescriptor>(), returnType: typeof(Veldetro.Core.Grading.PracticePlanning.UserPracticeSession), selectionSets: new HashSet<string> { null }, ax: null, nullable: false)
         {
         }
         /// <summary>

@@ -2,9 +2,7 @@
 using System;
 using System.Collections.Generic;
 using IZ.Core.Api;
-using IZ.Core.Api.Data;
 using IZ.Core.Api.Types;
-using IZ.Core.CodeGeneration;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;

@@ -3,21 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Net.WebSockets;
 using IZ.Core;
-using IZ.Core.Math;
-using IZ.Core.Text;
-using IZ.Core.Threading;
-using IZ.Core.Time;
 using IZ.Core.Contexts;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Configuration;
-using IZ.Core.Security;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Api;
-using IZ.Core.Api.Internal;
-using IZ.Core.Api.Channels;
 using IZ.Core.Api.Types;
-using IZ.Core.Api.Selection;
-using IZ.Core.Api.Serialization;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Users;
@@ -38,7 +28,7 @@ namespace Veldetro.Core.Types.Objects
         /// name is given.
         /// </summary>
         public UserSkillKeyObjectDescriptor(IZTypeMap typeMap)
-            : base(typeMap, name: "UserSkillKey", inputTypeName: "UserSkillKeyInput", type: typeof(Veldetro.Core.Skills.Levels.UserSkillKey), isEntity: false, isInput: false, valueComparison: (byte)0)
+            : base(typeMap, name: "UserSkillKey", inputName: "UserSkillKeyInput", type: typeof(Veldetro.Core.Skills.Levels.UserSkillKey), isInterface: false, isEnum: false, typeCode: (byte)0)
         {
             // Properties are loaded in this order. Keep the order if anything depends on property
             // order, such as serialization or schema output.
@@ -75,7 +65,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserSkillKeyObjectDescriptor_KeySig_Property : ZPropertyDescriptor
     {
         public UserSkillKeyObjectDescriptor_KeySig_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "KeySig", selectionName: "keySig", valueType: typeof(ushort), defaultValue: (ushort)0, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: false)
+            : base(typeMap, name: "KeySig", selectionName: "keySig", type: typeof(ushort), defaultValue: (ushort)0, selectionSets: new HashSet<string>(), authorize: null, isNullable: false)
         {
             IsSettable = true;
         }
@@ -99,7 +89,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserSkillKeyObjectDescriptor_PracticeDomain_Property : ZPropertyDescriptor
     {
         public UserSkillKeyObjectDescriptor_PracticeDomain_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "PracticeDomain", selectionName: "practiceDomain", valueType: typeof(Veldetro.Core.Skills.Levels.PracticeDomain), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: false)
+            : base(typeMap, name: "PracticeDomain", selectionName: "practiceDomain", type: typeof(Veldetro.Core.Skills.Levels.PracticeDomain), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: false)
         {
             IsSettable = true;
         }
@@ -120,7 +110,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserSkillKeyObjectDescriptor_KeyName_Property : ZPropertyDescriptor
     {
         public UserSkillKeyObjectDescriptor_KeyName_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "KeyName", selectionName: "keyName", valueType: typeof(string), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: false)
+            : base(typeMap, name: "KeyName", selectionName: "keyName", type: typeof(string), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -139,7 +129,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserSkillKeyObjectDescriptor_KeySignature_Property : ZPropertyDescriptor
     {
         public UserSkillKeyObjectDescriptor_KeySignature_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "KeySignature", selectionName: "keySignature", valueType: typeof(Veldetro.Core.Songs.Scores.Signatures.KeySignature), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: true)
+            : base(typeMap, name: "KeySignature", selectionName: "keySignature", type: typeof(Veldetro.Core.Songs.Scores.Signatures.KeySignature), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: true)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -165,7 +155,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserSkillKeyObjectDescriptor_SkillId_Property : ZPropertyDescriptor
     {
         public UserSkillKeyObjectDescriptor_SkillId_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "SkillId", selectionName: "skillId", valueType: typeof(string), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: false)
+            : base(typeMap, name: "SkillId", selectionName: "skillId", type: typeof(string), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;
@@ -184,7 +174,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserSkillKeyObjectDescriptor_UserId_Property : ZPropertyDescriptor
     {
         public UserSkillKeyObjectDescriptor_UserId_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "UserId", selectionName: "userId", valueType: typeof(string), defaultValue: null, selectionSets: new HashSet<string> { "Full", "Owner" }, authorize: null, isOutputIgnored: false)
+            : base(typeMap, name: "UserId", selectionName: "userId", type: typeof(string), defaultValue: null, selectionSets: new HashSet<string> { "Full", "Owner" }, authorize: null, isNullable: false)
         {
             IsSettable = true;
             IsInherited = true;
@@ -205,7 +195,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserSkillKeyObjectDescriptor_User_Property : ZPropertyDescriptor
     {
         public UserSkillKeyObjectDescriptor_User_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "User", selectionName: "user", valueType: typeof(Veldetro.Core.Users.TuneUser), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: false)
+            : base(typeMap, name: "User", selectionName: "user", type: typeof(Veldetro.Core.Users.TuneUser), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: false)
         {
             IsSettable = true;
             IsInherited = true;
@@ -226,7 +216,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserSkillKeyObjectDescriptor_InstrumentType_Property : ZPropertyDescriptor
     {
         public UserSkillKeyObjectDescriptor_InstrumentType_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "InstrumentType", selectionName: "instrumentType", valueType: typeof(Veldetro.Core.Songs.InstrumentType), defaultValue: null, selectionSets: new HashSet<string> { "Full" }, authorize: null, isOutputIgnored: false)
+            : base(typeMap, name: "InstrumentType", selectionName: "instrumentType", type: typeof(Veldetro.Core.Songs.InstrumentType), defaultValue: null, selectionSets: new HashSet<string> { "Full" }, authorize: null, isNullable: false)
         {
             IsSettable = true;
             IsInherited = true;
@@ -253,7 +243,7 @@ namespace Veldetro.Core.Types.Objects
     public class UserSkillKeyObjectDescriptor_SkillName_Property : ZPropertyDescriptor
     {
         public UserSkillKeyObjectDescriptor_SkillName_Property(IZTypeMap typeMap)
-            : base(typeMap, name: "SkillName", selectionName: "skillName", valueType: typeof(string), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isOutputIgnored: false)
+            : base(typeMap, name: "SkillName", selectionName: "skillName", type: typeof(string), defaultValue: null, selectionSets: new HashSet<string>(), authorize: null, isNullable: false)
         {
             IsInputIgnored = true;
             IsOutputIgnored = true;

@@ -5,7 +5,6 @@ using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Extensions;
 using MessagePack;
 using Veldetro.Core.Skills.Levels;
 namespace Veldetro.Core.Types.Objects

@@ -1,5 +1,7 @@
 namespace Veldetro.Core.Types.Objects
 {
+    // Repeats what JamMemberLinkObjectDescriptor.cs declares in full; that copy is built.
+#if DUPLICATE
     public class JamMemberLinkObjectDescriptor_FromMember_Property : IZ.Core.Api.Types.ZPropertyDescriptor
     {
         /// <summary>
@@ -302,6 +304,7 @@ namespace Veldetro.Core.Types.Objects
             (o as Veldetro.Core.Jams.Data.JamMemberLink ?? throw new System.NullReferenceException($"{o.GetType()} is not a JamMemberLink")).Context = IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<IZ.Core.Contexts.IZContext>(val, "Context");
         }
     }
+#endif
 
     public class JamMemberLinkObjectDescriptor : IZ.Core.Api.Types.ZObjectDescriptor
     {

@@ -11,6 +11,8 @@ using IZ.Core.Observability.Logging;
 
 namespace Veldetro.Core.Types.Objects
 {
+  // Repeats what DiagramNoteObjectDescriptor.cs declares in full; that copy is built.
+#if DUPLICATE
   public class DiagramNoteObjectDescriptor_EventTags_Property : ZPropertyDescriptor
   { 
     /// <summary>
@@ -80,6 +82,7 @@ namespace Veldetro.Core.Types.Objects
     }
 
   }
+#endif
 
   public class DiagramObjectDescriptor : ZObjectDescriptor
   {
@@ -90,7 +93,7 @@ namespace Veldetro.Core.Types.Objects
     /// type.
     /// </summary>
     public DiagramObjectDescriptor(IZTypeMap typeMap)
-      : base(typeMap: typeMap, "Diagram", inputType: "DiagramInput", type: typeof(Veldetro.Core.Songs.Diagrams.Diagram), isEnum: false, isScalar: false, scalarDiscriminator: 0)
+      : base(typeMap: typeMap, "Diagram", inputName: "DiagramInput", type: typeof(Veldetro.Core.Songs.Diagrams.Diagram), isInterface: false, isEnum: false, typeCode: 0)
     {
       LoadProperty(new DiagramObjectDescriptor_Title_Property(typeMap));
       LoadProperty(new DiagramObjectDescriptor_Caption_Property(typeMap));
@@ -114,7 +117,7 @@ namespace Veldetro.Core.Types.Objects
   public class DiagramObjectDescriptor_Title_Property : ZPropertyDescriptor
   { 
     public DiagramObjectDescriptor_Title_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "Title", graphName: "title", propertyType: typeof(System.String), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "Title", selectionName: "title", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       // Title is non-nullable; its setter below routes the value through RequireReference rather
       // than accepting null.
@@ -140,7 +143,7 @@ namespace Veldetro.Core.Types.Objects
     /// RequireReference.
     /// </summary>
     public DiagramObjectDescriptor_Caption_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "Caption", graphName: "caption", propertyType: typeof(System.String), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: true)
+      : base(typeMap: typeMap, name: "Caption", selectionName: "caption", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: true)
     { 
       IsSettable = true;
     }
@@ -167,7 +170,7 @@ namespace Veldetro.Core.Types.Objects
     /// null.
     /// </summary>
     public DiagramObjectDescriptor_KeySig_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "KeySig", graphName: "keySig", propertyType: typeof(System.UInt16), propertyConverter: (System.UInt16)0, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "KeySig", selectionName: "keySig", type: typeof(System.UInt16), defaultValue: (System.UInt16)0, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       IsSettable = true;
     }
@@ -190,7 +193,7 @@ namespace Veldetro.Core.Types.Objects
   public class DiagramObjectDescriptor_KeySignature_Property : ZPropertyDescriptor
   { 
     public DiagramObjectDescriptor_KeySignature_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "KeySignature", graphName: "keySignature", propertyType: typeof(Veldetro.Core.Songs.Scores.Signatures.KeySignature), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "KeySignature", selectionName: "keySignature", type: typeof(Veldetro.Core.Songs.Scores.Signatures.KeySignature), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       // KeySignature is marked output-ignored but stays settable and is not input-ignored. Only
       // the UInt16 keySig property above is left unmarked on the output side.
@@ -215,7 +218,7 @@ namespace Veldetro.Core.Types.Objects
   public class DiagramObjectDescriptor_Styles_Property : ZPropertyDescriptor
   { 
     public DiagramObjectDescriptor_Styles_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "Styles", graphName: "styles", propertyType: typeof(Veldetro.Core.Songs.Diagrams.DiagramStyle), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "Styles", selectionName: "styles", type: typeof(Veldetro.Core.Songs.Diagrams.DiagramStyle), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       // Styles is output-ignored but stays settable and is not input-ignored. The styleVal UInt64
       // property below is the one left unmarked on the output side.
@@ -245,7 +248,7 @@ namespace Veldetro.Core.Types.Objects
     /// null.
     /// </summary>
     public DiagramObjectDescriptor_StyleVal_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "StyleVal", graphName: "styleVal", propertyType: typeof(System.UInt64), propertyConverter: (System.UInt64)0, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "StyleVal", selectionName: "styleVal", type: typeof(System.UInt64), defaultValue: (System.UInt64)0, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       IsSettable = true;
     }
@@ -271,7 +274,7 @@ namespace Veldetro.Core.Types.Objects
     /// with the same tag set.
     /// </summary>
     public DiagramObjectDescriptor_Notes_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "Notes", graphName: "notes", propertyType: typeof(System.Collections.Generic.List<Veldetro.Core.Songs.Diagrams.DiagramNote>), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(){ null }, authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "Notes", selectionName: "notes", type: typeof(System.Collections.Generic.List<Veldetro.Core.Songs.Diagrams.DiagramNote>), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(){ null }, authorize: null, isNullable: false)
     { 
       IsSettable = true;
     }
@@ -297,7 +300,7 @@ namespace Veldetro.Core.Types.Objects
     /// ignored on both input and output.
     /// </summary>
     public DiagramObjectDescriptor_Id_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "Id", graphName: "id", propertyType: typeof(System.String), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "Id", selectionName: "id", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       IsSettable = true;
       IsInherited = true;
@@ -319,7 +322,7 @@ namespace Veldetro.Core.Types.Objects
     /// KeyId is the only id here declared nullable. It has no setter, so it can only be read.
     /// </summary>
     public DiagramObjectDescriptor_KeyId_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "KeyId", graphName: "keyId", propertyType: typeof(System.String), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: true)
+      : base(typeMap: typeMap, name: "KeyId", selectionName: "keyId", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: true)
     { 
       IsInputIgnored = true;
       IsOutputIgnored = true;
@@ -335,7 +338,7 @@ namespace Veldetro.Core.Types.Objects
   public class DiagramObjectDescriptor_ItemId_Property : ZPropertyDescriptor
   { 
     public DiagramObjectDescriptor_ItemId_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "ItemId", graphName: "itemId", propertyType: typeof(System.String), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "ItemId", selectionName: "itemId", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       IsInputIgnored = true;
       IsOutputIgnored = true;
@@ -351,7 +354,7 @@ namespace Veldetro.Core.Types.Objects
   public class DiagramObjectDescriptor_Uuid_Property : ZPropertyDescriptor
   { 
     public DiagramObjectDescriptor_Uuid_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "Uuid", graphName: "uuid", propertyType: typeof(System.String), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "Uuid", selectionName: "uuid", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       IsInputIgnored = true;
       IsOutputIgnored = true;
@@ -367,7 +370,7 @@ namespace Veldetro.Core.Types.Objects
   public class DiagramObjectDescriptor_EventProperties_Property : ZPropertyDescriptor
   { 
     public DiagramObjectDescriptor_EventProperties_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "EventProperties", graphName: "eventProperties", propertyType: typeof(System.Collections.Generic.Dictionary<System.String,System.Object>), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "EventProperties", selectionName: "eventProperties", type: typeof(System.Collections.Generic.Dictionary<System.String,System.Object>), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       IsInputIgnored = true;
       IsOutputIgnored = true;
@@ -383,7 +386,7 @@ namespace Veldetro.Core.Types.Objects
   public class DiagramObjectDescriptor_EventTags_Property : ZPropertyDescriptor
   { 
     public DiagramObjectDescriptor_EventTags_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "EventTags", graphName: "eventTags", propertyType: typeof(System.Collections.Generic.Dictionary<System.String,System.Object>), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "EventTags", selectionName: "eventTags", type: typeof(System.Collections.Generic.Dictionary<System.String,System.Object>), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       IsInputIgnored = true;
       IsOutputIgnored = true;
@@ -399,7 +402,7 @@ namespace Veldetro.Core.Types.Objects
   public class DiagramObjectDescriptor_Log_Property : ZPropertyDescriptor
   { 
     public DiagramObjectDescriptor_Log_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "Log", graphName: "log", propertyType: typeof(IZLogger), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "Log", selectionName: "log", type: typeof(IZLogger), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       IsInputIgnored = true;
       IsOutputIgnored = true;
@@ -419,7 +422,7 @@ namespace Veldetro.Core.Types.Objects
     /// property.
     /// </summary>
     public DiagramObjectDescriptor_Context_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "Context", graphName: "context", propertyType: typeof(global::IZ.Core.Contexts.IZContext), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "Context", selectionName: "context", type: typeof(global::IZ.Core.Contexts.IZContext), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       IsInputIgnored = true;
       IsOutputIgnored = true;
@@ -444,7 +447,7 @@ namespace Veldetro.Core.Types.Objects
     /// must therefore return the array itself, not a task.
     /// </summary>
     public DiagramObjectDescriptor_GetNotes_Method(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "GetNotes", executionType: ApiExecutionType.Query, parameters: new System.Collections.Generic.List<ZParameterDescriptor>(), returnType: typeof(Veldetro.Core.Songs.Diagrams.DiagramNote[]), tags: new System.Collections.Generic.HashSet<System.String>(){null}, authorize: null, isAsync: false)
+      : base(typeMap: typeMap, name: "GetNotes", executionType: ApiExecutionType.Query, parameters: new System.Collections.Generic.List<ZParameterDescriptor>(), returnType: typeof(Veldetro.Core.Songs.Diagrams.DiagramNote[]), selectionSets: new System.Collections.Generic.HashSet<System.String>(){null}, ax: null, nullable: false)
     { 
     }
 
@@ -465,7 +468,7 @@ namespace Veldetro.Core.Types.Objects
     /// Input and output use the same name because there is no separate input object type.
     /// </summary>
     public DoubleObjectDescriptor(IZTypeMap typeMap)
-      : base(typeMap: typeMap, "Double", inputType: "Double", type: typeof(System.Double), isEnum: false, isScalar: true, scalarDiscriminator: 0)
+      : base(typeMap: typeMap, "Double", inputName: "Double", type: typeof(System.Double), isInterface: false, isEnum: true, typeCode: 0)
     {
     }
   }
@@ -478,7 +481,7 @@ namespace Veldetro.Core.Types.Objects
     /// Context can still be set.
     /// </summary>
     public DownloadFlowReceiptObjectDescriptor(IZTypeMap typeMap)
-      : base(typeMap: typeMap, "DownloadFlowReceipt", inputType: "DownloadFlowReceiptInput", type: typeof(Veldetro.Core.Auth.DownloadFlowReceipt), isEnum: false, isScalar: false, scalarDiscriminator: 0)
+      : base(typeMap: typeMap, "DownloadFlowReceipt", inputName: "DownloadFlowReceiptInput", type: typeof(Veldetro.Core.Auth.DownloadFlowReceipt), isInterface: false, isEnum: false, typeCode: 0)
     {
       LoadProperty(new DownloadFlowReceiptObjectDescriptor_FlowId_Property(typeMap));
       LoadProperty(new DownloadFlowReceiptObjectDescriptor_Attempt_Property(typeMap));
@@ -496,7 +499,7 @@ namespace Veldetro.Core.Types.Objects
     /// FlowId is nullable, so a receipt can exist without a flow id.
     /// </summary>
     public DownloadFlowReceiptObjectDescriptor_FlowId_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "FlowId", graphName: "flowId", propertyType: typeof(System.String), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: true)
+      : base(typeMap: typeMap, name: "FlowId", selectionName: "flowId", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: true)
     { 
       IsSettable = true;
     }
@@ -522,7 +525,7 @@ namespace Veldetro.Core.Types.Objects
     /// setter's null fallback.
     /// </summary>
     public DownloadFlowReceiptObjectDescriptor_Attempt_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "Attempt", graphName: "attempt", propertyType: typeof(System.Int32), propertyConverter: (System.Int32)0, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "Attempt", selectionName: "attempt", type: typeof(System.Int32), defaultValue: (System.Int32)0, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       IsSettable = true;
     }
@@ -544,7 +547,7 @@ namespace Veldetro.Core.Types.Objects
   public class DownloadFlowReceiptObjectDescriptor_Uuid_Property : ZPropertyDescriptor
   { 
     public DownloadFlowReceiptObjectDescriptor_Uuid_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "Uuid", graphName: "uuid", propertyType: typeof(System.String), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "Uuid", selectionName: "uuid", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       IsInputIgnored = true;
       IsOutputIgnored = true;
@@ -560,7 +563,7 @@ namespace Veldetro.Core.Types.Objects
   public class DownloadFlowReceiptObjectDescriptor_EventProperties_Property : ZPropertyDescriptor
   { 
     public DownloadFlowReceiptObjectDescriptor_EventProperties_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "EventProperties", graphName: "eventProperties", propertyType: typeof(System.Collections.Generic.Dictionary<System.String,System.Object>), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "EventProperties", selectionName: "eventProperties", type: typeof(System.Collections.Generic.Dictionary<System.String,System.Object>), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       IsInputIgnored = true;
       IsOutputIgnored = true;
@@ -576,7 +579,7 @@ namespace Veldetro.Core.Types.Objects
   public class DownloadFlowReceiptObjectDescriptor_EventTags_Property : ZPropertyDescriptor
   { 
     public DownloadFlowReceiptObjectDescriptor_EventTags_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "EventTags", graphName: "eventTags", propertyType: typeof(System.Collections.Generic.Dictionary<System.String,System.Object>), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "EventTags", selectionName: "eventTags", type: typeof(System.Collections.Generic.Dictionary<System.String,System.Object>), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       IsInputIgnored = true;
       IsOutputIgnored = true;
@@ -592,7 +595,7 @@ namespace Veldetro.Core.Types.Objects
   public class DownloadFlowReceiptObjectDescriptor_Log_Property : ZPropertyDescriptor
   { 
     public DownloadFlowReceiptObjectDescriptor_Log_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "Log", graphName: "log", propertyType: typeof(IZLogger), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "Log", selectionName: "log", type: typeof(IZLogger), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       IsInputIgnored = true;
       IsOutputIgnored = true;
@@ -612,7 +615,7 @@ namespace Veldetro.Core.Types.Objects
     /// this file.
     /// </summary>
     public DownloadFlowReceiptObjectDescriptor_Context_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "Context", graphName: "context", propertyType: typeof(global::IZ.Core.Contexts.IZContext), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "Context", selectionName: "context", type: typeof(global::IZ.Core.Contexts.IZContext), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       IsInputIgnored = true;
       IsOutputIgnored = true;
@@ -637,7 +640,7 @@ namespace Veldetro.Core.Types.Objects
     /// unmarked on input and output, and the only one with a setter apart from Context.
     /// </summary>
     public DownloadSignupCapabilityObjectDescriptor(IZTypeMap typeMap)
-      : base(typeMap: typeMap, "DownloadSignupCapability", inputType: "DownloadSignupCapabilityInput", type: typeof(Veldetro.Core.Auth.DownloadSignupCapability), isEnum: false, isScalar: false, scalarDiscriminator: 0)
+      : base(typeMap: typeMap, "DownloadSignupCapability", inputName: "DownloadSignupCapabilityInput", type: typeof(Veldetro.Core.Auth.DownloadSignupCapability), isInterface: false, isEnum: false, typeCode: 0)
     {
       LoadProperty(new DownloadSignupCapabilityObjectDescriptor_Token_Property(typeMap));
       LoadProperty(new DownloadSignupCapabilityObjectDescriptor_Uuid_Property(typeMap));
@@ -651,7 +654,7 @@ namespace Veldetro.Core.Types.Objects
   public class DownloadSignupCapabilityObjectDescriptor_Token_Property : ZPropertyDescriptor
   { 
     public DownloadSignupCapabilityObjectDescriptor_Token_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "Token", graphName: "token", propertyType: typeof(System.String), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "Token", selectionName: "token", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       IsSettable = true;
     }
@@ -673,7 +676,7 @@ namespace Veldetro.Core.Types.Objects
   public class DownloadSignupCapabilityObjectDescriptor_Uuid_Property : ZPropertyDescriptor
   { 
     public DownloadSignupCapabilityObjectDescriptor_Uuid_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "Uuid", graphName: "uuid", propertyType: typeof(System.String), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "Uuid", selectionName: "uuid", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       IsInputIgnored = true;
       IsOutputIgnored = true;
@@ -689,7 +692,7 @@ namespace Veldetro.Core.Types.Objects
   public class DownloadSignupCapabilityObjectDescriptor_EventProperties_Property : ZPropertyDescriptor
   { 
     public DownloadSignupCapabilityObjectDescriptor_EventProperties_Property(IZTypeMap typeMap)
-      : base(typeMap: typeMap, name: "EventProperties", graphName: "eventProperties", propertyType: typeof(System.Collections.Generic.Dictionary<System.String,System.Object>), propertyConverter: null, tags: new System.Collections.Generic.HashSet<System.String>(), authorize: null, nullable: false)
+      : base(typeMap: typeMap, name: "EventProperties", selectionName: "eventProperties", type: typeof(System.Collections.Generic.Dictionary<System.String,System.Object>), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
     { 
       IsInputIgnored = true;
       IsOutputIgnored = true;

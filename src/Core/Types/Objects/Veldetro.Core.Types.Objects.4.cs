@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Default;
 
 #nullable disable
 namespace Veldetro.Core.Types.Objects

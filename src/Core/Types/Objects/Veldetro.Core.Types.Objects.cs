@@ -32,6 +32,8 @@ namespace Veldetro.Core.Types.Objects {
          ((o as AdminTitleApplyResult) ?? throw new System.NullReferenceException($"{o.GetType()} is not a AdminTitleApplyResult")).Context = IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<IZ.Core.Contexts.IZContext>(val, "Context");
       }
    }
+    // Repeats what AdminTitleApplyResultObjectDescriptor.cs declares in full; that copy is built.
+#if DUPLICATE
     /// <summary>
     /// Passes default(string) where AdminTitleExperiment passes an input type name, so this result
     /// type gets no input name. Context is its only registered member.
@@ -42,6 +44,7 @@ namespace Veldetro.Core.Types.Objects {
             LoadProperty(new AdminTitleApplyResultObjectDescriptor_Context_Property(typeMap));
         }
     }
+#endif
     #endregion
 
     #region AdminTitleExperiment

@@ -1,5 +1,4 @@
 using IZ.Core.Api;
-using IZ.Core.Api.Building;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using IZ.Core.Observability.Logging;

@@ -1,5 +1,4 @@
 using IZ.Core.Api;
-using IZ.Core.Api.Building;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using IZ.Core.Observability.Logging;
@@ -226,6 +225,8 @@ namespace Veldetro.Core.Types.Objects
 
     }
 
+    // Repeats what WebPageCatalogueEntryObjectDescriptor.cs declares in full; that copy is built.
+#if DUPLICATE
     public class WebPageCatalogueEntryObjectDescriptor : ZObjectDescriptor
     {
 
@@ -250,5 +251,6 @@ namespace Veldetro.Core.Types.Objects
         }
 
     }
+#endif
 
 }

@@ -1,5 +1,4 @@
 using IZ.Core.Api;
-using IZ.Core.Data.Types;
 using IZ.Core.Api.Types;
 using System;
 using System.Collections.Generic;

@@ -13,7 +13,7 @@ namespace Veldetro.Core.Types.Objects {
 /// starts with a null default and tracks no loaded property names.
 /// </summary>
 public class WebPageDocumentBookEditionObjectDescriptor_ContentDigest_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookEditionObjectDescriptor_ContentDigest_Property( IZTypeMap typeMap ) : base( typeMap, "ContentDigest", "contentDigest", typeof( System.String ), defaultValue: default(System.String), loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookEditionObjectDescriptor_ContentDigest_Property( IZTypeMap typeMap ) : base( typeMap, "ContentDigest", "contentDigest", typeof( System.String ), defaultValue: default(System.String), selectionSets: new HashSet<string>(), authorize: default ) {
 		IsSettable = true;
 	}
 

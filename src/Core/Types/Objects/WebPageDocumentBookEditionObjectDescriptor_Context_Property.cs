@@ -13,7 +13,7 @@ namespace Veldetro.Core.Types.Objects {
 /// inherited fields.
 /// </summary>
 public class WebPageDocumentBookEditionObjectDescriptor_Context_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookEditionObjectDescriptor_Context_Property( IZTypeMap typeMap ) : base( typeMap, "Context", "context", typeof( IZContext ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookEditionObjectDescriptor_Context_Property( IZTypeMap typeMap ) : base( typeMap, "Context", "context", typeof( IZContext ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsInputIgnored = true;
 		IsOutputIgnored = true;
 		IsSettable = true;

@@ -13,7 +13,7 @@ namespace Veldetro.Core.Types.Objects {
 /// descriptor.
 /// </summary>
 public class WebPageDocumentBookEditionObjectDescriptor_EventProperties_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookEditionObjectDescriptor_EventProperties_Property( IZTypeMap typeMap ) : base( typeMap, "EventProperties", "eventProperties", typeof( Dictionary<System.String, System.Object> ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookEditionObjectDescriptor_EventProperties_Property( IZTypeMap typeMap ) : base( typeMap, "EventProperties", "eventProperties", typeof( Dictionary<System.String, System.Object> ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsInputIgnored = true;
 		IsOutputIgnored = true;
 		IsInherited = true;

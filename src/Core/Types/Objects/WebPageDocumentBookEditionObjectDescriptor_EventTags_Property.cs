@@ -13,7 +13,7 @@ namespace Veldetro.Core.Types.Objects {
 /// SetValue is defined.
 /// </summary>
 public class WebPageDocumentBookEditionObjectDescriptor_EventTags_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookEditionObjectDescriptor_EventTags_Property( IZTypeMap typeMap ) : base( typeMap, "EventTags", "eventTags", typeof( Dictionary<System.String, System.Object> ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookEditionObjectDescriptor_EventTags_Property( IZTypeMap typeMap ) : base( typeMap, "EventTags", "eventTags", typeof( Dictionary<System.String, System.Object> ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsInputIgnored = true;
 		IsOutputIgnored = true;
 		IsInherited = true;

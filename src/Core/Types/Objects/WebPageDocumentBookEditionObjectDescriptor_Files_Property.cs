@@ -13,7 +13,7 @@ namespace Veldetro.Core.Types.Objects {
 /// entry, unlike the empty sets used by the scalar fields.
 /// </summary>
 public class WebPageDocumentBookEditionObjectDescriptor_Files_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookEditionObjectDescriptor_Files_Property( IZTypeMap typeMap ) : base( typeMap, "Files", "files", typeof( List<WebPageDocumentBookFile> ), defaultValue: default, loadedPropertyNames: new HashSet<string>{null}, apiAuthorize: default ) {
+	public WebPageDocumentBookEditionObjectDescriptor_Files_Property( IZTypeMap typeMap ) : base( typeMap, "Files", "files", typeof( List<WebPageDocumentBookFile> ), defaultValue: default, selectionSets: new HashSet<string>{null}, authorize: default ) {
 		IsSettable = true;
 	}
 

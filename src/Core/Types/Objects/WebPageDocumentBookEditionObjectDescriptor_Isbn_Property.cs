@@ -13,7 +13,7 @@ namespace Veldetro.Core.Types.Objects {
 /// most fields here.
 /// </summary>
 public class WebPageDocumentBookEditionObjectDescriptor_Isbn_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookEditionObjectDescriptor_Isbn_Property( IZTypeMap typeMap ) : base( typeMap, "Isbn", "isbn", typeof( System.String ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default, isLoadedProperty: true ) {
+	public WebPageDocumentBookEditionObjectDescriptor_Isbn_Property( IZTypeMap typeMap ) : base( typeMap, "Isbn", "isbn", typeof( System.String ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default, isNullable: true ) {
 		IsSettable = true;
 	}
 

@@ -13,7 +13,7 @@ namespace Veldetro.Core.Types.Objects {
 /// in payloads.
 /// </summary>
 public class WebPageDocumentBookEditionObjectDescriptor_Log_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookEditionObjectDescriptor_Log_Property( IZTypeMap typeMap ) : base( typeMap, "Log", "log", typeof( IZLogger ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookEditionObjectDescriptor_Log_Property( IZTypeMap typeMap ) : base( typeMap, "Log", "log", typeof( IZLogger ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsInputIgnored = true;
 		IsOutputIgnored = true;
 		IsInherited = true;

@@ -12,7 +12,7 @@ namespace Veldetro.Core.Types.Objects {
 /// Descriptor for the edition's page count, exposed as "pageCount" with a default of 0.
 /// </summary>
 public class WebPageDocumentBookEditionObjectDescriptor_PageCount_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookEditionObjectDescriptor_PageCount_Property( IZTypeMap typeMap ) : base( typeMap, "PageCount", "pageCount", typeof( System.Int32 ), defaultValue: 0, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookEditionObjectDescriptor_PageCount_Property( IZTypeMap typeMap ) : base( typeMap, "PageCount", "pageCount", typeof( System.Int32 ), defaultValue: 0, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsSettable = true;
 	}
 

@@ -12,7 +12,7 @@ namespace Veldetro.Core.Types.Objects {
 /// Descriptor for the edition's list of page hash strings, exposed as "pageHashes".
 /// </summary>
 public class WebPageDocumentBookEditionObjectDescriptor_PageHashes_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookEditionObjectDescriptor_PageHashes_Property( IZTypeMap typeMap ) : base( typeMap, "PageHashes", "pageHashes", typeof( List<System.String> ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookEditionObjectDescriptor_PageHashes_Property( IZTypeMap typeMap ) : base( typeMap, "PageHashes", "pageHashes", typeof( List<System.String> ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsSettable = true;
 	}
 

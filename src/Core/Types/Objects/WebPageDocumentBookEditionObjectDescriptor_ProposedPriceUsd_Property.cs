@@ -13,7 +13,7 @@ namespace Veldetro.Core.Types.Objects {
 /// 0M.
 /// </summary>
 public class WebPageDocumentBookEditionObjectDescriptor_ProposedPriceUsd_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookEditionObjectDescriptor_ProposedPriceUsd_Property( IZTypeMap typeMap ) : base( typeMap, "ProposedPriceUsd", "proposedPriceUsd", typeof( System.Decimal ), defaultValue: 0M, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookEditionObjectDescriptor_ProposedPriceUsd_Property( IZTypeMap typeMap ) : base( typeMap, "ProposedPriceUsd", "proposedPriceUsd", typeof( System.Decimal ), defaultValue: 0M, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsSettable = true;
 	}
 

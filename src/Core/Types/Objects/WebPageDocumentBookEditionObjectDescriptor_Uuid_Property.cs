@@ -13,7 +13,7 @@ namespace Veldetro.Core.Types.Objects {
 /// descriptor can only read it.
 /// </summary>
 public class WebPageDocumentBookEditionObjectDescriptor_Uuid_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookEditionObjectDescriptor_Uuid_Property( IZTypeMap typeMap ) : base( typeMap, "Uuid", "uuid", typeof( System.String ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookEditionObjectDescriptor_Uuid_Property( IZTypeMap typeMap ) : base( typeMap, "Uuid", "uuid", typeof( System.String ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsInputIgnored = true;
 		IsOutputIgnored = true;
 		IsInherited = true;

@@ -12,7 +12,7 @@ namespace Veldetro.Core.Types.Objects {
 /// Descriptor for the file size in bytes, held as Int64 so sizes above 2 GiB still fit.
 /// </summary>
 public class WebPageDocumentBookFileObjectDescriptor_Bytes_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookFileObjectDescriptor_Bytes_Property( IZTypeMap typeMap ) : base( typeMap, "Bytes", "bytes", typeof( System.Int64 ), defaultValue: 0L, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookFileObjectDescriptor_Bytes_Property( IZTypeMap typeMap ) : base( typeMap, "Bytes", "bytes", typeof( System.Int64 ), defaultValue: 0L, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsSettable = true;
 	}
 

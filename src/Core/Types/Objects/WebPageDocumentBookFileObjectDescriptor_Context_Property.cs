@@ -13,7 +13,7 @@ namespace Veldetro.Core.Types.Objects {
 /// one.
 /// </summary>
 public class WebPageDocumentBookFileObjectDescriptor_Context_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookFileObjectDescriptor_Context_Property( IZTypeMap typeMap ) : base( typeMap, "Context", "context", typeof( IZContext ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookFileObjectDescriptor_Context_Property( IZTypeMap typeMap ) : base( typeMap, "Context", "context", typeof( IZContext ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsInputIgnored = true;
 		IsOutputIgnored = true;
 		IsSettable = true;

@@ -12,7 +12,7 @@ namespace Veldetro.Core.Types.Objects {
 /// Inherited event property bag, kept out of API payloads and read-only through this descriptor.
 /// </summary>
 public class WebPageDocumentBookFileObjectDescriptor_EventProperties_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookFileObjectDescriptor_EventProperties_Property( IZTypeMap typeMap ) : base( typeMap, "EventProperties", "eventProperties", typeof( Dictionary<System.String, System.Object> ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookFileObjectDescriptor_EventProperties_Property( IZTypeMap typeMap ) : base( typeMap, "EventProperties", "eventProperties", typeof( Dictionary<System.String, System.Object> ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsInputIgnored = true;
 		IsOutputIgnored = true;
 		IsInherited = true;

@@ -12,7 +12,7 @@ namespace Veldetro.Core.Types.Objects {
 /// Inherited event tags, excluded from API input and output, with no setter defined.
 /// </summary>
 public class WebPageDocumentBookFileObjectDescriptor_EventTags_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookFileObjectDescriptor_EventTags_Property( IZTypeMap typeMap ) : base( typeMap, "EventTags", "eventTags", typeof( Dictionary<System.String, System.Object> ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookFileObjectDescriptor_EventTags_Property( IZTypeMap typeMap ) : base( typeMap, "EventTags", "eventTags", typeof( Dictionary<System.String, System.Object> ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsInputIgnored = true;
 		IsOutputIgnored = true;
 		IsInherited = true;

@@ -12,7 +12,7 @@ namespace Veldetro.Core.Types.Objects {
 /// Descriptor for the file's identifier string, exposed as "fileId" with a null default.
 /// </summary>
 public class WebPageDocumentBookFileObjectDescriptor_FileId_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookFileObjectDescriptor_FileId_Property( IZTypeMap typeMap ) : base( typeMap, "FileId", "fileId", typeof( System.String ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookFileObjectDescriptor_FileId_Property( IZTypeMap typeMap ) : base( typeMap, "FileId", "fileId", typeof( System.String ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsSettable = true;
 	}
 

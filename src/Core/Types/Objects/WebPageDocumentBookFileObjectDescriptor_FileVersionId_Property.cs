@@ -13,7 +13,7 @@ namespace Veldetro.Core.Types.Objects {
 /// "fileVersionId".
 /// </summary>
 public class WebPageDocumentBookFileObjectDescriptor_FileVersionId_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookFileObjectDescriptor_FileVersionId_Property( IZTypeMap typeMap ) : base( typeMap, "FileVersionId", "fileVersionId", typeof( System.String ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookFileObjectDescriptor_FileVersionId_Property( IZTypeMap typeMap ) : base( typeMap, "FileVersionId", "fileVersionId", typeof( System.String ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsSettable = true;
 	}
 

@@ -12,7 +12,7 @@ namespace Veldetro.Core.Types.Objects {
 /// Inherited logger, read-only and never serialized into API input or output.
 /// </summary>
 public class WebPageDocumentBookFileObjectDescriptor_Log_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookFileObjectDescriptor_Log_Property( IZTypeMap typeMap ) : base( typeMap, "Log", "log", typeof( IZLogger ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookFileObjectDescriptor_Log_Property( IZTypeMap typeMap ) : base( typeMap, "Log", "log", typeof( IZLogger ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsInputIgnored = true;
 		IsOutputIgnored = true;
 		IsInherited = true;

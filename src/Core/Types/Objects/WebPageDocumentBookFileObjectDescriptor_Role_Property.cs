@@ -12,7 +12,7 @@ namespace Veldetro.Core.Types.Objects {
 /// Descriptor for the file's role within the edition, typed as the BookFileRole enum.
 /// </summary>
 public class WebPageDocumentBookFileObjectDescriptor_Role_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookFileObjectDescriptor_Role_Property( IZTypeMap typeMap ) : base( typeMap, "Role", "role", typeof( BookFileRole ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookFileObjectDescriptor_Role_Property( IZTypeMap typeMap ) : base( typeMap, "Role", "role", typeof( BookFileRole ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsSettable = true;
 	}
 

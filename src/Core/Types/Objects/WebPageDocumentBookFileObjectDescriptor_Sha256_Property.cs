@@ -13,7 +13,7 @@ namespace Veldetro.Core.Types.Objects {
 /// is not checked here.
 /// </summary>
 public class WebPageDocumentBookFileObjectDescriptor_Sha256_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookFileObjectDescriptor_Sha256_Property( IZTypeMap typeMap ) : base( typeMap, "Sha256", "sha256", typeof( System.String ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookFileObjectDescriptor_Sha256_Property( IZTypeMap typeMap ) : base( typeMap, "Sha256", "sha256", typeof( System.String ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsSettable = true;
 	}
 

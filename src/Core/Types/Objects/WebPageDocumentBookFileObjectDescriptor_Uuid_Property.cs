@@ -12,7 +12,7 @@ namespace Veldetro.Core.Types.Objects {
 /// Inherited identifier of the file object, ignored for API input and output and read-only here.
 /// </summary>
 public class WebPageDocumentBookFileObjectDescriptor_Uuid_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookFileObjectDescriptor_Uuid_Property( IZTypeMap typeMap ) : base( typeMap, "Uuid", "uuid", typeof( System.String ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookFileObjectDescriptor_Uuid_Property( IZTypeMap typeMap ) : base( typeMap, "Uuid", "uuid", typeof( System.String ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsInputIgnored = true;
 		IsOutputIgnored = true;
 		IsInherited = true;

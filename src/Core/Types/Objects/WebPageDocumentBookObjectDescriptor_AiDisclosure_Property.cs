@@ -13,7 +13,7 @@ namespace Veldetro.Core.Types.Objects {
 /// entry, as the Files property does.
 /// </summary>
 public class WebPageDocumentBookObjectDescriptor_AiDisclosure_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookObjectDescriptor_AiDisclosure_Property( IZTypeMap typeMap ) : base( typeMap, "AiDisclosure", "aiDisclosure", typeof( WebPageDocumentBookAiDisclosure ), defaultValue: default, loadedPropertyNames: new HashSet<string>{null}, apiAuthorize: default ) {
+	public WebPageDocumentBookObjectDescriptor_AiDisclosure_Property( IZTypeMap typeMap ) : base( typeMap, "AiDisclosure", "aiDisclosure", typeof( WebPageDocumentBookAiDisclosure ), defaultValue: default, selectionSets: new HashSet<string>{null}, authorize: default ) {
 		IsSettable = true;
 	}
 

@@ -13,7 +13,7 @@ namespace Veldetro.Core.Types.Objects {
 /// isLoadedProperty.
 /// </summary>
 public class WebPageDocumentBookObjectDescriptor_BackCoverCopy_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookObjectDescriptor_BackCoverCopy_Property( IZTypeMap typeMap ) : base( typeMap, "BackCoverCopy", "backCoverCopy", typeof( System.String ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default, isLoadedProperty: true ) {
+	public WebPageDocumentBookObjectDescriptor_BackCoverCopy_Property( IZTypeMap typeMap ) : base( typeMap, "BackCoverCopy", "backCoverCopy", typeof( System.String ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default, isNullable: true ) {
 		IsSettable = true;
 	}
 

@@ -12,7 +12,7 @@ namespace Veldetro.Core.Types.Objects {
 /// Descriptor for the category list, exposed as "categories" with a null default.
 /// </summary>
 public class WebPageDocumentBookObjectDescriptor_Categories_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookObjectDescriptor_Categories_Property( IZTypeMap typeMap ) : base( typeMap, "Categories", "categories", typeof( List<System.String> ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookObjectDescriptor_Categories_Property( IZTypeMap typeMap ) : base( typeMap, "Categories", "categories", typeof( List<System.String> ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsSettable = true;
 	}
 

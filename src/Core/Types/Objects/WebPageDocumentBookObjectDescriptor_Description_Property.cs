@@ -13,7 +13,7 @@ namespace Veldetro.Core.Types.Objects {
 /// fields.
 /// </summary>
 public class WebPageDocumentBookObjectDescriptor_Description_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookObjectDescriptor_Description_Property( IZTypeMap typeMap ) : base( typeMap, "Description", "description", typeof( System.String ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default, isLoadedProperty: true ) {
+	public WebPageDocumentBookObjectDescriptor_Description_Property( IZTypeMap typeMap ) : base( typeMap, "Description", "description", typeof( System.String ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default, isNullable: true ) {
 		IsSettable = true;
 	}
 

@@ -12,7 +12,7 @@ namespace Veldetro.Core.Types.Objects {
 /// Descriptor for the keyword list, exposed as "keywords" with no isLoadedProperty flag.
 /// </summary>
 public class WebPageDocumentBookObjectDescriptor_Keywords_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookObjectDescriptor_Keywords_Property( IZTypeMap typeMap ) : base( typeMap, "Keywords", "keywords", typeof( List<System.String> ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default ) {
+	public WebPageDocumentBookObjectDescriptor_Keywords_Property( IZTypeMap typeMap ) : base( typeMap, "Keywords", "keywords", typeof( List<System.String> ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default ) {
 		IsSettable = true;
 	}
 

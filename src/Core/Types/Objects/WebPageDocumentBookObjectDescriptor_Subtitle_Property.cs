@@ -12,7 +12,7 @@ namespace Veldetro.Core.Types.Objects {
 /// Descriptor for the book subtitle, flagged with isLoadedProperty.
 /// </summary>
 public class WebPageDocumentBookObjectDescriptor_Subtitle_Property : ZPropertyDescriptor {
-	public WebPageDocumentBookObjectDescriptor_Subtitle_Property( IZTypeMap typeMap ) : base( typeMap, "Subtitle", "subtitle", typeof( System.String ), defaultValue: default, loadedPropertyNames: new HashSet<string>(), apiAuthorize: default, isLoadedProperty: true ) {
+	public WebPageDocumentBookObjectDescriptor_Subtitle_Property( IZTypeMap typeMap ) : base( typeMap, "Subtitle", "subtitle", typeof( System.String ), defaultValue: default, selectionSets: new HashSet<string>(), authorize: default, isNullable: true ) {
 		IsSettable = true;
 	}
 

@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Common.Utils;
 using IZ.Core.Contexts;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Entitlements;
-using IZ.Core.Contexts.Loggers;
 
 using Veldetro.Core.WebPages;
 namespace Veldetro.Core.Types.Objects

@@ -2,10 +2,8 @@ using System.Net.Http;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Text.Json.Serialization.Metadata;
-using IZ.Core.Api.Exceptions;
 using IZ.Core.Api.Types;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Data.Json;
 
 namespace Veldetro.Core.Types.Objects
 {

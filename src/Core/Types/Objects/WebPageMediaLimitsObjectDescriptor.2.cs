@@ -5,14 +5,11 @@ using Veldetro.Core.WebPages;
 using Veldetro.Core.WebPages.Editing;
 using System.Collections.Generic;
 using IZ.Core.Contexts;
-using IZ.Core.Data.Queries;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Instances;
 using System.ComponentModel.DataAnnotations;
 using Veldetro.Core.WebPages.Editing.Files;
 using Veldetro.Core.WebPages.Editing.Publishing;
-using IZ.Core.Api.WhoAmI;
 namespace Veldetro.Core.Types.Objects
 {
 	/// <summary>

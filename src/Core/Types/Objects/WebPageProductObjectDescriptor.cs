@@ -20,12 +20,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPageProductObjectDescriptor_Log_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "Log",
-			alias: "log",
-			propertyType: typeof( IZLogger ),
+			selectionName: "log",
+			type: typeof( IZLogger ),
 			defaultValue: default( IZLogger )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: false)
+			isNullable: false)
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -49,12 +49,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPageProductObjectDescriptor_Context_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "Context",
-			alias: "context",
-			propertyType: typeof( IZContext ),
+			selectionName: "context",
+			type: typeof( IZContext ),
 			defaultValue: default( IZContext )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: false)
+			isNullable: false)
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -89,9 +89,9 @@ namespace Veldetro.Core.Types.Objects
 			executionType: ApiExecutionType.Query,
 			parameters: new List< ZParameterDescriptor >(),
 			returnType: typeof( AmazonProduct ),
-			attributes: new HashSet< string? >() { null },
-			authorize: default( IApiAuthorize )!,
-			isReadOnly: false
+			selectionSets: new HashSet< string? >() { null },
+			ax: default( IApiAuthorize )!,
+			nullable: false
 		)
 		{
 		}

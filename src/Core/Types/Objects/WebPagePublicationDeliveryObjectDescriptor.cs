@@ -17,11 +17,11 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationDeliveryObjectDescriptor( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "WebPagePublicationDelivery",
-			alias: "WebPagePublicationDelivery",
+			inputName: "WebPagePublicationDelivery",
 			type: typeof( WebPagePublicationDelivery ),
-			isInput: false,
-			isOutput: true,
-			typeKindsFlag: 0
+			isInterface: false,
+			isEnum: true,
+			typeCode: 0
 		)
 		{
 		}

@@ -19,11 +19,11 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "WebPagePublication",
-			alias: "WebPagePublicationInput",
+			inputName: "WebPagePublicationInput",
 			type: typeof( WebPagePublication ),
-			isInput: false,
-			isOutput: false,
-			typeKindsFlag: 0
+			isInterface: false,
+			isEnum: false,
+			typeCode: 0
 		)
 		{
 			// Each field is registered here; a property class that is not loaded is not exposed,
@@ -62,12 +62,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_PageId_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "PageId",
-			alias: "pageId",
-			propertyType: typeof( string ),
+			selectionName: "pageId",
+			type: typeof( string ),
 			defaultValue: default( string )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: false)
+			isNullable: false)
 		{
 			IsSettable = true;
 		}
@@ -92,12 +92,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_Page_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "Page",
-			alias: "page",
-			propertyType: typeof( WebPageContent ),
+			selectionName: "page",
+			type: typeof( WebPageContent ),
 			defaultValue: default( WebPageContent )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: false)
+			isNullable: false)
 		{
 			IsSettable = true;
 		}
@@ -118,12 +118,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_Sequence_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "Sequence",
-			alias: "sequence",
-			propertyType: typeof( uint ),
+			selectionName: "sequence",
+			type: typeof( uint ),
 			defaultValue: default( uint ),
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: false)
+			isNullable: false)
 		{
 			IsSettable = true;
 		}
@@ -152,12 +152,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_PreviousRevisionId_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "PreviousRevisionId",
-			alias: "previousRevisionId",
-			propertyType: typeof( string ),
+			selectionName: "previousRevisionId",
+			type: typeof( string ),
 			defaultValue: default( string )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: true)
+			isNullable: true)
 		{
 			IsSettable = true;
 		}
@@ -178,12 +178,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_CurrentRevisionId_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "CurrentRevisionId",
-			alias: "currentRevisionId",
-			propertyType: typeof( string ),
+			selectionName: "currentRevisionId",
+			type: typeof( string ),
 			defaultValue: default( string )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: false)
+			isNullable: false)
 		{
 			IsSettable = true;
 		}
@@ -204,12 +204,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_ActorId_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "ActorId",
-			alias: "actorId",
-			propertyType: typeof( string ),
+			selectionName: "actorId",
+			type: typeof( string ),
 			defaultValue: default( string )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: false)
+			isNullable: false)
 		{
 			IsSettable = true;
 		}
@@ -234,12 +234,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_CommittedAt_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "CommittedAt",
-			alias: "committedAt",
-			propertyType: typeof( DateTime ),
+			selectionName: "committedAt",
+			type: typeof( DateTime ),
 			defaultValue: default( DateTime? )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: false)
+			isNullable: false)
 		{
 			IsSettable = true;
 		}
@@ -260,12 +260,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_SeoActionId_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "SeoActionId",
-			alias: "seoActionId",
-			propertyType: typeof( string ),
+			selectionName: "seoActionId",
+			type: typeof( string ),
 			defaultValue: default( string )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: true)
+			isNullable: true)
 		{
 			IsSettable = true;
 		}
@@ -286,12 +286,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_ExperimentId_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "ExperimentId",
-			alias: "experimentId",
-			propertyType: typeof( string ),
+			selectionName: "experimentId",
+			type: typeof( string ),
 			defaultValue: default( string )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: true)
+			isNullable: true)
 		{
 			IsSettable = true;
 		}
@@ -312,12 +312,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_ChangeReason_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "ChangeReason",
-			alias: "changeReason",
-			propertyType: typeof( string ),
+			selectionName: "changeReason",
+			type: typeof( string ),
 			defaultValue: default( string )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: true)
+			isNullable: true)
 		{
 			IsSettable = true;
 		}
@@ -342,12 +342,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_DeliveryState_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "DeliveryState",
-			alias: "deliveryState",
-			propertyType: typeof( WebPagePublicationDelivery ),
+			selectionName: "deliveryState",
+			type: typeof( WebPagePublicationDelivery ),
 			defaultValue: default( WebPagePublicationDelivery? )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: false)
+			isNullable: false)
 		{
 			IsSettable = true;
 		}
@@ -372,12 +372,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_LeaseUntil_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "LeaseUntil",
-			alias: "leaseUntil",
-			propertyType: typeof( DateTime? ),
+			selectionName: "leaseUntil",
+			type: typeof( DateTime? ),
 			defaultValue: default( DateTime? )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: true)
+			isNullable: true)
 		{
 			IsSettable = true;
 		}
@@ -398,12 +398,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_NextAttemptAt_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "NextAttemptAt",
-			alias: "nextAttemptAt",
-			propertyType: typeof( DateTime? ),
+			selectionName: "nextAttemptAt",
+			type: typeof( DateTime? ),
 			defaultValue: default( DateTime? )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: true)
+			isNullable: true)
 		{
 			IsSettable = true;
 		}
@@ -428,12 +428,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_AttemptCount_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "AttemptCount",
-			alias: "attemptCount",
-			propertyType: typeof( uint ),
+			selectionName: "attemptCount",
+			type: typeof( uint ),
 			defaultValue: default( uint ),
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: false)
+			isNullable: false)
 		{
 			IsSettable = true;
 		}
@@ -454,12 +454,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_OperationId_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "OperationId",
-			alias: "operationId",
-			propertyType: typeof( string ),
+			selectionName: "operationId",
+			type: typeof( string ),
 			defaultValue: default( string )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: false)
+			isNullable: false)
 		{
 			IsSettable = true;
 		}
@@ -483,12 +483,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_CreatedAt_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "CreatedAt",
-			alias: "createdAt",
-			propertyType: typeof( DateTime ),
+			selectionName: "createdAt",
+			type: typeof( DateTime ),
 			defaultValue: default( DateTime? )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: false)
+			isNullable: false)
 		{
 			IsSettable = true;
 		}
@@ -513,12 +513,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_Id_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "Id",
-			alias: "id",
-			propertyType: typeof( string ),
+			selectionName: "id",
+			type: typeof( string ),
 			defaultValue: default( string )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: false)
+			isNullable: false)
 		{
 			IsSettable = true;
 			IsInherited = true;
@@ -543,12 +543,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_KeyId_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "KeyId",
-			alias: "keyId",
-			propertyType: typeof( string ),
+			selectionName: "keyId",
+			type: typeof( string ),
 			defaultValue: default( string )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: true)
+			isNullable: true)
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -570,12 +570,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_ItemId_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "ItemId",
-			alias: "itemId",
-			propertyType: typeof( string ),
+			selectionName: "itemId",
+			type: typeof( string ),
 			defaultValue: default( string )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: false)
+			isNullable: false)
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -593,12 +593,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_Uuid_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "Uuid",
-			alias: "uuid",
-			propertyType: typeof( string ),
+			selectionName: "uuid",
+			type: typeof( string ),
 			defaultValue: default( string )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: false)
+			isNullable: false)
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -616,12 +616,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_EventProperties_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "EventProperties",
-			alias: "eventProperties",
-			propertyType: typeof( Dictionary< string, object > ),
+			selectionName: "eventProperties",
+			type: typeof( Dictionary< string, object > ),
 			defaultValue: default( Dictionary< string, object > )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: false)
+			isNullable: false)
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -639,12 +639,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_EventTags_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "EventTags",
-			alias: "eventTags",
-			propertyType: typeof( Dictionary< string, object > ),
+			selectionName: "eventTags",
+			type: typeof( Dictionary< string, object > ),
 			defaultValue: default( Dictionary< string, object > )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: false)
+			isNullable: false)
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -662,12 +662,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_Log_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "Log",
-			alias: "log",
-			propertyType: typeof( IZLogger ),
+			selectionName: "log",
+			type: typeof( IZLogger ),
 			defaultValue: default( IZLogger )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: false)
+			isNullable: false)
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;
@@ -689,12 +689,12 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublicationObjectDescriptor_Context_Property( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "Context",
-			alias: "context",
-			propertyType: typeof( IZContext ),
+			selectionName: "context",
+			type: typeof( IZContext ),
 			defaultValue: default( IZContext )!,
-			attributes: new HashSet< string >() { },
+			selectionSets: new HashSet< string >() { },
 			authorize: default( IApiAuthorize )!,
-			isReadOnly: false)
+			isNullable: false)
 		{
 			IsInputIgnored = true;
 			IsOutputIgnored = true;

@@ -10,7 +10,7 @@ namespace Veldetro.Core.Types.Objects
 {
     public class WebPagePublishedSummaryObjectDescriptor_RevisionId_Property : ZPropertyDescriptor
     {
-        public WebPagePublishedSummaryObjectDescriptor_RevisionId_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "RevisionId", outputName: "revisionId", valueType: typeof(System.String), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: true)
+        public WebPagePublishedSummaryObjectDescriptor_RevisionId_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "RevisionId", selectionName: "revisionId", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: true)
         {
             this.IsSettable = true;
 
@@ -35,7 +35,7 @@ namespace Veldetro.Core.Types.Objects
 
     public class WebPagePublishedSummaryObjectDescriptor_PublishedAt_Property : ZPropertyDescriptor
     {
-        public WebPagePublishedSummaryObjectDescriptor_PublishedAt_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "PublishedAt", outputName: "publishedAt", valueType: typeof(System.Nullable<System.DateTime>), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: true)
+        public WebPagePublishedSummaryObjectDescriptor_PublishedAt_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "PublishedAt", selectionName: "publishedAt", type: typeof(System.Nullable<System.DateTime>), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: true)
         {
             this.IsSettable = true;
 
@@ -58,7 +58,7 @@ namespace Veldetro.Core.Types.Objects
 
     public class WebPagePublishedSummaryObjectDescriptor_FirstCrawledAt_Property : ZPropertyDescriptor
     {
-        public WebPagePublishedSummaryObjectDescriptor_FirstCrawledAt_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "FirstCrawledAt", outputName: "firstCrawledAt", valueType: typeof(System.Nullable<System.DateTime>), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: true)
+        public WebPagePublishedSummaryObjectDescriptor_FirstCrawledAt_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "FirstCrawledAt", selectionName: "firstCrawledAt", type: typeof(System.Nullable<System.DateTime>), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: true)
         {
             this.IsSettable = true;
 
@@ -81,7 +81,7 @@ namespace Veldetro.Core.Types.Objects
 
     public class WebPagePublishedSummaryObjectDescriptor_Impressions28d_Property : ZPropertyDescriptor
     {
-        public WebPagePublishedSummaryObjectDescriptor_Impressions28d_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Impressions28d", outputName: "impressions28d", valueType: typeof(System.Nullable<System.Int32>), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: true)
+        public WebPagePublishedSummaryObjectDescriptor_Impressions28d_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Impressions28d", selectionName: "impressions28d", type: typeof(System.Nullable<System.Int32>), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: true)
         {
             this.IsSettable = true;
 
@@ -104,7 +104,7 @@ namespace Veldetro.Core.Types.Objects
 
     public class WebPagePublishedSummaryObjectDescriptor_Clicks28d_Property : ZPropertyDescriptor
     {
-        public WebPagePublishedSummaryObjectDescriptor_Clicks28d_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Clicks28d", outputName: "clicks28d", valueType: typeof(System.Nullable<System.Int32>), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: true)
+        public WebPagePublishedSummaryObjectDescriptor_Clicks28d_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Clicks28d", selectionName: "clicks28d", type: typeof(System.Nullable<System.Int32>), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: true)
         {
             this.IsSettable = true;
 
@@ -127,7 +127,7 @@ namespace Veldetro.Core.Types.Objects
 
     public class WebPagePublishedSummaryObjectDescriptor_Position28d_Property : ZPropertyDescriptor
     {
-        public WebPagePublishedSummaryObjectDescriptor_Position28d_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Position28d", outputName: "position28d", valueType: typeof(System.Nullable<System.Double>), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: true)
+        public WebPagePublishedSummaryObjectDescriptor_Position28d_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Position28d", selectionName: "position28d", type: typeof(System.Nullable<System.Double>), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: true)
         {
             this.IsSettable = true;
 
@@ -154,7 +154,7 @@ namespace Veldetro.Core.Types.Objects
         /// This is the only non-nullable value property in this type, so its declared default is
         /// false instead of null.
         /// </summary>
-        public WebPagePublishedSummaryObjectDescriptor_SamplesComplete_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "SamplesComplete", outputName: "samplesComplete", valueType: typeof  (System.Boolean), defaultValue: false, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: false)
+        public WebPagePublishedSummaryObjectDescriptor_SamplesComplete_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "SamplesComplete", selectionName: "samplesComplete", type: typeof  (System.Boolean), defaultValue: false, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
         {
             this.IsSettable = true;
 
@@ -181,7 +181,7 @@ namespace Veldetro.Core.Types.Objects
         /// The Uuid is hidden from both input and output and has no setter, so it can be read
         /// through this descriptor but never assigned.
         /// </summary>
-        public WebPagePublishedSummaryObjectDescriptor_Uuid_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Uuid", outputName: "uuid", valueType: typeof(System.String), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: false)
+        public WebPagePublishedSummaryObjectDescriptor_Uuid_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Uuid", selectionName: "uuid", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
         {
             // The ignore flags on input and output keep this inherited identifier out of the API
             // shape.
@@ -204,7 +204,7 @@ namespace Veldetro.Core.Types.Objects
         /// The event metadata is readable only. With no SetValue override and both ignore flags
         /// set, it never crosses the API boundary.
         /// </summary>
-        public WebPagePublishedSummaryObjectDescriptor_EventProperties_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "EventProperties", outputName: "eventProperties", valueType: typeof(System.Collections.Generic.Dictionary<System.String, System.Object>), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: false)
+        public WebPagePublishedSummaryObjectDescriptor_EventProperties_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "EventProperties", selectionName: "eventProperties", type: typeof(System.Collections.Generic.Dictionary<System.String, System.Object>), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
         {
             this.IsInputIgnored = true;
             this.IsOutputIgnored = true;
@@ -221,7 +221,7 @@ namespace Veldetro.Core.Types.Objects
 
     public class WebPagePublishedSummaryObjectDescriptor_EventTags_Property : ZPropertyDescriptor
     {
-        public WebPagePublishedSummaryObjectDescriptor_EventTags_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "EventTags", outputName: "eventTags", valueType: typeof(System.Collections.Generic.Dictionary<System.String, System.Object>), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: false)
+        public WebPagePublishedSummaryObjectDescriptor_EventTags_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "EventTags", selectionName: "eventTags", type: typeof(System.Collections.Generic.Dictionary<System.String, System.Object>), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
         {
             this.IsInputIgnored = true;
             this.IsOutputIgnored = true;
@@ -242,7 +242,7 @@ namespace Veldetro.Core.Types.Objects
         /// The logger is exposed only for internal reads. It is ignored in both directions and has
         /// no setter.
         /// </summary>
-        public WebPagePublishedSummaryObjectDescriptor_Log_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Log", outputName: "log", valueType: typeof(IZ.Core.Observability.Logging.IZLogger), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: false)
+        public WebPagePublishedSummaryObjectDescriptor_Log_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Log", selectionName: "log", type: typeof(IZ.Core.Observability.Logging.IZLogger), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
         {
             this.IsInputIgnored = true;
             this.IsOutputIgnored = true;
@@ -263,7 +263,7 @@ namespace Veldetro.Core.Types.Objects
         /// The context is hidden from input and output but is still settable, so internal code can
         /// attach a context through the descriptor.
         /// </summary>
-        public WebPagePublishedSummaryObjectDescriptor_Context_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Context", outputName: "context", valueType: typeof(IZ.Core.Contexts.IZContext), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: false)
+        public WebPagePublishedSummaryObjectDescriptor_Context_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Context", selectionName: "context", type: typeof(IZ.Core.Contexts.IZContext), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
         {
             this.IsInputIgnored = true;
             this.IsOutputIgnored = true;

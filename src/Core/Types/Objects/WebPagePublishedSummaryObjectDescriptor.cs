@@ -17,11 +17,11 @@ namespace Veldetro.Core.Types.Objects
 		public WebPagePublishedSummaryObjectDescriptor( IZTypeMap typeMap ) : base(
 			typeMap: typeMap,
 			name: "WebPagePublishedSummary",
-			alias: "WebPagePublishedSummaryInput",
+			inputName: "WebPagePublishedSummaryInput",
 			type: typeof( WebPagePublishedSummary ),
-			isInput: false,
-			isOutput: false,
-			typeKindsFlag: 0
+			isInterface: false,
+			isEnum: false,
+			typeCode: 0
 		)
 		{
 			LoadProperty( new WebPagePublishedSummaryObjectDescriptor_RevisionId_Property( typeMap ) );

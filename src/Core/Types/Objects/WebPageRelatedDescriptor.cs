@@ -14,7 +14,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class WebPageRelatedObjectDescriptor : ZObjectDescriptor
     {
-        public WebPageRelatedObjectDescriptor(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "WebPageRelated", inputName: "WebPageRelatedInput", objectType: typeof(Veldetro.Core.WebPages.WebPageRelated), isTrackable: false, isServiceObject: false)
+        public WebPageRelatedObjectDescriptor(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "WebPageRelated", inputName: "WebPageRelatedInput", type: typeof(Veldetro.Core.WebPages.WebPageRelated), isInterface: false, isEnum: false)
         {
             // Each reference is loaded as a pair: the Id property comes right before the object
             // property it names, as with PageId and Page, and OtherId and Other.
@@ -55,7 +55,7 @@ namespace Veldetro.Core.Types.Objects
         /// PageId is non-nullable, and its setter goes through RequireReference instead of a plain
         /// "as" cast.
         /// </summary>
-        public WebPageRelatedObjectDescriptor_PageId_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "PageId", outputName: "pageId", valueType: typeof(System.String), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: false)
+        public WebPageRelatedObjectDescriptor_PageId_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "PageId", selectionName: "pageId", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
         {
             this.IsSettable = true;
 
@@ -83,7 +83,7 @@ namespace Veldetro.Core.Types.Objects
         /// Page is listed under the "Full" include key, so it is tied to that include rather than
         /// to the default field set.
         /// </summary>
-        public WebPageRelatedObjectDescriptor_Page_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Page", outputName: "page", valueType: typeof(Veldetro.Core.WebPages.WebPageContent), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>() { "Full", }, authorizer: null, isNullable: false)
+        public WebPageRelatedObjectDescriptor_Page_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Page", selectionName: "page", type: typeof(Veldetro.Core.WebPages.WebPageContent), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>() { "Full", }, authorize: null, isNullable: false)
         {
             this.IsSettable = true;
 
@@ -106,7 +106,7 @@ namespace Veldetro.Core.Types.Objects
 
     public class WebPageRelatedObjectDescriptor_OtherId_Property : ZPropertyDescriptor
     {
-        public WebPageRelatedObjectDescriptor_OtherId_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "OtherId", outputName: "otherId", valueType: typeof(System.String), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: false)
+        public WebPageRelatedObjectDescriptor_OtherId_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "OtherId", selectionName: "otherId", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
         {
             this.IsSettable = true;
 
@@ -133,7 +133,7 @@ namespace Veldetro.Core.Types.Objects
         /// Other mirrors Page. It is a non-nullable WebPageContent listed under the "Full" include
         /// key.
         /// </summary>
-        public WebPageRelatedObjectDescriptor_Other_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Other", outputName: "other", valueType: typeof(Veldetro.Core.WebPages.WebPageContent), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>() { "Full", }, authorizer: null, isNullable: false)
+        public WebPageRelatedObjectDescriptor_Other_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Other", selectionName: "other", type: typeof(Veldetro.Core.WebPages.WebPageContent), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>() { "Full", }, authorize: null, isNullable: false)
         {
             this.IsSettable = true;
 
@@ -154,7 +154,7 @@ namespace Veldetro.Core.Types.Objects
 
     public class WebPageRelatedObjectDescriptor_Heading_Property : ZPropertyDescriptor
     {
-        public WebPageRelatedObjectDescriptor_Heading_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Heading", outputName: "heading", valueType: typeof(System.String), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: false)
+        public WebPageRelatedObjectDescriptor_Heading_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Heading", selectionName: "heading", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
         {
             this.IsSettable = true;
 
@@ -177,7 +177,7 @@ namespace Veldetro.Core.Types.Objects
 
     public class WebPageRelatedObjectDescriptor_Title_Property : ZPropertyDescriptor
     {
-        public WebPageRelatedObjectDescriptor_Title_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Title", outputName: "title", valueType: typeof(System.String), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: false)
+        public WebPageRelatedObjectDescriptor_Title_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Title", selectionName: "title", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
         {
             this.IsSettable = true;
 
@@ -199,7 +199,7 @@ namespace Veldetro.Core.Types.Objects
 
     public class WebPageRelatedObjectDescriptor_Preview_Property : ZPropertyDescriptor
     {
-        public WebPageRelatedObjectDescriptor_Preview_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Preview", outputName: "preview", valueType: typeof(System.String), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: true)
+        public WebPageRelatedObjectDescriptor_Preview_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Preview", selectionName: "preview", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: true)
         {
             this.IsSettable = true;
 
@@ -221,7 +221,7 @@ namespace Veldetro.Core.Types.Objects
 
     public class WebPageRelatedObjectDescriptor_PublishedAt_Property : ZPropertyDescriptor
     {
-        public WebPageRelatedObjectDescriptor_PublishedAt_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "PublishedAt", outputName: "publishedAt", valueType: typeof(System.Nullable<System.DateTime>), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: true)
+        public WebPageRelatedObjectDescriptor_PublishedAt_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "PublishedAt", selectionName: "publishedAt", type: typeof(System.Nullable<System.DateTime>), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: true)
         {
             this.IsSettable = true;
 
@@ -244,7 +244,7 @@ namespace Veldetro.Core.Types.Objects
 
     public class WebPageRelatedObjectDescriptor_PreviewImageFileId_Property : ZPropertyDescriptor
     {
-        public WebPageRelatedObjectDescriptor_PreviewImageFileId_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "PreviewImageFileId", outputName: "previewImageFileId", valueType: typeof(System.String), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: true)
+        public WebPageRelatedObjectDescriptor_PreviewImageFileId_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "PreviewImageFileId", selectionName: "previewImageFileId", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: true)
         {
             this.IsSettable = true;
 
@@ -271,7 +271,7 @@ namespace Veldetro.Core.Types.Objects
         /// The onInclude set holds a single null entry, unlike the "Full" key on Page and Other and
         /// the empty sets elsewhere.
         /// </summary>
-        public WebPageRelatedObjectDescriptor_PreviewImageFile_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "PreviewImageFile", outputName: "previewImageFile", valueType: typeof(Veldetro.Core.Files.DataFile), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>() { null }, authorizer: null, isNullable: true)
+        public WebPageRelatedObjectDescriptor_PreviewImageFile_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "PreviewImageFile", selectionName: "previewImageFile", type: typeof(Veldetro.Core.Files.DataFile), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>() { null }, authorize: null, isNullable: true)
         {
             this.IsSettable = true;
 
@@ -298,7 +298,7 @@ namespace Veldetro.Core.Types.Objects
         /// ItemId is non-nullable but is hidden from both input and output and has no setter, so it
         /// is readable only through this descriptor.
         /// </summary>
-        public WebPageRelatedObjectDescriptor_ItemId_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "ItemId", outputName: "itemId", valueType: typeof(System.String), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: false)
+        public WebPageRelatedObjectDescriptor_ItemId_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "ItemId", selectionName: "itemId", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
         {
             this.IsInputIgnored = true;
             this.IsOutputIgnored = true;
@@ -318,7 +318,7 @@ namespace Veldetro.Core.Types.Objects
         /// CoverImagePath and About are nullable and read-only here, and both are excluded from the
         /// API in both directions.
         /// </summary>
-        public WebPageRelatedObjectDescriptor_CoverImagePath_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "CoverImagePath", outputName: "coverImagePath", valueType: typeof(System.String), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: true)
+        public WebPageRelatedObjectDescriptor_CoverImagePath_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "CoverImagePath", selectionName: "coverImagePath", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: true)
         {
             this.IsInputIgnored = true;
             this.IsOutputIgnored = true;
@@ -334,7 +334,7 @@ namespace Veldetro.Core.Types.Objects
 
     public class WebPageRelatedObjectDescriptor_About_Property : ZPropertyDescriptor
     {
-        public WebPageRelatedObjectDescriptor_About_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "About", outputName: "about", valueType: typeof(System.String), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: true)
+        public WebPageRelatedObjectDescriptor_About_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "About", selectionName: "about", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: true)
         {
             this.IsInputIgnored = true;
             this.IsOutputIgnored = true;
@@ -354,7 +354,7 @@ namespace Veldetro.Core.Types.Objects
         /// The Uuid, the event data and the logger are inherited and read-only, as on
         /// WebPagePublishedSummary.
         /// </summary>
-        public WebPageRelatedObjectDescriptor_Uuid_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Uuid", outputName: "uuid", valueType: typeof(System.String), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: false)
+        public WebPageRelatedObjectDescriptor_Uuid_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Uuid", selectionName: "uuid", type: typeof(System.String), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
         {
             this.IsInputIgnored = true;
             this.IsOutputIgnored = true;
@@ -371,7 +371,7 @@ namespace Veldetro.Core.Types.Objects
 
     public class WebPageRelatedObjectDescriptor_EventProperties_Property : ZPropertyDescriptor
     {
-        public WebPageRelatedObjectDescriptor_EventProperties_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "EventProperties", outputName: "eventProperties", valueType: typeof(System.Collections.Generic.Dictionary<System.String, System.Object>), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: false)
+        public WebPageRelatedObjectDescriptor_EventProperties_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "EventProperties", selectionName: "eventProperties", type: typeof(System.Collections.Generic.Dictionary<System.String, System.Object>), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
         {
             this.IsInputIgnored = true;
             this.IsOutputIgnored = true;
@@ -388,7 +388,7 @@ namespace Veldetro.Core.Types.Objects
 
     public class WebPageRelatedObjectDescriptor_EventTags_Property : ZPropertyDescriptor
     {
-        public WebPageRelatedObjectDescriptor_EventTags_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "EventTags", outputName: "eventTags", valueType: typeof(System.Collections.Generic.Dictionary<System.String, System.Object>), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: false)
+        public WebPageRelatedObjectDescriptor_EventTags_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "EventTags", selectionName: "eventTags", type: typeof(System.Collections.Generic.Dictionary<System.String, System.Object>), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
         {
             this.IsInputIgnored = true;
             this.IsOutputIgnored = true;
@@ -405,7 +405,7 @@ namespace Veldetro.Core.Types.Objects
 
     public class WebPageRelatedObjectDescriptor_Log_Property : ZPropertyDescriptor
     {
-        public WebPageRelatedObjectDescriptor_Log_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Log", outputName: "log", valueType: typeof(IZ.Core.Observability.Logging.IZLogger), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: false)
+        public WebPageRelatedObjectDescriptor_Log_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Log", selectionName: "log", type: typeof(IZ.Core.Observability.Logging.IZLogger), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
         {
             this.IsInputIgnored = true;
             this.IsOutputIgnored = true;
@@ -426,7 +426,7 @@ namespace Veldetro.Core.Types.Objects
         /// The context is the only inherited property of this type that can be set, and it stays
         /// hidden from the API.
         /// </summary>
-        public WebPageRelatedObjectDescriptor_Context_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Context", outputName: "context", valueType: typeof(IZ.Core.Contexts.IZContext), defaultValue: null, onInclude: new System.Collections.Generic.HashSet<System.String>(), authorizer: null, isNullable: false)
+        public WebPageRelatedObjectDescriptor_Context_Property(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "Context", selectionName: "context", type: typeof(IZ.Core.Contexts.IZContext), defaultValue: null, selectionSets: new System.Collections.Generic.HashSet<System.String>(), authorize: null, isNullable: false)
         {
             this.IsInputIgnored = true;
             this.IsOutputIgnored = true;

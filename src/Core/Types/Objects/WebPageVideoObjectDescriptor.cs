@@ -2,10 +2,7 @@ using System.ComponentModel.DataAnnotations;
 using IZ.Core.Api.Types;
 using IZ.Core.Api;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Caching;
 using IZ.Core.Contexts;
-using IZ.Core.Crypto;
-using IZ.Core.Events;
 using IZ.Core.Observability.Logging;
 
 using Veldetro.Core.WebPages.Videos;

@@ -4,15 +4,6 @@ using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Data.Clauses;
-using IZ.Core.Reflection;
-using IZ.Core.Schema;
-using IZ.Core.Schema.Types;
-using IZ.Core.Strings;
-using IZ.Core.Tabular;
-using IZ.Core.Text;
-using IZ.Core.Updates;
-using IZ.Core.Updates.Settings;
 
 namespace Veldetro.Core.Types.Objects
 {

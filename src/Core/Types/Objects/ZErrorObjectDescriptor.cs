@@ -16,7 +16,7 @@ public class ZErrorObjectDescriptor_Log_Property : ZPropertyDescriptor
 {
     public ZErrorObjectDescriptor_Log_Property(IZTypeMap typeMap)
         : base(typeMap: typeMap,
-            propertyName: "Log", fieldName: "log", type: typeof(IZLogger), publicMembers: new HashSet<string>())
+            name: "Log", selectionName: "log", type: typeof(IZLogger), selectionSets: new HashSet<string>())
     {
         IsInputIgnored = true;
         IsOutputIgnored = true;
@@ -38,7 +38,7 @@ public class ZErrorObjectDescriptor_Context_Property : ZPropertyDescriptor
 {
     public ZErrorObjectDescriptor_Context_Property(IZTypeMap typeMap)
         : base(typeMap: typeMap,
-            propertyName: "Context", fieldName: "context", type: typeof(IZContext), publicMembers: new HashSet<string>())
+            name: "Context", selectionName: "context", type: typeof(IZContext), selectionSets: new HashSet<string>())
     {
         IsInputIgnored = true;
         IsOutputIgnored = true;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
-using IZ.Core.Api.Types.Scalars;
 using IZ.Core.Auth;
 using IZ.Core.Data.Attributes;
 using Veldetro.Core.WebPages;

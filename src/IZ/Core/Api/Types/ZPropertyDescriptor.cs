@@ -45,16 +45,16 @@ namespace IZ.Core.Api.Types
 
         public string MetricName { get; protected set; }
 
-        protected ZPropertyDescriptor(IZTypeMap typeMap, string name, string selectionName, Type valueType,
+        protected ZPropertyDescriptor(IZTypeMap typeMap, string name, string selectionName, Type type,
             object defaultValue = null, HashSet<string> selectionSets = null, IApiAuthorize authorize = null,
-            bool nullable = false) : base(typeMap, name)
+            bool isNullable = false) : base(typeMap, name)
         {
             SelectionName = selectionName;
-            ValueType = valueType;
+            ValueType = type;
             DefaultValue = defaultValue;
             SelectionSets = selectionSets ?? new HashSet<string>();
             Authorize = authorize;
-            Nullable = nullable;
+            Nullable = isNullable;
         }
 
         public abstract object GetValue(object o);
