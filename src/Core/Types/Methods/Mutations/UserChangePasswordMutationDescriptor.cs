@@ -1,0 +1,34 @@
+using IZ.Core.Api;
+using IZ.Core.Api.Types;
+using IZ.Core.Auth;
+using IZ.Core.Auth.Args;
+using IZ.Core.Contexts;
+using IZ.Core.Data.Attributes;
+using System;
+using System.Collections.Generic;
+using Veldetro.Core.Auth;
+using Veldetro.Core.Users;
+
+namespace Veldetro.Core.Types.Methods.Mutations
+{
+  /// <summary>
+  /// Exposes AuthMutation.UserChangePassword as "UserChangePassword"; returns TuneUser. Resets a
+  /// forgotten password, or with currentPassword changes the caller's own; open to any caller.
+  /// </summary>
+  public class UserChangePasswordMutationDescriptor : ZMethodDescriptor
+  {
+    public UserChangePasswordMutationDescriptor(IZTypeMap typeMap)
+      : base(typeMap, "UserChangePassword", ApiExecutionType.Query, new List<ZParameterDescriptor>()
+      {
+        new ZParameterDescriptor(typeMap, "args", typeof (ChangePasswordArgs), (object) null, false, false, false),
+        new ZParameterDescriptor(typeMap, "currentPassword", typeof (string), (object) null, false, false, true)
+      }, typeof (TuneUser), new HashSet<string>(), (IApiAuthorize) null, false)
+    {
+    }
+
+    public override object Invoke(IZContext context, object o, params object[] args)
+    {
+      return (o as AuthMutation ?? throw new NullReferenceException(string.Format("{0} is not a AuthMutation", (object) ((object) o).GetType()))).UserChangePassword(ZTypeDescriptor.RequireReference<ChangePasswordArgs>(args[0], "args"), args[1] as string);
+    }
+  }
+}
