@@ -16,7 +16,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminOutreachSiteObjectDescriptor_CreatedAt_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminOutreachSiteObjectDescriptor_CreatedAt_Property(FenreVex.IZTypeMap typeMap)
+		public AdminOutreachSiteObjectDescriptor_CreatedAt_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "CreatedAt", "createdAt", typeof(System.DateTime), null, new HashSet<string>{}, null, false)
 		{
 			IsSettable = true;
@@ -40,7 +40,7 @@ namespace Veldetro.Core.Types.Objects
 	
 	public class AdminOutreachSiteObjectDescriptor_Uuid_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminOutreachSiteObjectDescriptor_Uuid_Property(FenreVex.IZTypeMap typeMap)
+		public AdminOutreachSiteObjectDescriptor_Uuid_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "Uuid", "uuid", typeof(string), null, new HashSet<string>{}, null, false)
 		{
 			// Uuid is hidden from input and output and has no SetValue, so the API can neither
@@ -62,7 +62,7 @@ namespace Veldetro.Core.Types.Objects
 	
 	public class AdminOutreachSiteObjectDescriptor_EventProperties_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminOutreachSiteObjectDescriptor_EventProperties_Property(FenreVex.IZTypeMap typeMap)
+		public AdminOutreachSiteObjectDescriptor_EventProperties_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "EventProperties", "eventProperties", typeof(System.Collections.Generic.Dictionary<string, object>), null, new HashSet<string>{}, null, false)
 		{
 			// Internal event data; hidden both ways and read-only through this descriptor.
@@ -83,7 +83,7 @@ namespace Veldetro.Core.Types.Objects
 	
 	public class AdminOutreachSiteObjectDescriptor_EventTags_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminOutreachSiteObjectDescriptor_EventTags_Property(FenreVex.IZTypeMap typeMap)
+		public AdminOutreachSiteObjectDescriptor_EventTags_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "EventTags", "eventTags", typeof(System.Collections.Generic.Dictionary<string, object>), null, new HashSet<string>{}, null, false)
 		{
 			IsInputIgnored=true;
@@ -106,7 +106,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminOutreachSiteObjectDescriptor_Log_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminOutreachSiteObjectDescriptor_Log_Property(FenreVex.IZTypeMap typeMap)
+		public AdminOutreachSiteObjectDescriptor_Log_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "Log", "log", typeof(IZ.Core.Observability.Logging.IZLogger), null, new HashSet<string>{}, null, false)
 		{
 			IsInputIgnored=true;
@@ -126,7 +126,7 @@ namespace Veldetro.Core.Types.Objects
 	
 	public class AdminOutreachSiteObjectDescriptor_Context_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminOutreachSiteObjectDescriptor_Context_Property(FenreVex.IZTypeMap typeMap)
+		public AdminOutreachSiteObjectDescriptor_Context_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "Context", "context", typeof(IZ.Core.Contexts.IZContext), null, new HashSet<string>{}, null, false)
 		{
 			IsInputIgnored=true;

@@ -16,7 +16,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminQueueCountsObjectDescriptor : IZ.Core.Api.Types.ZObjectDescriptor
 	{
-		public AdminQueueCountsObjectDescriptor(FenreVex.IZTypeMap typeMap)
+		public AdminQueueCountsObjectDescriptor(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "AdminQueueCounts", "AdminQueueCountsInput", typeof(Veldetro.Core.Analytics.AdminQueueCounts), false, false, 0)
 		{
 			// The six count fields load first and the five hidden inherited fields after; every
@@ -42,7 +42,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminQueueCountsObjectDescriptor_Review_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminQueueCountsObjectDescriptor_Review_Property(FenreVex.IZTypeMap typeMap)
+		public AdminQueueCountsObjectDescriptor_Review_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "Review", "review", typeof(int), 0, new HashSet<string>{}, null, false)
 		{
 			
@@ -67,7 +67,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminQueueCountsObjectDescriptor_PageDrafts_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminQueueCountsObjectDescriptor_PageDrafts_Property(FenreVex.IZTypeMap typeMap)
+		public AdminQueueCountsObjectDescriptor_PageDrafts_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "PageDrafts", "pageDrafts", typeof(int), 0, new HashSet<string>{}, null, false)
 		{
 			
@@ -92,7 +92,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminQueueCountsObjectDescriptor_ScoreDrafts_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminQueueCountsObjectDescriptor_ScoreDrafts_Property(FenreVex.IZTypeMap typeMap)
+		public AdminQueueCountsObjectDescriptor_ScoreDrafts_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "ScoreDrafts", "scoreDrafts", typeof(int), 0, new HashSet<string>{}, null, false)
 		{
 			
@@ -117,7 +117,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminQueueCountsObjectDescriptor_Outreach_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminQueueCountsObjectDescriptor_Outreach_Property(FenreVex.IZTypeMap typeMap)
+		public AdminQueueCountsObjectDescriptor_Outreach_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "Outreach", "outreach", typeof(int), 0, new HashSet<string>{}, null, false)
 		{
 			
@@ -142,7 +142,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminQueueCountsObjectDescriptor_Social_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminQueueCountsObjectDescriptor_Social_Property(FenreVex.IZTypeMap typeMap)
+		public AdminQueueCountsObjectDescriptor_Social_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "Social", "social", typeof(int), 0, new HashSet<string>{}, null, false)
 		{
 			
@@ -167,7 +167,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminQueueCountsObjectDescriptor_Press_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminQueueCountsObjectDescriptor_Press_Property(FenreVex.IZTypeMap typeMap)
+		public AdminQueueCountsObjectDescriptor_Press_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "Press", "press", typeof(int), 0, new HashSet<string>{}, null, false)
 		{
 			
@@ -193,7 +193,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminQueueCountsObjectDescriptor_Uuid_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminQueueCountsObjectDescriptor_Uuid_Property(FenreVex.IZTypeMap typeMap)
+		public AdminQueueCountsObjectDescriptor_Uuid_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "Uuid", "uuid", typeof(string), null, new HashSet<string>{}, null, false)
 		{
 			IsInputIgnored=true;
@@ -213,7 +213,7 @@ namespace Veldetro.Core.Types.Objects
 	
 	public class AdminQueueCountsObjectDescriptor_EventProperties_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminQueueCountsObjectDescriptor_EventProperties_Property(FenreVex.IZTypeMap typeMap)
+		public AdminQueueCountsObjectDescriptor_EventProperties_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "EventProperties", "eventProperties", typeof(System.Collections.Generic.Dictionary<string, object>), null, new HashSet<string>{}, null, false)
 		{
 			IsInputIgnored=true;
@@ -233,7 +233,7 @@ namespace Veldetro.Core.Types.Objects
 	
 	public class AdminQueueCountsObjectDescriptor_EventTags_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminQueueCountsObjectDescriptor_EventTags_Property(FenreVex.IZTypeMap typeMap)
+		public AdminQueueCountsObjectDescriptor_EventTags_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "EventTags", "eventTags", typeof(System.Collections.Generic.Dictionary<string, object>), null, new HashSet<string>{}, null, false)
 		{
 			IsInputIgnored=true;
@@ -253,7 +253,7 @@ namespace Veldetro.Core.Types.Objects
 	
 	public class AdminQueueCountsObjectDescriptor_Log_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminQueueCountsObjectDescriptor_Log_Property(FenreVex.IZTypeMap typeMap)
+		public AdminQueueCountsObjectDescriptor_Log_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "Log", "log", typeof(IZ.Core.Observability.Logging.IZLogger), null, new HashSet<string>{}, null, false)
 		{
 			IsInputIgnored=true;
@@ -273,7 +273,7 @@ namespace Veldetro.Core.Types.Objects
 	
 	public class AdminQueueCountsObjectDescriptor_Context_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminQueueCountsObjectDescriptor_Context_Property(FenreVex.IZTypeMap typeMap)
+		public AdminQueueCountsObjectDescriptor_Context_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "Context", "context", typeof(IZ.Core.Contexts.IZContext), null, new HashSet<string>{}, null, false)
 		{
 			IsInputIgnored=true;

@@ -17,7 +17,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminRevisionComparisonObjectDescriptor : IZ.Core.Api.Types.ZObjectDescriptor
 	{
-		public AdminRevisionComparisonObjectDescriptor(FenreVex.IZTypeMap typeMap)
+		public AdminRevisionComparisonObjectDescriptor(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "AdminRevisionComparison", "AdminRevisionComparisonInput", typeof(Veldetro.Core.Analytics.AdminRevisionComparison), false, false, 0)
 		{
 			LoadProperty(new AdminRevisionComparisonObjectDescriptor_PageId_Property(typeMap));
@@ -43,7 +43,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminRevisionComparisonObjectDescriptor_PageId_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminRevisionComparisonObjectDescriptor_PageId_Property(FenreVex.IZTypeMap typeMap)
+		public AdminRevisionComparisonObjectDescriptor_PageId_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "PageId", "pageId", typeof(string), null, new HashSet<string>{}, null, false)
 		{
 			
@@ -69,7 +69,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminRevisionComparisonObjectDescriptor_A_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminRevisionComparisonObjectDescriptor_A_Property(FenreVex.IZTypeMap typeMap)
+		public AdminRevisionComparisonObjectDescriptor_A_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "A", "a", typeof(Veldetro.Core.Analytics.AdminRevisionSlice), null, new HashSet<string>{null}, null, false)
 		{
 			
@@ -94,7 +94,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminRevisionComparisonObjectDescriptor_B_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminRevisionComparisonObjectDescriptor_B_Property(FenreVex.IZTypeMap typeMap)
+		public AdminRevisionComparisonObjectDescriptor_B_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "B", "b", typeof(Veldetro.Core.Analytics.AdminRevisionSlice), null, new HashSet<string>{null}, null, false)
 		{
 			
@@ -120,7 +120,7 @@ namespace Veldetro.Core.Types.Objects
 		/// The last base argument is true only here and for CompletenessNote, both plain strings
 		/// set with "as string".
 		/// </summary>
-		public AdminRevisionComparisonObjectDescriptor_ContentDiff_Property(FenreVex.IZTypeMap typeMap)
+		public AdminRevisionComparisonObjectDescriptor_ContentDiff_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "ContentDiff", "contentDiff", typeof(string), null, new HashSet<string>{}, null, true)
 		{
 			
@@ -145,7 +145,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminRevisionComparisonObjectDescriptor_SamplesComplete_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminRevisionComparisonObjectDescriptor_SamplesComplete_Property(FenreVex.IZTypeMap typeMap)
+		public AdminRevisionComparisonObjectDescriptor_SamplesComplete_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "SamplesComplete", "samplesComplete", typeof(bool), false, new HashSet<string>{}, null, false)
 		{
 			
@@ -171,7 +171,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminRevisionComparisonObjectDescriptor_CompletenessNote_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminRevisionComparisonObjectDescriptor_CompletenessNote_Property(FenreVex.IZTypeMap typeMap)
+		public AdminRevisionComparisonObjectDescriptor_CompletenessNote_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "CompletenessNote", "completenessNote", typeof(string), null, new HashSet<string>{}, null, true)
 		{
 			
@@ -197,7 +197,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminRevisionComparisonObjectDescriptor_Days_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminRevisionComparisonObjectDescriptor_Days_Property(FenreVex.IZTypeMap typeMap)
+		public AdminRevisionComparisonObjectDescriptor_Days_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "Days", "days", typeof(System.Collections.Generic.List<Veldetro.Core.Analytics.AdminRevisionDay>), null, new HashSet<string>{null}, null, false)
 		{
 			
@@ -223,7 +223,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminRevisionComparisonObjectDescriptor_Uuid_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminRevisionComparisonObjectDescriptor_Uuid_Property(FenreVex.IZTypeMap typeMap)
+		public AdminRevisionComparisonObjectDescriptor_Uuid_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "Uuid", "uuid", typeof(string), null, new HashSet<string>{}, null, false)
 		{
 			IsInputIgnored=true;
@@ -243,7 +243,7 @@ namespace Veldetro.Core.Types.Objects
 	
 	public class AdminRevisionComparisonObjectDescriptor_EventProperties_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminRevisionComparisonObjectDescriptor_EventProperties_Property(FenreVex.IZTypeMap typeMap)
+		public AdminRevisionComparisonObjectDescriptor_EventProperties_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "EventProperties", "eventProperties", typeof(System.Collections.Generic.Dictionary<string, object>), null, new HashSet<string>{}, null, false)
 		{
 			IsInputIgnored=true;
@@ -263,7 +263,7 @@ namespace Veldetro.Core.Types.Objects
 	
 	public class AdminRevisionComparisonObjectDescriptor_EventTags_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminRevisionComparisonObjectDescriptor_EventTags_Property(FenreVex.IZTypeMap typeMap)
+		public AdminRevisionComparisonObjectDescriptor_EventTags_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "EventTags", "eventTags", typeof(System.Collections.Generic.Dictionary<string, object>), null, new HashSet<string>{}, null, false)
 		{
 			IsInputIgnored=true;
@@ -283,7 +283,7 @@ namespace Veldetro.Core.Types.Objects
 	
 	public class AdminRevisionComparisonObjectDescriptor_Log_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminRevisionComparisonObjectDescriptor_Log_Property(FenreVex.IZTypeMap typeMap)
+		public AdminRevisionComparisonObjectDescriptor_Log_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "Log", "log", typeof(IZ.Core.Observability.Logging.IZLogger), null, new HashSet<string>{}, null, false)
 		{
 			IsInputIgnored=true;
@@ -303,7 +303,7 @@ namespace Veldetro.Core.Types.Objects
 	
 	public class AdminRevisionComparisonObjectDescriptor_Context_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminRevisionComparisonObjectDescriptor_Context_Property(FenreVex.IZTypeMap typeMap)
+		public AdminRevisionComparisonObjectDescriptor_Context_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "Context", "context", typeof(IZ.Core.Contexts.IZContext), null, new HashSet<string>{}, null, false)
 		{
 			IsInputIgnored=true;

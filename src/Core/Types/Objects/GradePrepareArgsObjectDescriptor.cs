@@ -6,8 +6,6 @@ using IZ.Core.Observability.Logging;
 using MessagePack;
 
 using Veldetro.Core.Grading;
-using Veldetro.Core.Scores;
-using Veldetro.Core.Scrolling;
 
 namespace Veldetro.Core.Types.Objects
 {

@@ -8,15 +8,8 @@ using MessagePack;
 using Veldetro.Core.Grading;
 using Veldetro.Core.Grading.Exercises;
 using Veldetro.Core.Songs.Scores;
-using Veldetro.Core.Devices.Features.Captures.MIDI;
-using Veldetro.Core.Devices;
-using Veldetro.Core.Scores;
 using Veldetro.Core.Grading.Graded;
-using static Veldetro.Core.Scores.ScoreExtensions;
-using Veldetro.Core.Grading.Graded.Scores;
 using Veldetro.Core.Types;
-using Veldetro.Core.Grading.Graded.Features;
-using Veldetro.Core.Graphics.Skill;
 
 using Veldetro.Core;
 

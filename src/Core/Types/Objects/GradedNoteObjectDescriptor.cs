@@ -6,7 +6,6 @@ using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
-using Veldetro.Core.Grading.Engine;
 using Veldetro.Core.Grading.Graded;
 using Veldetro.Core.Recording;
 using Veldetro.Core.Songs;

@@ -5,7 +5,6 @@ using IZ.Core.Api.Types;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 #if UNITY
-using UnityEngine;
 #endif
 namespace Veldetro.Core.Types.Objects
 {

@@ -7,10 +7,7 @@ using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
 using Veldetro.Core;
-using Veldetro.Core.Media;
-using Veldetro.Core.Types.Inputs;
 using Veldetro.Core.Types.Objects;
-using Veldetro.Core.Types.Outputs;
 
 namespace Veldetro.Core.Types.Objects
 {

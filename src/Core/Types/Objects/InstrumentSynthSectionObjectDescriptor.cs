@@ -6,11 +6,8 @@ using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
 using Veldetro.Core;
-using Veldetro.Core.Media;
 using Veldetro.Core.Synths;
-using Veldetro.Core.Types.Inputs;
 using Veldetro.Core.Types.Objects;
-using Veldetro.Core.Types.Outputs;
 
 namespace Veldetro.Core.Types.Objects
 {

@@ -5,7 +5,6 @@ using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
 using Veldetro.Core.Notifications;
-using Veldetro.Core.TuneStash;
 
 namespace Veldetro.Core.Types.Objects
 {

@@ -1,10 +1,7 @@
-using Veldetro.Core.Grading.Combos;
 using Veldetro.Core.Grading.Graded;
-using Veldetro.Core.Grading.Metronomes;
 using Veldetro.Core.Recording;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Sounds.Notes;
-using Veldetro.Core.Utils;
 using IZ.Core.Api.Types;
 using IZ.Core.Data.Attributes;
 

@@ -1,8 +1,5 @@
-using Veldetro.Core.Registration;
-using Veldetro.Core.Skills.Guidelines;
 using Veldetro.Core.Skills.Levels;
 using Veldetro.Core.Songs;
-using Veldetro.Core.Utils;
 using IZ.Core.Api.Types;
 using IZ.Core.Data.Attributes;
 

@@ -3,7 +3,6 @@ using IZ.Core.Api.Types;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Analytics;
 using IZ.Core.Observability.Logging;
-using IZCoreServer.Core.Auth;
 using System;
 using System.Collections.Generic;
 using System.Reflection.Emit;

@@ -4,7 +4,6 @@ using IZ.Core.Auth;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Analytics;
 using IZ.Core.Observability.Logging;
-using IZCoreServer.Core.Auth;
 using System;
 using System.Collections.Generic;
 using System.Reflection.Emit;

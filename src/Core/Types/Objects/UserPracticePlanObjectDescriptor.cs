@@ -7,7 +7,6 @@ using IZ.Core.Observability.Logging;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
 
-using UnityEngine.EventSystems;
 
 using Veldetro.Core;
 using Veldetro.Core.Users;

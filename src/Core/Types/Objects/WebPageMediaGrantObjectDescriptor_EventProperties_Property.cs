@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using Veldetro.Core.WebPages;
 using Veldetro.Core.WebPages.Editing;
-using Veldetro.Core.WebPages.Io;
 
 namespace Veldetro.Core.Types.Objects
 {
