@@ -1,6 +1,5 @@
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
-using IZR;
 using System.Collections.Generic;
 using System;
 using Veldetro.Core.Grading.PracticePlanning;

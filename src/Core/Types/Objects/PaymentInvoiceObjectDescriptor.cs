@@ -16,7 +16,6 @@ namespace Veldetro.Core.Types.Objects
 	/// Registers PaymentInvoice under the API name "PaymentInvoice", with "PaymentInvoiceInput" as
 	/// the name of its input type.
 	/// </summary>
-	[CloudBaseType]
 	public class PaymentInvoiceObjectDescriptor : ZObjectDescriptor
 	{
 		public PaymentInvoiceObjectDescriptor(IZTypeMap typeMap) : base(typeMap, "PaymentInvoice", "PaymentInvoiceInput", typeof(PaymentInvoice))

@@ -15,7 +15,6 @@ namespace Veldetro.Core.Types.Objects
 	/// <summary>
 	/// Registers PaymentSubscription, with "PaymentSubscriptionInput" as its input type name.
 	/// </summary>
-	[CloudBaseType]
 	public class PaymentSubscriptionObjectDescriptor : ZObjectDescriptor
 	{
 		public PaymentSubscriptionObjectDescriptor(IZTypeMap typeMap) : base(typeMap, "PaymentSubscription", "PaymentSubscriptionInput", typeof(PaymentSubscription))

@@ -9,7 +9,6 @@ using IZ.Core.Api;
 using Veldetro.Core.Data.Attributes.Songs.Scores;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Observability.Logging;
-using Songs.Scores.Sheets.MusicXml;
 using Veldetro.Core.Xml.MusicXml;
 using Veldetro.Core.Observability;
 using IZ.Core.Observability.Logging;

@@ -2,7 +2,6 @@ using IZ.Core.Api.Types;
 using IZ.Core.Api;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
-using Melanchall.DryWetMidi.Multimedia;
 using System;
 using System.Collections.Generic;
 using System.Runtime.ConstrainedExecution;

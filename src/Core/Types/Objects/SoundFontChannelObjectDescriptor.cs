@@ -1,3 +1,4 @@
+using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using Veldetro.Core.Synths;
