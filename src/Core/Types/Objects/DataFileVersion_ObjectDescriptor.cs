@@ -21,7 +21,7 @@ namespace Veldetro.Core.Types.Objects {
 	public class DataFileVersionObjectDescriptor : ZObjectDescriptor {
 
 		public DataFileVersionObjectDescriptor(IZTypeMap typeMap)
-			: base(typeMap, "DataFileVersion", "DataFileVersionInput", typeof(DataFileVersion), false, false, DataScopes.None) {
+			: base(typeMap, "DataFileVersion", "DataFileVersionInput", typeof(DataFileVersion), false, false, 0) {
 			// The order of these calls follows the property declarations. Keep any new property
 			// registered here, or the descriptor will never expose it.
 			LoadProperty(new DataFileVersionObjectDescriptor_Id_Property(typeMap));

@@ -17,7 +17,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class InstrumentSynthesizerObjectDescriptor : ZObjectDescriptor
     {
-        public InstrumentSynthesizerObjectDescriptor(IZTypeMap typeMap) : base(typeMap, "InstrumentSynthesizer", "InstrumentSynthesizerInput", typeof(InstrumentSynthesizer), false, false, ApiAuthenticate.None)
+        public InstrumentSynthesizerObjectDescriptor(IZTypeMap typeMap) : base(typeMap, "InstrumentSynthesizer", "InstrumentSynthesizerInput", typeof(InstrumentSynthesizer), false, false, 0)
         {
             // Properties load in this sequence, then the three methods; any order-dependent
             // handling in the base sees them in this sequence.

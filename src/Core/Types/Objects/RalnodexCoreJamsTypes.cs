@@ -205,7 +205,7 @@ using Veldetro.Core.Songs.Scores;
       type: typeof(Veldetro.Core.Songs.Scores.Spans.JumpSpan), 
       isInterface: false, 
       isEnum: false, 
-      typeCode: ZNativeTypeCode.None
+      typeCode: 0
     ) {
       // Every JumpSpan property descriptor in this file must appear in this list to be registered.
       // The list runs in the constructor, so it runs once per descriptor instance.
