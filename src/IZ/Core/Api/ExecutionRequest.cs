@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using System.Text.Json;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using IZ.Core.Api.Types;
+using IZ.Core.Contexts;
+using IZ.Core.Data;
+using IZ.Core.Exceptions;
+
+namespace IZ.Core.Api
+{
+    /// <summary>
+    /// The server's side of a request: the payload read back into the group's method and its
+    /// arguments, run through the descriptor, and the answer written with the same selection.
+    /// </summary>
+    public class ExecutionRequest
+    {
+        private static readonly Regex Operation = new Regex(@"^\s*(query|mutation|subscription)\b[^{]*\{\s*([_A-Za-z][_0-9A-Za-z]*)");
+
+        public IZContext Context { get; }
+
+        public ExecutionPlan Plan { get; }
+
+        public object[] Args { get; }
+
+        public ExecutionRequest(IZContext context, ExecutionPlan plan, object[] args)
+        {
+            Context = context;
+            Plan = plan;
+            Args = args;
+        }
+
+        /// <summary>
+        /// A request body as ExecutionResult.ToPayload writes it: the operation's kind and field
+        /// find the method, the variables its arguments, the resultSet extension the selection.
+        /// </summary>
+        public static ExecutionRequest Read(IZContext context, IZTypeMap typeMap, string payload)
+        {
+            using JsonDocument body = JsonDocument.Parse(payload);
+            JsonElement root = body.RootElement;
+            Match m = Operation.Match(root.GetProperty("query").GetString() ?? "");
+            if (!m.Success)
+            {
+                throw new ParameterZException(context, "The request holds no query, mutation or subscription");
+            }
+            Type kind = m.Groups[1].Value == "mutation" ? typeof(ZMutationBase)
+                : m.Groups[1].Value == "subscription" ? typeof(ZSubscriptionBase) : typeof(ZQueryBase);
+            string field = m.Groups[2].Value;
+            Type groupType = null;
+            ZMethodDescriptor method = null;
+            if (typeMap.ApiMethods.TryGetValue(kind, out var groups))
+            {
+                foreach (var group in groups)
+                {
+                    if (group.Value.TryGetValue(field, out method))
+                    {
+                        groupType = group.Key;
+                        break;
+                    }
+                }
+            }
+            if (method == null)
+            {
+                throw new NotFoundZException(context, $"No {m.Groups[1].Value} field {field}");
+            }
+            string resultSet = root.TryGetProperty("extensions", out JsonElement x) && x.ValueKind == JsonValueKind.Object
+                && x.TryGetProperty("resultSet", out JsonElement set) && set.ValueKind == JsonValueKind.String ? set.GetString() : null;
+            var plan = new ExecutionPlan(context, typeMap, groupType, method.Name, new ResultSet(resultSet));
+            bool hasVariables = root.TryGetProperty("variables", out JsonElement variables) && variables.ValueKind == JsonValueKind.Object;
+            var args = new object[method.Parameters.Count];
+            for (int i = 0; i < args.Length; i++)
+            {
+                ZParameterDescriptor p = method.Parameters[i];
+                args[i] = hasVariables && variables.TryGetProperty(p.Name, out JsonElement v)
+                    ? ZApiJson.FromJson(typeMap, v, p.Type, context, true)
+                    : p.DefaultValue;
+            }
+            return new ExecutionRequest(context, plan, args);
+        }
+
+        /// <summary>Runs the method's resolver and returns its result.</summary>
+        public async Task<object> Resolve()
+        {
+            object group = Activator.CreateInstance(Plan.GroupType, new object[] { Context });
+            var result = (IZResult)Plan.Method.Invoke(Context, group, Args);
+            return await result.Resolve(Plan);
+        }
+
+        /// <summary>The answer body: the result under data, or the error under errors.</summary>
+        public async Task<string> Execute()
+        {
+            try
+            {
+                object value = await Resolve();
+                return ZApiJson.Serialize(new Dictionary<string, object>
+                {
+                    ["data"] = new Dictionary<string, object> { [Plan.FieldName] = ZApiJson.ToOutput(Plan.TypeMap, value, Plan.Selection) },
+                });
+            }
+            catch (Exception e)
+            {
+                return WriteError(e, Plan.FieldName);
+            }
+        }
+
+        /// <summary>
+        /// An answer carrying one error, with the exception's type name, its reason and a new
+        /// operation id (for looking the failure up in the log) as extensions.
+        /// </summary>
+        public static string WriteError(Exception e, string field)
+        {
+            if (e is System.Reflection.TargetInvocationException { InnerException: not null } t)
+            {
+                e = t.InnerException;
+            }
+            var extensions = new Dictionary<string, object> { ["exception"] = e.GetType().Name, ["operationId"] = ModelId.GenerateId() };
+            if (e is ParameterZException { Reason: not null } refusal)
+            {
+                extensions["reason"] = refusal.Reason;
+            }
+            return ZApiJson.Serialize(new Dictionary<string, object>
+            {
+                ["data"] = null,
+                ["errors"] = new[]
+                {
+                    new Dictionary<string, object>
+                    {
+                        ["message"] = e.Message,
+                        ["path"] = field == null ? Array.Empty<object>() : new object[] { field },
+                        ["extensions"] = extensions,
+                    },
+                },
+            });
+        }
+    }
+}
