@@ -65,12 +65,12 @@ namespace IZ.Core.Api
         {
             foreach (ZPropertyDescriptor p in o.OrderedProperties)
             {
-                if (p.IsOutputIgnored || !p.IsSelectedBy(resultSet)
+                ZObjectDescriptor child = map.GetObjectOf(p.ValueType);
+                if (p.IsOutputIgnored || !p.IsSelectedBy(resultSet, child != null)
                     || baseSelection != null && baseSelection.Fields.Any(f => f.Property.SelectionName == p.SelectionName))
                 {
                     continue;
                 }
-                ZObjectDescriptor child = map.GetObjectOf(p.ValueType);
                 if (child == null)
                 {
                     Fields.Add(new GraphField(p, null));

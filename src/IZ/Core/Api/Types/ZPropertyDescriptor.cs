@@ -18,8 +18,8 @@ namespace IZ.Core.Api.Types
         public object DefaultValue { get; }
 
         /// <summary>
-        /// Result sets that select this property; empty means every set, and a null entry means
-        /// the default (unnamed) set.
+        /// Result sets that select this property, a null entry meaning the default (unnamed) set.
+        /// An empty set selects a scalar in every set and an object in none.
         /// </summary>
         public HashSet<string> SelectionSets { get; }
 
@@ -65,8 +65,10 @@ namespace IZ.Core.Api.Types
         }
 
         /// <summary>
-        /// True when a request for the given result set (null: the default set) selects this property.
+        /// True when a request for the given result set (null: the default set) selects this
+        /// property, whose value is an object or a scalar.
         /// </summary>
-        public bool IsSelectedBy(string resultSet) => SelectionSets.Count == 0 || SelectionSets.Contains(resultSet);
+        public bool IsSelectedBy(string resultSet, bool isObject) =>
+            SelectionSets.Contains(resultSet) || !isObject && SelectionSets.Count == 0;
     }
 }
