@@ -22,7 +22,7 @@ namespace IZ.Core.Api
         /// <summary>A value sent as an argument: every property not ignored on input.</summary>
         public static object ToInput(IZTypeMap map, object value)
         {
-            if (value == null || IsScalar(value.GetType()))
+            if (value == null || ZTypeMaps.IsScalar(value.GetType()))
             {
                 return ToScalar(value);
             }
@@ -59,7 +59,7 @@ namespace IZ.Core.Api
         /// <summary>A result as a plain tree holding the fields of the selection.</summary>
         public static object ToOutput(IZTypeMap map, object value, GraphSelection selection)
         {
-            if (value == null || IsScalar(value.GetType()))
+            if (value == null || ZTypeMaps.IsScalar(value.GetType()))
             {
                 return ToScalar(value);
             }
@@ -106,7 +106,7 @@ namespace IZ.Core.Api
             {
                 return ToPlain(json);
             }
-            if (IsScalar(type))
+            if (ZTypeMaps.IsScalar(type))
             {
                 return ReadScalar(json, type);
             }
@@ -235,14 +235,6 @@ namespace IZ.Core.Api
                 dictionary[field.Name] = FromJson(map, field.Value, valueType, context, input);
             }
             return dictionary;
-        }
-
-        private static bool IsScalar(Type type)
-        {
-            type = Nullable.GetUnderlyingType(type) ?? type;
-            return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)
-                || type == typeof(DateTime) || type == typeof(DateTimeOffset) || type == typeof(TimeSpan)
-                || type == typeof(Guid) || type == typeof(byte[]);
         }
 
         private static object ToScalar(object value) => value switch

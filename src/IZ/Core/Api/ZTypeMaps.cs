@@ -97,6 +97,15 @@ namespace IZ.Core.Api
             return null;
         }
 
+        /// <summary>Types sent as one JSON value: primitives, enums, strings, times, ids and bytes.</summary>
+        public static bool IsScalar(Type type)
+        {
+            type = Nullable.GetUnderlyingType(type) ?? type;
+            return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)
+                || type == typeof(DateTime) || type == typeof(DateTimeOffset) || type == typeof(TimeSpan)
+                || type == typeof(Guid) || type == typeof(byte[]);
+        }
+
         public static bool IsDictionary(Type type) =>
             typeof(IDictionary).IsAssignableFrom(type)
             || type.IsGenericType && type.GetInterfaces().Concat(new[] { type })
@@ -115,7 +124,7 @@ namespace IZ.Core.Api
             {
                 return map.GetObjectOf(element);
             }
-            if (t.IsEnum || t.IsPrimitive || t == typeof(string) || IsDictionary(t))
+            if (IsScalar(t) || IsDictionary(t))
             {
                 return null;
             }
