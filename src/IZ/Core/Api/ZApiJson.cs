@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json;
+using System.Text.Json.Serialization;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 
@@ -18,6 +19,11 @@ namespace IZ.Core.Api
     public static class ZApiJson
     {
         public const string TypeNameField = "__typename";
+
+        private static readonly JsonSerializerOptions Options = new JsonSerializerOptions
+        {
+            NumberHandling = JsonNumberHandling.AllowNamedFloatingPointLiterals,
+        };
 
         /// <summary>A value sent as an argument: every property not ignored on input.</summary>
         public static object ToInput(IZTypeMap map, object value)
@@ -38,7 +44,7 @@ namespace IZ.Core.Api
             ZObjectDescriptor o = map.GetObject(type);
             if (o == null)
             {
-                return ToPlain(JsonSerializer.SerializeToElement(value, type));
+                return ToPlain(JsonSerializer.SerializeToElement(value, type, Options));
             }
             var fields = new Dictionary<string, object>(StringComparer.Ordinal);
             foreach (ZPropertyDescriptor p in o.OrderedProperties)
@@ -88,7 +94,7 @@ namespace IZ.Core.Api
             return fields;
         }
 
-        public static string Serialize(object plain) => JsonSerializer.Serialize(plain);
+        public static string Serialize(object plain) => JsonSerializer.Serialize(plain, Options);
 
         /// <summary>
         /// Reads a JSON value as the given type. Objects in the type map are made through their
@@ -122,7 +128,7 @@ namespace IZ.Core.Api
             ZObjectDescriptor o = map.GetObject(type);
             if (o == null)
             {
-                return json.Deserialize(type);
+                return json.Deserialize(type, Options);
             }
             return ReadObject(map, json, o, context, input);
         }
