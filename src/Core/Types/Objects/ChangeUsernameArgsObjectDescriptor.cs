@@ -8,12 +8,8 @@ using IZ.Core.Auth.Args;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
-using Veldetro.Core.Accounts;
-using Veldetro.Core.Devices.Downloads.Management;
-using Veldetro.Core.Devices.Variables.Management;
 using Veldetro.Core.Files;
 using Veldetro.Core.Notifications;
-using Veldetro.Core.Utilities.Prefabs;
 
 namespace Veldetro.Core.Types.Objects
 {

@@ -7,7 +7,6 @@ using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
 using Veldetro.Core.Coins;
-using Veldetro.Core.Players.Users;
 using Veldetro.Core.Files;
 
 namespace Veldetro.Core.Types.Objects {

@@ -10,15 +10,10 @@ using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
 using Veldetro.Core.Api;
-using Veldetro.Core.Api.InputTypes;
 using Veldetro.Core.Auth;
 using Veldetro.Core.Types.Objects;
-using Veldetro.Core.Types.Scalars;
 using Veldetro.Core.Users;
-using Veldetro.Core.Users.GameAccessories;
-using Veldetro.Core.Users.Generation;
 using Veldetro.Core.Users.Installs;
-using Veldetro.Core.Users.MusicalInstruments;
 
 namespace Veldetro.Core.Types.Objects
 {

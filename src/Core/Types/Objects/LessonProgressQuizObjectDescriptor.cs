@@ -8,7 +8,6 @@ using IZ.Core.Exceptions;
 using IZ.Core.Observability.Logging;
 using IZ.Core.Observability;
 
-using Veldetro.Core.Sequences;
 using Veldetro.Core.Lessons;
 using Veldetro.Core.Users;
 

@@ -6,9 +6,7 @@ using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
-using Veldetro.Core.Songs.Maintenance;
 using Veldetro.Core.Songs.Scores;
-using Veldetro.Core.TuneStash;
 
 namespace Veldetro.Core.Types.Objects
 {

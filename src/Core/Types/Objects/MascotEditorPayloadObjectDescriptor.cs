@@ -7,7 +7,6 @@ using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
 using Veldetro.Core.Mascot;
-using Veldetro.Core.TuneStash;
 
 namespace Veldetro.Core.Types.Objects
 {

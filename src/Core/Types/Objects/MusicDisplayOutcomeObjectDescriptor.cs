@@ -3,25 +3,16 @@ using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
-using Veldetro.Core.Resources;
-using Veldetro.Core.Resources.ResourceDatas;
 using Uc = Veldetro.Core.Resources.ResourceDatas.Uc;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores.Spans;
 using Veldetro.Core.Jams.Packets.Audio;
 using Veldetro.Core.Types;
-using Veldetro.Core.Songs.Scores.Spans.AddEntries;
-using Veldetro.Core.Jams.StartMode;
 using Veldetro.Core.Users;
-using Veldetro.Core.Jams.Connections;
 using Veldetro.Core.Sounds;
 using IZ.P2P.Packets;
 using Veldetro.Core.Jams;
-using Veldetro.Core.Jams.TestGame;
-using Veldetro.Core.Jams.Actors;
 using IZ.Core.Contexts;
-using Veldetro.Core.Resources.Queries;
-using Veldetro.Core.Resources.Mutations;
 
 namespace Veldetro.Core.Types.Objects
 {

@@ -5,8 +5,6 @@ using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
 using System;
 using System.Collections.Generic;
-using Veldetro.Core.Base;
-using Veldetro.Core.Extensions;
 using Veldetro.Core.Notifications;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores;

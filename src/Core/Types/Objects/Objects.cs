@@ -11,28 +11,9 @@ using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
 using Veldetro.Core.Grading;
-using Veldetro.Core.Grading.Abilities;
-using Veldetro.Core.Grading.Assessment;
-using Veldetro.Core.Grading.Entities;
-using Veldetro.Core.Grading.Entities.Arrays;
-using Veldetro.Core.Grading.Entities.Assessment;
-using Veldetro.Core.Grading.Entities.Attempts;
-using Veldetro.Core.Grading.Entities.Earnings;
-using Veldetro.Core.Grading.Entities.Events;
-using Veldetro.Core.Grading.Entities.Scoring;
-using Veldetro.Core.Grading.Entities.Scoring.Spans;
-using Veldetro.Core.Grading.Evaluation;
 using Veldetro.Core.Grading.Training;
 using Veldetro.Core.Grading.Training.Trainers;
-using Veldetro.Core.Songs.Items;
-using Veldetro.Core.Songs.Performances;
 using Veldetro.Core.Songs.Scores;
-using Veldetro.Core.Songs.Songs;
-using Veldetro.Core.Songs.Subjects;
-using Veldetro.Core.Students;
-using Veldetro.Core.Students.Collections;
-using Veldetro.Core.Students.Groups;
-using Veldetro.Core.Students.ShowcaseItems;
 
 namespace Veldetro.Core.Types.Objects
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using Veldetro.Core.Api;
-using Veldetro.Core.Api.Functions;
 // Type Imports
 using Veldetro.Core.Songs.Scores.Spans;
 using Veldetro.Core.Engraving.Engravings.Utils;

@@ -3,8 +3,6 @@ using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
-using Veldetro.Core.Base;
-using Veldetro.Core.Extensions;
 using Veldetro.Core.Notifications;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores;

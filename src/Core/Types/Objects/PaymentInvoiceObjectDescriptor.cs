@@ -5,7 +5,6 @@ using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
 using IZ.Core.Utils;
 using MessagePack;
-using Veldetro.Core.Packages;
 using Veldetro.Core.Payments;
 using Veldetro.Core.Types.Objects;
 using Veldetro.Core.Users;

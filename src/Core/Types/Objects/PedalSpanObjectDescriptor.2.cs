@@ -6,7 +6,6 @@ using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
 using IZ.Core.Contexts;
 using Veldetro.Core.Songs.Scores.Spans;
-using Veldetro.Core.Songs.Scores.Music;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Engraving.Engravings.Utils;
 

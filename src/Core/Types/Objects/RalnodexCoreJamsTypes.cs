@@ -11,7 +11,6 @@ namespace Veldetro.Core.Types.Objects {
   
   using Veldetro.Core.Jams;
   using Veldetro.Core.Jams.Data;
-  using Veldetro.Core.Songs.Scores.Segmentation.Spans;
   
   using IZ.Core.Data.Attributes;
   
@@ -180,7 +179,6 @@ namespace Veldetro.Core.Types.Objects {
   
   using Veldetro.Core.Jams;
   using Veldetro.Core.Jams.Data;
-  using Veldetro.Core.Songs.Scores.Segmentation.Spans;
   
   using IZ.Core.Data.Attributes;
   

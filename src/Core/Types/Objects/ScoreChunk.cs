@@ -5,7 +5,6 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Text.Json.Serialization;
 using Veldetro.Core.Time;
 using IZ.Core.Api;
-using Veldetro.Core.Data.Entities.Songs.Scores;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Songs.Scores.Segmentation;

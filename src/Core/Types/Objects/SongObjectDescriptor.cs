@@ -10,7 +10,6 @@ using Veldetro.Core.Sounds;
 using Veldetro.Core.Users;
 using Veldetro.Core.Songs.Scores.Notations;
 using Veldetro.Core.Files;
-using Veldetro.Core.Songs.Scores.Validation;
 using Veldetro.Core.Synths;
 
 namespace Veldetro.Core.Types.Objects

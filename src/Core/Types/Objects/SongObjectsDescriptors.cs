@@ -8,12 +8,9 @@ using System.Runtime.ConstrainedExecution;
 using IZ.Core.Contexts;
 using System.Text.Json;
 using Veldetro.Core.Types.Objects;
-using Veldetro.Core.Songs.Compositions;
-using Veldetro.Core.Songs.Timelines;
 using Veldetro.Core.Songs.Scores;
 using System.Text.Json.Serialization;
 using Veldetro.Core.Users.Stats;
-using Veldetro.Core.Songs.Editing;
 using System.Runtime.CompilerServices;
 using Veldetro.Core.Songs.Scores.Spans;
 

@@ -1,5 +1,4 @@
 namespace Veldetro.Core.Types.Objects {
-	using Veldetro.Api.Resolvers;
 	using IZ.Core.Api;
 	using IZ.Core.Api.Types;
 	using IZ.Core.Data;

@@ -1,7 +1,6 @@
 using System;
 namespace Veldetro.Core.Types.Objects {
 	using System.Collections.Generic;
-	using Veldetro.Api.Resolvers;
 	using IZ.Core.Api;
 	using IZ.Core.Api.Types;
 	using IZ.Core.Data;

@@ -11,10 +11,7 @@ using Veldetro.Core.Songs;
 using Veldetro.Core.Users;
 using Veldetro.Core.Users.Installs;
 using Veldetro.Core.Users.Instruments;
-using Veldetro.Core.Users.Instruments.Flags;
 using Veldetro.Core.Users.Songs;
-using Veldetro.Core.Users.Synthesizers;
-using Veldetro.Core.Util.Gains;
 
 namespace Veldetro.Core.Types.Objects
 {

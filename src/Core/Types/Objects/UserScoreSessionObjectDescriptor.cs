@@ -9,7 +9,6 @@ using IZ.Core.Observability.Logging;
 using Veldetro.Core.Grading.Graded;
 using Veldetro.Core.Grading.Gradings;
 using Veldetro.Core.Grading.PracticePlanning;
-using Veldetro.Core.Songs.Lessons.Exercises;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Users;
 

@@ -12,8 +12,6 @@ using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Users;
 using Veldetro.Core.Skills;
-using Veldetro.Core.Songs.Events;
-using Veldetro.Core.Songs.Tracks;
 using Veldetro.Core.Skills.Levels;
 
 namespace Veldetro.Core.Types.Objects

@@ -8,8 +8,6 @@ using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
 using System.ComponentModel.DataAnnotations;
-using Veldetro.Core.WebPages.Editing.Files;
-using Veldetro.Core.WebPages.Editing.Publishing;
 namespace Veldetro.Core.Types.Objects
 {
 	/// <summary>
