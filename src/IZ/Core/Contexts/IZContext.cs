@@ -19,6 +19,11 @@ namespace IZ.Core.Contexts
 
         IZIdentity CurrentIdentity { get; }
 
+        /// <summary>
+        /// The signed-in user, if any.
+        /// </summary>
+        IZUser Me => CurrentIdentity?.IZUser;
+
         IZRootContext Root { get; }
 
         IServiceProvider ServiceProvider { get; }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
+using Cysharp.Threading.Tasks;
 
 namespace IZ.Core.Utils
 {
@@ -77,6 +78,8 @@ namespace IZ.Core.Utils
 
         public static implicit operator Task(ZTask task) => task.AsTask();
 
+        public static implicit operator ZTask(UniTask task) => new(task.AsTask());
+
     }
 
     /// <summary>
@@ -110,9 +113,13 @@ namespace IZ.Core.Utils
 
         public static ZTask<T> FromResult(T result) => new(Task.FromResult(result));
 
+        public static ZTask<T> FromException(Exception e) => new(Task.FromException<T>(e));
+
         public static implicit operator ZTask<T>(Task<T> task) => new(task);
 
         public static implicit operator Task<T>(ZTask<T> task) => task.AsTask();
+
+        public static implicit operator ZTask<T>(UniTask<T> task) => new(task.AsTask());
 
         public static implicit operator ZTask(ZTask<T> task) => new(task.AsTask());
 
