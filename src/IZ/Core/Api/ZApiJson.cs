@@ -89,9 +89,22 @@ namespace IZ.Core.Api
             }
             foreach (GraphField f in subtype == null ? selection.Fields : selection.Fields.Concat(subtype.Fields))
             {
-                fields[f.Property.SelectionName] = ToOutput(map, f.Property.GetValue(value), f.Selection);
+                fields[f.Property.SelectionName] = ToOutput(map, GetValue(f.Property, value), f.Selection);
             }
             return fields;
+        }
+
+        /// <summary>A computed property whose data is not loaded (its getter throws) is written as null.</summary>
+        private static object GetValue(ZPropertyDescriptor property, object o)
+        {
+            try
+            {
+                return property.GetValue(o);
+            }
+            catch (Exception)
+            {
+                return null;
+            }
         }
 
         public static string Serialize(object plain) => JsonSerializer.Serialize(plain, Options);
