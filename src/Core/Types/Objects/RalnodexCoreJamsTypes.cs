@@ -67,12 +67,13 @@ using Veldetro.Core.Songs.Scores;
       LoadProperty(new JoinedJamSessionObjectDescriptor_ReadInJam_Property(typeMap));
     }
   }
+#endif
   
   public class JoinedJamSessionObjectDescriptor_Uuid_Property: ZPropertyDescriptor {
     public JoinedJamSessionObjectDescriptor_Uuid_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "Uuid",
-      outputName: "uuid", 
+      selectionName: "uuid", 
       type: typeof(string), 
       defaultValue: null
     ) {
@@ -96,7 +97,7 @@ using Veldetro.Core.Songs.Scores;
     public JoinedJamSessionObjectDescriptor_EventProperties_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "EventProperties",
-      outputName: "eventProperties", 
+      selectionName: "eventProperties", 
       type: typeof(Dictionary<string, object>), 
       defaultValue: null
     ) {
@@ -113,7 +114,7 @@ using Veldetro.Core.Songs.Scores;
     public JoinedJamSessionObjectDescriptor_EventTags_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "EventTags",
-      outputName: "eventTags", 
+      selectionName: "eventTags", 
       type: typeof(Dictionary<string, object>), 
       defaultValue: null
     ) {
@@ -130,7 +131,7 @@ using Veldetro.Core.Songs.Scores;
     public JoinedJamSessionObjectDescriptor_Log_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "Log",
-      outputName: "log", 
+      selectionName: "log", 
       type: typeof(IZLogger), 
       defaultValue: null
     ) {
@@ -147,7 +148,7 @@ using Veldetro.Core.Songs.Scores;
     public JoinedJamSessionObjectDescriptor_Context_Property(IZTypeMap typeMap): base(
       typeMap: typeMap, 
       name: "Context",
-      outputName: "context", 
+      selectionName: "context", 
       type: typeof(IZContext), 
       defaultValue: null
     ) {
@@ -168,7 +169,6 @@ using Veldetro.Core.Songs.Scores;
       (o as Veldetro.Core.Jams.Data.JoinedJamSession ?? throw new NullReferenceException($"{o.GetType()} is not a JoinedJamSession")).Context = RequireReference<IZContext>(val, "Context");
     }
   }
-#endif
 }
 namespace Veldetro.Core.Types.Enums {
   using Veldetro.Core.Songs.Scores.Spans;
