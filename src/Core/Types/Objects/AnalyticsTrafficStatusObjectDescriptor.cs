@@ -14,7 +14,7 @@ namespace Veldetro.Core.Types.Objects {
             "AnalyticsTrafficStatus",
             typeof(AnalyticsTrafficStatus),
             isInterface: false,
-            isEnum: true,
+            isScalar: true,
             0
         ) {
         }

@@ -20,7 +20,7 @@ namespace Veldetro.Core.Types.Objects {
             "AttemptDigestInput",
             typeof(AttemptDigest),
             isInterface: false,
-            isEnum: false,
+            isScalar: false,
             0
         ) {
             // Each LoadProperty needs a matching descriptor class. Adding a field to AttemptDigest

@@ -10,7 +10,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class DateTimeObjectDescriptor : IZ.Core.Api.Types.ZObjectDescriptor
     {
-        public DateTimeObjectDescriptor(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, "DateTime", "DateTime", typeof(System.DateTime), false, isEnum: true, typeCode: 0)
+        public DateTimeObjectDescriptor(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, "DateTime", "DateTime", typeof(System.DateTime), false, isScalar: true, typeCode: 0)
         {
         }
     }

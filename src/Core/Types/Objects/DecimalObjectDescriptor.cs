@@ -9,7 +9,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class DecimalObjectDescriptor : IZ.Core.Api.Types.ZObjectDescriptor
     {
-        public DecimalObjectDescriptor(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, "Decimal", "Decimal", typeof(decimal), false, isEnum: true, typeCode: 0)
+        public DecimalObjectDescriptor(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, "Decimal", "Decimal", typeof(decimal), false, isScalar: true, typeCode: 0)
         {
         }
     }

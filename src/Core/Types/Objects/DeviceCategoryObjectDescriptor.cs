@@ -9,7 +9,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class DeviceCategoryObjectDescriptor : IZ.Core.Api.Types.ZObjectDescriptor
     {
-        public DeviceCategoryObjectDescriptor(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, "DeviceCategory", "DeviceCategory", typeof(Veldetro.Core.Users.Instruments.DeviceCategory), false, isEnum: true, typeCode: 0)
+        public DeviceCategoryObjectDescriptor(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, "DeviceCategory", "DeviceCategory", typeof(Veldetro.Core.Users.Instruments.DeviceCategory), false, isScalar: true, typeCode: 0)
         {
         }
     }

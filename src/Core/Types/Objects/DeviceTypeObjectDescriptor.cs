@@ -8,7 +8,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class DeviceTypeObjectDescriptor : IZ.Core.Api.Types.ZObjectDescriptor
     {
-        public DeviceTypeObjectDescriptor(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, "DeviceType", "DeviceType", typeof(IZ.Core.Auth.DeviceType), false, isEnum: true, typeCode: 0)
+        public DeviceTypeObjectDescriptor(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, "DeviceType", "DeviceType", typeof(IZ.Core.Auth.DeviceType), false, isScalar: true, typeCode: 0)
         {
         }
     }

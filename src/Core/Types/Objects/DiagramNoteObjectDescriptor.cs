@@ -376,7 +376,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class DiagramNoteObjectDescriptor : IZ.Core.Api.Types.ZObjectDescriptor
     {
-        public DiagramNoteObjectDescriptor(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, "DiagramNote", "DiagramNoteInput", typeof(DiagramNote), false, isEnum: false, typeCode: 0)
+        public DiagramNoteObjectDescriptor(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, "DiagramNote", "DiagramNoteInput", typeof(DiagramNote), false, isScalar: false, typeCode: 0)
         {
             // Each property is loaded once, and this list is the full field set of the type. A
             // property class that is missing from it is never exposed, even though its class

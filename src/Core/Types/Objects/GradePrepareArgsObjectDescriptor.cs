@@ -25,7 +25,7 @@ namespace Veldetro.Core.Types.Objects
 				inputName: "GradePrepareArgsInput",
 				type: typeof(GradePrepareArgs),
 				isInterface: false,
-				isEnum: false
+				isScalar: false
 			)
 		{
 			// Each LoadProperty adds one property descriptor. The order here is the order the

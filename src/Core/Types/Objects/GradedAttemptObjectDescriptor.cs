@@ -31,7 +31,7 @@ namespace Veldetro.Core.Types.Objects
 				inputName: "GradedAttemptInput",
 				type: typeof(GradedAttempt),
 				isInterface: false,
-				isEnum: false
+				isScalar: false
 			)
 		{
 			// One descriptor is loaded per GradedAttempt property, in this order. A property with

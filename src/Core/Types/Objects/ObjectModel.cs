@@ -129,7 +129,7 @@ namespace Veldetro.Core.Types.Objects {
 	/// (isInputObject: true).
 	/// </summary>
 	public class CompositionFormatObjectDescriptor : IZ.Core.Api.Types.ZObjectDescriptor {
-		public CompositionFormatObjectDescriptor(IZTypeMap typeMap): base(typeMap, "CompositionFormat", "CompositionFormat", typeof(CompositionFormat), isInterface: false, isEnum: true, 0) {
+		public CompositionFormatObjectDescriptor(IZTypeMap typeMap): base(typeMap, "CompositionFormat", "CompositionFormat", typeof(CompositionFormat), isInterface: false, isScalar: true, 0) {
 		}
 	}
 	/// <summary>
@@ -137,7 +137,7 @@ namespace Veldetro.Core.Types.Objects {
 	/// does not, so both names have to be kept in step with the API schema if either is renamed.
 	/// </summary>
 	public class CompositionSaveArgsObjectDescriptor : IZ.Core.Api.Types.ZObjectDescriptor {
-		public CompositionSaveArgsObjectDescriptor(IZTypeMap typeMap): base(typeMap, "CompositionSaveArgs", "CompositionSaveArgsInput", typeof(CompositionSaveArgs), isInterface: false, isEnum: false, 0) {
+		public CompositionSaveArgsObjectDescriptor(IZTypeMap typeMap): base(typeMap, "CompositionSaveArgs", "CompositionSaveArgsInput", typeof(CompositionSaveArgs), isInterface: false, isScalar: false, 0) {
 			// Properties are loaded in this order: the save fields first, then the five inherited
 			// bookkeeping members (Uuid, EventProperties, EventTags, Log, Context). If the map
 			// lists or serializes fields in load order, moving a line here changes that order.
@@ -320,7 +320,7 @@ namespace Veldetro.Core.Types.Objects {
 		/// <summary>
 		/// As with save args, the input name gets the "Input" suffix and isInputObject is false.
 		/// </summary>
-		public CompositionSavedObjectDescriptor(IZTypeMap typeMap): base(typeMap, "CompositionSaved", "CompositionSavedInput", typeof(CompositionSaved), isInterface: false, isEnum: false, 0) {
+		public CompositionSavedObjectDescriptor(IZTypeMap typeMap): base(typeMap, "CompositionSaved", "CompositionSavedInput", typeof(CompositionSaved), isInterface: false, isScalar: false, 0) {
 			// EventsJson is nullable on the result (last argument true), but it is required on
 			// CompositionSaveArgs.
 			LoadProperty(new CompositionSavedObjectDescriptor_EventsJson_Property(typeMap));

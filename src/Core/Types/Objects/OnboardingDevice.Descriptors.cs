@@ -17,7 +17,7 @@ namespace Veldetro.Core.Types.Objects
             , inputName: "OnboardingDevice"
             , type: typeof(Veldetro.Core.Engagement.OnboardingDevice)
             , isInterface: false
-            , isEnum: true
+            , isScalar: true
             , typeCode: 0b0)
         {
         }

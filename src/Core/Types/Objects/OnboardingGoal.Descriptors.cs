@@ -17,7 +17,7 @@ namespace Veldetro.Core.Types.Objects
             , inputName: "OnboardingGoal"
             , type: typeof(Veldetro.Core.Engagement.OnboardingGoal)
             , isInterface: false
-            , isEnum: true
+            , isScalar: true
             , typeCode: 0b0)
         {
         }

@@ -17,7 +17,7 @@ namespace Veldetro.Core.Types.Objects
             , inputName: "OnboardingInterest"
             , type: typeof(Veldetro.Core.Engagement.OnboardingInterest)
             , isInterface: false
-            , isEnum: true
+            , isScalar: true
             , typeCode: 0b0)
         {
         }

@@ -17,7 +17,7 @@ namespace Veldetro.Core.Types.Objects
             , inputName: "OnboardingLevel"
             , type: typeof(Veldetro.Core.Engagement.OnboardingLevel)
             , isInterface: false
-            , isEnum: true
+            , isScalar: true
             , typeCode: 0b0)
         {
         }

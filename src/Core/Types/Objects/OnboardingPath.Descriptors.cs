@@ -20,7 +20,7 @@ namespace Veldetro.Core.Types.Objects
             , inputName: "OnboardingPathInput"
             , type: typeof(Veldetro.Core.Engagement.OnboardingPath)
             , isInterface: false
-            , isEnum: false
+            , isScalar: false
             , typeCode: 0b0)
         {
             // Each field must be loaded here to be reachable by name. A descriptor class that is

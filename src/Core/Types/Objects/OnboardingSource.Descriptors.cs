@@ -17,7 +17,7 @@ namespace Veldetro.Core.Types.Objects
             , inputName: "OnboardingSource"
             , type: typeof(Veldetro.Core.Engagement.OnboardingSource)
             , isInterface: false
-            , isEnum: true
+            , isScalar: true
             , typeCode: 0b0)
         {
         }

@@ -20,7 +20,7 @@ namespace Veldetro.Core.Types.Objects
             , inputName: "OnboardingStepInput"
             , type: typeof(Veldetro.Core.Engagement.OnboardingStep)
             , isInterface: false
-            , isEnum: false
+            , isScalar: false
             , typeCode: 0b0)
         {
             // Only the fields loaded here can be reached by name. The last five are hidden from

@@ -20,7 +20,7 @@ namespace Veldetro.Core.Types.Objects
             , inputName: "OutreachSiteInputInput"
             , type: typeof(Veldetro.Core.Analytics.OutreachSiteInput)
             , isInterface: false
-            , isEnum: false
+            , isScalar: false
             , typeCode: 0b0)
         {
             // Sixteen fields are loaded. Only the descriptor class for Domain is defined in this

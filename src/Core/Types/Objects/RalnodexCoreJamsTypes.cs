@@ -202,7 +202,7 @@ using Veldetro.Core.Songs.Scores;
       inputName: "JumpSpanInput", 
       type: typeof(Veldetro.Core.Songs.Scores.Spans.JumpSpan), 
       isInterface: false, 
-      isEnum: false, 
+      isScalar: false, 
       typeCode: 0
     ) {
       // Every JumpSpan property descriptor in this file must appear in this list to be registered.

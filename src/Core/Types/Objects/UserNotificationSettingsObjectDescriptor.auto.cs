@@ -151,7 +151,7 @@ namespace Veldetro.Core.Types.Objects
                 "UserNotificationSettingsInput",
                 typeof(Veldetro.Core.Notifications.UserNotificationSettings),
                 isInterface: false,
-                isEnum: false,
+                isScalar: false,
                 typeCode: default)
         {
             // Each LoadProperty call registers one property descriptor on this type, all sharing

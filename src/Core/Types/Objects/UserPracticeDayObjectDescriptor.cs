@@ -12,7 +12,7 @@ namespace Veldetro.Core.Types.Objects
 		/// as its input name; it is non-primitive, non-unique and in phase 0.
 		/// </summary>
 		public UserPracticeDayObjectDescriptor(IZ.Core.Api.IZTypeMap typeMap)
-		: base(typeMap, "UserPracticeDay", "UserPracticeDayInput", typeof(Veldetro.Core.Grading.PracticePlanning.UserPracticeDay), isInterface: false, isEnum: false, typeCode: 0)
+		: base(typeMap, "UserPracticeDay", "UserPracticeDayInput", typeof(Veldetro.Core.Grading.PracticePlanning.UserPracticeDay), isInterface: false, isScalar: false, typeCode: 0)
 		{
 			// Each property of the record is loaded here; a new field on UserPracticeDay has no
 			// descriptor until a matching LoadProperty line is added. If the base class keeps

@@ -26,7 +26,7 @@ namespace Veldetro.Core.Types.Objects
         /// name is given.
         /// </summary>
         public UserSkillKeyObjectDescriptor(IZTypeMap typeMap)
-            : base(typeMap, name: "UserSkillKey", inputName: "UserSkillKeyInput", type: typeof(Veldetro.Core.Skills.Levels.UserSkillKey), isInterface: false, isEnum: false, typeCode: (byte)0)
+            : base(typeMap, name: "UserSkillKey", inputName: "UserSkillKeyInput", type: typeof(Veldetro.Core.Skills.Levels.UserSkillKey), isInterface: false, isScalar: false, typeCode: (byte)0)
         {
             // Properties are loaded in this order. Keep the order if anything depends on property
             // order, such as serialization or schema output.

@@ -93,7 +93,7 @@ namespace Veldetro.Core.Types.Objects
     /// type.
     /// </summary>
     public DiagramObjectDescriptor(IZTypeMap typeMap)
-      : base(typeMap: typeMap, "Diagram", inputName: "DiagramInput", type: typeof(Veldetro.Core.Songs.Diagrams.Diagram), isInterface: false, isEnum: false, typeCode: 0)
+      : base(typeMap: typeMap, "Diagram", inputName: "DiagramInput", type: typeof(Veldetro.Core.Songs.Diagrams.Diagram), isInterface: false, isScalar: false, typeCode: 0)
     {
       LoadProperty(new DiagramObjectDescriptor_Title_Property(typeMap));
       LoadProperty(new DiagramObjectDescriptor_Caption_Property(typeMap));
@@ -468,7 +468,7 @@ namespace Veldetro.Core.Types.Objects
     /// Input and output use the same name because there is no separate input object type.
     /// </summary>
     public DoubleObjectDescriptor(IZTypeMap typeMap)
-      : base(typeMap: typeMap, "Double", inputName: "Double", type: typeof(System.Double), isInterface: false, isEnum: true, typeCode: 0)
+      : base(typeMap: typeMap, "Double", inputName: "Double", type: typeof(System.Double), isInterface: false, isScalar: true, typeCode: 0)
     {
     }
   }
@@ -481,7 +481,7 @@ namespace Veldetro.Core.Types.Objects
     /// Context can still be set.
     /// </summary>
     public DownloadFlowReceiptObjectDescriptor(IZTypeMap typeMap)
-      : base(typeMap: typeMap, "DownloadFlowReceipt", inputName: "DownloadFlowReceiptInput", type: typeof(Veldetro.Core.Auth.DownloadFlowReceipt), isInterface: false, isEnum: false, typeCode: 0)
+      : base(typeMap: typeMap, "DownloadFlowReceipt", inputName: "DownloadFlowReceiptInput", type: typeof(Veldetro.Core.Auth.DownloadFlowReceipt), isInterface: false, isScalar: false, typeCode: 0)
     {
       LoadProperty(new DownloadFlowReceiptObjectDescriptor_FlowId_Property(typeMap));
       LoadProperty(new DownloadFlowReceiptObjectDescriptor_Attempt_Property(typeMap));
@@ -640,7 +640,7 @@ namespace Veldetro.Core.Types.Objects
     /// unmarked on input and output, and the only one with a setter apart from Context.
     /// </summary>
     public DownloadSignupCapabilityObjectDescriptor(IZTypeMap typeMap)
-      : base(typeMap: typeMap, "DownloadSignupCapability", inputName: "DownloadSignupCapabilityInput", type: typeof(Veldetro.Core.Auth.DownloadSignupCapability), isInterface: false, isEnum: false, typeCode: 0)
+      : base(typeMap: typeMap, "DownloadSignupCapability", inputName: "DownloadSignupCapabilityInput", type: typeof(Veldetro.Core.Auth.DownloadSignupCapability), isInterface: false, isScalar: false, typeCode: 0)
     {
       LoadProperty(new DownloadSignupCapabilityObjectDescriptor_Token_Property(typeMap));
       LoadProperty(new DownloadSignupCapabilityObjectDescriptor_Uuid_Property(typeMap));

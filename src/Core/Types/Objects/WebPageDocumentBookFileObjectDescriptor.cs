@@ -11,7 +11,7 @@ namespace Veldetro.Core.Types.Objects {
 /// "WebPageDocumentBookFileInput".
 /// </summary>
 public class WebPageDocumentBookFileObjectDescriptor : ZObjectDescriptor {
-	public WebPageDocumentBookFileObjectDescriptor( IZTypeMap typeMap ) : base( typeMap, "WebPageDocumentBookFile", "WebPageDocumentBookFileInput", typeof( WebPageDocumentBookFile ), isInterface: default, isEnum: default, typeCode: default ) {
+	public WebPageDocumentBookFileObjectDescriptor( IZTypeMap typeMap ) : base( typeMap, "WebPageDocumentBookFile", "WebPageDocumentBookFileInput", typeof( WebPageDocumentBookFile ), isInterface: default, isScalar: default, typeCode: default ) {
 		// Own fields are loaded first, then the inherited Uuid, event, log and context fields;
 		// keep this order when adding a property.
 		LoadProperty( new WebPageDocumentBookFileObjectDescriptor_Role_Property( typeMap ) );

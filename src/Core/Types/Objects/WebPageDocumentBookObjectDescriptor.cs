@@ -11,7 +11,7 @@ namespace Veldetro.Core.Types.Objects {
 /// "WebPageDocumentBookInput".
 /// </summary>
 public class WebPageDocumentBookObjectDescriptor : ZObjectDescriptor {
-	public WebPageDocumentBookObjectDescriptor( IZTypeMap typeMap ) : base( typeMap, "WebPageDocumentBook", "WebPageDocumentBookInput", typeof( WebPageDocumentBook ), isInterface: default, isEnum: default, typeCode: default ) {
+	public WebPageDocumentBookObjectDescriptor( IZTypeMap typeMap ) : base( typeMap, "WebPageDocumentBook", "WebPageDocumentBookInput", typeof( WebPageDocumentBook ), isInterface: default, isScalar: default, typeCode: default ) {
 		// Book-specific fields are registered before the inherited ones, matching the edition and
 		// file descriptors.
 		LoadProperty( new WebPageDocumentBookObjectDescriptor_Subtitle_Property( typeMap ) );

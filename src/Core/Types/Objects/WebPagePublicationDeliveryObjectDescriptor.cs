@@ -20,7 +20,7 @@ namespace Veldetro.Core.Types.Objects
 			inputName: "WebPagePublicationDelivery",
 			type: typeof( WebPagePublicationDelivery ),
 			isInterface: false,
-			isEnum: true,
+			isScalar: true,
 			typeCode: 0
 		)
 		{

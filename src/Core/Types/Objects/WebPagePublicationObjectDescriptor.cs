@@ -22,7 +22,7 @@ namespace Veldetro.Core.Types.Objects
 			inputName: "WebPagePublicationInput",
 			type: typeof( WebPagePublication ),
 			isInterface: false,
-			isEnum: false,
+			isScalar: false,
 			typeCode: 0
 		)
 		{

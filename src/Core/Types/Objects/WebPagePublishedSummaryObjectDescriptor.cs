@@ -20,7 +20,7 @@ namespace Veldetro.Core.Types.Objects
 			inputName: "WebPagePublishedSummaryInput",
 			type: typeof( WebPagePublishedSummary ),
 			isInterface: false,
-			isEnum: false,
+			isScalar: false,
 			typeCode: 0
 		)
 		{

@@ -14,7 +14,7 @@ namespace Veldetro.Core.Types.Objects
     /// </summary>
     public class WebPageRelatedObjectDescriptor : ZObjectDescriptor
     {
-        public WebPageRelatedObjectDescriptor(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "WebPageRelated", inputName: "WebPageRelatedInput", type: typeof(Veldetro.Core.WebPages.WebPageRelated), isInterface: false, isEnum: false)
+        public WebPageRelatedObjectDescriptor(IZ.Core.Api.IZTypeMap typeMap) : base(typeMap, name: "WebPageRelated", inputName: "WebPageRelatedInput", type: typeof(Veldetro.Core.WebPages.WebPageRelated), isInterface: false, isScalar: false)
         {
             // Each reference is loaded as a pair: the Id property comes right before the object
             // property it names, as with PageId and Page, and OtherId and Other.

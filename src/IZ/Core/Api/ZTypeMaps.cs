@@ -129,7 +129,7 @@ namespace IZ.Core.Api
                 return null;
             }
             ZObjectDescriptor o = map.GetObject(t);
-            return o == null || o.IsEnum ? null : o;
+            return o == null || o.IsScalar ? null : o;
         }
 
         /// <summary>The GraphQL type of a value type, "!" marking a value that may not be null.</summary>
@@ -176,7 +176,7 @@ namespace IZ.Core.Api
             ZObjectDescriptor o = map.GetObject(type);
             if (o != null)
             {
-                return input && !o.IsEnum ? o.InputName : o.Name;
+                return input && !o.IsScalar ? o.InputName : o.Name;
             }
             return IsDictionary(type) ? "Any" : type.Name;
         }

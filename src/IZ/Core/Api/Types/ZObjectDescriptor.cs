@@ -5,8 +5,9 @@ using System.Linq;
 namespace IZ.Core.Api.Types
 {
     /// <summary>
-    /// An API type: an object with its properties and computed fields, or an enum. The name is used
-    /// for output, the input name when the type is sent as an argument.
+    /// An API type: an object with its properties and computed fields, or a scalar (an enum or a
+    /// built-in value type) sent as one value. The name is used for output, the input name when
+    /// the type is sent as an argument.
     /// </summary>
     public abstract class ZObjectDescriptor : ZTypeDescriptor
     {
@@ -19,7 +20,7 @@ namespace IZ.Core.Api.Types
 
         public bool IsInterface { get; }
 
-        public bool IsEnum { get; }
+        public bool IsScalar { get; }
 
         /// <summary>Tells apart types that share a base, as the packets of a channel do.</summary>
         public byte TypeCode { get; }
@@ -36,12 +37,12 @@ namespace IZ.Core.Api.Types
         public List<Type> PolymorphicTypes { get; protected set; }
 
         protected ZObjectDescriptor(IZTypeMap typeMap, string name, string inputName, Type type,
-            bool isInterface = false, bool isEnum = false, byte typeCode = 0) : base(typeMap, name)
+            bool isInterface = false, bool isScalar = false, byte typeCode = 0) : base(typeMap, name)
         {
             InputName = inputName ?? name;
             Type = type;
             IsInterface = isInterface;
-            IsEnum = isEnum;
+            IsScalar = isScalar;
             TypeCode = typeCode;
         }
 
