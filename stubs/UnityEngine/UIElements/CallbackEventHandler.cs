@@ -14,8 +14,6 @@ namespace UnityEngine.UIElements
     {
         void SendEvent(EventBase e);
         void HandleEvent(EventBase evt);
-        bool HasTrickleDownHandlers();
-        bool HasBubbleUpHandlers();
     }
 
     public abstract class CallbackEventHandler : IEventHandler
@@ -40,20 +38,7 @@ namespace UnityEngine.UIElements
             (_callbacks ??= new()).Add(new Registration { EventType = typeof(TEventType), Callback = callback, Phase = useTrickleDown, Invoke = e => callback((TEventType)e) });
         }
 
-        public void RegisterCallback<TEventType, TUserArgsType>(EventCallback<TEventType, TUserArgsType> callback, TUserArgsType userArgs, TrickleDown useTrickleDown = TrickleDown.NoTrickleDown) where TEventType : EventBase<TEventType>, new()
-        {
-            if (callback == null)
-                throw new ArgumentException("callback parameter is null");
-            Registration existing = Find(typeof(TEventType), callback, useTrickleDown);
-            if (existing != null)
-                existing.Removed = true;
-            (_callbacks ??= new()).Add(new Registration { EventType = typeof(TEventType), Callback = callback, Phase = useTrickleDown, Invoke = e => callback((TEventType)e, userArgs) });
-        }
-
         public void UnregisterCallback<TEventType>(EventCallback<TEventType> callback, TrickleDown useTrickleDown = TrickleDown.NoTrickleDown) where TEventType : EventBase<TEventType>, new()
-            => Unregister(typeof(TEventType), callback, useTrickleDown);
-
-        public void UnregisterCallback<TEventType, TUserArgsType>(EventCallback<TEventType, TUserArgsType> callback, TrickleDown useTrickleDown = TrickleDown.NoTrickleDown) where TEventType : EventBase<TEventType>, new()
             => Unregister(typeof(TEventType), callback, useTrickleDown);
 
         private void Unregister(Type eventType, Delegate callback, TrickleDown phase)
@@ -74,10 +59,6 @@ namespace UnityEngine.UIElements
                     return r;
             return null;
         }
-
-        public bool HasTrickleDownHandlers() => _callbacks != null && _callbacks.Exists(r => r.Phase == TrickleDown.TrickleDown);
-
-        public bool HasBubbleUpHandlers() => _callbacks != null && _callbacks.Exists(r => r.Phase == TrickleDown.NoTrickleDown);
 
         public abstract void SendEvent(EventBase e);
 
@@ -120,8 +101,6 @@ namespace UnityEngine.UIElements
                     if (r.Removed || r.Phase != pass || r.EventType != type)
                         continue;
                     r.Invoke(evt);
-                    if (evt.isImmediatePropagationStopped)
-                        return;
                 }
             }
         }
@@ -151,13 +130,6 @@ namespace UnityEngine.UIElements
                 outEvt.pointerId = pointerId;
                 outEvt.relatedTarget = handler;
                 old.SendEvent(outEvt);
-            }
-            if (handler is VisualElement element)
-            {
-                using PointerCaptureEvent inEvt = PointerCaptureEvent.GetPooled();
-                inEvt.pointerId = pointerId;
-                inEvt.relatedTarget = previous;
-                element.SendEvent(inEvt);
             }
         }
 

@@ -16,8 +16,6 @@ namespace UnityEngine.UIElements
 
     public delegate void EventCallback<in TEventType>(TEventType evt);
 
-    public delegate void EventCallback<in TEventType, in TCallbackArgs>(TEventType evt, TCallbackArgs userArgs);
-
     public abstract class EventBase : IDisposable
     {
         private static readonly Stopwatch Clock = Stopwatch.StartNew();
@@ -34,10 +32,7 @@ namespace UnityEngine.UIElements
         public bool bubbles { get; protected set; }
         public bool tricklesDown { get; protected set; }
         public bool isPropagationStopped { get; private set; }
-        public bool isImmediatePropagationStopped { get; private set; }
         public bool isDefaultPrevented { get; private set; }
-        public Event imguiEvent { get; protected set; }
-        public Vector2 originalMousePosition { get; protected set; }
         internal bool Dispatched { get; set; }
 
         internal virtual bool SkipsDisabled => false;
@@ -47,12 +42,6 @@ namespace UnityEngine.UIElements
         }
 
         public void StopPropagation() => isPropagationStopped = true;
-
-        public void StopImmediatePropagation()
-        {
-            isPropagationStopped = true;
-            isImmediatePropagationStopped = true;
-        }
 
         public void PreventDefault() => isDefaultPrevented = true;
 
@@ -77,11 +66,7 @@ namespace UnityEngine.UIElements
         }
     }
 
-    public interface IPanelChangedEvent
-    {
-    }
-
-    public abstract class PanelChangedEventBase<T> : EventBase<T>, IPanelChangedEvent where T : PanelChangedEventBase<T>, new()
+    public abstract class PanelChangedEventBase<T> : EventBase<T> where T : PanelChangedEventBase<T>, new()
     {
         public IPanel originPanel { get; private set; }
         public IPanel destinationPanel { get; private set; }
@@ -129,11 +114,7 @@ namespace UnityEngine.UIElements
         }
     }
 
-    public interface IChangeEvent
-    {
-    }
-
-    public class ChangeEvent<T> : EventBase<ChangeEvent<T>>, IChangeEvent
+    public class ChangeEvent<T> : EventBase<ChangeEvent<T>>
     {
         public T previousValue { get; protected set; }
         public T newValue { get; protected set; }
@@ -156,48 +137,22 @@ namespace UnityEngine.UIElements
     public abstract class FocusEventBase<T> : EventBase<T> where T : FocusEventBase<T>, new()
     {
         public Focusable relatedTarget { get; protected set; }
-        public FocusChangeDirection direction { get; protected set; }
 
-        public static T GetPooled(IEventHandler target, Focusable relatedTarget, FocusChangeDirection direction)
+        internal static T GetPooled(IEventHandler target, Focusable relatedTarget)
         {
             T e = GetPooled();
             e.target = target;
             e.relatedTarget = relatedTarget;
-            e.direction = direction;
             return e;
         }
-    }
-
-    public class FocusChangeDirection
-    {
-        public static FocusChangeDirection unspecified { get; } = new FocusChangeDirection();
-        public static FocusChangeDirection none { get; } = new FocusChangeDirection();
     }
 
     public sealed class FocusOutEvent : FocusEventBase<FocusOutEvent>
     {
     }
 
-    public sealed class BlurEvent : FocusEventBase<BlurEvent>
-    {
-        protected override void Init()
-        {
-            bubbles = false;
-            tricklesDown = true;
-        }
-    }
-
     public sealed class FocusInEvent : FocusEventBase<FocusInEvent>
     {
-    }
-
-    public sealed class FocusEvent : FocusEventBase<FocusEvent>
-    {
-        protected override void Init()
-        {
-            bubbles = false;
-            tricklesDown = true;
-        }
     }
 
     public interface IPointerEvent
@@ -213,30 +168,20 @@ namespace UnityEngine.UIElements
     {
         public const string mouse = "mouse";
         public const string touch = "touch";
-        public const string pen = "pen";
     }
 
     public static class PointerId
     {
         public const int mousePointerId = 0;
-        public const int maxPointers = 32;
     }
 
     public abstract class PointerEventBase<T> : EventBase<T>, IPointerEvent where T : PointerEventBase<T>, new()
     {
         public int pointerId { get; protected set; }
         public string pointerType { get; protected set; } = PointerType.mouse;
-        public bool isPrimary { get; protected set; } = true;
         public int button { get; protected set; }
-        public int pressedButtons { get; protected set; }
         public Vector3 position { get; protected set; }
         public Vector3 localPosition { get; internal set; }
-        public Vector3 deltaPosition { get; protected set; }
-        public int clickCount { get; protected set; }
-        public KeyCode keyCode { get; protected set; }
-        public bool shiftKey { get; protected set; }
-        public bool ctrlKey { get; protected set; }
-        public bool altKey { get; protected set; }
 
         internal override bool SkipsDisabled => true;
 
@@ -245,26 +190,12 @@ namespace UnityEngine.UIElements
         public static T GetPooled(Event systemEvent)
         {
             T e = GetPooled();
-            e.imguiEvent = systemEvent;
             if (systemEvent != null)
             {
                 e.position = systemEvent.mousePosition;
                 e.localPosition = systemEvent.mousePosition;
-                e.deltaPosition = systemEvent.delta;
-                e.originalMousePosition = systemEvent.mousePosition;
+                e.button = systemEvent.button;
             }
-            return e;
-        }
-
-        public static T GetPooled(IPointerEvent source)
-        {
-            T e = GetPooled();
-            e.pointerId = source.pointerId;
-            e.pointerType = source.pointerType;
-            e.button = source.button;
-            e.position = source.position;
-            e.localPosition = source.position;
-            e.originalMousePosition = source.position;
             return e;
         }
 
@@ -274,7 +205,6 @@ namespace UnityEngine.UIElements
             e.position = position;
             e.localPosition = position;
             e.button = button;
-            e.originalMousePosition = position;
             return e;
         }
     }
@@ -313,22 +243,8 @@ namespace UnityEngine.UIElements
         }
     }
 
-    public sealed class PointerOverEvent : PointerEventBase<PointerOverEvent>
-    {
-    }
-
-    public sealed class PointerOutEvent : PointerEventBase<PointerOutEvent>
-    {
-    }
-
     public sealed class ClickEvent : PointerEventBase<ClickEvent>
     {
-    }
-
-    public sealed class PointerCaptureEvent : EventBase<PointerCaptureEvent>
-    {
-        public int pointerId { get; internal set; }
-        public IEventHandler relatedTarget { get; internal set; }
     }
 
     public sealed class PointerCaptureOutEvent : EventBase<PointerCaptureOutEvent>
@@ -340,33 +256,19 @@ namespace UnityEngine.UIElements
     public interface IMouseEvent
     {
         Vector2 mousePosition { get; }
-        Vector2 localMousePosition { get; }
-        int button { get; }
     }
 
     public abstract class MouseEventBase<T> : EventBase<T>, IMouseEvent where T : MouseEventBase<T>, new()
     {
         public Vector2 mousePosition { get; protected set; }
-        public Vector2 localMousePosition { get; internal set; }
-        public Vector2 mouseDelta { get; protected set; }
-        public int button { get; protected set; }
-        public int clickCount { get; protected set; }
 
         internal override bool SkipsDisabled => true;
-
-        internal override void LocalizeTo(Vector2 origin) => localMousePosition = new Vector2(mousePosition.x - origin.x, mousePosition.y - origin.y);
 
         public static T GetPooled(Event systemEvent)
         {
             T e = GetPooled();
-            e.imguiEvent = systemEvent;
             if (systemEvent != null)
-            {
                 e.mousePosition = systemEvent.mousePosition;
-                e.localMousePosition = systemEvent.mousePosition;
-                e.mouseDelta = systemEvent.delta;
-                e.originalMousePosition = systemEvent.mousePosition;
-            }
             return e;
         }
     }
@@ -389,18 +291,6 @@ namespace UnityEngine.UIElements
         }
     }
 
-    public sealed class MouseDownEvent : MouseEventBase<MouseDownEvent>
-    {
-    }
-
-    public sealed class MouseUpEvent : MouseEventBase<MouseUpEvent>
-    {
-    }
-
-    public sealed class MouseMoveEvent : MouseEventBase<MouseMoveEvent>
-    {
-    }
-
     public sealed class WheelEvent : MouseEventBase<WheelEvent>
     {
         public Vector3 delta { get; private set; }
@@ -418,45 +308,16 @@ namespace UnityEngine.UIElements
     {
         public char character { get; protected set; }
         public KeyCode keyCode { get; protected set; }
-        public EventModifiers modifiers { get; protected set; }
-        public bool shiftKey => (modifiers & EventModifiers.Shift) != 0;
-        public bool ctrlKey => (modifiers & EventModifiers.Control) != 0;
-        public bool altKey => (modifiers & EventModifiers.Alt) != 0;
-        public bool commandKey => (modifiers & EventModifiers.Command) != 0;
-        public bool actionKey => ctrlKey || commandKey;
 
         internal override bool SkipsDisabled => true;
 
-        public static T GetPooled(char c, KeyCode keyCode, EventModifiers modifiers = EventModifiers.None)
+        public static T GetPooled(char c, KeyCode keyCode)
         {
             T e = GetPooled();
             e.character = c;
             e.keyCode = keyCode;
-            e.modifiers = modifiers;
             return e;
         }
-
-        public static T GetPooled(Event systemEvent)
-        {
-            T e = GetPooled();
-            e.imguiEvent = systemEvent;
-            if (systemEvent != null)
-            {
-                e.character = systemEvent.character;
-                e.keyCode = systemEvent.keyCode;
-            }
-            return e;
-        }
-    }
-
-    [Flags]
-    public enum EventModifiers
-    {
-        None = 0,
-        Shift = 1,
-        Control = 2,
-        Alt = 4,
-        Command = 8
     }
 
     public sealed class KeyDownEvent : KeyboardEventBase<KeyDownEvent>
@@ -476,10 +337,6 @@ namespace UnityEngine.UIElements
     {
     }
 
-    public sealed class NavigationCancelEvent : NavigationEventBase<NavigationCancelEvent>
-    {
-    }
-
     public sealed class NavigationMoveEvent : NavigationEventBase<NavigationMoveEvent>
     {
         public enum Direction
@@ -493,24 +350,7 @@ namespace UnityEngine.UIElements
             Previous
         }
 
-        public Direction direction { get; private set; }
-        public Vector2 move { get; private set; }
+        public Direction direction { get; internal set; }
 
-        public static NavigationMoveEvent GetPooled(Vector2 moveVector)
-        {
-            NavigationMoveEvent e = GetPooled();
-            e.move = moveVector;
-            e.direction = Math.Abs(moveVector.x) > Math.Abs(moveVector.y)
-                ? moveVector.x > 0 ? Direction.Right : Direction.Left
-                : moveVector.y > 0 ? Direction.Up : moveVector.y < 0 ? Direction.Down : Direction.None;
-            return e;
-        }
-
-        public static NavigationMoveEvent GetPooled(Direction direction)
-        {
-            NavigationMoveEvent e = GetPooled();
-            e.direction = direction;
-            return e;
-        }
     }
 }

@@ -21,26 +21,13 @@ namespace UnityEngine.UIElements
             return true;
         }
 
-        public static bool UnregisterValueChangedCallback<T>(this INotifyValueChanged<T> control, EventCallback<ChangeEvent<T>> callback)
-        {
-            if (control is not CallbackEventHandler handler)
-                return false;
-            handler.UnregisterCallback(callback);
-            return true;
-        }
     }
 
-    public class BindableElement : VisualElement
-    {
-        public string bindingPath { get; set; }
-    }
-
-    public abstract class BaseField<TValueType> : BindableElement, INotifyValueChanged<TValueType>
+    public abstract class BaseField<TValueType> : VisualElement, INotifyValueChanged<TValueType>
     {
         public static readonly string ussClassName = "unity-base-field";
         public static readonly string labelUssClassName = ussClassName + "__label";
         public static readonly string inputUssClassName = ussClassName + "__input";
-        public static readonly string noLabelVariantUssClassName = ussClassName + "--no-label";
 
         private TValueType _value;
         private string _label;
@@ -72,7 +59,6 @@ namespace UnityEngine.UIElements
                 _label = value;
                 labelElement.text = value ?? string.Empty;
                 labelElement.style.display = string.IsNullOrEmpty(value) ? DisplayStyle.None : DisplayStyle.Flex;
-                EnableInClassList(noLabelVariantUssClassName, string.IsNullOrEmpty(value));
             }
         }
 
@@ -113,8 +99,8 @@ namespace UnityEngine.UIElements
     public abstract class TextInputBaseField<TValueType> : BaseField<TValueType>
     {
         private readonly TextElement _display;
+        private readonly char _maskChar;
         private bool _isPasswordField;
-        private char _maskChar = '*';
 
         protected TextInputBaseField(string label, int maxLength, char maskChar) : base(label, new VisualElement())
         {
@@ -122,15 +108,11 @@ namespace UnityEngine.UIElements
             _maskChar = maskChar;
             _display = new TextElement { pickingMode = PickingMode.Ignore };
             visualInput.Add(_display);
-            delegatesFocus = true;
             RegisterCallback<KeyDownEvent>(OnKeyDown);
         }
 
         public int maxLength { get; set; }
         public bool isReadOnly { get; set; }
-        public bool isDelayed { get; set; }
-        public bool selectAllOnFocus { get; set; } = true;
-        public bool selectAllOnMouseUp { get; set; } = true;
 
         public bool isPasswordField
         {
@@ -142,24 +124,10 @@ namespace UnityEngine.UIElements
             }
         }
 
-        public char maskChar
-        {
-            get => _maskChar;
-            set
-            {
-                _maskChar = value;
-                UpdateDisplay();
-            }
-        }
-
         public virtual string text
         {
             get => ValueToText(rawValue);
             set => this.value = TextToValue(value ?? string.Empty);
-        }
-
-        public void SelectAll()
-        {
         }
 
         protected abstract string ValueToText(TValueType value);
@@ -205,10 +173,6 @@ namespace UnityEngine.UIElements
         {
         }
 
-        public TextField(int maxLength, bool multiline, bool isPasswordField, char maskChar) : this(null, maxLength, multiline, isPasswordField, maskChar)
-        {
-        }
-
         public TextField(string label, int maxLength, bool multiline, bool isPasswordField, char maskChar) : base(label, maxLength, maskChar)
         {
             AddToClassList(ussClassName);
@@ -244,14 +208,6 @@ namespace UnityEngine.UIElements
     public class IntegerField : TextInputBaseField<int>
     {
         public new static readonly string ussClassName = "unity-integer-field";
-
-        public IntegerField() : this(null)
-        {
-        }
-
-        public IntegerField(int maxLength) : this(null, maxLength)
-        {
-        }
 
         public IntegerField(string label, int maxLength = 1000) : base(label, maxLength, '*')
         {
@@ -328,21 +284,18 @@ namespace UnityEngine.UIElements
             _low = start;
             _high = end;
             this.direction = direction;
-            this.pageSize = pageSize;
-            dragContainer = new VisualElement { name = "unity-drag-container" };
-            dragContainer.style.flexGrow = 1;
-            visualInput.Add(dragContainer);
+            _dragContainer = new VisualElement { name = "unity-drag-container" };
+            _dragContainer.style.flexGrow = 1;
+            visualInput.Add(_dragContainer);
             RegisterCallback<PointerDownEvent>(OnPointerDown);
             RegisterCallback<PointerMoveEvent>(OnPointerMove);
             RegisterCallback<PointerUpEvent>(OnPointerUp);
         }
 
-        public VisualElement dragContainer { get; }
+        private readonly VisualElement _dragContainer;
+
         public SliderDirection direction { get; set; }
-        public float pageSize { get; set; }
-        public bool inverted { get; set; }
         public bool showInputField { get; set; }
-        public bool fill { get; set; }
 
         public TValueType lowValue
         {
@@ -385,11 +338,11 @@ namespace UnityEngine.UIElements
 
         private void SetFromPointer(Vector3 position)
         {
-            Rect bound = dragContainer.worldBound;
+            Rect bound = _dragContainer.worldBound;
             float t = direction == SliderDirection.Horizontal
                 ? (bound.width > 0 ? (position.x - bound.x) / bound.width : 0)
                 : (bound.height > 0 ? (position.y - bound.y) / bound.height : 0);
-            t = Math.Clamp(inverted ? 1 - t : t, 0, 1);
+            t = Math.Clamp(t, 0, 1);
             value = Interpolate(t);
         }
 
@@ -489,7 +442,7 @@ namespace UnityEngine.UIElements
     {
         public new static readonly string ussClassName = "unity-popup-field";
 
-        private Func<T, string> _formatSelectedValueCallback;
+        private readonly Func<T, string> _formatSelectedValueCallback;
 
         public PopupField() : this(null)
         {
@@ -500,44 +453,20 @@ namespace UnityEngine.UIElements
             AddToClassList(ussClassName);
         }
 
-        public PopupField(List<T> choices, T defaultValue, Func<T, string> formatSelectedValueCallback = null, Func<T, string> formatListItemCallback = null)
-            : this(null, choices, defaultValue, formatSelectedValueCallback, formatListItemCallback)
-        {
-        }
-
         public PopupField(string label, List<T> choices, T defaultValue, Func<T, string> formatSelectedValueCallback = null, Func<T, string> formatListItemCallback = null) : this(label)
         {
             _formatSelectedValueCallback = formatSelectedValueCallback;
-            this.formatListItemCallback = formatListItemCallback;
             this.choices = choices;
             SetValueWithoutNotify(defaultValue);
-        }
-
-        public PopupField(List<T> choices, int defaultIndex, Func<T, string> formatSelectedValueCallback = null, Func<T, string> formatListItemCallback = null)
-            : this(null, choices, defaultIndex, formatSelectedValueCallback, formatListItemCallback)
-        {
         }
 
         public PopupField(string label, List<T> choices, int defaultIndex, Func<T, string> formatSelectedValueCallback = null, Func<T, string> formatListItemCallback = null) : this(label)
         {
             _formatSelectedValueCallback = formatSelectedValueCallback;
-            this.formatListItemCallback = formatListItemCallback;
             this.choices = choices;
             if (defaultIndex >= 0 && defaultIndex < choices.Count)
                 SetValueWithoutNotify(choices[defaultIndex]);
         }
-
-        public Func<T, string> formatSelectedValueCallback
-        {
-            get => _formatSelectedValueCallback;
-            set
-            {
-                _formatSelectedValueCallback = value;
-                UpdateDisplay();
-            }
-        }
-
-        public Func<T, string> formatListItemCallback { get; set; }
 
         public virtual int index
         {
@@ -571,20 +500,10 @@ namespace UnityEngine.UIElements
             AddToClassList(ussClassName);
         }
 
-        public DropdownField(List<string> choices, string defaultValue, Func<string, string> formatSelectedValueCallback = null, Func<string, string> formatListItemCallback = null)
-            : this(null, choices, defaultValue, formatSelectedValueCallback, formatListItemCallback)
-        {
-        }
-
         public DropdownField(string label, List<string> choices, string defaultValue, Func<string, string> formatSelectedValueCallback = null, Func<string, string> formatListItemCallback = null)
             : base(label, choices, defaultValue, formatSelectedValueCallback, formatListItemCallback)
         {
             AddToClassList(ussClassName);
-        }
-
-        public DropdownField(List<string> choices, int defaultIndex, Func<string, string> formatSelectedValueCallback = null, Func<string, string> formatListItemCallback = null)
-            : this(null, choices, defaultIndex, formatSelectedValueCallback, formatListItemCallback)
-        {
         }
 
         public DropdownField(string label, List<string> choices, int defaultIndex, Func<string, string> formatSelectedValueCallback = null, Func<string, string> formatListItemCallback = null)
@@ -594,7 +513,7 @@ namespace UnityEngine.UIElements
         }
     }
 
-    public abstract class AbstractProgressBar : BindableElement, INotifyValueChanged<float>
+    public abstract class AbstractProgressBar : VisualElement, INotifyValueChanged<float>
     {
         public static readonly string ussClassName = "unity-progress-bar";
         public static readonly string progressUssClassName = ussClassName + "__progress";
@@ -686,7 +605,7 @@ namespace UnityEngine.UIElements
     {
     }
 
-    public class Foldout : BindableElement, INotifyValueChanged<bool>
+    public class Foldout : VisualElement, INotifyValueChanged<bool>
     {
         public static readonly string ussClassName = "unity-foldout";
         public static readonly string toggleUssClassName = ussClassName + "__toggle";
@@ -712,8 +631,6 @@ namespace UnityEngine.UIElements
         }
 
         public override VisualElement contentContainer => _content;
-
-        public Toggle toggle => _toggle;
 
         public string text
         {

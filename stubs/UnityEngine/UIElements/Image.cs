@@ -7,7 +7,6 @@ namespace UnityEngine.UIElements
 
         private Texture _image;
         private Sprite _sprite;
-        private VectorImage _vectorImage;
 
         public Image()
         {
@@ -21,10 +20,7 @@ namespace UnityEngine.UIElements
             {
                 _image = value;
                 if (value != null)
-                {
                     _sprite = null;
-                    _vectorImage = null;
-                }
                 MarkLayoutDirty();
             }
         }
@@ -36,33 +32,12 @@ namespace UnityEngine.UIElements
             {
                 _sprite = value;
                 if (value != null)
-                {
                     _image = null;
-                    _vectorImage = null;
-                }
-                MarkLayoutDirty();
-            }
-        }
-
-        public VectorImage vectorImage
-        {
-            get => _vectorImage;
-            set
-            {
-                _vectorImage = value;
-                if (value != null)
-                {
-                    _image = null;
-                    _sprite = null;
-                }
                 MarkLayoutDirty();
             }
         }
 
         public ScaleMode scaleMode { get; set; } = ScaleMode.ScaleToFit;
-        public Color tintColor { get; set; } = Color.white;
-        public Rect sourceRect { get; set; }
-        public Rect uv { get; set; } = new Rect(0, 0, 1, 1);
 
         internal override Vector2 MeasureContent(float availableWidth)
         {
@@ -74,7 +49,7 @@ namespace UnityEngine.UIElements
         }
     }
 
-    public class TemplateContainer : BindableElement
+    public class TemplateContainer : VisualElement
     {
         private VisualElement _content;
 
@@ -89,7 +64,6 @@ namespace UnityEngine.UIElements
         }
 
         public string templateId { get; }
-        public VisualTreeAsset templateSource { get; internal set; }
 
         public override VisualElement contentContainer => _content;
 

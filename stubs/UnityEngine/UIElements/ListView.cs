@@ -19,19 +19,13 @@ namespace UnityEngine.UIElements
         DynamicHeight
     }
 
-    public enum AlternatingRowBackground
-    {
-        None,
-        ContentOnly,
-        All
-    }
-
-    public class ListView : BindableElement
+    public class ListView : VisualElement
     {
         public static readonly string ussClassName = "unity-list-view";
         public static readonly string itemUssClassName = ussClassName + "__item";
         public static readonly string itemSelectedVariantUssClassName = "unity-collection-view__item--selected";
 
+        private readonly ScrollView _scrollView;
         private readonly List<VisualElement> _items = new();
         private VisualElement _noneElement;
         private readonly List<int> _selected = new();
@@ -47,40 +41,15 @@ namespace UnityEngine.UIElements
         {
             AddToClassList(ussClassName);
             focusable = true;
-            scrollView = new ScrollView { name = "unity-list-view__scroll-view" };
-            scrollView.style.flexGrow = 1;
-            hierarchy.Add(scrollView);
+            _scrollView = new ScrollView { name = "unity-list-view__scroll-view" };
+            _scrollView.style.flexGrow = 1;
+            hierarchy.Add(_scrollView);
             RegisterCallback<PointerDownEvent>(OnPointerDown);
-            RegisterCallback<NavigationMoveEvent>(OnNavigationMove);
-            RegisterCallback<NavigationSubmitEvent>(_ =>
-            {
-                if (_selected.Count > 0)
-                    itemsChosen?.Invoke(selectedItems);
-            });
         }
-
-        public ListView(IList itemsSource, float itemHeight = -1, Func<VisualElement> makeItem = null, Action<VisualElement, int> bindItem = null) : this()
-        {
-            if (itemHeight > 0)
-                _fixedItemHeight = itemHeight;
-            _makeItem = makeItem;
-            _bindItem = bindItem;
-            this.itemsSource = itemsSource;
-        }
-
-        public ScrollView scrollView { get; }
 
         public event Action<IEnumerable<int>> selectedIndicesChanged;
-        public event Action<IEnumerable<object>> selectionChanged;
-        public event Action<IEnumerable<object>> itemsChosen;
 
         public Func<VisualElement> makeNoneElement { get; set; }
-        public Action<VisualElement, int> unbindItem { get; set; }
-        public Action<VisualElement> destroyItem { get; set; }
-        public bool showBorder { get; set; }
-        public bool reorderable { get; set; }
-        public bool horizontalScrollingEnabled { get; set; }
-        public AlternatingRowBackground showAlternatingRowBackgrounds { get; set; }
 
         public IList itemsSource
         {
@@ -162,19 +131,11 @@ namespace UnityEngine.UIElements
             set => SetSelection(value);
         }
 
-        public IEnumerable<int> selectedIndices => _selected.ToArray();
-        public object selectedItem => selectedIndex >= 0 && _itemsSource != null && selectedIndex < _itemsSource.Count ? _itemsSource[selectedIndex] : null;
-        public IEnumerable<object> selectedItems => _selected.Where(i => _itemsSource != null && i < _itemsSource.Count).Select(i => _itemsSource[i]).ToArray();
-
         public void SetSelection(int index) => SetSelection(index < 0 ? Array.Empty<int>() : new[] { index });
 
         public void SetSelection(IEnumerable<int> indices) => SetSelectionInternal(indices, true);
 
         public void SetSelectionWithoutNotify(IEnumerable<int> indices) => SetSelectionInternal(indices, false);
-
-        public void AddToSelection(int index) => SetSelection(_selected.Append(index).ToArray());
-
-        public void RemoveFromSelection(int index) => SetSelection(_selected.Where(i => i != index).ToArray());
 
         public void ClearSelection() => SetSelectionInternal(Array.Empty<int>(), true);
 
@@ -192,20 +153,14 @@ namespace UnityEngine.UIElements
             _selected.AddRange(next);
             for (int i = 0; i < _items.Count; i++)
                 _items[i].EnableInClassList(itemSelectedVariantUssClassName, _selected.Contains(i));
-            if (!notify)
-                return;
-            selectedIndicesChanged?.Invoke(selectedIndices);
-            selectionChanged?.Invoke(selectedItems);
+            if (notify)
+                selectedIndicesChanged?.Invoke(_selected.ToArray());
         }
 
         public void Rebuild()
         {
             foreach (VisualElement item in _items)
-            {
-                Unbind(item);
                 item.RemoveFromHierarchy();
-                destroyItem?.Invoke(item);
-            }
             _items.Clear();
             _noneElement?.RemoveFromHierarchy();
             _noneElement = null;
@@ -213,7 +168,7 @@ namespace UnityEngine.UIElements
             {
                 _noneElement = makeNoneElement();
                 if (_noneElement != null)
-                    scrollView.Add(_noneElement);
+                    _scrollView.Add(_noneElement);
             }
             Func<VisualElement> make = MakeItem;
             if (_itemsSource == null || make == null)
@@ -226,7 +181,7 @@ namespace UnityEngine.UIElements
                 item.AddToClassList(itemUssClassName);
                 item.EnableInClassList(itemSelectedVariantUssClassName, _selected.Contains(i));
                 _items.Add(item);
-                scrollView.Add(item);
+                _scrollView.Add(item);
                 Bind(item, i);
             }
             ApplyItemHeights();
@@ -240,45 +195,15 @@ namespace UnityEngine.UIElements
                 return;
             }
             for (int i = 0; i < _items.Count; i++)
-            {
-                Unbind(_items[i]);
                 Bind(_items[i], i);
-            }
         }
-
-        public void RefreshItem(int index)
-        {
-            if (index < 0 || index >= _items.Count)
-                return;
-            Unbind(_items[index]);
-            Bind(_items[index], index);
-        }
-
-        public void ScrollToItem(int index)
-        {
-            if (_items.Count == 0)
-                return;
-            scrollView.ScrollTo(_items[index < 0 || index >= _items.Count ? _items.Count - 1 : index]);
-        }
-
-        public VisualElement GetRootElementForIndex(int index) => index >= 0 && index < _items.Count ? _items[index] : null;
 
         private Func<VisualElement> MakeItem
             => _makeItem ?? (_itemTemplate != null ? () => _itemTemplate.Instantiate() : null);
 
         private void Bind(VisualElement item, int index)
         {
-            if (_bindItem != null)
-                _bindItem(item, index);
-            else if (item is Label label && _makeItem == null && _itemTemplate == null)
-                label.text = _itemsSource[index]?.ToString();
-        }
-
-        private void Unbind(VisualElement item)
-        {
-            int index = _items.IndexOf(item);
-            if (index >= 0)
-                unbindItem?.Invoke(item, index);
+            _bindItem?.Invoke(item, index);
         }
 
         private void ApplyItemHeights()
@@ -292,33 +217,12 @@ namespace UnityEngine.UIElements
             for (VisualElement e = evt.target as VisualElement; e != null && e != this; e = e.hierarchy.parent)
             {
                 int index = _items.IndexOf(e);
-                if (index < 0)
-                    continue;
-                if (_selectionType == SelectionType.Multiple && evt.ctrlKey)
+                if (index >= 0)
                 {
-                    if (_selected.Contains(index))
-                        RemoveFromSelection(index);
-                    else
-                        AddToSelection(index);
-                }
-                else
                     SetSelection(index);
-                return;
+                    return;
+                }
             }
-        }
-
-        private void OnNavigationMove(NavigationMoveEvent evt)
-        {
-            int count = _items.Count;
-            if (count == 0)
-                return;
-            if (evt.direction == NavigationMoveEvent.Direction.Up)
-                SetSelection(Math.Max(0, selectedIndex - 1));
-            else if (evt.direction == NavigationMoveEvent.Direction.Down)
-                SetSelection(Math.Min(count - 1, selectedIndex + 1));
-            else
-                return;
-            ScrollToItem(selectedIndex);
         }
     }
 }

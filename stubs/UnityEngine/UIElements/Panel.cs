@@ -4,19 +4,11 @@ using System.Collections.Generic;
 
 namespace UnityEngine.UIElements
 {
-    public enum ContextType
-    {
-        Player,
-        Editor
-    }
-
-    public interface IPanel : IDisposable
+    public interface IPanel
     {
         VisualElement visualTree { get; }
         FocusController focusController { get; }
-        ContextType contextType { get; }
         VisualElement Pick(Vector2 point);
-        VisualElement PickAll(Vector2 point, List<VisualElement> picked);
     }
 
     public class FocusController
@@ -35,21 +27,17 @@ namespace UnityEngine.UIElements
             Focusable previous = focusedElement;
             if (previous == next)
                 return;
+            focusedElement = null;
             if (previous is VisualElement old)
             {
-                using (FocusOutEvent outEvt = FocusOutEvent.GetPooled(old, next, FocusChangeDirection.unspecified))
-                    old.SendEvent(outEvt);
-                focusedElement = null;
-                using (BlurEvent blur = BlurEvent.GetPooled(old, next, FocusChangeDirection.unspecified))
-                    old.SendEvent(blur);
+                using FocusOutEvent outEvt = FocusOutEvent.GetPooled(old, next);
+                old.SendEvent(outEvt);
             }
             if (next is VisualElement element)
             {
-                using (FocusInEvent inEvt = FocusInEvent.GetPooled(element, previous, FocusChangeDirection.unspecified))
-                    element.SendEvent(inEvt);
+                using FocusInEvent inEvt = FocusInEvent.GetPooled(element, previous);
+                element.SendEvent(inEvt);
                 focusedElement = next;
-                using (FocusEvent focus = FocusEvent.GetPooled(element, previous, FocusChangeDirection.unspecified))
-                    element.SendEvent(focus);
             }
         }
 
@@ -94,8 +82,6 @@ namespace UnityEngine.UIElements
 
         public VisualElement visualTree => _root;
         public FocusController focusController { get; }
-        public ContextType contextType => ContextType.Player;
-        internal float Scale { get; set; } = 1f;
 
         internal static void UpdateAll()
         {
@@ -130,7 +116,7 @@ namespace UnityEngine.UIElements
 
         internal void ValidateLayout()
         {
-            float width = Screen.width / Scale, height = Screen.height / Scale;
+            float width = Screen.width, height = Screen.height;
             Rect size = _root.RawLayout;
             if (size.width != width || size.height != height)
                 _layoutDirty = true;
@@ -177,14 +163,6 @@ namespace UnityEngine.UIElements
             return Pick(_root, point);
         }
 
-        public VisualElement PickAll(Vector2 point, List<VisualElement> picked)
-        {
-            ValidateLayout();
-            VisualElement top = null;
-            Collect(_root, point, picked, ref top);
-            return top;
-        }
-
         private static VisualElement Pick(VisualElement e, Vector2 point)
         {
             IResolvedStyle style = e.resolvedStyle;
@@ -202,19 +180,6 @@ namespace UnityEngine.UIElements
                     return hit;
             }
             return inside && e.pickingMode == PickingMode.Position && style.visibility == Visibility.Visible ? e : null;
-        }
-
-        private static void Collect(VisualElement e, Vector2 point, List<VisualElement> picked, ref VisualElement top)
-        {
-            if (e.resolvedStyle.display == DisplayStyle.None)
-                return;
-            if (e.RawWorldBound.Contains(point) && e.pickingMode == PickingMode.Position && e.resolvedStyle.visibility == Visibility.Visible)
-            {
-                picked?.Add(e);
-                top = e;
-            }
-            foreach (VisualElement child in e.ChildList)
-                Collect(child, point, picked, ref top);
         }
 
         internal void DispatchPointerEvent(EventBase evt)
@@ -289,11 +254,6 @@ namespace UnityEngine.UIElements
                 if (_pressed == e)
                     _pressed = null;
             }
-        }
-
-        public void Dispose()
-        {
-            Panels.Remove(this);
         }
     }
 }

@@ -5,12 +5,7 @@ namespace UnityEngine.UIElements
     {
         float width { get; }
         float height { get; }
-        float left { get; }
         float top { get; }
-        float right { get; }
-        float bottom { get; }
-        float minWidth { get; }
-        float minHeight { get; }
         float opacity { get; }
         DisplayStyle display { get; }
         Visibility visibility { get; }
@@ -30,16 +25,13 @@ namespace UnityEngine.UIElements
         float borderTopLeftRadius { get; }
         float flexGrow { get; }
         float flexShrink { get; }
-        FlexDirection flexDirection { get; }
         Color backgroundColor { get; }
         Background backgroundImage { get; }
         Color color { get; }
         float fontSize { get; }
         FontStyle unityFontStyleAndWeight { get; }
         FontDefinition unityFontDefinition { get; }
-        TextAnchor unityTextAlign { get; }
         WhiteSpace whiteSpace { get; }
-        Translate translate { get; }
     }
 
     internal sealed class ResolvedStyle : IResolvedStyle
@@ -80,12 +72,7 @@ namespace UnityEngine.UIElements
 
         public float width => _owner.layout.width;
         public float height => _owner.layout.height;
-        public float left => _owner.layout.x;
         public float top => _owner.layout.y;
-        public float right => Parent(r => r.width) - _owner.layout.xMax;
-        public float bottom => Parent(r => r.height) - _owner.layout.yMax;
-        public float minWidth => Length(nameof(minWidth), Parent(r => r.width));
-        public float minHeight => Length(nameof(minHeight), Parent(r => r.height));
         public float opacity => Float(nameof(opacity), 1f);
         public DisplayStyle display => Inline.TryGet(nameof(display), out StyleEnum<DisplayStyle> v) ? v.value : DisplayStyle.Flex;
         public Visibility visibility => Inherited(nameof(visibility), new StyleEnum<Visibility>(Visibility.Visible)).value;
@@ -105,7 +92,6 @@ namespace UnityEngine.UIElements
         public float borderTopLeftRadius => Length(nameof(borderTopLeftRadius), _owner.layout.width);
         public float flexGrow => Float(nameof(flexGrow), 0);
         public float flexShrink => Float(nameof(flexShrink), 1);
-        public FlexDirection flexDirection => Inline.TryGet(nameof(flexDirection), out StyleEnum<FlexDirection> v) ? v.value : FlexDirection.Column;
         public Color backgroundColor => ColorOf(nameof(backgroundColor), Color.clear);
         public Background backgroundImage => Inline.TryGet(nameof(backgroundImage), out StyleBackground v) ? v.value : default;
         public Color color => Inherited(nameof(color), new StyleColor(Color.black)).value;
@@ -121,8 +107,6 @@ namespace UnityEngine.UIElements
         }
         public FontStyle unityFontStyleAndWeight => Inherited(nameof(unityFontStyleAndWeight), new StyleEnum<FontStyle>(FontStyle.Normal)).value;
         public FontDefinition unityFontDefinition => Inherited(nameof(unityFontDefinition), new StyleFontDefinition(default(FontDefinition))).value;
-        public TextAnchor unityTextAlign => Inherited(nameof(unityTextAlign), new StyleEnum<TextAnchor>(TextAnchor.UpperLeft)).value;
         public WhiteSpace whiteSpace => Inherited(nameof(whiteSpace), new StyleEnum<WhiteSpace>(WhiteSpace.Normal)).value;
-        public Translate translate => Inline.TryGet(nameof(translate), out StyleTranslate v) ? v.value : Translate.None();
     }
 }

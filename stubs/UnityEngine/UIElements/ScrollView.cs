@@ -17,36 +17,23 @@ namespace UnityEngine.UIElements
         Hidden
     }
 
-    public enum TouchScrollBehavior
-    {
-        Unrestricted,
-        Elastic,
-        Clamped
-    }
-
     public class Scroller : VisualElement
     {
         public static readonly string ussClassName = "unity-scroller";
 
         private float _value;
 
-        public Scroller() : this(0, 100, null)
-        {
-        }
-
         public Scroller(float lowValue, float highValue, Action<float> valueChanged, SliderDirection direction = SliderDirection.Vertical)
         {
             AddToClassList(ussClassName);
             this.lowValue = lowValue;
             this.highValue = highValue;
-            this.direction = direction;
             if (valueChanged != null)
                 this.valueChanged += valueChanged;
         }
 
         public event Action<float> valueChanged;
 
-        public SliderDirection direction { get; set; }
         public float lowValue { get; set; }
         public float highValue { get; set; }
 
@@ -69,9 +56,6 @@ namespace UnityEngine.UIElements
             highValue = high;
             _value = v;
         }
-
-        public void ScrollPageUp(float factor = 1) => value -= factor * 20;
-        public void ScrollPageDown(float factor = 1) => value += factor * 20;
     }
 
     internal sealed class ScrollViewport : VisualElement
@@ -89,6 +73,8 @@ namespace UnityEngine.UIElements
         public static readonly string ussClassName = "unity-scroll-view";
         public static readonly string viewportUssClassName = ussClassName + "__content-viewport";
         public static readonly string contentUssClassName = ussClassName + "__content-container";
+
+        private const float WheelScrollSize = 18;
 
         private readonly VisualElement _content;
         private Vector2 _scrollOffset;
@@ -125,12 +111,6 @@ namespace UnityEngine.UIElements
         public Scroller horizontalScroller { get; }
         public ScrollerVisibility horizontalScrollerVisibility { get; set; }
         public ScrollerVisibility verticalScrollerVisibility { get; set; }
-        public TouchScrollBehavior touchScrollBehavior { get; set; } = TouchScrollBehavior.Clamped;
-        public float elasticity { get; set; } = 0.1f;
-        public float scrollDecelerationRate { get; set; } = 0.135f;
-        public float mouseWheelScrollSize { get; set; } = 18;
-        public float horizontalPageSize { get; set; } = -1;
-        public float verticalPageSize { get; set; } = -1;
 
         public ScrollViewMode mode
         {
@@ -196,9 +176,9 @@ namespace UnityEngine.UIElements
         {
             Vector2 before = _scrollOffset;
             if (_mode == ScrollViewMode.Horizontal)
-                scrollOffset = new Vector2(_scrollOffset.x + (evt.delta.x != 0 ? evt.delta.x : evt.delta.y) * mouseWheelScrollSize, _scrollOffset.y);
+                scrollOffset = new Vector2(_scrollOffset.x + (evt.delta.x != 0 ? evt.delta.x : evt.delta.y) * WheelScrollSize, _scrollOffset.y);
             else
-                scrollOffset = new Vector2(_scrollOffset.x + evt.delta.x * mouseWheelScrollSize, _scrollOffset.y + evt.delta.y * mouseWheelScrollSize);
+                scrollOffset = new Vector2(_scrollOffset.x + evt.delta.x * WheelScrollSize, _scrollOffset.y + evt.delta.y * WheelScrollSize);
             if (before.x != _scrollOffset.x || before.y != _scrollOffset.y)
                 evt.StopPropagation();
         }

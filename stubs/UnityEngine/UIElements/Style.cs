@@ -138,14 +138,6 @@ namespace UnityEngine.UIElements
 
         public static Angle Degrees(float value) => new Angle(value);
 
-        public float ToDegrees() => unit switch
-        {
-            AngleUnit.Gradian => value * 360f / 400f,
-            AngleUnit.Radian => value * 180f / MathF.PI,
-            AngleUnit.Turn => value * 360f,
-            _ => value
-        };
-
         public static implicit operator Angle(float value) => new Angle(value);
         public bool Equals(Angle other) => value == other.value && unit == other.unit;
         public override bool Equals(object obj) => obj is Angle other && Equals(other);
@@ -182,7 +174,6 @@ namespace UnityEngine.UIElements
             this.angle = angle;
         }
 
-        public static Rotate None() => new Rotate(0);
         public bool Equals(Rotate other) => angle.Equals(other.angle);
         public override bool Equals(object obj) => obj is Rotate other && Equals(other);
         public override int GetHashCode() => angle.GetHashCode();
@@ -197,9 +188,6 @@ namespace UnityEngine.UIElements
         public VectorImage vectorImage { get; set; }
 
         public static Background FromTexture2D(Texture2D t) => new Background { texture = t };
-        public static Background FromSprite(Sprite s) => new Background { sprite = s };
-        public static Background FromRenderTexture(RenderTexture rt) => new Background { renderTexture = rt };
-        public static Background FromVectorImage(VectorImage vi) => new Background { vectorImage = vi };
 
         public bool Equals(Background other) => ReferenceEquals(texture, other.texture) && ReferenceEquals(sprite, other.sprite) && ReferenceEquals(renderTexture, other.renderTexture) && ReferenceEquals(vectorImage, other.vectorImage);
         public override bool Equals(object obj) => obj is Background other && Equals(other);
@@ -212,7 +200,6 @@ namespace UnityEngine.UIElements
         public FontAsset fontAsset { get; set; }
 
         public static FontDefinition FromFont(Font f) => new FontDefinition { font = f };
-        public static FontDefinition FromSDFFont(FontAsset f) => new FontDefinition { fontAsset = f };
 
         public bool Equals(FontDefinition other) => ReferenceEquals(font, other.font) && ReferenceEquals(fontAsset, other.fontAsset);
         public override bool Equals(object obj) => obj is FontDefinition other && Equals(other);
@@ -261,22 +248,6 @@ namespace UnityEngine.UIElements
         public override string ToString() => keyword == StyleKeyword.Undefined ? value.ToString(CultureInfo.InvariantCulture) : keyword.ToString();
     }
 
-    public struct StyleInt : IStyleValue, IEquatable<StyleInt>
-    {
-        public int value { get; set; }
-        public StyleKeyword keyword { get; set; }
-
-        public StyleInt(int v) { value = v; keyword = StyleKeyword.Undefined; }
-        public StyleInt(StyleKeyword keyword) { value = 0; this.keyword = keyword; }
-
-        public static implicit operator StyleInt(int v) => new StyleInt(v);
-        public static implicit operator StyleInt(StyleKeyword k) => new StyleInt(k);
-        public bool Equals(StyleInt other) => keyword == other.keyword && value == other.value;
-        public override bool Equals(object obj) => obj is StyleInt other && Equals(other);
-        public override int GetHashCode() => HashCode.Combine(value, keyword);
-        public override string ToString() => keyword == StyleKeyword.Undefined ? value.ToString(CultureInfo.InvariantCulture) : keyword.ToString();
-    }
-
     public struct StyleColor : IStyleValue, IEquatable<StyleColor>
     {
         public Color value { get; set; }
@@ -320,8 +291,6 @@ namespace UnityEngine.UIElements
 
         public StyleBackground(Background v) { value = v; keyword = StyleKeyword.Undefined; }
         public StyleBackground(Texture2D v) : this(Background.FromTexture2D(v)) { }
-        public StyleBackground(Sprite v) : this(Background.FromSprite(v)) { }
-        public StyleBackground(VectorImage v) : this(Background.FromVectorImage(v)) { }
         public StyleBackground(StyleKeyword keyword) { value = default; this.keyword = keyword; }
 
         public static implicit operator StyleBackground(Background v) => new StyleBackground(v);
@@ -420,7 +389,6 @@ namespace UnityEngine.UIElements
         StyleLength borderBottomRightRadius { get; set; }
         StyleColor backgroundColor { get; set; }
         StyleBackground backgroundImage { get; set; }
-        StyleColor unityBackgroundImageTintColor { get; set; }
         StyleColor color { get; set; }
         StyleLength fontSize { get; set; }
         StyleEnum<TextAnchor> unityTextAlign { get; set; }
@@ -430,7 +398,6 @@ namespace UnityEngine.UIElements
         StyleEnum<Overflow> overflow { get; set; }
         StyleEnum<Align> alignItems { get; set; }
         StyleEnum<Align> alignSelf { get; set; }
-        StyleEnum<Align> alignContent { get; set; }
         StyleEnum<Justify> justifyContent { get; set; }
         StyleTranslate translate { get; set; }
         StyleRotate rotate { get; set; }
@@ -471,7 +438,7 @@ namespace UnityEngine.UIElements
 
         private static readonly HashSet<string> Paint = new()
         {
-            nameof(opacity), nameof(visibility), nameof(color), nameof(backgroundColor), nameof(backgroundImage), nameof(unityBackgroundImageTintColor),
+            nameof(opacity), nameof(visibility), nameof(color), nameof(backgroundColor), nameof(backgroundImage),
             nameof(borderLeftColor), nameof(borderTopColor), nameof(borderRightColor), nameof(borderBottomColor),
             nameof(borderTopLeftRadius), nameof(borderTopRightRadius), nameof(borderBottomLeftRadius), nameof(borderBottomRightRadius), nameof(rotate)
         };
@@ -527,7 +494,6 @@ namespace UnityEngine.UIElements
         public StyleLength borderBottomRightRadius { get => Get<StyleLength>(); set => Set(value); }
         public StyleColor backgroundColor { get => Get<StyleColor>(); set => Set(value); }
         public StyleBackground backgroundImage { get => Get<StyleBackground>(); set => Set(value); }
-        public StyleColor unityBackgroundImageTintColor { get => Get<StyleColor>(); set => Set(value); }
         public StyleColor color { get => Get<StyleColor>(); set => Set(value); }
         public StyleLength fontSize { get => Get<StyleLength>(); set => Set(value); }
         public StyleEnum<TextAnchor> unityTextAlign { get => Get<StyleEnum<TextAnchor>>(); set => Set(value); }
@@ -537,7 +503,6 @@ namespace UnityEngine.UIElements
         public StyleEnum<Overflow> overflow { get => Get<StyleEnum<Overflow>>(); set => Set(value); }
         public StyleEnum<Align> alignItems { get => Get<StyleEnum<Align>>(); set => Set(value); }
         public StyleEnum<Align> alignSelf { get => Get<StyleEnum<Align>>(); set => Set(value); }
-        public StyleEnum<Align> alignContent { get => Get<StyleEnum<Align>>(); set => Set(value); }
         public StyleEnum<Justify> justifyContent { get => Get<StyleEnum<Justify>>(); set => Set(value); }
         public StyleTranslate translate { get => Get<StyleTranslate>(); set => Set(value); }
         public StyleRotate rotate { get => Get<StyleRotate>(); set => Set(value); }

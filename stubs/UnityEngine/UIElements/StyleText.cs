@@ -101,7 +101,6 @@ namespace UnityEngine.UIElements
                 case "overflow": s.overflow = value == "hidden" ? Overflow.Hidden : Overflow.Visible; break;
                 case "align-items": s.alignItems = AlignOf(value); break;
                 case "align-self": s.alignSelf = AlignOf(value); break;
-                case "align-content": s.alignContent = AlignOf(value); break;
                 case "justify-content": s.justifyContent = EnumOf<Justify>(value); break;
                 case "-unity-text-align": s.unityTextAlign = EnumOf<TextAnchor>(value); break;
                 case "-unity-font-style": s.unityFontStyleAndWeight = EnumOf<FontStyle>(value); break;

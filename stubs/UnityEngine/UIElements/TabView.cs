@@ -35,21 +35,14 @@ namespace UnityEngine.UIElements
             this.label = label;
         }
 
-        public event Action<Tab> selected;
-        public event Action<Tab> closed;
-
         public VisualElement tabHeader { get; }
         public override VisualElement contentContainer => _content;
-        public bool closeable { get; set; }
-        public Texture2D iconImage { get; set; }
 
         public string label
         {
             get => _headerLabel.text;
             set => _headerLabel.text = value;
         }
-
-        internal void RaiseSelected() => selected?.Invoke(this);
     }
 
     public class TabView : VisualElement
@@ -80,17 +73,6 @@ namespace UnityEngine.UIElements
         public event Action<Tab, Tab> activeTabChanged;
 
         public override VisualElement contentContainer => _content;
-        public bool reorderable { get; set; }
-
-        public Tab activeTab
-        {
-            get
-            {
-                SyncTabs();
-                return _active;
-            }
-            set => Activate(value);
-        }
 
         public int selectedTabIndex
         {
@@ -152,7 +134,6 @@ namespace UnityEngine.UIElements
                 return;
             Tab previous = _active;
             Show(tab);
-            tab.RaiseSelected();
             if (previous != null)
                 activeTabChanged?.Invoke(previous, tab);
         }

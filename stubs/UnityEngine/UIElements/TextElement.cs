@@ -31,8 +31,6 @@ namespace UnityEngine.UIElements
         }
 
         public bool enableRichText { get; set; } = true;
-        public bool displayTooltipWhenElided { get; set; } = true;
-        public bool parseEscapeSequences { get; set; }
 
         public Vector2 MeasureTextSize(string textToMeasure, float width, MeasureMode widthMode, float height, MeasureMode heightMode)
         {
@@ -102,13 +100,8 @@ namespace UnityEngine.UIElements
         }
 
         public event Action clicked;
-        public event Action<EventBase> clickedWithEventInfo;
 
-        internal void Invoke(EventBase evt)
-        {
-            clicked?.Invoke();
-            clickedWithEventInfo?.Invoke(evt);
-        }
+        internal void Invoke() => clicked?.Invoke();
     }
 
     public class Button : TextElement
@@ -129,9 +122,9 @@ namespace UnityEngine.UIElements
             RegisterCallback<NavigationSubmitEvent>(OnSubmit);
         }
 
-        private void OnClick(ClickEvent evt) => clickable?.Invoke(evt);
+        private void OnClick(ClickEvent evt) => clickable?.Invoke();
 
-        private void OnSubmit(NavigationSubmitEvent evt) => clickable?.Invoke(evt);
+        private void OnSubmit(NavigationSubmitEvent evt) => clickable?.Invoke();
 
         public Clickable clickable { get; set; }
 
@@ -148,7 +141,5 @@ namespace UnityEngine.UIElements
                     clickable.clicked -= value;
             }
         }
-
-        public Texture2D iconImage { get; set; }
     }
 }

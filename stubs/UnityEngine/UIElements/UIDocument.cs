@@ -9,46 +9,17 @@ namespace UnityEngine.UIElements
     {
     }
 
-    public enum PanelScaleMode
-    {
-        ConstantPixelSize,
-        ConstantPhysicalSize,
-        ScaleWithScreenSize
-    }
-
     public class PanelSettings : ScriptableObject
     {
         private static PanelSettings _default;
 
         [NonSerialized]
         private BaseVisualElementPanel _panel;
-        private float _scale = 1f;
-        private float _sortingOrder;
 
         public PanelTextSettings textSettings { get; set; }
-        public PanelScaleMode scaleMode { get; set; }
+        public float sortingOrder { get; set; }
 
-        public float sortingOrder
-        {
-            get => _sortingOrder;
-            set => _sortingOrder = value;
-        }
-
-        public float scale
-        {
-            get => _scale;
-            set
-            {
-                _scale = value > 0 ? value : 1f;
-                if (_panel != null)
-                {
-                    _panel.Scale = _scale;
-                    _panel.MarkLayoutDirty();
-                }
-            }
-        }
-
-        internal BaseVisualElementPanel Panel => _panel ??= new BaseVisualElementPanel(name + "-panel") { Scale = _scale };
+        internal BaseVisualElementPanel Panel => _panel ??= new BaseVisualElementPanel(name + "-panel");
 
         internal static PanelSettings Default
         {
@@ -110,8 +81,6 @@ namespace UnityEngine.UIElements
                     Attach();
             }
         }
-
-        public UIDocument parentUI => null;
 
         public VisualElement rootVisualElement
         {

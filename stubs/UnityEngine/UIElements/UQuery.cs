@@ -51,24 +51,6 @@ namespace UnityEngine.UIElements
                         _filters.Add(e => e.ClassListContains(c));
         }
 
-        private UQueryBuilder(VisualElement root, List<Func<VisualElement, bool>> filters)
-        {
-            _root = root;
-            _filters = filters;
-        }
-
-        private UQueryBuilder<T> With(Func<VisualElement, bool> filter)
-        {
-            List<Func<VisualElement, bool>> filters = new List<Func<VisualElement, bool>>(_filters ?? new List<Func<VisualElement, bool>>()) { filter };
-            return new UQueryBuilder<T>(_root, filters);
-        }
-
-        public UQueryBuilder<T> Name(string name) => With(e => e.name == name);
-        public UQueryBuilder<T> Class(string className) => With(e => e.ClassListContains(className));
-        public UQueryBuilder<T> Where(Func<T, bool> predicate) => With(e => e is T t && predicate(t));
-        public UQueryBuilder<T> Enabled() => With(e => e.enabledInHierarchy);
-        public UQueryBuilder<T> Visible() => With(e => e.visible);
-
         internal bool Matches(VisualElement e)
         {
             if (e is not T)
@@ -85,14 +67,6 @@ namespace UnityEngine.UIElements
             foreach (T e in this)
                 return e;
             return null;
-        }
-
-        public T Last()
-        {
-            T last = null;
-            foreach (T e in this)
-                last = e;
-            return last;
         }
 
         public T AtIndex(int index)
@@ -131,8 +105,6 @@ namespace UnityEngine.UIElements
             return result;
         }
 
-        public UQueryState<T> Build() => new UQueryState<T>(this);
-
         public IEnumerator<T> GetEnumerator()
         {
             if (_root == null)
@@ -150,27 +122,6 @@ namespace UnityEngine.UIElements
             }
         }
 
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-    }
-
-    public struct UQueryState<T> : IEnumerable<T> where T : VisualElement
-    {
-        private readonly UQueryBuilder<T> _builder;
-
-        internal UQueryState(UQueryBuilder<T> builder)
-        {
-            _builder = builder;
-        }
-
-        public UQueryState<T> RebuildOn(VisualElement element) => new UQueryState<T>(element.Query<T>());
-        public T First() => _builder.First();
-        public T Last() => _builder.Last();
-        public T AtIndex(int index) => _builder.AtIndex(index);
-        public List<T> ToList() => _builder.ToList();
-        public void ToList(List<T> results) => _builder.ToList(results);
-        public void ForEach(Action<T> funcCall) => _builder.ForEach(funcCall);
-        public List<T2> ForEach<T2>(Func<T, T2> funcCall) => _builder.ForEach(funcCall);
-        public IEnumerator<T> GetEnumerator() => _builder.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }

@@ -14,7 +14,6 @@ namespace UnityEngine.UIElements
     {
         public virtual bool focusable { get; set; }
         public int tabIndex { get; set; }
-        public bool delegatesFocus { get; set; }
         public virtual bool canGrabFocus => focusable;
         public abstract FocusController focusController { get; }
 
@@ -74,7 +73,6 @@ namespace UnityEngine.UIElements
 
         public object userData { get; set; }
         public string tooltip { get; set; }
-        public string viewDataKey { get; set; }
         public PickingMode pickingMode { get; set; }
 
         public IStyle style => _style ??= new InlineStyle(this);
@@ -206,14 +204,7 @@ namespace UnityEngine.UIElements
             }
 
             public int IndexOf(VisualElement element) => _owner._children.IndexOf(element);
-            public VisualElement ElementAt(int index) => this[index];
             public IEnumerable<VisualElement> Children() => _owner._children.ToArray();
-
-            public void Sort(Comparison<VisualElement> comp)
-            {
-                _owner._children.Sort(comp);
-                _owner.StylesChanged();
-            }
         }
 
         public Hierarchy hierarchy => new Hierarchy(this);
@@ -268,7 +259,6 @@ namespace UnityEngine.UIElements
 
         public int childCount => contentContainer == this ? _children.Count : contentContainer?.childCount ?? 0;
         public VisualElement this[int key] => contentContainer == this ? _children[key] : contentContainer[key];
-        public VisualElement ElementAt(int index) => this[index];
         public int IndexOf(VisualElement element) => contentContainer == this ? _children.IndexOf(element) : contentContainer?.IndexOf(element) ?? -1;
         public IEnumerable<VisualElement> Children() => contentContainer == this ? _children.ToArray() : contentContainer?.Children() ?? Array.Empty<VisualElement>();
 
@@ -276,28 +266,6 @@ namespace UnityEngine.UIElements
         {
             if (_parent != null)
                 _parent.hierarchy.Insert(_parent._children.Count, this);
-        }
-
-        public void SendToBack()
-        {
-            if (_parent != null)
-                _parent.hierarchy.Insert(0, this);
-        }
-
-        public void PlaceBehind(VisualElement sibling)
-        {
-            if (sibling?._parent == null)
-                return;
-            RemoveFromHierarchy();
-            sibling._parent.hierarchy.Insert(sibling._parent._children.IndexOf(sibling), this);
-        }
-
-        public void PlaceInFront(VisualElement sibling)
-        {
-            if (sibling?._parent == null)
-                return;
-            RemoveFromHierarchy();
-            sibling._parent.hierarchy.Insert(sibling._parent._children.IndexOf(sibling) + 1, this);
         }
 
         public bool Contains(VisualElement child)
@@ -315,8 +283,6 @@ namespace UnityEngine.UIElements
                     return found;
             return null;
         }
-
-        public T GetFirstOfType<T>() where T : class => this as T ?? GetFirstAncestorOfType<T>();
 
         internal void SetPanel(BaseVisualElementPanel newPanel)
         {
@@ -384,8 +350,6 @@ namespace UnityEngine.UIElements
                 StylesChanged();
         }
 
-        public void ToggleInClassList(string className) => EnableInClassList(className, !ClassListContains(className));
-
         public void EnableInClassList(string className, bool enable)
         {
             if (enable)
@@ -395,12 +359,6 @@ namespace UnityEngine.UIElements
         }
 
         public bool ClassListContains(string cls) => cls != null && _classes.Contains(cls);
-        public void ClearClassList()
-        {
-            _classes.Clear();
-            StylesChanged();
-        }
-
         // Style sheets
 
         private static int _styleVersion;
@@ -493,16 +451,6 @@ namespace UnityEngine.UIElements
             }
         }
 
-        public Rect localBound
-        {
-            get
-            {
-                Rect l = layout;
-                Translate t = resolvedStyle.translate;
-                return new Rect(l.x + t.x.Resolve(l.width), l.y + t.y.Resolve(l.height), l.width, l.height);
-            }
-        }
-
         public Rect contentRect
         {
             get
@@ -511,16 +459,6 @@ namespace UnityEngine.UIElements
                 IResolvedStyle s = resolvedStyle;
                 float left = s.paddingLeft + s.borderLeftWidth, top = s.paddingTop + s.borderTopWidth;
                 return new Rect(left, top, Math.Max(0, l.width - left - s.paddingRight - s.borderRightWidth), Math.Max(0, l.height - top - s.paddingBottom - s.borderBottomWidth));
-            }
-        }
-
-        public Rect paddingRect
-        {
-            get
-            {
-                Rect l = layout;
-                IResolvedStyle s = resolvedStyle;
-                return new Rect(s.borderLeftWidth, s.borderTopWidth, Math.Max(0, l.width - s.borderLeftWidth - s.borderRightWidth), Math.Max(0, l.height - s.borderTopWidth - s.borderBottomWidth));
             }
         }
 
@@ -536,23 +474,7 @@ namespace UnityEngine.UIElements
             return new Vector2(p.x + w.x, p.y + w.y);
         }
 
-        public Rect WorldToLocal(Rect r)
-        {
-            Vector2 p = WorldToLocal(new Vector2(r.x, r.y));
-            return new Rect(p.x, p.y, r.width, r.height);
-        }
-
-        public Rect LocalToWorld(Rect r)
-        {
-            Vector2 p = LocalToWorld(new Vector2(r.x, r.y));
-            return new Rect(p.x, p.y, r.width, r.height);
-        }
-
         public Vector2 ChangeCoordinatesTo(VisualElement dest, Vector2 point) => dest.WorldToLocal(LocalToWorld(point));
-
-        public Rect ChangeCoordinatesTo(VisualElement dest, Rect rect) => dest.WorldToLocal(LocalToWorld(rect));
-
-        public bool ContainsPoint(Vector2 localPoint) => new Rect(0, 0, layout.width, layout.height).Contains(localPoint);
 
         internal virtual Vector2 MeasureContent(float availableWidth) => Vector2.zero;
 
@@ -567,7 +489,7 @@ namespace UnityEngine.UIElements
         internal void Repaint()
         {
             if (generateVisualContent != null)
-                generateVisualContent(new MeshGenerationContext(this));
+                generateVisualContent(new MeshGenerationContext());
         }
 
         // Scheduling

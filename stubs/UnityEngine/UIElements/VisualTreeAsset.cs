@@ -34,13 +34,9 @@ namespace UnityEngine.UIElements
             return asset;
         }
 
-        public string sourcePath => _sourcePath;
-
-        public TemplateContainer Instantiate() => Instantiate(null);
-
-        public TemplateContainer Instantiate(string bindingPath)
+        public TemplateContainer Instantiate()
         {
-            TemplateContainer container = new TemplateContainer(name) { templateSource = this, bindingPath = bindingPath };
+            TemplateContainer container = new TemplateContainer(name);
             Build(container, container);
             return container;
         }
