@@ -1,6 +1,5 @@
 // Stands in for Unity UI Toolkit's events: EventBase and its pooled subclasses (pointer, mouse, click, wheel, key, navigation, focus, change, geometry, panel attach/detach).
 using System;
-using System.Diagnostics;
 
 namespace UnityEngine.UIElements
 {
@@ -18,11 +17,9 @@ namespace UnityEngine.UIElements
 
     public abstract class EventBase : IDisposable
     {
-        private static readonly Stopwatch Clock = Stopwatch.StartNew();
-
         protected EventBase()
         {
-            timestamp = Clock.ElapsedMilliseconds;
+            timestamp = (long)(Time.realtimeSinceStartupAsDouble * 1000);
         }
 
         public long timestamp { get; private set; }
@@ -33,7 +30,6 @@ namespace UnityEngine.UIElements
         public bool tricklesDown { get; protected set; }
         public bool isPropagationStopped { get; private set; }
         public bool isDefaultPrevented { get; private set; }
-        internal bool Dispatched { get; set; }
 
         internal virtual bool SkipsDisabled => false;
 

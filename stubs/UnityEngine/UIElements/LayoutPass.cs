@@ -201,7 +201,8 @@ namespace UnityEngine.UIElements
                     item.Main = set;
                 else
                     item.Main = row ? NaturalWidth(child, pass) : NaturalHeight(child, item.Cross, pass);
-                item.MinMain = TryLength(child, row ? nameof(IStyle.minWidth) : nameof(IStyle.minHeight), mainAvailable, out float min) ? min : 0;
+                item.MinMain = TryLength(child, row ? nameof(IStyle.minWidth) : nameof(IStyle.minHeight), mainAvailable, out float min) ? min
+                    : child is TextElement || child is Image ? item.Main : 0;
                 item.MaxMain = TryLength(child, row ? nameof(IStyle.maxWidth) : nameof(IStyle.maxHeight), mainAvailable, out float max) ? max : float.PositiveInfinity;
                 item.Main = Math.Clamp(item.Main, item.MinMain, Math.Max(item.MinMain, item.MaxMain));
                 items.Add(item);

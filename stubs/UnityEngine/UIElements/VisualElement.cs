@@ -86,7 +86,6 @@ namespace UnityEngine.UIElements
         }
 
         public IPanel panel => _panel;
-        internal BaseVisualElementPanel InternalPanel => _panel;
         public override FocusController focusController => _panel?.focusController;
 
         public override bool canGrabFocus
@@ -514,7 +513,6 @@ namespace UnityEngine.UIElements
         internal void DispatchEvent(EventBase evt)
         {
             VisualElement target = evt.target as VisualElement ?? this;
-            evt.Dispatched = true;
             List<VisualElement> path = new();
             for (VisualElement e = target._parent; e != null; e = e._parent)
                 path.Add(e);
