@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Texture2D: an RGBA32 pixel image in memory (rows bottom-up as in the engine), with PNG encode and decode.
+// Stand-in for UnityEngine.Texture2D: an RGBA32 pixel image in memory (rows bottom-up as in the engine), with PNG encode and PNG/JPEG decode.
 using System;
 
 namespace UnityEngine
@@ -139,7 +139,7 @@ namespace UnityEngine
 
         public bool LoadImage(byte[] data, bool markNonReadable)
         {
-            if (!PngCodec.TryDecode(data, out int w, out int h, out var rgbaTopDown))
+            if (!PngCodec.TryDecode(data, out int w, out int h, out var rgbaTopDown) && !JpegCodec.TryDecode(data, out w, out h, out rgbaTopDown))
             {
                 Resize(8, 8);
                 for (int i = 0; i < _pixels.Length; i++)
