@@ -148,9 +148,11 @@ namespace UnityEngine.UIElements
                 if (File.Exists(candidate))
                     return candidate;
             }
+            if (_sourcePath == null)
+                return null;
             string fileName = Path.GetFileName(trimmed);
-            string start = _sourcePath == null ? Directory.GetCurrentDirectory() : Path.GetDirectoryName(_sourcePath);
-            for (int up = 0; start != null && up < 4; up++, start = Path.GetDirectoryName(start))
+            string start = Path.GetDirectoryName(_sourcePath);
+            for (int up = 0; start != null && up < 3; up++, start = Path.GetDirectoryName(start))
             {
                 string found = Directory.EnumerateFiles(start, fileName, SearchOption.AllDirectories).FirstOrDefault();
                 if (found != null)
