@@ -20,7 +20,6 @@ namespace UnityEngine.UIElements
             handler.RegisterCallback(callback);
             return true;
         }
-
     }
 
     public abstract class BaseField<TValueType> : VisualElement, INotifyValueChanged<TValueType>
@@ -38,7 +37,7 @@ namespace UnityEngine.UIElements
             focusable = true;
             tabIndex = 0;
             style.flexDirection = FlexDirection.Row;
-            labelElement = new Label { name = string.Empty };
+            labelElement = new Label();
             labelElement.AddToClassList(labelUssClassName);
             hierarchy.Add(labelElement);
             this.visualInput = visualInput ?? new VisualElement();
@@ -62,11 +61,7 @@ namespace UnityEngine.UIElements
             }
         }
 
-        protected TValueType rawValue
-        {
-            get => _value;
-            set => _value = value;
-        }
+        protected TValueType rawValue => _value;
 
         public virtual TValueType value
         {
@@ -276,6 +271,7 @@ namespace UnityEngine.UIElements
 
     public abstract class BaseSlider<TValueType> : BaseField<TValueType> where TValueType : IComparable<TValueType>
     {
+        private readonly VisualElement _dragContainer;
         private TValueType _low;
         private TValueType _high;
 
@@ -290,9 +286,8 @@ namespace UnityEngine.UIElements
             RegisterCallback<PointerDownEvent>(OnPointerDown);
             RegisterCallback<PointerMoveEvent>(OnPointerMove);
             RegisterCallback<PointerUpEvent>(OnPointerUp);
+            SetValueWithoutNotify(rawValue);
         }
-
-        private readonly VisualElement _dragContainer;
 
         public SliderDirection direction { get; set; }
         public bool showInputField { get; set; }
