@@ -1,5 +1,4 @@
 // Stands in for Unity UI Toolkit's panel: IPanel (visual tree root, Pick, focus controller), FocusController, pointer routing (picking, hover enter/leave, clicks, capture) and the per-frame panel update (schedule, layout, geometry events).
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.UIElements
@@ -13,11 +12,8 @@ namespace UnityEngine.UIElements
 
     public class FocusController
     {
-        private readonly IPanel _panel;
-
-        internal FocusController(IPanel panel)
+        internal FocusController()
         {
-            _panel = panel;
         }
 
         public Focusable focusedElement { get; private set; }
@@ -67,7 +63,7 @@ namespace UnityEngine.UIElements
         {
             _root = new VisualElement { name = name };
             _root.SetPanelAsRoot(this);
-            focusController = new FocusController(this);
+            focusController = new FocusController();
             if (!_stepAdded)
             {
                 _stepAdded = true;
