@@ -210,14 +210,14 @@ namespace UnityEngine.UIElements
 
         private static readonly string[] Late = { "choices", "low-value", "high-value", "index", "value" };
 
-        private static void ApplyAttributes(VisualElement element, IEnumerable<XAttribute> attributes)
+        private void ApplyAttributes(VisualElement element, IEnumerable<XAttribute> attributes)
         {
             List<XAttribute> list = attributes.Where(a => !a.IsNamespaceDeclaration).ToList();
             foreach (XAttribute a in list.OrderBy(a => Array.IndexOf(Late, a.Name.LocalName)))
                 Apply(element, a.Name.LocalName, a.Value);
         }
 
-        private static void Apply(VisualElement element, string attribute, string value)
+        private void Apply(VisualElement element, string attribute, string value)
         {
             switch (attribute)
             {
@@ -256,7 +256,15 @@ namespace UnityEngine.UIElements
                 .Where(p => p.CanWrite && p.GetSetMethod() != null && p.GetIndexParameters().Length == 0 && string.Equals(p.Name, key, StringComparison.OrdinalIgnoreCase))
                 .OrderBy(p => p.DeclaringType == element.GetType() ? 0 : 1)
                 .FirstOrDefault();
-            if (property != null && TryConvert(value, property.PropertyType, out object converted))
+            if (property == null)
+                return;
+            if (property.PropertyType == typeof(VisualTreeAsset))
+            {
+                string file = Locate(value);
+                if (file != null)
+                    property.SetValue(element, FromFile(file));
+            }
+            else if (TryConvert(value, property.PropertyType, out object converted))
                 property.SetValue(element, converted);
         }
 
