@@ -103,6 +103,21 @@ namespace UnityEngine.UIElements
             hierarchy.Add(horizontalScroller);
             mode = scrollViewMode;
             RegisterCallback<WheelEvent>(OnWheel);
+            _content.RegisterCallback<GeometryChangedEvent>(_ => UpdateScrollers());
+            contentViewport.RegisterCallback<GeometryChangedEvent>(_ => UpdateScrollers());
+        }
+
+        private void UpdateScrollers()
+        {
+            Vector2 max = MaxOffset();
+            Vector2 offset = new Vector2(Math.Min(_scrollOffset.x, max.x), Math.Min(_scrollOffset.y, max.y));
+            verticalScroller.SetWithoutNotify(0, max.y, offset.y);
+            horizontalScroller.SetWithoutNotify(0, max.x, offset.x);
+            if (offset.x != _scrollOffset.x || offset.y != _scrollOffset.y)
+            {
+                _scrollOffset = offset;
+                MarkLayoutDirty();
+            }
         }
 
         public override VisualElement contentContainer => _content;
