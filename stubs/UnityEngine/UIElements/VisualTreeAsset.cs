@@ -73,8 +73,10 @@ namespace UnityEngine.UIElements
             if (tag == "Instance" || (tag == "TemplateContainer" && x.Attribute("template") != null))
             {
                 string templateName = (string)x.Attribute("template");
-                VisualTreeAsset template = Template(templateName) ?? throw new InvalidOperationException($"UXML {_sourcePath}: no template named '{templateName}'");
-                TemplateContainer instance = template.Instantiate();
+                VisualTreeAsset template = Template(templateName);
+                if (template == null)
+                    Debug.LogError($"UXML {_sourcePath}: template '{templateName}' not found; an empty container stands in");
+                TemplateContainer instance = template == null ? new TemplateContainer(templateName) : template.Instantiate();
                 foreach (XElement over in x.Elements().Where(c => c.Name.LocalName == "AttributeOverrides"))
                 {
                     string target = (string)over.Attribute("element-name");
@@ -85,8 +87,10 @@ namespace UnityEngine.UIElements
             }
             else
             {
-                Type type = Resolve(x.Name) ?? throw new InvalidOperationException($"UXML {_sourcePath}: unknown element <{x.Name}>");
-                element = (VisualElement)Activator.CreateInstance(type);
+                Type type = Resolve(x.Name);
+                if (type == null)
+                    Debug.LogError($"UXML {_sourcePath}: element <{x.Name.LocalName}> has no type; a plain VisualElement stands in");
+                element = type == null ? new VisualElement() : (VisualElement)Activator.CreateInstance(type);
             }
             ApplyAttributes(element, x.Attributes());
             if (x.Attribute("content-container") != null)
