@@ -34,13 +34,9 @@ namespace UnityEngine.UIElements
             return asset;
         }
 
-        public string sourcePath => _sourcePath;
-
-        public TemplateContainer Instantiate() => Instantiate(null);
-
-        public TemplateContainer Instantiate(string bindingPath)
+        public TemplateContainer Instantiate()
         {
-            TemplateContainer container = new TemplateContainer(name) { templateSource = this, bindingPath = bindingPath };
+            TemplateContainer container = new TemplateContainer(name);
             Build(container, container);
             return container;
         }
@@ -77,8 +73,10 @@ namespace UnityEngine.UIElements
             if (tag == "Instance" || (tag == "TemplateContainer" && x.Attribute("template") != null))
             {
                 string templateName = (string)x.Attribute("template");
-                VisualTreeAsset template = Template(templateName) ?? throw new InvalidOperationException($"UXML {_sourcePath}: no template named '{templateName}'");
-                TemplateContainer instance = template.Instantiate();
+                VisualTreeAsset template = Template(templateName);
+                if (template == null)
+                    Debug.LogError($"UXML {_sourcePath}: template '{templateName}' not found; an empty container stands in");
+                TemplateContainer instance = template == null ? new TemplateContainer(templateName) : template.Instantiate();
                 foreach (XElement over in x.Elements().Where(c => c.Name.LocalName == "AttributeOverrides"))
                 {
                     string target = (string)over.Attribute("element-name");
@@ -89,8 +87,10 @@ namespace UnityEngine.UIElements
             }
             else
             {
-                Type type = Resolve(x.Name) ?? throw new InvalidOperationException($"UXML {_sourcePath}: unknown element <{x.Name}>");
-                element = (VisualElement)Activator.CreateInstance(type);
+                Type type = Resolve(x.Name);
+                if (type == null)
+                    Debug.LogError($"UXML {_sourcePath}: element <{x.Name.LocalName}> has no type; a plain VisualElement stands in");
+                element = type == null ? new VisualElement() : (VisualElement)Activator.CreateInstance(type);
             }
             ApplyAttributes(element, x.Attributes());
             if (x.Attribute("content-container") != null)
@@ -152,9 +152,11 @@ namespace UnityEngine.UIElements
                 if (File.Exists(candidate))
                     return candidate;
             }
+            if (_sourcePath == null)
+                return null;
             string fileName = Path.GetFileName(trimmed);
-            string start = _sourcePath == null ? Directory.GetCurrentDirectory() : Path.GetDirectoryName(_sourcePath);
-            for (int up = 0; start != null && up < 4; up++, start = Path.GetDirectoryName(start))
+            string start = Path.GetDirectoryName(_sourcePath);
+            for (int up = 0; start != null && up < 3; up++, start = Path.GetDirectoryName(start))
             {
                 string found = Directory.EnumerateFiles(start, fileName, SearchOption.AllDirectories).FirstOrDefault();
                 if (found != null)
@@ -212,14 +214,14 @@ namespace UnityEngine.UIElements
 
         private static readonly string[] Late = { "choices", "low-value", "high-value", "index", "value" };
 
-        private static void ApplyAttributes(VisualElement element, IEnumerable<XAttribute> attributes)
+        private void ApplyAttributes(VisualElement element, IEnumerable<XAttribute> attributes)
         {
             List<XAttribute> list = attributes.Where(a => !a.IsNamespaceDeclaration).ToList();
             foreach (XAttribute a in list.OrderBy(a => Array.IndexOf(Late, a.Name.LocalName)))
                 Apply(element, a.Name.LocalName, a.Value);
         }
 
-        private static void Apply(VisualElement element, string attribute, string value)
+        private void Apply(VisualElement element, string attribute, string value)
         {
             switch (attribute)
             {
@@ -258,7 +260,15 @@ namespace UnityEngine.UIElements
                 .Where(p => p.CanWrite && p.GetSetMethod() != null && p.GetIndexParameters().Length == 0 && string.Equals(p.Name, key, StringComparison.OrdinalIgnoreCase))
                 .OrderBy(p => p.DeclaringType == element.GetType() ? 0 : 1)
                 .FirstOrDefault();
-            if (property != null && TryConvert(value, property.PropertyType, out object converted))
+            if (property == null)
+                return;
+            if (property.PropertyType == typeof(VisualTreeAsset))
+            {
+                string file = Locate(value);
+                if (file != null)
+                    property.SetValue(element, FromFile(file));
+            }
+            else if (TryConvert(value, property.PropertyType, out object converted))
                 property.SetValue(element, converted);
         }
 
