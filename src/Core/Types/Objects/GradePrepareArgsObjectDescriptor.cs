@@ -2,13 +2,10 @@ using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Repositories;
 
 using MessagePack;
 
 using Veldetro.Core.Grading;
-using Veldetro.Core.Scores;
-using Veldetro.Core.Scrolling;
 
 namespace Veldetro.Core.Types.Objects
 {
@@ -25,10 +22,10 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: "GradePrepareArgs",
-				graphQLName: "GradePrepareArgsInput",
+				inputName: "GradePrepareArgsInput",
 				type: typeof(GradePrepareArgs),
-				isInput: false,
-				isPayload: false
+				isInterface: false,
+				isScalar: false
 			)
 		{
 			// Each LoadProperty adds one property descriptor. The order here is the order the

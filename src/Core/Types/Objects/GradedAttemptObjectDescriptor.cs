@@ -1,25 +1,15 @@
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
-using IZ.Core.Indexing.Attributes;
 using IZ.Core.Observability.Logging;
 using IZ.Core.Contexts;
-using IZ.Core.Repositories;
-using IZ.Core.Services;
 
 using MessagePack;
 
 using Veldetro.Core.Grading;
 using Veldetro.Core.Grading.Exercises;
 using Veldetro.Core.Songs.Scores;
-using Veldetro.Core.Devices.Features.Captures.MIDI;
-using Veldetro.Core.Devices;
-using Veldetro.Core.Scores;
 using Veldetro.Core.Grading.Graded;
-using static Veldetro.Core.Scores.ScoreExtensions;
-using Veldetro.Core.Grading.Graded.Scores;
 using Veldetro.Core.Types;
-using Veldetro.Core.Grading.Graded.Features;
-using Veldetro.Core.Graphics.Skill;
 
 using Veldetro.Core;
 
@@ -38,10 +28,10 @@ namespace Veldetro.Core.Types.Objects
 			: base(
 				typeMap,
 				name: "GradedAttempt",
-				graphQLName: "GradedAttemptInput",
+				inputName: "GradedAttemptInput",
 				type: typeof(GradedAttempt),
-				isInput: false,
-				isPayload: false
+				isInterface: false,
+				isScalar: false
 			)
 		{
 			// One descriptor is loaded per GradedAttempt property, in this order. A property with

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using IZ.Core.Api;
-using IZ.Core.Data.Types;
 using IZ.Core.Api.Types;
-using IZ.Core.Api.Converters;
 using Veldetro.Core.Api;
-using Veldetro.Core.Api.Functions;
 // Type Imports
 using Veldetro.Core.Songs.Scores.Spans;
 using Veldetro.Core.Engraving.Engravings.Utils;

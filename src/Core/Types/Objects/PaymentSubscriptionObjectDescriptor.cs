@@ -3,11 +3,8 @@ using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Types;
-using IZ.Core.Packaging;
 using IZ.Core.Utils;
 using MessagePack;
-using Veldetro.Core.Packages;
 using Veldetro.Core.Payments;
 using Veldetro.Core.Types.Objects;
 using Veldetro.Core.Users;
@@ -17,7 +14,6 @@ namespace Veldetro.Core.Types.Objects
 	/// <summary>
 	/// Registers PaymentSubscription, with "PaymentSubscriptionInput" as its input type name.
 	/// </summary>
-	[CloudBaseType]
 	public class PaymentSubscriptionObjectDescriptor : ZObjectDescriptor
 	{
 		public PaymentSubscriptionObjectDescriptor(IZTypeMap typeMap) : base(typeMap, "PaymentSubscription", "PaymentSubscriptionInput", typeof(PaymentSubscription))
