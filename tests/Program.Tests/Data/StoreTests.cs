@@ -120,7 +120,7 @@ namespace Program.Tests.Data
 
             var failure = await Assert.ThrowsAnyAsync<Exception>(() => context.Data.SaveAsync());
 
-            Assert.True(DataRepositoryBase.IsDuplicateKey(failure));
+            Assert.True(IZ.Core.DataRepositoryBase.IsDuplicateKey(failure));
             context.Data.Rollback();
             Assert.Equal("first", (await context.LoadRequiredModelId<Shelf>("s1")).Name);
         }

@@ -20,7 +20,7 @@ namespace IZ.Core.Data
     /// back. A server stand-in and a client each register their own as their
     /// <see cref="IZDataRepository"/>.
     /// </summary>
-    public class ZMemoryDataRepository : DataRepositoryBase, IZDataRepository
+    public class ZMemoryDataRepository : IZDataRepository
     {
         private static readonly AsyncLocal<ImmutableHashSet<string>> HeldLocks = new();
 
@@ -277,7 +277,7 @@ namespace IZ.Core.Data
                 var taken = TableOf(model.GetType()).TryGet(key, out var stored) && !ReferenceEquals(stored, model)
                     && !_removed.Contains(stored, ReferenceEqualityComparer.Instance);
                 if (adding.TryGetValue((model.GetType(), key), out var other) && !ReferenceEquals(other, model)) taken = true;
-                if (taken) throw new DuplicateKeyZException(null, $"{model.GetType().Name} {key} is stored already");
+                if (taken) throw new DuplicateKeyZException(null, $"duplicate key: {model.GetType().Name} {key} is stored already");
                 adding[(model.GetType(), key)] = model;
             }
         }
