@@ -1,3 +1,6 @@
+using System;
+using System.Linq;
+
 namespace Veldetro.Core.Songs.Scores.Playables;
 
 public class PlayableIdentifier
