@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using IZ.Core.Data.Attributes;
 using Veldetro.Core.Xml.MusicXml.BaseClasses;
-using Veldetro.Core.Xml.MusicXml.Directions;
 namespace Veldetro.Core.Xml.MusicXml.Generated
 {
     /// <summary>

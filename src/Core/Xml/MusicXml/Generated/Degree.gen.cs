@@ -1,6 +1,5 @@
 using IZ.Core.Data.Attributes;
 using Veldetro.Core.Xml.MusicXml.BaseClasses;
-using Veldetro.Core.Xml.MusicXml.Directions;
 namespace Veldetro.Core.Xml.MusicXml.Generated
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System.Xml;
 using System.Xml.Serialization;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Data.XmlBase;
 using Veldetro.Core.Xml.MusicXml.BaseClasses;
 
 #nullable disable

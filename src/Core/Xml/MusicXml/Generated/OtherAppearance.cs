@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using System.Xml.Serialization;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Data.XmlBase;
 using Veldetro.Core.Xml.MusicXml.BaseClasses;
 
 #nullable disable

@@ -12,5 +12,7 @@ namespace Veldetro.Core.Xml.MusicXml.Generated
     {
         [MusicXmlContent("#text")]
         public decimal Value { get; set; }
+
+        public const string ELEM = @"tuning-alter";
     }
 }

@@ -12,5 +12,7 @@ namespace Veldetro.Core.Xml.MusicXml.Generated
     {
         [MusicXmlContent("#text")]
         public int Value { get; set; }
+
+        public const string ELEM = @"tuning-octave";
     }
 }

@@ -11,5 +11,7 @@ namespace Veldetro.Core.Xml.MusicXml.Generated
     {
         [MusicXmlContent("#text")]
         public string Value { get; set; }
+
+        public const string ELEM = @"tuning-step";
     }
 }

@@ -3,7 +3,6 @@ namespace Veldetro.Core.Xml.MusicXml.Generated
     using IZ.Core.Data.Attributes;
 
     using Veldetro.Core.Xml.MusicXml.BaseClasses;
-    using Veldetro.Core.Xml.MusicXml.Collections;
     using Veldetro.Core.Xml.MusicXml.Interfaces;
 
 

@@ -1,0 +1,28 @@
+using Veldetro.Core.Xml.MusicXml.BaseClasses;
+
+namespace Veldetro.Core.Xml.MusicXml.Generated
+{
+    /// <summary>
+    /// The fret of a note in tablature.
+    /// </summary>
+    public class Fret : MXml
+    {
+        [MusicXmlContent("#text")]
+        public uint Value { get; set; }
+
+        [MusicXmlAttribute("font-family")]
+        public string FontFamily { get; set; }
+
+        [MusicXmlAttribute("font-size")]
+        public string FontSize { get; set; }
+
+        [MusicXmlAttribute("font-style")]
+        public string FontStyle { get; set; }
+
+        [MusicXmlAttribute("font-weight")]
+        public string FontWeight { get; set; }
+
+        [MusicXmlAttribute("color")]
+        public string Color { get; set; }
+    }
+}

@@ -1,0 +1,58 @@
+using Veldetro.Core.Xml.MusicXml.BaseClasses;
+
+namespace Veldetro.Core.Xml.MusicXml.Generated
+{
+    /// <summary>
+    /// A glissando line between two notes.
+    /// </summary>
+    public class Glissando : MXml, ISlipXml
+    {
+        [MusicXmlContent("#text")]
+        public string Value { get; set; }
+
+        [MusicXmlAttribute("type")]
+        public string Type { get; set; }
+
+        [MusicXmlAttribute("number")]
+        public uint? Number { get; set; }
+
+        [MusicXmlAttribute("line-type")]
+        public string LineType { get; set; }
+
+        [MusicXmlAttribute("dash-length")]
+        public decimal? DashLength { get; set; }
+
+        [MusicXmlAttribute("space-length")]
+        public decimal? SpaceLength { get; set; }
+
+        [MusicXmlAttribute("id")]
+        public string Id { get; set; }
+
+        [MusicXmlAttribute("default-x")]
+        public decimal? DefaultX { get; set; }
+
+        [MusicXmlAttribute("default-y")]
+        public decimal? DefaultY { get; set; }
+
+        [MusicXmlAttribute("relative-x")]
+        public decimal? RelativeX { get; set; }
+
+        [MusicXmlAttribute("relative-y")]
+        public decimal? RelativeY { get; set; }
+
+        [MusicXmlAttribute("font-family")]
+        public string FontFamily { get; set; }
+
+        [MusicXmlAttribute("font-size")]
+        public string FontSize { get; set; }
+
+        [MusicXmlAttribute("font-style")]
+        public string FontStyle { get; set; }
+
+        [MusicXmlAttribute("font-weight")]
+        public string FontWeight { get; set; }
+
+        [MusicXmlAttribute("color")]
+        public string Color { get; set; }
+    }
+}

@@ -1,0 +1,46 @@
+using Veldetro.Core.Xml.MusicXml.BaseClasses;
+
+namespace Veldetro.Core.Xml.MusicXml.Generated
+{
+    /// <summary>
+    /// The name of a part, as written on the score.
+    /// </summary>
+    public class PartName : MXml
+    {
+        [MusicXmlContent("#text")]
+        public string Value { get; set; }
+
+        [MusicXmlAttribute("print-object")]
+        public bool? PrintObject { get; set; }
+
+        [MusicXmlAttribute("justify")]
+        public string Justify { get; set; }
+
+        [MusicXmlAttribute("default-x")]
+        public decimal? DefaultX { get; set; }
+
+        [MusicXmlAttribute("default-y")]
+        public decimal? DefaultY { get; set; }
+
+        [MusicXmlAttribute("relative-x")]
+        public decimal? RelativeX { get; set; }
+
+        [MusicXmlAttribute("relative-y")]
+        public decimal? RelativeY { get; set; }
+
+        [MusicXmlAttribute("font-family")]
+        public string FontFamily { get; set; }
+
+        [MusicXmlAttribute("font-size")]
+        public string FontSize { get; set; }
+
+        [MusicXmlAttribute("font-style")]
+        public string FontStyle { get; set; }
+
+        [MusicXmlAttribute("font-weight")]
+        public string FontWeight { get; set; }
+
+        [MusicXmlAttribute("color")]
+        public string Color { get; set; }
+    }
+}
