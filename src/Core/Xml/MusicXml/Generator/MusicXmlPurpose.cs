@@ -1,0 +1,7 @@
+namespace Veldetro.Core.Xml.MusicXml.Generator;
+
+public enum MusicXmlPurpose
+{
+    Attribute,
+    Content,
+}

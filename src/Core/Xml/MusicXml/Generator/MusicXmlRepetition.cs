@@ -1,0 +1,8 @@
+namespace Veldetro.Core.Xml.MusicXml.Generator;
+
+public enum MusicXmlRepetition
+{
+    Optional,
+    Required,
+    ZeroOrMoreTimes,
+}
