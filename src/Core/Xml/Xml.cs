@@ -4,7 +4,6 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 using System.Xml;
-using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Xml;
 using Veldetro.Core.Xml.MusicXml;
 

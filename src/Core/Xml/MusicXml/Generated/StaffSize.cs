@@ -5,6 +5,7 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using IZ.Core.Data.Attributes;
+using IZ.Core.Data.Constants;
 using Veldetro.Core.Xml.MusicXml.BaseClasses;
 
 namespace Veldetro.Core.Xml.MusicXml.Generated
