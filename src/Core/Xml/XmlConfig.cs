@@ -4,13 +4,8 @@ using IZ.Core;
 using IZ.Core.Contexts;
 using IZ.Core.Observability.Logging;
 using IZ.Core.Utils;
-using Melanchall.DryWetMidi.MusicTheory;
 using Microsoft.Extensions.DependencyInjection;
-using Veldetro.Core.Recording.Samples;
-using Veldetro.Core.Sounds.Backing;
 using Veldetro.Core.Sounds.Metronome;
-using Veldetro.Core.Sounds.Notes.Playing;
-using Veldetro.Core.Songs.Compositions;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Xml.MusicXml;
 

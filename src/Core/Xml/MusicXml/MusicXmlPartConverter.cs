@@ -17,6 +17,7 @@ using Veldetro.Core.Xml.MusicXml.Exceptions;
 using Veldetro.Core.Xml.MusicXml.Generated;
 using IZ.Core.Contexts;
 using Note = Veldetro.Core.Songs.Scores.Note;
+using ScorePart = Veldetro.Core.Songs.Scores.ScorePart;
 
 namespace Veldetro.Core.Xml.MusicXml
 {

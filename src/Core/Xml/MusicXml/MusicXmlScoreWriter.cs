@@ -11,7 +11,6 @@ using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Notations;
 using Veldetro.Core.Songs.Scores.Spans;
 using Veldetro.Core.Time;
-using Veldetro.Core.Songs.Scores.Existing;
 using Veldetro.Core.Songs.Scores.Changes;
 using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Xml.MusicXml.Generated;

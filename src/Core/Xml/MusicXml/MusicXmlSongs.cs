@@ -5,13 +5,10 @@ using System.Diagnostics;
 using System.IO;
 using IZ.Core;
 using IZ.Core.Contexts;
-using IZ.Core.Storage;
 using IZ.Core.Utils;
 using Serilog;
-using Veldetro.Core.Instruments;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores;
-using Veldetro.Xml;
 using Zenject;
 
 namespace Veldetro.Core.Xml.MusicXml
