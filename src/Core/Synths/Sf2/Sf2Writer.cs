@@ -70,7 +70,7 @@ namespace Veldetro.Core.Synths.Sf2
                 {
                     foreach (var zone in preset.Zones)
                     {
-                        var key = zone.SampleKey ?? zone.Samples ?? zone.ReadSamples ?? throw new ArgumentException("Every written zone requires PCM Samples");
+                        var key = zone.SampleKey ?? zone.Samples ?? (object)zone.ReadSamples ?? throw new ArgumentException("Every written zone requires PCM Samples");
                         if (zone.SampleRate == 0) throw new ArgumentException("Empty sample or sample rate");
                         if (zone.KeyLow > zone.KeyHigh || zone.KeyHigh > 127 || zone.VelocityLow > zone.VelocityHigh || zone.VelocityHigh > 127) throw new ArgumentException("Invalid MIDI zone range");
                         if (zone.RootKey is < 0 or > 127) throw new ArgumentException("Invalid root key");
