@@ -145,6 +145,228 @@ public sealed class RemoteControlLink {
 		return path;
 	}
 
+	/// <summary>Reads <c>remote-control/&lt;route&gt;?&lt;query&gt;</c>. The route is the action in
+	/// kebab-case; each action accepts only its own parameters, and anything else is refused with
+	/// the reason.</summary>
+	public static RemoteControlLink Parse(string path, out string rejection) {
+		rejection = null;
+		if (path == null || !IsRemoteControlPath(path)) {
+			rejection = "not a remote-control path";
+			return null;
+		}
+		string rest = path.Substring(PathPrefix.Length);
+		int hash = rest.IndexOf('#');
+		if (hash >= 0) { rest = rest.Substring(0, hash); }
+		int mark = rest.IndexOf('?');
+		string route = (mark < 0 ? rest : rest.Substring(0, mark)).Trim('/');
+		string query = mark < 0 ? "" : rest.Substring(mark + 1);
+		var action = Enum.GetValues(typeof(Actions)).Cast<Actions>()
+			.Where(a => string.Equals(Kebab(a.ToString()), route, StringComparison.OrdinalIgnoreCase))
+			.Select(a => (Actions?)a).FirstOrDefault();
+		if (action == null) {
+			rejection = "unknown remote-control route";
+			return null;
+		}
+
+		var values = ParseQuery(query);
+		var link = new RemoteControlLink { Action = action.Value, Query = query };
+		var allowed = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+		string Take(string name) {
+			allowed.Add(name);
+			return values.TryGetValue(name, out var value) ? value : null;
+		}
+
+		rejection = link.Read(Take);
+		if (rejection == null) {
+			var unknown = values.Keys.FirstOrDefault(k => !allowed.Contains(k));
+			if (unknown != null) { rejection = "unknown parameter " + unknown; }
+		}
+		return rejection == null ? link : null;
+	}
+
+	private string Read(Func<string, string> take) {
+		switch (Action) {
+			case Actions.Menu: {
+				var state = take("state");
+				if (state == null) { return null; }
+				if (!TryChoice<MenuStates>(state, out var menu)) { return "state is open, closed or toggle"; }
+				MenuState = menu;
+				return null;
+			}
+			case Actions.Press: {
+				var button = take("button");
+				var key = take("key");
+				var hold = take("hold");
+				if ((button == null) == (key == null)) { return "a press names either a button or a key"; }
+				if (button != null) {
+					if (hold != null) { return "a button press is not held"; }
+					if (!IsControlName(button)) { return "button is not a control name"; }
+					ButtonName = button;
+					return null;
+				}
+				if (!ReadKey(key, true)) { return "key is leftmost, rightmost or a pitch such as C4"; }
+				return hold == null ? null : ReadHold(hold);
+			}
+			case Actions.Midi: {
+				var key = take("key");
+				if (key == null || !ReadKey(key, false)) { return "midi needs a key pitch such as C4"; }
+				var hold = take("hold");
+				if (hold == null) { return "midi needs hold milliseconds"; }
+				var holdRejection = ReadHold(hold);
+				if (holdRejection != null) { return holdRejection; }
+				var velocity = take("velocity");
+				if (velocity == null) { return null; }
+				if (!int.TryParse(velocity, out var v) || v < 1 || v > 127) { return "velocity is 1 to 127"; }
+				Velocity = v;
+				return null;
+			}
+			case Actions.Page: {
+				var to = take("to");
+				if (to == null) { return null; }
+				if (!TryChoice<PageChoices>(to, out var page)) { return "to is next, prev, first, pages or strip"; }
+				PageTo = page;
+				return null;
+			}
+			case Actions.Scroll: {
+				var to = take("to");
+				if (to == null) { return null; }
+				if (!TryChoice<ScrollChoices>(to, out var scroll)) { return "to is top, bottom, next or prev"; }
+				ScrollTo = scroll;
+				return null;
+			}
+			case Actions.Tree: {
+				var doc = take("doc");
+				var max = take("max");
+				var hidden = take("hidden");
+				if (doc != null) {
+					if (!IsControlName(doc)) { return "doc is not a document name"; }
+					TreeDoc = doc;
+				}
+				if (max != null) {
+					if (!int.TryParse(max, out var m) || m < 1 || m > 2000) { return "max is 1 to 2000"; }
+					TreeMax = m;
+				}
+				if (hidden != null) {
+					if (!TryFlag(hidden, out var include)) { return "hidden is true or false"; }
+					TreeIncludeHidden = include;
+				}
+				return null;
+			}
+			case Actions.Hover: {
+				var target = take("target");
+				if (target == null || !HoverTargets.Contains(target)) { return "target is one of " + string.Join(", ", HoverTargets); }
+				HoverTarget = target;
+				return null;
+			}
+			case Actions.Audio: {
+				var start = take("start");
+				if (start == null || !TryFlag(start, out var begin)) { return "start is true or false"; }
+				AudioStart = begin;
+				return null;
+			}
+			case Actions.SheetMusicSearch:
+			case Actions.CompositionTitle: {
+				var text = take(Action == Actions.SheetMusicSearch ? "q" : "title");
+				if (string.IsNullOrWhiteSpace(text) || text.Length > 200 || text.Any(char.IsControl)) { return "the text is 1 to 200 printable characters"; }
+				SearchText = text;
+				return null;
+			}
+			case Actions.Output: {
+				var device = take("device");
+				if (string.IsNullOrWhiteSpace(device) || device.Length > 200 || device.Any(char.IsControl)) { return "device names an output"; }
+				OutputDevice = device;
+				return null;
+			}
+			case Actions.Synth: {
+				var id = take("id") ?? "";
+				if (id.Length > 0 && !IsControlName(id)) { return "id is not a synth id"; }
+				SynthId = id;
+				return null;
+			}
+			case Actions.Resize: {
+				if (!int.TryParse(take("width"), out var width) || !int.TryParse(take("height"), out var height)
+						|| width < 320 || width > 7680 || height < 240 || height > 4320) {
+					return "width is 320 to 7680 and height 240 to 4320";
+				}
+				WindowWidth = width;
+				WindowHeight = height;
+				return null;
+			}
+			case Actions.Listen: {
+				if (!long.TryParse(take("first"), out var first) || !long.TryParse(take("last"), out var last)
+						|| first <= 0 || last < first) {
+					return "first and last are measure ids, first not after last";
+				}
+				if (last - first >= MaxListenMeasures) { return "at most " + MaxListenMeasures + " measures"; }
+				FirstMeasureId = first;
+				LastMeasureId = last;
+				return null;
+			}
+			case Actions.Choose: {
+				var control = take("control");
+				if (control == null || !IsControlName(control)) { return "control is not a control name"; }
+				if (!int.TryParse(take("index"), out var index) || index < 0 || index > MaxChoiceIndex) { return "index is 0 to " + MaxChoiceIndex; }
+				ControlName = control;
+				ChoiceIndex = index;
+				return null;
+			}
+			case Actions.Reveal: {
+				var control = take("control");
+				if (control == null || !IsControlName(control)) { return "control is not a control name"; }
+				ControlName = control;
+				return null;
+			}
+			case Actions.MusicDisplay: {
+				var display = take("display");
+				var choice = MusicDisplay.Choices.Where(c => string.Equals(MusicDisplay.Slug(c), display, StringComparison.OrdinalIgnoreCase))
+					.Select(c => (EngravingVisualization?)c).FirstOrDefault();
+				if (choice == null) { return "display is " + string.Join(", ", MusicDisplay.Choices.Select(c => MusicDisplay.Slug(c))); }
+				MusicVisualization = choice.Value;
+				return null;
+			}
+			case Actions.Fault: {
+				var kind = take("kind");
+				if (kind == null || !TryChoice<FaultChoices>(kind, out var fault)) { return "kind is soundfont or suspend"; }
+				FaultKind = fault;
+				return null;
+			}
+			default:
+				return null;
+		}
+	}
+
+	private bool ReadKey(string key, bool allowEdges) {
+		if (allowEdges && TryChoice<KeyChoices>(key, out var choice) && choice != KeyChoices.Pitch) {
+			KeyChoice = choice;
+			return true;
+		}
+		if (key.Length < 2) { return false; }
+		Pitch = TryParsePitch(key);
+		KeyChoice = KeyChoices.Pitch;
+		return Pitch != null;
+	}
+
+	private string ReadHold(string hold) {
+		if (!int.TryParse(hold, out var ms) || ms < 1 || ms > 10000) { return "hold is 1 to 10000 milliseconds"; }
+		HoldMilliseconds = ms;
+		return null;
+	}
+
+	private static bool TryChoice<T>(string value, out T choice) where T : struct, Enum {
+		choice = default;
+		var name = Enum.GetNames(typeof(T)).FirstOrDefault(n => string.Equals(n, value, StringComparison.OrdinalIgnoreCase));
+		return name != null && Enum.TryParse(name, out choice);
+	}
+
+	private static bool TryFlag(string value, out bool flag) {
+		flag = value is "1" || string.Equals(value, "true", StringComparison.OrdinalIgnoreCase);
+		return flag || value is "0" || string.Equals(value, "false", StringComparison.OrdinalIgnoreCase);
+	}
+
+	private static string Kebab(string name) {
+		return string.Concat(name.Select((c, i) => char.IsUpper(c) && i > 0 ? "-" + char.ToLowerInvariant(c) : char.ToLowerInvariant(c).ToString()));
+	}
+
 	private static bool IsControlName(string name) {
 		// A name is 1 to 80 ASCII letters, digits, "_" or "-".
 		return name.Length > 0 && name.Length <= 80 && name.All(c => c == '_' || c == '-'
