@@ -42,6 +42,8 @@ public enum TrackingPolicyKind
     ConsentRequired = 1,
     /// <summary>No substantive browser prompt/control is permitted.</summary>
     NoPromptPermitted = 2,
+    /// <summary>The app-store build: the platform owns the prompt, and no purpose is granted here.</summary>
+    AppStoreIos = 3,
 }
 /// <summary>A tracking purpose distinct from a particular vendor or technology.</summary>
 public enum TrackingPurpose

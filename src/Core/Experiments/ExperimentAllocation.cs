@@ -12,4 +12,5 @@ public enum ExperimentAllocation
     Unknown = -1,
     Concurrent = 0,
     Sequential = 1,
+    Deterministic = 2,
 }
