@@ -15,9 +15,7 @@ namespace Veldetro.Core.Sitemap
                 context,
                 TuneSiteCategory.Contact,
                 "Contact",
-                contentPath: null,
-                description: "Send the Calrotec team a bug, a question or an idea. Each message becomes a numbered ticket, and the reply comes back to your email.",
-                iconPath: null)
+                description: "Send the Calrotec team a bug, a question or an idea. Each message becomes a numbered ticket, and the reply comes back to your email.")
         {
         }
     }

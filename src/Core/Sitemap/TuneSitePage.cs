@@ -38,7 +38,7 @@ namespace Veldetro.Core.Sitemap
             TuneSiteCategory category,
             string title,
             string[] pageParams = null,
-            string desc = null,
+            string description = null,
             string author = null,
             params string[] keywords)
             : base(
@@ -47,7 +47,7 @@ namespace Veldetro.Core.Sitemap
                     ? $"{category.ToKebabCase(true)}/{string.Join("/", pageParams)}"
                     : category.ToKebabCase(true),
                 title,
-                desc,
+                description,
                 author,
                 keywords)
         {
@@ -154,10 +154,10 @@ namespace Veldetro.Core.Sitemap
             TuneSiteCategory category,
             string title,
             string[] pageParams = null,
-            string desc = null,
+            string description = null,
             string author = null,
             params string[] keywords)
-            : base(context, category, title, pageParams, desc, author, keywords) { }
+            : base(context, category, title, pageParams, description, author, keywords) { }
 
         protected void AddSubPage(params T[] subPages)
         {

@@ -1,6 +1,5 @@
 using System;
 using IZ.Core.Contexts;
-using Veldetro.Core.Seo;
 
 namespace Veldetro.Core.Sitemap.Home;
 

@@ -10,8 +10,7 @@ public class JamPage : TuneSitePage
     /// </summary>
     public JamPage(IZContext context) : base(context, TuneSiteCategory.Jam, "Play piano together online",
         keywords: new[] { ":verb", ":code" },
-        description: "Play piano with a friend through the Chordzy desktop app. Host a jam, share a code, and hear each other's notes. Check account and connection needs.",
-        searchAliases: new[] { "play piano together online" })
+        description: "Play piano with a friend through the Chordzy desktop app. Host a jam, share a code, and hear each other's notes. Check account and connection needs.")
     {
     }
 }

@@ -1,0 +1,7 @@
+namespace IZ.Core.Navigation
+{
+    public interface IHaveSchemaJson
+    {
+        string SchemaJson { get; }
+    }
+}

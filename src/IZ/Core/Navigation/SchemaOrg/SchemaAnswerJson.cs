@@ -1,0 +1,13 @@
+using System.Text.Json.Serialization;
+
+namespace IZ.Core.Navigation.SchemaOrg
+{
+    public class SchemaAnswerJson
+    {
+        [JsonPropertyName("@type")]
+        public string Type { get; set; } = "Answer";
+
+        [JsonPropertyName("text")]
+        public string Text { get; set; }
+    }
+}
