@@ -3,11 +3,8 @@ using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Types;
-using IZ.Core.Packaging;
 using IZ.Core.Utils;
 using MessagePack;
-using Veldetro.Core.Packages;
 using Veldetro.Core.Payments;
 using Veldetro.Core.Types.Objects;
 using Veldetro.Core.Users;
@@ -18,7 +15,6 @@ namespace Veldetro.Core.Types.Objects
 	/// Registers PaymentInvoice under the API name "PaymentInvoice", with "PaymentInvoiceInput" as
 	/// the name of its input type.
 	/// </summary>
-	[CloudBaseType]
 	public class PaymentInvoiceObjectDescriptor : ZObjectDescriptor
 	{
 		public PaymentInvoiceObjectDescriptor(IZTypeMap typeMap) : base(typeMap, "PaymentInvoice", "PaymentInvoiceInput", typeof(PaymentInvoice))
