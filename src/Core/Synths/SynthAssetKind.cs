@@ -1,0 +1,8 @@
+namespace Veldetro.Core.Synths
+{
+    public enum SynthAssetKind
+    {
+        SoundFont,
+        Patch,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Veldetro.Core.Synths
+{
+    public enum SynthOrigin
+    {
+        Unknown,
+        Uploaded,
+        Custom,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Veldetro.Core.Synths
+{
+    public enum SynthSourceStatus
+    {
+        Legacy,
+        Cataloged,
+        Blocked,
+    }
+}
