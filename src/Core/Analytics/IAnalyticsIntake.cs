@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using IZ.Core.Contexts;
 using Veldetro.Core.Api;
 using Veldetro.Core.Users.Installs;

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
 namespace Veldetro.Core.Analytics;
 /// <summary>
 /// A private, exportable, server-only recovery ledger. This plane is intentionally not a

@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using IZ.Core.Contexts;
 using Veldetro.Core.Api;
 namespace Veldetro.Core.Analytics;

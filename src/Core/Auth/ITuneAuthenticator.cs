@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using IZ.Core.Auth;
 using IZ.Core.Auth.Args;
 using Veldetro.Core.Engraving;

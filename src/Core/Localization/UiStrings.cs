@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Globalization;
 using Veldetro.Core.Sounds.Notes;
 using Veldetro.Core.Songs.Scores.Signatures;
