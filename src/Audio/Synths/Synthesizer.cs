@@ -267,7 +267,7 @@ namespace Audio.Synths
         }
 
         public static async UniTask<Synthesizer> CreateSynth(
-            TuneUnity tu, string synthId, InstrumentSynthesizer synthDef, float gain)
+            TuneUnity tu, string synthId, InstrumentSynthesizer synthDef, float gain = 1f)
         {
             var sections = SynthRules.Ordered(synthDef);
             // One to four sections are accepted; zero or more than four is rejected before any

@@ -1,0 +1,11 @@
+namespace Audio.Wave
+{
+    public interface ISpeakerDevice
+    {
+        string Name { get; }
+
+        void Start();
+
+        void Stop();
+    }
+}
