@@ -1,3 +1,4 @@
+using System;
 using IZ.Core.Contexts;
 
 namespace Veldetro.Midi.Exceptions;

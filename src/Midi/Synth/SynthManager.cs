@@ -14,6 +14,8 @@ namespace Veldetro.Midi.Synth
 {
     public class SynthManager : LogicBase
     {
+        public SynthManager(IZContext context) : base(context) { }
+
         public async Task<IMidiSynthDevice> CreateSynth(InstrumentSynthesizer synth, int bufferSize, float gain)
         {
             // Exactly one section is accepted. Zero or several throw.
