@@ -1,7 +1,6 @@
 using System;
 using Cysharp.Threading.Tasks;
 using IZ.Core.Contexts;
-using Audio.AV;
 using Lib;
 using Audio.Midi.Input;
 using Audio.Midi.Output;

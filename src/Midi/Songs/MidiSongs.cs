@@ -164,7 +164,7 @@ public static class MidiSongs
       // Each staff is aligned to the common `divisions` grid, so every track lands on the one shared timeline.
       foreach (var staff in part.Staves) {
         // includeTempo is false because tempo and meter live only in the conductor track.
-        result.Chunks.Add(ToTrackChunk(new SongStaffMidi(staff, options, includeTempo: false)
+        result.Chunks.Add(ToTrackChunk(new SongStaffMidi(staff, options, includeMeta: false)
           .Events
           .Select(e => System.Tuple.Create(options.ToTicks(NormalizeScoreBeat(part, e.Item1, divisions)), e.Item2))));
       }

@@ -1,5 +1,4 @@
 using Audio.Instruments;
-using Audio.Midi.Shared;
 using Cysharp.Threading.Tasks;
 using IZ.Core.Contexts;
 using Lib.Users;

@@ -9,7 +9,7 @@ using IZ.Core.Utils;
 using Lib.Behaviours;
 using Lib.UI;
 using Veldetro.Core.Grading.Gradings;
-using Veldetro.Core.Sitemap.RemoteControlLink;
+using static Veldetro.Core.Sitemap.RemoteControlLink;
 using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Sounds.Notes;
 using Veldetro.Midi;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
-using Audio.Wave.BassNet.Streams;
 using Cysharp.Threading.Tasks;
 using IZ.Core.Json;
 using Lib;
