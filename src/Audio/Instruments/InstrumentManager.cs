@@ -49,10 +49,12 @@ namespace Audio.Instruments
             if (_ready && refresh) await Refresh();
         }
 
-        public async UniTask Refresh()
+        /// <summary>Finds the instruments again; forced, every input is registered again too.</summary>
+        public async UniTask Refresh(bool force = false)
         {
             if (_refreshing) return;
             _refreshing = true;
+            if (force) _registered.Clear();
             try
             {
                 var inputs = _audioVideo.Midi.Input.AvailableDevices;
