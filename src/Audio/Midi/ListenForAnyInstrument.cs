@@ -1,3 +1,4 @@
+using Lib;
 using Audio.Instruments;
 using IZ.Core.Data;
 using System.Collections.Generic;

@@ -16,7 +16,7 @@ namespace Audio.Synths
         {
             public int Semitone;
             public long ReleaseAt;
-            public UniTaskCompletionSource Done = new();
+            public UniTaskCompletionSource<bool> Done = new();
         }
 
         private readonly Synthesizer _synth;
@@ -64,7 +64,7 @@ namespace Audio.Synths
             {
                 if (!_held.Remove(held)) continue;
                 _synth.ReleaseNote(held.Semitone, 0);
-                held.Done.TrySetResult();
+                held.Done.TrySetResult(true);
             }
         }
     }

@@ -1,3 +1,4 @@
+using System;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using Veldetro.Core.Analytics;

@@ -6,7 +6,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Veldetro.Core;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Synths;
-using Veldetro.Composer;
 using IZ.Core.Contexts;
 using IZ.Core.Observability;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using Audio.Wave.BassNet.Speakers;
 using Cysharp.Threading.Tasks;
 using IZ.Core.Contexts;
-using IZ.Core.Extensions;
 using Serilog;
 using Serilog.Sinks.Unity3D;
 using Veldetro.Core.Users.Instruments;
