@@ -3,12 +3,6 @@ using System.Collections.Generic;
 
 namespace Veldetro.Core.Synths.Sf2
 {
-    public sealed class Sf2Modulator
-    {
-        public ushort Source, Destination, AmountSource, Transform;
-        public short Amount;
-    }
-
     /// <summary>
     /// This is one written zone. Samples, ReadSamples or SampleKey must provide the PCM, and key
     /// and velocity ranges must be low &lt;= high &lt;= 127.
