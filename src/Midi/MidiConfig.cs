@@ -1,6 +1,5 @@
 using IZ.Core.Contexts;
 using Microsoft.Extensions.DependencyInjection;
-using Veldetro.Core.Users;
 
 namespace Veldetro.Midi
 {
