@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using IZ.Core;
 using IZ.Core.Contexts;
+using IZ.Core.Observability;
 using Veldetro.Core.Songs;
 using Veldetro.Core;
 using Veldetro.Core.Synths;
