@@ -5,6 +5,7 @@ using System.Threading;
 using Cysharp.Threading.Tasks;
 using IZ.Core.Contexts;
 using Lib;
+using Veldetro.Core.Synths;
 using Veldetro.Core.Sounds.Backing;
 
 namespace Audio.Synths
@@ -15,6 +16,7 @@ namespace Audio.Synths
     /// </summary>
     public class BackingPlayer : LogicBase
     {
+        public const string DrumKitId = "FluidR3-GM-128-000-Standard";
         private readonly TuneUnity _tune;
         private readonly Dictionary<BackingVoice, (Synthesizer Synth, TimedNotes Notes)> _voices = new();
         private CancellationTokenSource _playing = new();
@@ -32,7 +34,7 @@ namespace Audio.Synths
             Unload();
             foreach (var voice in plan.Voices)
             {
-                var def = _tune.Me.SynthDefCache.DefaultForInstrumentCategory(voice.Category);
+                var def = SynthFor(plan.Settings, voice);
                 var synth = await Synthesizer.CreateSynth(_tune, $"backing-{voice.Role}-{_voices.Count}", def);
                 if (!ReferenceEquals(plan, _plan))
                 {
@@ -43,6 +45,20 @@ namespace Audio.Synths
                 _voices[voice] = (synth, new TimedNotes(synth));
             }
             ZContexts.Debug(Log, "[BACKING] prepared {count} voices: {roles}", _voices.Count, plan.Roles);
+        }
+
+        /// <summary>
+        /// The synth the settings chose for the voice's role, else the standard drum kit for drums
+        /// and the category's default for the others.
+        /// </summary>
+        private InstrumentSynthesizer SynthFor(BackingSettings settings, BackingVoice voice)
+        {
+            var cache = _tune.Me.SynthDefCache;
+            var id = voice.Role == BackingRole.Bass ? settings.BassSynthId
+                : voice.Role == BackingRole.Drums ? settings.DrumKitId ?? DrumKitId
+                : settings.KeysSynthId;
+            return cache.MySynths.Concat(cache.PublicSynthesizers).FirstOrDefault(s => s.Id == id)
+                   ?? cache.DefaultForInstrumentCategory(voice.Category);
         }
 
         /// <summary>Starts the hits that are due; a hit whose voice is not loaded yet is skipped.</summary>
