@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Linq;
 using Audio.Midi.Input;
 using Audio.Synths;
+using Audio.Wave;
 using Cysharp.Threading.Tasks;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
@@ -19,8 +20,8 @@ using UnityEngine.Events;
 namespace Audio.Instruments
 {
     /// <summary>
-    /// One of the user's instruments played through a MIDI input: its notes sound on the
-    /// instrument's synthesizer and are raised to listeners.
+    /// One of the user's instruments, played through a MIDI input (its notes sound on the
+    /// instrument's synthesizer and are raised to listeners) or a microphone.
     /// </summary>
     public class InstrumentDevice : TransientObject
     {
@@ -33,14 +34,15 @@ namespace Audio.Instruments
 
         public UserInstrument Instrument { get; set; }
         public UnityMidiInputDevice MidiInputDevice { get; }
-        public UnityMidiInputDevice Device => MidiInputDevice;
+        public IMicrophoneDevice Microphone { get; }
+        public IInstrumentInput Device => (IInstrumentInput)MidiInputDevice ?? Microphone;
         public Synthesizer Synth { get; private set; }
         public bool IsLoadingSynth { get; private set; }
         public UnityEvent<InstrumentDevice, IMidiEvent> OnMidiEventReceived { get; } = new();
 
-        public string DeviceKey => MidiInputDevice?.DeviceKey ?? Instrument?.DeviceKey;
-        public DeviceState DeviceState => MidiInputDevice?.DeviceState ?? DeviceState.Missing;
-        public string DisplayName => Instrument?.DisplayName ?? MidiInputDevice?.DeviceName;
+        public string DeviceKey => Device?.DeviceKey ?? Instrument?.DeviceKey;
+        public DeviceState DeviceState => MidiInputDevice?.DeviceState ?? (Microphone != null ? DeviceState.Available : DeviceState.Missing);
+        public string DisplayName => Instrument?.DisplayName ?? MidiInputDevice?.DeviceName ?? Microphone?.Name;
         public float Gain => Instrument?.Gain ?? 1f;
         public bool IsConnected => DeviceState >= DeviceState.Available;
         public bool UsesSynth => MidiInputDevice != null;
@@ -52,11 +54,12 @@ namespace Audio.Instruments
             }
         }
 
-        public InstrumentDevice(InstrumentManager manager, UserInstrument instrument, UnityMidiInputDevice midiInputDevice) : base(manager.Context)
+        public InstrumentDevice(InstrumentManager manager, UserInstrument instrument, UnityMidiInputDevice midiInputDevice, IMicrophoneDevice microphone = null) : base(manager.Context)
         {
             _manager = manager;
             Instrument = instrument;
             MidiInputDevice = midiInputDevice;
+            Microphone = microphone;
         }
 
         public IEnumerable<NotePitch> GetPressedNotes()

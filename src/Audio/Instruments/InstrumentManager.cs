@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Audio.Midi.Input;
+using Audio.Wave;
 using Cysharp.Threading.Tasks;
 using IZ.Core.Contexts;
 using Lib;
@@ -58,25 +59,33 @@ namespace Audio.Instruments
             try
             {
                 var inputs = _audioVideo.Midi.Input.AvailableDevices;
-                await Register(inputs);
-                foreach (var input in inputs)
+                var microphones = _audioVideo.Microphones?.AllDevices ?? new List<IMicrophoneDevice>();
+                await Register(inputs, microphones);
+                var sources = inputs.Select(i => (Key: i.DeviceKey, Midi: i, Microphone: (IMicrophoneDevice)null))
+                    .Concat(microphones.Select(m => (Key: m.DeviceKey, Midi: (UnityMidiInputDevice)null, Microphone: m)))
+                    .ToList();
+                foreach (var source in sources)
                 {
-                    var instrument = _audioVideo.User?.Instruments.FirstOrDefault(i => i.DeviceKey == input.DeviceKey);
+                    var instrument = _audioVideo.User?.Instruments.FirstOrDefault(i => i.DeviceKey == source.Key);
                     if (instrument == null) continue;
-                    if (_devices.TryGetValue(input.DeviceKey, out var known))
+                    if (_devices.TryGetValue(source.Key, out var known))
                     {
                         known.Instrument = instrument;
                         continue;
                     }
-                    var device = new InstrumentDevice(this, instrument, input);
-                    _devices[input.DeviceKey] = device;
-                    _audioVideo.Midi.Input.AssociateDevice(input, device);
-                    device.LoadPrefs();
-                    CurrentInstrument ??= device;
+                    var device = new InstrumentDevice(this, instrument, source.Midi, source.Microphone);
+                    _devices[source.Key] = device;
+                    if (source.Midi != null)
+                    {
+                        _audioVideo.Midi.Input.AssociateDevice(source.Midi, device);
+                        device.LoadPrefs();
+                        CurrentInstrument ??= device;
+                    }
                     ZContexts.Information(Log, "[INSTRUMENT] ready {device}", device);
                     OnDeviceReady.Invoke(device);
                 }
-                foreach (var gone in _devices.Values.Where(d => !d.IsConnected || !inputs.Contains(d.MidiInputDevice)).ToList())
+                var keys = sources.Select(s => s.Key).ToHashSet();
+                foreach (var gone in _devices.Values.Where(d => !d.IsConnected || !keys.Contains(d.DeviceKey)).ToList())
                 {
                     _devices.Remove(gone.DeviceKey);
                     if (CurrentInstrument == gone) CurrentInstrument = null;
@@ -96,11 +105,11 @@ namespace Audio.Instruments
         }
 
         /// <summary>Registers the inputs and microphones not registered yet for this install; needs a signed-in user.</summary>
-        private async UniTask Register(List<UnityMidiInputDevice> inputs)
+        private async UniTask Register(List<UnityMidiInputDevice> inputs, List<IMicrophoneDevice> microphones)
         {
             if (_audioVideo.User == null) return;
             var registrations = inputs.Select(i => i.ToInstrumentRegistration())
-                .Concat(_audioVideo.Microphones?.AllDevices.Select(m => m.ToInstrumentRegistration()) ?? Enumerable.Empty<InstrumentRegistration>())
+                .Concat(microphones.Select(m => m.ToInstrumentRegistration()))
                 .Where(r => !_registered.Contains(InstrumentRegistration.GetDeviceKey(r.Name, r.Disambiguator)))
                 .ToList();
             if (registrations.Count == 0) return;

@@ -1,12 +1,11 @@
+using Audio.Instruments;
 using Veldetro.Core.Recording;
 
 namespace Audio.Wave
 {
-    public interface IMicrophoneDevice : IRegisterInstrument
+    public interface IMicrophoneDevice : IRegisterInstrument, IInstrumentInput
     {
         string Name { get; }
-
-        string DeviceKey { get; }
 
         int SampleRate { get; }
 

@@ -1,4 +1,5 @@
 using System;
+using Audio.Instruments;
 using IZ.Core.Contexts;
 using Veldetro.Core.Recording;
 using Veldetro.Core.Songs;
@@ -12,7 +13,7 @@ namespace Audio.Midi.Input
     /// A MIDI input port. Events arrive on the port's thread (background) and are handed to the
     /// main thread by the input manager (foreground).
     /// </summary>
-    public class UnityMidiInputDevice : UnityMidiDevice, IRecordingInputDevice
+    public class UnityMidiInputDevice : UnityMidiDevice, IRecordingInputDevice, IInstrumentInput
     {
         protected readonly MidiInputManager Manager;
 
