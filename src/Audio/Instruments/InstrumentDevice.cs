@@ -118,23 +118,27 @@ namespace Audio.Instruments
             if (Synth != null) Synth.Gain = Gain;
         }
 
-        /// <summary>Called on the main thread for each event of the instrument's input.</summary>
+        /// <summary>
+        /// Called on the main thread for each event of the instrument's input. With an external MIDI
+        /// output the instrument sounds itself, so its synth stays quiet.
+        /// </summary>
         public void HandleMidiEvent(IMidiEvent midiEvent)
         {
+            var synth = TuneUnity.Singleton.AudioVideo.Midi.ExternalOutput == null ? Synth : null;
             if (midiEvent.IsNoteOn && midiEvent.Velocity > 0)
             {
                 MidiTimer.Restart();
                 lock (_pressed) _pressed.Add(midiEvent.NoteNumber);
-                Synth?.PressNote(midiEvent.NoteNumber, midiEvent.Channel, midiEvent.Velocity);
+                synth?.PressNote(midiEvent.NoteNumber, midiEvent.Channel, midiEvent.Velocity);
             }
             else if (midiEvent.IsNoteOff || midiEvent.IsNoteOn)
             {
                 lock (_pressed) _pressed.Remove(midiEvent.NoteNumber);
-                Synth?.ReleaseNote(midiEvent.NoteNumber, midiEvent.Channel);
+                synth?.ReleaseNote(midiEvent.NoteNumber, midiEvent.Channel);
             }
             else if (midiEvent.Command == 0xE0)
             {
-                Synth?.BendNote(midiEvent.Data1 | (midiEvent.Data2 << 7), midiEvent.Channel);
+                synth?.BendNote(midiEvent.Data1 | (midiEvent.Data2 << 7), midiEvent.Channel);
             }
             OnMidiEventReceived.Invoke(this, midiEvent);
         }

@@ -13,7 +13,7 @@ namespace Audio.Midi.Input
 {
     /// <summary>
     /// MIDI inputs: events are stamped as they arrive, queued, and raised on the main thread to the
-    /// device and to the instrument it plays, echoed to the MIDI output when it forwards input.
+    /// device and to the instrument it plays, echoed to an external MIDI output that forwards input.
     /// </summary>
     public class MidiInputManager : MidiIO<UnityMidiInputDevice>
     {
@@ -62,8 +62,8 @@ namespace Audio.Midi.Input
             {
                 item.Device.RaiseForeground(item.Event);
                 FindInstrument(item.Device)?.HandleMidiEvent(item.Event);
-                var output = Midi.Output;
-                if (output.ForwardsInput && (item.Event.IsNoteOn || item.Event.IsNoteOff))
+                var output = Midi.ExternalOutput;
+                if (output is { ForwardsInput: true } && (item.Event.IsNoteOn || item.Event.IsNoteOff))
                     output.Send(new MidiMessage(item.Event.Command, item.Event.Channel, item.Event.Data1, item.Event.Data2));
             }
             return UniTask.CompletedTask;
