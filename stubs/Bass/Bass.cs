@@ -475,7 +475,7 @@ namespace Un4seen.Bass
                     lock (channel.Lock)
                     {
                         if (channel.Freed || channel.State != BASSActive.BASS_ACTIVE_PLAYING) continue;
-                        channel.PendingFrames = Math.Min(channel.PendingFrames + elapsed * channel.Freq, channel.Freq * buffer / 1000.0);
+                        channel.PendingFrames = Math.Min(channel.PendingFrames + elapsed * channel.Freq, channel.Freq * Math.Max(buffer, 2 * period) / 1000.0);
                         while (channel.PendingFrames >= 1 && channel.State == BASSActive.BASS_ACTIVE_PLAYING && !channel.Freed)
                         {
                             var frames = (int)Math.Min(channel.PendingFrames, MaxRenderFrames);
