@@ -6,7 +6,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Veldetro.Core;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Synths;
-using Veldetro.Composer;
 using IZ.Core.Contexts;
 using IZ.Core.Observability;
 
@@ -14,6 +13,8 @@ namespace Veldetro.Midi.Synth
 {
     public class SynthManager : LogicBase
     {
+        public SynthManager(IZContext context) : base(context) { }
+
         public async Task<IMidiSynthDevice> CreateSynth(InstrumentSynthesizer synth, int bufferSize, float gain)
         {
             // Exactly one section is accepted. Zero or several throw.
