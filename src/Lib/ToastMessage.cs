@@ -1,0 +1,9 @@
+namespace Lib
+{
+    /// <summary>
+    /// A toast handed to the browser host.
+    /// </summary>
+    public class ToastMessage
+    {
+    }
+}
