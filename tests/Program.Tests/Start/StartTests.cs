@@ -1,0 +1,107 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Net.Sockets;
+using System.Text.Json;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Program.Tests.Start
+{
+    /// <summary>
+    /// The program started as the README starts it: the server stand-in, then the example's scene
+    /// with a remote-control launch on a free port.
+    /// </summary>
+    public class StartTests
+    {
+        private const string Token = "start-test-token-0123456789abcdefghijklmnop";
+
+        private static string Repo()
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Program.sln"))) dir = dir.Parent;
+            return dir?.FullName ?? throw new InvalidOperationException("Program.sln not found above the tests");
+        }
+
+        private static string Built(string project, string assembly)
+        {
+            var configuration = new DirectoryInfo(AppContext.BaseDirectory).Parent!.Parent!.Name;
+            return Path.Combine(Repo(), project, "bin", configuration, "net10.0", assembly);
+        }
+
+        private static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        private static Process Run(string dll, params string[] args)
+        {
+            var info = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
+            info.ArgumentList.Add("exec");
+            info.ArgumentList.Add(dll);
+            foreach (var arg in args) info.ArgumentList.Add(arg);
+            var process = Process.Start(info)!;
+            process.OutputDataReceived += (_, _) => { };
+            process.ErrorDataReceived += (_, _) => { };
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+            return process;
+        }
+
+        [Fact]
+        public async Task TheStartedProgramAnswersATreeOfItsStartPageAndRefusesRequestsWithoutTheToken()
+        {
+            int port = FreePort();
+            var data = Directory.CreateTempSubdirectory("start-test-").FullName;
+            using var server = Run(Built("stubs/Server", "Server.dll"));
+            using var program = Run(Built("example", "Example.dll"),
+                "-remoteControlPort", port.ToString(), "-remoteControlToken", Token, "-remoteControlEnvironment", "production",
+                "-remoteControlStateDirectory", Path.Combine(data, "state"), "-dataFolder", data);
+            try
+            {
+                using var http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + port + "/"), Timeout = TimeSpan.FromSeconds(30) };
+                JsonElement tree = default;
+                string answer = null;
+                var deadline = DateTime.UtcNow.AddMinutes(2);
+                while (DateTime.UtcNow < deadline)
+                {
+                    try
+                    {
+                        var request = new HttpRequestMessage(HttpMethod.Get, "remote-control/tree?max=2000");
+                        request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", Token);
+                        var reply = await http.SendAsync(request);
+                        using var json = JsonDocument.Parse(await reply.Content.ReadAsStringAsync());
+                        answer = json.RootElement.GetProperty("answer").GetString();
+                        tree = JsonDocument.Parse(json.RootElement.GetProperty("tree").GetString()).RootElement.Clone();
+                        if (tree.GetProperty("elements").EnumerateArray().Any(e => e.GetProperty("doc").GetString() == "Home")) break;
+                    }
+                    catch (HttpRequestException)
+                    {
+                    }
+                    await Task.Delay(500);
+                }
+
+                Assert.StartsWith("[REMOTE] tree", answer);
+                Assert.Contains(tree.GetProperty("elements").EnumerateArray(), e => e.GetProperty("doc").GetString() == "Home");
+                Assert.DoesNotContain(tree.GetProperty("elements").EnumerateArray(), e => e.GetProperty("doc").GetString() == "Splash");
+
+                var refused = await http.GetAsync("remote-control/tree?max=5");
+                Assert.Equal(HttpStatusCode.Unauthorized, refused.StatusCode);
+            }
+            finally
+            {
+                if (!program.HasExited) program.Kill(true);
+                if (!server.HasExited) server.Kill(true);
+                Directory.Delete(data, true);
+            }
+        }
+    }
+}
