@@ -42,7 +42,7 @@ namespace Example
     public static class Scene
     {
         private static readonly string Views = Path.Combine(AppContext.BaseDirectory, "Views");
-        private static readonly List<GameObject> Roots = new List<GameObject>();
+        private static GameObject _scene;
         private static PanelSettings _panel;
 
         public static void Build()
@@ -50,7 +50,10 @@ namespace Example
             _panel = ScriptableObject.CreateInstance<PanelSettings>();
             _panel.name = "PanelSettings";
 
-            var context = Root("SceneContext");
+            _scene = new GameObject("Scene");
+            _scene.SetActive(false);
+            var context = new GameObject("SceneContext");
+            context.SetActive(false);
             var sceneContext = context.AddComponent<SceneContext>();
             var theme = context.AddComponent<ComponentTheme>();
             theme.EmptyTemplate = View("Components/Theme/Empty.uxml");
@@ -63,7 +66,7 @@ namespace Example
 
             var splash = Ui<SplashScreen>("Splash", "Components/Splash/SplashScreen.uxml", 100);
             var loading = Ui<LoadingScreen>("Loading", "Components/Splash/LoadingScreen.uxml", 90);
-            var flow = Root("AppFlow").AddComponent<AppFlow>();
+            var flow = Child("AppFlow").AddComponent<AppFlow>();
             flow.SplashScreen = splash;
             flow.SelectInstrumentPromptTemplate = View("Pages/SelectInstrumentPrompt.uxml");
             Ui<ScreenManager>("Screens", "Components/Screens/ScreenManager.uxml", 0);
@@ -76,12 +79,12 @@ namespace Example
             toasts.ToastTemplate = View("Components/Toasts/Toast.uxml");
             Ui<PauseScreen>("Pause", "Components/Pausing/PauseScreen.uxml", 40);
 
-            var play = Root("Play").AddComponent<PlayBehaviour>();
+            var play = Child("Play").AddComponent<PlayBehaviour>();
             play.LoadingScreen = loading;
-            Root("InfiniteScrollViz").AddComponent<InfiniteScrollViz>();
+            Child("InfiniteScrollViz").AddComponent<InfiniteScrollViz>();
             Ui<InfiniteScrollUI>("InfiniteScroll", "Pages/Play/InfiniteScroll/InfiniteScrollUI.uxml", 30);
-            Root("VirtualKeyboard").AddComponent<VirtualKeyboardUI>();
-            Root("BlazorBridge").AddComponent<BlazorBridge>();
+            Child("VirtualKeyboard").AddComponent<VirtualKeyboardUI>();
+            Child("BlazorBridge").AddComponent<BlazorBridge>();
 
             var admin = Ui<AdminScreen>("Admin", "Pages/Admin/AdminScreen.uxml", 1);
             var home = Ui<HomeScreen>("Home", "Pages/Home/HomeScreen.uxml", 1);
@@ -112,28 +115,22 @@ namespace Example
                 new SideMenuItem { Name = "Admin", Screen = admin },
             };
 
-            // The scene context wakes first, so injection is done before the others' Awake.
+            // The scene context wakes first, so injection is done before the others' Awake; what
+            // the injected methods switch off stays off.
             context.SetActive(true);
-            foreach (var root in Roots)
-            {
-                root.SetActive(true);
-            }
+            _scene.SetActive(true);
         }
 
-        private static GameObject Root(string name)
+        private static GameObject Child(string name)
         {
             var gameObject = new GameObject(name);
-            gameObject.SetActive(false);
-            if (name != "SceneContext")
-            {
-                Roots.Add(gameObject);
-            }
+            gameObject.transform.SetParent(_scene.transform, false);
             return gameObject;
         }
 
         private static T Ui<T>(string name, string view, float sortingOrder) where T : TuneUiBehaviour
         {
-            var gameObject = Root(name);
+            var gameObject = Child(name);
             var behaviour = gameObject.AddComponent<T>();
             var document = gameObject.GetComponent<UIDocument>();
             document.panelSettings = _panel;
