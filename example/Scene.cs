@@ -84,7 +84,6 @@ namespace Example
             Child("InfiniteScrollViz").AddComponent<InfiniteScrollViz>();
             Ui<InfiniteScrollUI>("InfiniteScroll", "Pages/Play/InfiniteScroll/InfiniteScrollUI.uxml", 30);
             Child("VirtualKeyboard").AddComponent<VirtualKeyboardUI>();
-            Child("BlazorBridge").AddComponent<BlazorBridge>();
 
             var admin = Ui<AdminScreen>("Admin", "Pages/Admin/AdminScreen.uxml", 1);
             var home = Ui<HomeScreen>("Home", "Pages/Home/HomeScreen.uxml", 1);
