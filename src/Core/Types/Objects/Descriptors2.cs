@@ -3,30 +3,17 @@ using System.Collections.Generic;
 using System.Text.Json.Serialization;
 using IZ.Core;
 using IZ.Core.Api;
-using IZ.Core.Api.Fluent;
-using IZ.Core.Api.InputTypes;
 using IZ.Core.Api.Types;
-using IZ.Core.Api.Utility;
 using IZ.Core.Auth;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Errors;
-using IZ.Core.Files;
-using IZ.Core.Files.Attributes;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Scalars;
-using IZ.Core.Serialization;
 using Veldetro.Core.Api;
-using Veldetro.Core.Api.InputTypes;
 using Veldetro.Core.Auth;
 using Veldetro.Core.Types.Objects;
-using Veldetro.Core.Types.Scalars;
 using Veldetro.Core.Users;
-using Veldetro.Core.Users.GameAccessories;
-using Veldetro.Core.Users.Generation;
 using Veldetro.Core.Users.Installs;
-using Veldetro.Core.Users.MusicalInstruments;
 
 namespace Veldetro.Core.Types.Objects
 {

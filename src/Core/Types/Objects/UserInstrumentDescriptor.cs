@@ -2,14 +2,8 @@ using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Auth;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Data.Binding;
-using IZ.Core.Data.Filtering;
-using IZ.Core.Data.Ordering;
-using IZ.Core.Data.Pagination;
 using IZ.Core.Observability.Analytics;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Transport;
-using IZCoreServer.Core.Auth;
 using System;
 using System.Collections.Generic;
 using System.Reflection.Emit;
@@ -17,10 +11,7 @@ using Veldetro.Core.Songs;
 using Veldetro.Core.Users;
 using Veldetro.Core.Users.Installs;
 using Veldetro.Core.Users.Instruments;
-using Veldetro.Core.Users.Instruments.Flags;
 using Veldetro.Core.Users.Songs;
-using Veldetro.Core.Users.Synthesizers;
-using Veldetro.Core.Util.Gains;
 
 namespace Veldetro.Core.Types.Objects
 {

@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 
 using IZ.Core.Api;
-using IZ.Core.Api.Rest;
 using IZ.Core.Api.Types;
 using IZ.Core.Observability.Logging;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
 
-using UnityEngine.EventSystems;
 
 using Veldetro.Core;
 using Veldetro.Core.Users;
