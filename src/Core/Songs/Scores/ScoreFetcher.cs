@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Linq.Expressions;
+using System.Threading.Tasks;
 using IZ.Core.Api;
 using IZ.Core.Data;
 using Veldetro.Core.Grading.Graded;

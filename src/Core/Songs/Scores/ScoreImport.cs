@@ -1,10 +1,11 @@
 #define FIX_FORMAT
+using System;
+using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
+using System.Linq;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using BrewedInk.Algorithms;
-using MusicTheory.Pitches.Degrees;
 using Veldetro.Core.Lessons;
 using Veldetro.Core.Skills.Chords;
 using Veldetro.Core.Songs.Scores.Changes;

@@ -1,6 +1,10 @@
 namespace Veldetro.Core.Songs.Scores.Segmentation;
 
+using System;
+using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
+using System.Linq;
+using System.Threading.Tasks;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Text.Json.Serialization;
 using Api;
