@@ -92,21 +92,21 @@ namespace Veldetro.Core.Songs.Scores
 
         [ApiDocs("Get the training plan of the part")]
         [ApiFormat(nameof(MarkFormat.Score))]
-        public Task<ScorePartTrainingPlan> GetTrainingPlan() => ResolveModelId<ScorePartTrainingPlan>(TrainingPlanId);
+        public Task<ScorePartTrainingPlan> GetTrainingPlan() => ResolveLocalId<ScorePartTrainingPlan>(nameof(TrainingPlan)).Optional();
 
         [MaxLength(255)] public string CoverImageFileId { get; set; }
         [ApiFormat(nameof(MarkFormat.Score))] public DataFile CoverImageFile { get; set; }
 
         [ApiDocs("Get the cover image of the part")]
         [ApiFormat(nameof(MarkFormat.Score))]
-        public Task<DataFile> GetCoverImageFile() => ResolveModelId<DataFile>(CoverImageFileId);
+        public Task<DataFile> GetCoverImageFile() => ResolveLocalId<DataFile>(nameof(CoverImageFile)).Optional();
 
         [MaxLength(255)] [ApiFormat(nameof(MarkFormat.Full))] public string PageId { get; set; }
         [ApiFormat(nameof(MarkFormat.Full))] public WebPageContent Page { get; set; }
 
         [ApiDocs("Get the web page of the part")]
         [ApiFormat(nameof(MarkFormat.Full))]
-        public Task<WebPageContent> GetPage() => ResolveModelId<WebPageContent>(PageId);
+        public Task<WebPageContent> GetPage() => ResolveLocalId<WebPageContent>(nameof(Page)).Optional();
 
         /// <summary>
         /// The packed intro levels (SkillLevels.PackIntroductionLevels); null means the default
