@@ -66,6 +66,14 @@ public abstract class ExerciseSeed : DataSeed<Song, SongStub>
         }
     }
 
+    /// <summary>
+    /// A music-theory score of the given parts, in the key.
+    /// </summary>
+    protected ScoreStub CreateScore(string title, KeySignature key, ScorePartStub[] parts) =>
+        new ScoreStub(Classification, title, () => parts.ToList())
+            .WithKeySignature(key)
+            .WithPrimaryArtist(SongCredits.WellKnownArtist.MusicTheory);
+
     protected override IZQueryable<Song> FetchQuery()
     {
         // Scores are fetched twice because each ThenFetch chain starts from its own Fetch, loading

@@ -17,6 +17,11 @@ namespace Veldetro.Core.Songs.Scores.Notations
         Dotted = 1 << 5,
         Short = 1 << 6,
         Tick = 1 << 7,
-        Repeat = 1 << 8
+        Repeat = 1 << 8,
+
+        /// <summary>
+        /// A thin line then a thick one, closing a section.
+        /// </summary>
+        Iii = Light | HeavySecond
     }
 }

@@ -14,6 +14,7 @@ using Veldetro.Core.Songs.Seeds.Stubs;
 using Veldetro.Core.Songs.Seeds.Stubs.Chunkers;
 using Veldetro.Core.Sounds.Intervals;
 using Veldetro.Core.Sounds.Notes;
+using static Veldetro.Core.Songs.Scores.Notations.MeasureBarStyle;
 
 namespace Veldetro.Core.Songs.Seeds.Exercises;
 
