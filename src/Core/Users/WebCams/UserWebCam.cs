@@ -12,6 +12,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 using System.Threading.Tasks;
 using Veldetro.Core.Auth;
+using Veldetro.Core.Songs;
 using Veldetro.Core.Users.Installs;
 
 namespace Veldetro.Core.Users.WebCams
