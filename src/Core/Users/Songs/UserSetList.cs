@@ -34,6 +34,6 @@ public class UserSetList : ModelId, IAmOwned<TuneUser>, ITimeStampData
     /// Many-to-many through UserSetListScore, where the order is kept. Deleting the set list
     /// cascades to those join rows.
     /// </summary>
-    [ApiParent(nameof(SetLists), typeof(UserSetListScore), ApiDeleteBehavior.Cascade)]
+    [ApiParent(nameof(Score.SetLists), typeof(UserSetListScore), ApiDeleteBehavior.Cascade)]
     public List<Score> Scores { get; set; } = [];
 }
