@@ -1,3 +1,4 @@
+using System.IO;
 using IZ.Core.Assets;
 using Veldetro.Core.Auth;
 using Veldetro.Core.Users;

@@ -1,3 +1,4 @@
+using System;
 using IZ.Core;
 using IZ.Core.Auth;
 using Veldetro.Clients;

@@ -1,3 +1,5 @@
+using System.Linq;
+using IZ.Core.Contexts;
 using IZ.Core.Assets;
 using IZ.Core.Data.Seeds;
 using Veldetro.Core.Files;

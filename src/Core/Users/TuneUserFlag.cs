@@ -1,6 +1,6 @@
 using System;
 
-namespace Veldetro.Core.Users.Installs
+namespace Veldetro.Core.Users
 {
     /// <summary>
     /// Author and Internal are set by the server only; the others record the user's progress.
