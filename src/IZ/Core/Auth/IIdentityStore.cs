@@ -13,6 +13,9 @@ namespace IZ.Core.Auth
     {
         IZUser CurrentZUser { get; }
 
+        /// <summary>The session signed in now; null for a visitor without one.</summary>
+        IZSession CurrentSession { get; }
+
         StoredSession StoredSession { get; }
 
         event EventHandler<IZIdentity> OnUserIdentityChanged;

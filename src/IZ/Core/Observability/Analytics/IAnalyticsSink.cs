@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using IZ.Core.Auth;
+using IZ.Core.Utils;
+
+namespace IZ.Core.Observability.Analytics
+{
+    /// <summary>Where a client's analytics go; told who the user is and how their traffic counts.</summary>
+    public interface IAnalyticsSink
+    {
+        ZTask SetIdentity(IZIdentity identity = null, Dictionary<string, object> userProps = null);
+
+        ZTask SetTrafficStatus(AnalyticsTrafficStatus status);
+    }
+}
