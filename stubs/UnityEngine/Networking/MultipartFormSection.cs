@@ -20,7 +20,7 @@ namespace UnityEngine.Networking
         {
         }
 
-        public MultipartFormDataSection(string name, byte[] data, string contentType)
+        public MultipartFormDataSection(string name, byte[] data, string contentType = null)
         {
             sectionName = name;
             sectionData = data;
