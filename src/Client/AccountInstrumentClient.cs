@@ -53,7 +53,7 @@ namespace Veldetro.Client
             // The two lookups run one after the other, not in parallel; order here fixes which
             // copy of a duplicate synth is kept.
             List<InstrumentSynthesizer> synths = await synthClient.GetMySynths();
-            List<SynthUpload> uploads = await synthClient.GetMyUploads();
+            List<SynthUpload> uploads = await synthClient.GetMyUploads(null);
             var seen = new HashSet<string>(StringComparer.Ordinal);
 
             // A synth that appears in both lists, or twice in one, is kept only at its first

@@ -15,12 +15,18 @@ using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.WebPages;
 using IZ.Client;
+using IZ.Core;
+using IZ.Core.Api.Fragments;
+using IZ.Core.Observability.Logging;
 
 namespace Veldetro.Client
 {
     public abstract class TuneClientApp : ZClientApp
     {
         private string _developmentBranch;
+
+        protected TuneClientApp(string company, string domain, Func<IZContext, ZTask<TuneClientAppSettings>> appSettings, Func<IServiceProvider> services, ZEnvironment env, Func<ZLogBuilder> logFactory, ZTarget? target)
+            : base(company, domain, async context => await appSettings(context), services, env, logFactory, target) { }
 
         internal enum ClientInitializationPhase
         {
