@@ -1,23 +1,12 @@
-using IZ.Json;
-using IZ.Json.Types;
 using System;
-using IZ.Core.Client;
-using IZ.Core.Client.Resolvers;
-using IZ.Core.Client.Requests;
-using IZ.Core.Client.Responses;
 using IZ.Core.Api;
 using System.Collections.Generic;
 using FenreVex = IZ.Core.Api;
-using ZEnum = IZ.Core.Api.Enums;
-using ZInput = IZ.Core.Api.Inputs;
 using ZType = IZ.Core.Api.Types;
-using ZObject = IZ.Core.Api.Objects;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Tasking;
 using IZ.Core.Contexts;
 using IZ.Core.Api.Types;
-using IZ.Core.Api.Utils;
 
 namespace Veldetro.Core.Types.Objects
 {
@@ -27,7 +16,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminOutreachSiteObjectDescriptor_CreatedAt_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminOutreachSiteObjectDescriptor_CreatedAt_Property(FenreVex.IZTypeMap typeMap)
+		public AdminOutreachSiteObjectDescriptor_CreatedAt_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "CreatedAt", "createdAt", typeof(System.DateTime), null, new HashSet<string>{}, null, false)
 		{
 			IsSettable = true;
@@ -51,7 +40,7 @@ namespace Veldetro.Core.Types.Objects
 	
 	public class AdminOutreachSiteObjectDescriptor_Uuid_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminOutreachSiteObjectDescriptor_Uuid_Property(FenreVex.IZTypeMap typeMap)
+		public AdminOutreachSiteObjectDescriptor_Uuid_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "Uuid", "uuid", typeof(string), null, new HashSet<string>{}, null, false)
 		{
 			// Uuid is hidden from input and output and has no SetValue, so the API can neither
@@ -73,7 +62,7 @@ namespace Veldetro.Core.Types.Objects
 	
 	public class AdminOutreachSiteObjectDescriptor_EventProperties_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminOutreachSiteObjectDescriptor_EventProperties_Property(FenreVex.IZTypeMap typeMap)
+		public AdminOutreachSiteObjectDescriptor_EventProperties_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "EventProperties", "eventProperties", typeof(System.Collections.Generic.Dictionary<string, object>), null, new HashSet<string>{}, null, false)
 		{
 			// Internal event data; hidden both ways and read-only through this descriptor.
@@ -94,7 +83,7 @@ namespace Veldetro.Core.Types.Objects
 	
 	public class AdminOutreachSiteObjectDescriptor_EventTags_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminOutreachSiteObjectDescriptor_EventTags_Property(FenreVex.IZTypeMap typeMap)
+		public AdminOutreachSiteObjectDescriptor_EventTags_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "EventTags", "eventTags", typeof(System.Collections.Generic.Dictionary<string, object>), null, new HashSet<string>{}, null, false)
 		{
 			IsInputIgnored=true;
@@ -117,7 +106,7 @@ namespace Veldetro.Core.Types.Objects
 	/// </summary>
 	public class AdminOutreachSiteObjectDescriptor_Log_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminOutreachSiteObjectDescriptor_Log_Property(FenreVex.IZTypeMap typeMap)
+		public AdminOutreachSiteObjectDescriptor_Log_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "Log", "log", typeof(IZ.Core.Observability.Logging.IZLogger), null, new HashSet<string>{}, null, false)
 		{
 			IsInputIgnored=true;
@@ -137,7 +126,7 @@ namespace Veldetro.Core.Types.Objects
 	
 	public class AdminOutreachSiteObjectDescriptor_Context_Property : IZ.Core.Api.Types.ZPropertyDescriptor
 	{
-		public AdminOutreachSiteObjectDescriptor_Context_Property(FenreVex.IZTypeMap typeMap)
+		public AdminOutreachSiteObjectDescriptor_Context_Property(FenreVex::IZTypeMap typeMap)
 			: base(typeMap, "Context", "context", typeof(IZ.Core.Contexts.IZContext), null, new HashSet<string>{}, null, false)
 		{
 			IsInputIgnored=true;
