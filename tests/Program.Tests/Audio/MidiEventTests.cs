@@ -5,6 +5,7 @@ using Melanchall.DryWetMidi.Core;
 using Serilog.Core;
 using Serilog.Events;
 using Veldetro.Midi;
+using Veldetro.Midi.Songs.SongMidi;
 using Xunit;
 
 namespace Program.Tests.Audio
@@ -43,6 +44,16 @@ namespace Program.Tests.Audio
 
             Assert.Null(pedal.ToMidiEvent(new ZContext(null, log)));
             Assert.Contains(sink.Events, e => e.Level == LogEventLevel.Warning && e.RenderMessage().Contains("cannot convert"));
+        }
+
+        [Fact]
+        public void SongBeatsBecomeWholeTicksOrAreRefused()
+        {
+            var options = new SongMidiOptions { Divisions = 2, TicksPerQuarterNote = 480 };
+
+            Assert.Equal(720, options.ToTicks(3));
+            Assert.Throws<System.InvalidOperationException>(() => new SongMidiOptions { Divisions = 3, TicksPerQuarterNote = 100 }.ToTicks(1));
+            Assert.Throws<System.InvalidOperationException>(() => new SongMidiOptions { TicksPerQuarterNote = 480 }.ToTicks(1));
         }
     }
 }
