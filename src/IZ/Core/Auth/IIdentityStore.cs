@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using IZ.Core.Utils;
+using Veldetro.Core;
 
 namespace IZ.Core.Auth
 {
@@ -17,6 +18,9 @@ namespace IZ.Core.Auth
         IZSession CurrentSession { get; }
 
         StoredSession StoredSession { get; }
+
+        /// <summary>Who signed in last on this device.</summary>
+        LastLoginInfo LastLogin { get; }
 
         event EventHandler<IZIdentity> OnUserIdentityChanged;
 
