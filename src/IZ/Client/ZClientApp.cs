@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using IZ.Core;
 using IZ.Core.Api.Fragments;
+using IZ.Core.Assets;
 using IZ.Core.Contexts;
 using IZ.Core.Game;
 using IZ.Core.Observability.Logging;
@@ -52,6 +53,13 @@ namespace IZ.Client
                 auth.PrivateUrl ??= auth.PublicUrl;
                 Auth = auth;
             }
+            Storage = Settings?.GetType().GetProperties()
+                .FirstOrDefault(p => p.PropertyType == typeof(ApplicationStorage) && p.GetIndexParameters().Length == 0)
+                ?.GetValue(Settings) as ApplicationStorage ?? Storage;
+            if (Storage?.Assets is BaseAssetProvider assets)
+            {
+                assets.Origin ??= AssetsUrl;
+            }
             IsBuilt = true;
             ZContexts.Information(Log, "[APP] built {env} {target}: {gql}", Env, Target, Gql);
         }
@@ -73,6 +81,10 @@ namespace IZ.Client
         public void ConfigureDevelopmentOrigins(string app, string assets)
         {
             SetOrigins(app.TrimEnd('/'), (assets ?? app).TrimEnd('/'));
+            if (Storage?.Assets is BaseAssetProvider provider)
+            {
+                provider.Origin = AssetsUrl;
+            }
             ZContexts.Information(Log, "[APP] origins {url}, assets {assets}", Url, AssetsUrl);
         }
 
