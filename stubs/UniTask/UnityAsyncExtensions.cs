@@ -1,4 +1,4 @@
-// Stand-in for Cysharp.Threading.Tasks' engine extensions: a behaviour's destroy token and enumerators awaited as UniTasks.
+// Stand-in for Cysharp.Threading.Tasks' engine extensions: a behaviour's destroy token and enumerators and engine operations awaited as UniTasks.
 using System.Collections;
 using System.Collections.Generic;
 using System.Threading;
@@ -17,6 +17,13 @@ namespace Cysharp.Threading.Tasks
             }
             var trigger = monoBehaviour.GetComponent<AsyncDestroyTrigger>() ?? monoBehaviour.gameObject.AddComponent<AsyncDestroyTrigger>();
             return trigger.CancellationToken;
+        }
+
+        public static UniTask.Awaiter GetAwaiter(this AsyncOperation operation)
+        {
+            var source = new System.Threading.Tasks.TaskCompletionSource<bool>(System.Threading.Tasks.TaskCreationOptions.RunContinuationsAsynchronously);
+            operation.completed += _ => source.TrySetResult(true);
+            return new UniTask(source.Task).GetAwaiter();
         }
 
         public static UniTask ToUniTask(this IEnumerator enumerator)
