@@ -13,6 +13,7 @@ namespace Veldetro.Core.Songs {
     [ApiDocs("This work is in some way private (generic)")]
     Private = -1,
     Unknown = 0,
+    None = Unknown,
     [ApiDocs("This work is in some way public (generic)")]
     Public = 1,
     [ApiDocs("All rights reserved")]
