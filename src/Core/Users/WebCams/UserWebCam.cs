@@ -3,7 +3,6 @@ using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability;
-using IZ.Core.Parsing;
 using IZ.Core.Utils;
 using System;
 using System.Collections.Generic;

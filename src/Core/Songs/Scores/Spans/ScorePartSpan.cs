@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text.Json.Serialization;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Parsing;
 using Veldetro.Core.Engraving.Engravings.Utils;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Time;
