@@ -123,7 +123,7 @@ namespace Veldetro.Core.Xml
         /// </summary>
         public static (double nextBpm, double nextQuartersPerBeat) GetTempo(this Metronome m, double lastBpm, double lastQuartersPerBeat)
         {
-            if (m.PerMinute != null && !String.IsNullOrWhiteSpace(m.PerMinute.Value))
+            if (m.PerMinute != null && !string.IsNullOrWhiteSpace(m.PerMinute.Value))
             {
                 // Throws on a non-numeric per-minute value; the invariant culture keeps "." as the
                 // decimal mark.
@@ -135,7 +135,7 @@ namespace Veldetro.Core.Xml
 
             if (m.MetronomeNote.Count > 0)
             {
-                if (String.Equals(m.MetronomeRelation?.Value, "equals", StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(m.MetronomeRelation?.Value, "equals", StringComparison.OrdinalIgnoreCase))
                 {
                     var segmentBeats = BuildSegments(m.MetronomeNote);
                     var (lhsQuarters, rhsQuarters) = SplitLhsRhs(segmentBeats);
