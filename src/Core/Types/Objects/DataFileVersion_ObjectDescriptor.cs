@@ -4,12 +4,10 @@ using System.IO;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
-using IZ.Core.Contexts.Persistence;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
 using Veldetro.Core.Coins;
-using Veldetro.Core.Players.Users;
 using Veldetro.Core.Files;
 using Veldetro.Core.Songs.Scores;
 
@@ -22,7 +20,7 @@ namespace Veldetro.Core.Types.Objects {
 	public class DataFileVersionObjectDescriptor : ZObjectDescriptor {
 
 		public DataFileVersionObjectDescriptor(IZTypeMap typeMap)
-			: base(typeMap, "DataFileVersion", "DataFileVersionInput", typeof(DataFileVersion), false, false, DataScopes.None) {
+			: base(typeMap, "DataFileVersion", "DataFileVersionInput", typeof(DataFileVersion), false, false, 0) {
 			// The order of these calls follows the property declarations. Keep any new property
 			// registered here, or the descriptor will never expose it.
 			LoadProperty(new DataFileVersionObjectDescriptor_Id_Property(typeMap));

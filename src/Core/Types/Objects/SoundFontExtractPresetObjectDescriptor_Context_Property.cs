@@ -1,9 +1,7 @@
 using System;
 namespace Veldetro.Core.Types.Objects {
 	using System.Collections.Generic;
-	using Veldetro.Api.Resolvers;
 	using IZ.Core.Api;
-	using IG.Core.Api;
 	using IZ.Core.Api.Types;
 	using IZ.Core.Data;
 	using IZ.Core.Data.Attributes;

@@ -2,16 +2,13 @@
 using System;
 using System.Collections.Generic;
 using IZ.Core.Api;
-using IZ.Core.Api.Data;
 using IZ.Core.Api.Types;
-using IZ.Core.CodeGeneration;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
 using Veldetro.Core.Grading.Graded;
 using Veldetro.Core.Grading.Gradings;
 using Veldetro.Core.Grading.PracticePlanning;
-using Veldetro.Core.Songs.Lessons.Exercises;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Users;
 
