@@ -3,7 +3,6 @@ using System.IO.Compression;
 using System.Text;
 using IZ.Core.Contexts;
 using IZ.Core.Exceptions;
-using LORVOTIA.Logging.SerilogLogging;
 using Veldetro.Core.Xml.MusicXml;
 using Xunit;
 
@@ -13,7 +12,7 @@ namespace Program.Tests.Xml
     {
         private const string Document = @"<?xml version=""1.0""?><score-partwise version=""4.0""><part-list/></score-partwise>";
 
-        private static IZContext Context() => new ZContext(null, SerilogZLogBuilder.GetDefault().Build());
+        private static IZContext Context() => Scores.Context();
 
         private static byte[] Zip(params (string Name, string Text)[] entries)
         {
