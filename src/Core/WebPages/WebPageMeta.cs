@@ -5,7 +5,6 @@ using System.IO;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using IZ.Core.IO;
 using IZ.Core.Json;
 
 namespace Veldetro.Core.WebPages
