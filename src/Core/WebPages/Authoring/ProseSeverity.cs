@@ -1,0 +1,9 @@
+namespace Veldetro.Core.WebPages.Authoring
+{
+    public enum ProseSeverity
+    {
+        Info,
+        Warn,
+        Error,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Veldetro.Core.WebPages.Editing
+{
+    public enum WebPageCatalogueOrder
+    {
+        Unknown,
+        Ranked,
+    }
+}

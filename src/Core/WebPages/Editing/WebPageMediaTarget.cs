@@ -1,0 +1,7 @@
+namespace Veldetro.Core.WebPages.Editing
+{
+    public enum WebPageMediaTarget
+    {
+        Unknown,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Veldetro.Core.WebPages.Editing
+{
+    public enum WebPageSectionChangeKind
+    {
+        Added,
+        Removed,
+        Rewritten,
+    }
+}

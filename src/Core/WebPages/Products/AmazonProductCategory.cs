@@ -1,0 +1,8 @@
+namespace Veldetro.Core.WebPages.Products
+{
+    public enum AmazonProductCategory
+    {
+        Unknown,
+        Book,
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Veldetro.Core.WebPages
+{
+    [Flags]
+    public enum WebPageActionFlags : uint
+    {
+        None = 0,
+    }
+}

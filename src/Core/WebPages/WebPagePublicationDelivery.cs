@@ -1,0 +1,7 @@
+namespace Veldetro.Core.WebPages
+{
+    public enum WebPagePublicationDelivery
+    {
+        Unknown,
+    }
+}
