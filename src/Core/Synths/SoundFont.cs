@@ -10,7 +10,6 @@ using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability;
-using Veldetro.Core.Server;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Users;
 

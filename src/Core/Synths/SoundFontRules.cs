@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
-using IZ.Core.Serialization.Validation;
 using Veldetro.Core.Songs;
 
 namespace Veldetro.Core.Synths;

@@ -3,8 +3,6 @@ using System.ComponentModel.DataAnnotations.Schema;
 using IZ.Core.Auth;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Serialization;
-using IZ.Core.Serialization.Validation;
 using IZ.Core.Json;
 using System.Security.Cryptography;
 using System.Threading.Tasks;

@@ -5,11 +5,6 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using IZ.Core.Data.Seeds;
-using IZ.Core.Data.Seeds.Fields;
-using IZ.Core.Data.Settings;
-using IZ.Core.Data.Settings.Actual;
-using IZ.Core.Data.Settings.Constraints.Predefined;
-using IZ.Core.Data.Settings.Pagination;
 using MessagePack;
 
 namespace Veldetro.Core.Synths

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.IO;
 using System.Linq;
-using IZ.Core.Attributes.Formatting;
 using IZ.Core.Auth;
 using IZ.Core.Contexts;
 using IZ.Core.Data;

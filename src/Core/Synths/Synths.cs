@@ -151,6 +151,8 @@ namespace Veldetro.Core.Synths
             get; set;
         }
 
+        License IAmLicensed.License => License ?? Songs.License.Unknown;
+
         [MaxLength(1024)]
         public string? AttributionLine
         {
