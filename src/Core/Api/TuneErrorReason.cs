@@ -12,6 +12,8 @@ public enum TuneErrorReason
     /// Implicitly 1, after DailyUsageCap at 0. Inserting a member above shifts both values.
     /// </summary>
     ConfirmEmail,
+    /// <summary>The download allowance is spent; a web client is offered the subscribe page.</summary>
+    DownloadLimit,
 }
 /// <summary>
 /// Typed format names for App object fields whose dynamic runtime type can otherwise
