@@ -212,4 +212,7 @@ public enum UserEventRoute
 {
     MirrorOnly = 0,
     NativeProxy = 1,
+    Unspecified = MirrorOnly,
+    Native = NativeProxy,
+    Web = 2,
 }
