@@ -1,3 +1,4 @@
+using System;
 using IZ.Core.Data.Attributes;
 namespace Veldetro.Core.Engraving;
 /// <summary>

@@ -1,3 +1,4 @@
+using System;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Utils.Drawing;
 using Veldetro.Core.Engraving.Engravings;

@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using IZ.Core;
 using IZ.Core.Api;
 using IZ.Core.Auth;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using IZ.Core.Json;
 using Veldetro.Core.WebPages;
 

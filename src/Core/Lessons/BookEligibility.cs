@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Catalogue;
 using Veldetro.Core.Songs.Scores;

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Veldetro.Core.Files;
 
 namespace Veldetro.Core.Lessons;

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using IZ.Core.Contexts;
 using IZ.Core.Errors;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Veldetro.Core.Grading.Training.Trainers.Exercises;
 using Veldetro.Core.Grading.Training.Trainers.PlayableTrainers;

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability;
 using Veldetro.Core.Grading.Graded;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using IZ.Core.Data.Attributes;
 using Veldetro.Core.Skills.Levels;
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Veldetro.Core.Skills.Levels;
 using Veldetro.Core.Songs.Scores.Segmentation;

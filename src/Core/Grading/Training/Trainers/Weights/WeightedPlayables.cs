@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using Veldetro.Core.Skills.Levels;
 using Veldetro.Core.Songs.Scores;
