@@ -49,7 +49,7 @@ namespace Veldetro.Core.Grading.Exercises
         /// The MIDI number of a written note in an octave: octave 4 starts at middle C, 60.
         /// </summary>
         public static short SemitoneOf(NoteProperName name, ushort octave) =>
-            (short)(new Octave(octave).SemitoneNumber + (short)name.ToNoteName());
+            (short)(Sounds.Notes.Octave.FromNumber(octave).SemitoneNumber + (short)name.ToNoteName());
 
         /// <summary>
         /// The functional name of degree 1..7; outside the major modes the seventh degree is a subtonic.
