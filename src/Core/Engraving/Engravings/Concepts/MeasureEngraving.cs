@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Veldetro.Core.Connections.Agents.ReadApis.Clips.Inputs.A;
 using Veldetro.Core.Engraving.Engravings.Outline;
-using Veldetro.Core.Engraving.Engravings.Scores;
 using Veldetro.Core.Engraving.Engravings.Shapes;
 using Veldetro.Core.Grading.Graded;
 using Veldetro.Core.Songs.Scores;
@@ -11,14 +9,7 @@ using Veldetro.Core.Songs.Scores.Notations;
 using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Sounds.Notes;
 using Veldetro.Core.Time;
-using Veldetro.Unity.Songs.Scores.Metronomes;
-using TMPro;
-using IZ.Core.Extensions;
-using IZ.Core.Maths;
-using IZ.Core.NonProfit.Maths;
-using IZ.Core.Unions;
 using IZ.Core.Utils.Drawing;
-using CodeWriter.ExpressionParsing;
 using Veldetro.Core.Engraving.Engravings.Utils;
 
 namespace Veldetro.Core.Engraving.Engravings.Concepts {
@@ -209,7 +200,7 @@ namespace Veldetro.Core.Engraving.Engravings.Concepts {
             // beam count and its largest non-grace note flag count; flags already on the mark
             // count toward that total, so a second call adds nothing.
             while (mark.Flags.Count < numFlags) {
-                var flagGlyph = new GlyphEngraving(Engraver, beamFrame.IsStemDown ? GlyphName.FlagEighthDown : GlyphName.FlagEighthUp,
+                var flagGlyph = new GlyphEngraving(Engraver, beamFrame.IsStemDown ? GlyphName.FlagDown : GlyphName.FlagUp,
                     new ZPoint(beamFrame.XOffset, flagY), EngravingStyle.Flag, mark.BeatNumber, mark.BeatDuration);
                 if (!beamFrame.IsStemDown) {
                     // Up-stem flags hang above the stem end, so the glyph is raised by its own

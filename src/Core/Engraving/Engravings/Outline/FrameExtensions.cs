@@ -1,25 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Veldetro.Core.Images;
 
 namespace Veldetro.Core.Engraving.Engravings.Outline;
-
-/// <summary>
-/// Frames that can have their rectangle separated out and evaluated for overlaps with other frames
-/// </summary>
-public interface IFrameRect
-{
-    public ImageRect Rect { get; set; }
-    
-    /// <summary>
-    /// Is baseline frame that is anchored to another frame instead
-    /// </summary>
-    public bool IsBaseline { get; }
-    
-    public float Baseline { get; }
-    public float BaselineStep { get; }
-}
 
 public static class FrameRectExtensions
 {

@@ -1,3 +1,4 @@
+using System;
 using IZ.Core.Utils.Drawing;
 namespace Veldetro.Core.Engraving.Engravings.Outline;
 public interface IFrameRect {
@@ -14,5 +15,5 @@ public interface IFrameRect {
     /// <summary>
     /// One step equals the rect's full height.
     /// </summary>
-    public float BaselineStep => Rect.Height();
+    public float BaselineStep => Rect.Height;
 }

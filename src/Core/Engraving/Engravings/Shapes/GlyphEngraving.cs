@@ -31,7 +31,7 @@ namespace Veldetro.Core.Engraving.Engravings.Shapes
         /// <summary>
         /// Creates a glyph whose size is taken from the glyph metrics at the engraver's scale.
         /// </summary>
-        public GlyphEngraving(ScoreEngraver engraver, GlyphName glyph, ZPoint pos, EngravingStyle style, long beat, long dur)
+        public GlyphEngraving(ScoreEngraver engraver, GlyphName glyph, ZPoint pos, EngravingStyle style, long beat, long dur = 0)
         {
             Engraver = engraver;
             Context = engraver.Context;
