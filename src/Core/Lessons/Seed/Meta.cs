@@ -8,11 +8,6 @@ using IZ.Core.Data.Seeds;
 using IZ.Core.Json;
 using Microsoft.Extensions.DependencyInjection;
 using Serilog;
-using Veldetro.Core.Accounts.Authentication;
-using Veldetro.Core.Accounts.Roles;
-using Veldetro.Core.Seed;
-using Veldetro.DbApi.Data;
-using Veldetro.DbApi.Services;
 
 namespace Veldetro.Core.Lessons.Seed;
 
