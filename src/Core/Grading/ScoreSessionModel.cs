@@ -6,12 +6,8 @@ using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Rest;
 using MessagePack;
-using Veldetro.Core.Grading.Encodings;
 using Veldetro.Core.Grading.Exercises;
 using Veldetro.Core.Grading.Gradings;
-using Veldetro.Core.Grading.Jams;
-using Veldetro.Core.Grading.LearningChallenges;
-using Veldetro.Core.Instruments;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Users.Installs;
 

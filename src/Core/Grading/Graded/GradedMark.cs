@@ -10,6 +10,7 @@ using Veldetro.Core.Grading.Gradings;
 using Veldetro.Core.Recording;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Signatures;
+using Veldetro.Core.Time;
 
 namespace Veldetro.Core.Grading.Graded
 {

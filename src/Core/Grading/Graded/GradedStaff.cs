@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
-using System.LinqExtra;
 using System.Text.Json.Serialization;
 using IZ.Core.Contexts;
 using IZ.Core.Data;

@@ -8,6 +8,7 @@ using Veldetro.Core.Recording;
 using Veldetro.Core.Songs;
 using MessagePack;
 using Veldetro.Core.Skills.Levels;
+using Veldetro.Core.Grading.Gradings;
 
 namespace Veldetro.Core.Grading.Graded
 {

@@ -6,6 +6,7 @@ using MessagePack;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Recording;
 using Veldetro.Core.Grading.Gradings;
+using Veldetro.Core.Time;
 
 namespace Veldetro.Core.Grading.Graded
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using Veldetro.Core.Grading.Graded;
-using Veldetro.Core.Mathematics;
 using Veldetro.Core.Recording;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Changes;

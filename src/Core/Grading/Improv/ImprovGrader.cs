@@ -8,7 +8,6 @@ using Veldetro.Core.Sounds;
 using Veldetro.Core.Sounds.Intervals;
 using Veldetro.Core.Sounds.Notes;
 using Veldetro.Core.Songs.Scores;
-using Veldetro.Core.Songs.Scores.SoundChords;
 using Veldetro.Core.Songs.Scores.Spans;
 using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Time;

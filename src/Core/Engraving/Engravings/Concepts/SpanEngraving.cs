@@ -7,13 +7,12 @@ using Serilog;
 using IZ.Core.Contexts;
 using IZ.Core.Utils.Drawing;
 using Songs.Scores.Segmentation;
-using Songs.Scores.Slipping;
 using Songs.Scores.Spans;
-using Songs.Scores.Measures;
 using Songs.Scores.Notations;
 using Engravings.Outline;
 using Engravings.Shapes;
 using Engravings.Utils;
+using Veldetro.Core.Songs.Scores.Spans;
 
 internal class SpanEngraving : ConceptEngraving {
 

@@ -9,13 +9,13 @@ using IZ.Core.Utils.Drawing;
 using IZ.Core.Utils.Functions;
 using Serilog;
 using Veldetro.Core.Engraving.Engravings.Outline.Glyphs;
-using Veldetro.Core.Exceptions;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Exceptions;
 using Veldetro.Core.Songs.Scores.Notations;
 using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Sounds.Notes;
 using Veldetro.Core.Time;
+using Veldetro.Core.Songs.Scores.Spans;
 using static Veldetro.Core.Contexts.SongContexts;
 
 namespace Veldetro.Core.Engraving.Engravings.Outline;

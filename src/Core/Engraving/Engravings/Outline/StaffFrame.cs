@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Veldetro.Core.Reflect;
 using IZ.Core.Utils.Drawing;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Changes;

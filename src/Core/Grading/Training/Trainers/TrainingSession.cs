@@ -7,6 +7,8 @@ using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Playables;
 using Veldetro.Core.Songs.Scores.Signatures;
+using IZ.Core.Data;
+using IZ.Core.Utils;
 
 namespace Veldetro.Core.Grading.Training.Trainers;
 

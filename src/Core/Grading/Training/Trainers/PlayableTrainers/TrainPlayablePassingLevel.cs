@@ -1,5 +1,4 @@
 using IZ.Core.Data.Attributes;
-using Veldetro.Core.Utilities;
 using Veldetro.Core.Skills.Levels;
 using Veldetro.Core.Grading.Graded;
 using Veldetro.Core.Grading.Gradings;

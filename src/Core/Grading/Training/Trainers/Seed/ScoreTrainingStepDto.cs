@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using IZ.Core.Data.Attributes;
 using Veldetro.Core.Skills.Levels;
+using IZ.Core.Data;
 
 namespace Veldetro.Core.Grading.Training.Trainers.Seed;
 

@@ -1,6 +1,8 @@
 using Veldetro.Core.Skills.Levels;
 using Veldetro.Core.Songs.Scores.Playables;
 using Veldetro.Core.Songs.Scores.Signatures;
+using IZ.Core.Contexts;
+using IZ.Core.Data;
 
 namespace Veldetro.Core.Grading.Training.Trainers.Weights;
 

@@ -4,6 +4,7 @@ using System.Linq;
 using Veldetro.Core.Skills.Levels;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Playables;
+using IZ.Core.Data;
 
 namespace Veldetro.Core.Grading.Training.Trainers.Weights;
 

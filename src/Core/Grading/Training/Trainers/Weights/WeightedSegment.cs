@@ -1,4 +1,5 @@
 using Veldetro.Core.Songs.Scores.Segmentation;
+using IZ.Core.Contexts;
 
 namespace Veldetro.Core.Grading.Training.Trainers.Weights;
 
