@@ -12,7 +12,7 @@ public class FormController : LogicBase
     readonly Action _onSubmit;
     public readonly Button SubmitButton;
     readonly List<TextField> _textFields;
-    public bool IsEnabled { get => SubmitButton.enabledSelf; set => SubmitButton.enabledSelf = value; }
+    public bool IsEnabled { get => SubmitButton.enabledSelf; set => SubmitButton.SetEnabled(value); }
 
     public FormController(IZContext context, Button submitButton, Action onSubmit, params TextField[] textFields) : base(context)
     {
