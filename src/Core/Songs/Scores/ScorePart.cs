@@ -92,21 +92,21 @@ namespace Veldetro.Core.Songs.Scores
 
         [ApiDocs("Get the training plan of the part")]
         [ApiFormat(nameof(MarkFormat.Score))]
-        public Task<ScorePartTrainingPlan> GetTrainingPlan() => ResolveModelId<ScorePartTrainingPlan>(TrainingPlanId);
+        public Task<ScorePartTrainingPlan> GetTrainingPlan() => ResolveLocalId<ScorePartTrainingPlan>(nameof(TrainingPlan)).Optional();
 
         [MaxLength(255)] public string CoverImageFileId { get; set; }
         [ApiFormat(nameof(MarkFormat.Score))] public DataFile CoverImageFile { get; set; }
 
         [ApiDocs("Get the cover image of the part")]
         [ApiFormat(nameof(MarkFormat.Score))]
-        public Task<DataFile> GetCoverImageFile() => ResolveModelId<DataFile>(CoverImageFileId);
+        public Task<DataFile> GetCoverImageFile() => ResolveLocalId<DataFile>(nameof(CoverImageFile)).Optional();
 
         [MaxLength(255)] [ApiFormat(nameof(MarkFormat.Full))] public string PageId { get; set; }
         [ApiFormat(nameof(MarkFormat.Full))] public WebPageContent Page { get; set; }
 
         [ApiDocs("Get the web page of the part")]
         [ApiFormat(nameof(MarkFormat.Full))]
-        public Task<WebPageContent> GetPage() => ResolveModelId<WebPageContent>(PageId);
+        public Task<WebPageContent> GetPage() => ResolveLocalId<WebPageContent>(nameof(Page)).Optional();
 
         /// <summary>
         /// The packed intro levels (SkillLevels.PackIntroductionLevels); null means the default
@@ -205,6 +205,20 @@ namespace Veldetro.Core.Songs.Scores
         public override string GetChildId() => Id ?? throw new NullReferenceException(nameof(Id));
 
         public ScoreTempo GetTempo(long beat) => this.GetTempoAtBeatNumber(beat);
+
+        /// <summary>
+        /// Seconds the range takes to play, cut off at the end of the part.
+        /// </summary>
+        public decimal GetTimeDuration(BeatRange range)
+        {
+            var end = Math.Min(range.GetBeatEndNumber(), BeatNumber + BeatDuration);
+            return end <= range.BeatNumber ? 0 : this.GetTimeOfBeatNumber(end) - this.GetTimeOfBeatNumber(range.BeatNumber);
+        }
+
+        /// <summary>
+        /// The name written before the part's first system; null when it has none.
+        /// </summary>
+        public string DisplayName() => string.IsNullOrWhiteSpace(Name) ? null : Name;
 
         /// <summary>
         /// The key in force at the beat; C major before any key is set.
