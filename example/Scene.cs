@@ -83,7 +83,7 @@ namespace Example
             play.LoadingScreen = loading;
             Child("InfiniteScrollViz").AddComponent<InfiniteScrollViz>();
             Ui<InfiniteScrollUI>("InfiniteScroll", "Pages/Play/InfiniteScroll/InfiniteScrollUI.uxml", 30);
-            Child("VirtualKeyboard").AddComponent<VirtualKeyboardUI>();
+            Ui<VirtualKeyboardUI>("VirtualKeyboard", "Audio/Midi/VirtualKeyboard/VirtualKeyboard.uxml", 35);
 
             var admin = Ui<AdminScreen>("Admin", "Pages/Admin/AdminScreen.uxml", 1);
             var home = Ui<HomeScreen>("Home", "Pages/Home/HomeScreen.uxml", 1);
