@@ -1,0 +1,12 @@
+namespace Veldetro.Core.Grading.Exercises
+{
+    public static class GradedDimensionsOps
+    {
+        /// <summary>
+        /// Whether an attempt graded the dimension. Options that never set their dimensions (a played
+        /// score rather than an exercise) graded them all.
+        /// </summary>
+        public static bool Measures(GradedDimensions measured, GradedDimensions dimension) =>
+            measured == GradedDimensions.None || (measured & dimension) == dimension;
+    }
+}
