@@ -4,6 +4,7 @@ using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Engraving.Engravings.Shapes;
 using Veldetro.Core.Engraving.Engravings.Utils;
 using IZ.Core.Utils.Drawing;
+using Instrument = Veldetro.Core.Songs.InstrumentType;
 namespace Veldetro.Core.Engraving.Engravings.Concepts
 {
   /// <summary>
