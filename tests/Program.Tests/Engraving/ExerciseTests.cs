@@ -1,0 +1,46 @@
+using System.Linq;
+using Veldetro.Core.Grading.Exercises;
+using Veldetro.Core.Skills.Chords;
+using Veldetro.Core.Songs.Scores.Signatures;
+using Veldetro.Core.Sounds.Notes;
+using Xunit;
+
+namespace Program.Tests.Engraving
+{
+    public class ExerciseTests
+    {
+        [Fact]
+        public void RhythmTapsOnTimeClearTheStageAndALateTapDoesNot()
+        {
+            var expected = new[] { 1.0, 1.5, 2.0, 2.5 };
+
+            var right = RhythmMatch.Match(expected, new[] { 1.0, 1.5, 2.0, 2.5 }, 0.5, true, false, 120);
+            Assert.Equal(4, right.Hits);
+            Assert.Equal(1.0, right.Score, 6);
+            Assert.Equal("clean", right.Quality);
+            Assert.True(right.ClearsStage);
+
+            // The third tap comes 0.2 s late, past the 0.1 s window of a 0.5 s beat: a miss and an extra.
+            var wrong = RhythmMatch.Match(expected, new[] { 1.0, 1.5, 2.2, 2.5 }, 0.5, true, false, 120);
+            Assert.Equal(3, wrong.Hits);
+            Assert.Equal(1, wrong.Misses);
+            Assert.Equal(1, wrong.Extras);
+            Assert.Equal("miss", wrong.Quality);
+            Assert.Equal(1.0 - 2.0 / 5, wrong.Score, 6);
+            Assert.False(wrong.ClearsStage);
+        }
+
+        [Fact]
+        public void EarTrainingCadenceStacksTriadsAndChordTargetsTakeTheirQuality()
+        {
+            var key = new KeySignature(NoteProperName.C);
+            var cadence = EarTrainingPlayback.Cadence(key);
+            Assert.Equal(new short[] { 60, 64, 67 }, cadence.Take(3).Select(c => c.Semitone).ToArray());
+            Assert.Equal(new short[] { 67, 71, 74 }, cadence.Skip(3).Take(3).Select(c => c.Semitone).ToArray());
+            Assert.True(cadence[3].StartSeconds > cadence[0].StartSeconds);
+
+            var minor = new EarTrainingTarget { Id = "t1", Kind = EarTrainingTargetKind.ChordQuality, Key = key, Note = NoteProperName.A, Octave = 4, Quality = ChordQuality.Minor };
+            Assert.Equal(new short[] { 69, 72, 76 }, EarTrainingPlayback.Target(minor).Select(c => c.Semitone).ToArray());
+        }
+    }
+}
