@@ -46,7 +46,18 @@ namespace IZ.Core.Api
             }
             Type kind = m.Groups[1].Value == "mutation" ? typeof(ZMutationBase)
                 : m.Groups[1].Value == "subscription" ? typeof(ZSubscriptionBase) : typeof(ZQueryBase);
-            string field = m.Groups[2].Value;
+            string resultSet = root.TryGetProperty("extensions", out JsonElement x) && x.ValueKind == JsonValueKind.Object
+                && x.TryGetProperty("resultSet", out JsonElement set) && set.ValueKind == JsonValueKind.String ? set.GetString() : null;
+            root.TryGetProperty("variables", out JsonElement variables);
+            return Create(context, typeMap, kind, m.Groups[2].Value, variables, resultSet);
+        }
+
+        /// <summary>
+        /// A request for a field of a kind (ZQueryBase, ZMutationBase, ZSubscriptionBase): its
+        /// arguments read from an object keyed by parameter name, its selection from the result set.
+        /// </summary>
+        public static ExecutionRequest Create(IZContext context, IZTypeMap typeMap, Type kind, string field, JsonElement arguments, string resultSet)
+        {
             Type groupType = null;
             ZMethodDescriptor method = null;
             if (typeMap.ApiMethods.TryGetValue(kind, out var groups))
@@ -62,17 +73,15 @@ namespace IZ.Core.Api
             }
             if (method == null)
             {
-                throw new NotFoundZException(context, $"No {m.Groups[1].Value} field {field}");
+                throw new NotFoundZException(context, $"No {ZTypeMaps.GetExecutionType(kind).ToString().ToLowerInvariant()} field {field}");
             }
-            string resultSet = root.TryGetProperty("extensions", out JsonElement x) && x.ValueKind == JsonValueKind.Object
-                && x.TryGetProperty("resultSet", out JsonElement set) && set.ValueKind == JsonValueKind.String ? set.GetString() : null;
             var plan = new ExecutionPlan(context, typeMap, groupType, method.Name, new ResultSet(resultSet));
-            bool hasVariables = root.TryGetProperty("variables", out JsonElement variables) && variables.ValueKind == JsonValueKind.Object;
+            bool hasArguments = arguments.ValueKind == JsonValueKind.Object;
             var args = new object[method.Parameters.Count];
             for (int i = 0; i < args.Length; i++)
             {
                 ZParameterDescriptor p = method.Parameters[i];
-                args[i] = hasVariables && variables.TryGetProperty(p.Name, out JsonElement v)
+                args[i] = hasArguments && arguments.TryGetProperty(p.Name, out JsonElement v)
                     ? ZApiJson.FromJson(typeMap, v, p.Type, context, true)
                     : p.DefaultValue;
             }

@@ -1,0 +1,361 @@
+// Stand-in for the program's server: HTTP and GraphQL on 127.0.0.1.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Authentication;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using IZ.Core;
+using IZ.Core.Api;
+using IZ.Core.Auth;
+using IZ.Core.Contexts;
+using IZ.Core.Data;
+using IZ.Core.Data.Attributes;
+using IZ.Core.Data.Seeds;
+using IZ.Core.Exceptions;
+using IZ.Core.Utils;
+using Microsoft.Extensions.DependencyInjection;
+using Veldetro.Core.Api;
+using Veldetro.Core.Notifications;
+using Veldetro.Core.Payments;
+
+namespace Veldetro.Server
+{
+    /// <summary>
+    /// Serves the program's API from its own type map and resolvers: each GraphQL request runs
+    /// in a context of its own over one in-memory store, as the caller its token names.
+    /// </summary>
+    public class StandInServer : IDisposable
+    {
+        public const string AuthorizationHeader = "Authorization";
+
+        public const string ClientIdHeader = "X-Client-Id";
+
+        private readonly HttpListener _listener = new HttpListener();
+        private readonly CancellationTokenSource _stop = new CancellationTokenSource();
+        private readonly Dictionary<string, (string ContentType, byte[] Bytes)> _files = new Dictionary<string, (string, byte[])>();
+
+        public ServerSettings Settings { get; }
+
+        public IZTypeMap TypeMap { get; }
+
+        public string Origin { get; }
+
+        public ServerApp App { get; }
+
+        public IServiceProvider Services { get; }
+
+        public SessionBook Sessions { get; }
+
+        public IZContext RootContext { get; }
+
+        public StandInServer(ServerSettings settings, IZTypeMap typeMap, Action<IServiceCollection> configure = null)
+        {
+            Settings = settings;
+            TypeMap = typeMap;
+            int port = settings.Port == 0 ? FreePort() : settings.Port;
+            Origin = $"http://127.0.0.1:{port}";
+            Sessions = new SessionBook(TimeSpan.FromMinutes(settings.AccessTokenMinutes), TimeSpan.FromDays(settings.RefreshTokenDays));
+            var services = new ServiceCollection()
+                .AddSingleton<IZDataRepository, ZMemoryDataRepository>()
+                .AddSingleton(typeMap)
+                .AddSingleton(Sessions)
+                .AddSingleton<IBrowserPushSubscriptions, PushSubscriptions>()
+                .AddSingleton<IPaymentManager>(sp => new UnpaidPayments(RootContext, Origin))
+                .AddSingleton<ZApp>(sp => App);
+            configure?.Invoke(services);
+            Services = services.BuildServiceProvider();
+            App = new ServerApp(Origin, () => Services);
+            RootContext = new ZContext(Services, App.Log);
+            _listener.Prefixes.Add(Origin + "/");
+        }
+
+        /// <summary>A context for one request, acting for an identity (or for nobody).</summary>
+        public IZContext CreateContext(IZIdentity identity) =>
+            new ZContext(Services, App.Log, _stop.Token) { CurrentIdentity = identity };
+
+        /// <summary>Writes each seed into the store, in order; a failing seed is logged and skipped.</summary>
+        public async Task Seed(IEnumerable<IDataSeed> seeds)
+        {
+            foreach (IDataSeed seed in seeds)
+            {
+                try
+                {
+                    await seed.SeedAsync(RootContext);
+                }
+                catch (Exception e)
+                {
+                    ZContexts.Warning(RootContext, e, "[SEED] failed: {seed}", seed.GetType());
+                }
+            }
+        }
+
+        public void Start()
+        {
+            _listener.Start();
+            ZContexts.Information(RootContext, "[SERVER] listening on {origin}", Origin);
+            Task.Run(Listen);
+        }
+
+        private async Task Listen()
+        {
+            while (!_stop.IsCancellationRequested)
+            {
+                HttpListenerContext http;
+                try
+                {
+                    http = await _listener.GetContextAsync();
+                }
+                catch (Exception) when (_stop.IsCancellationRequested || !_listener.IsListening)
+                {
+                    return;
+                }
+                _ = Task.Run(() => Serve(http));
+            }
+        }
+
+        private async Task Serve(HttpListenerContext http)
+        {
+            HttpListenerRequest request = http.Request;
+            string path = request.Url.AbsolutePath.TrimEnd('/');
+            try
+            {
+                if (path == "/graphql" && request.IsWebSocketRequest)
+                {
+                    await new SubscriptionSocket(this).Run(http);
+                    return;
+                }
+                if (path == "/graphql" && request.HttpMethod == "POST")
+                {
+                    byte[] body = await ReadBody(request);
+                    await Reply(http, 200, "application/json", await Execute(request.ContentType, body, request.Headers[AuthorizationHeader], request.Headers[ClientIdHeader]));
+                    return;
+                }
+                if (path == "/appsettings" && request.HttpMethod == "GET")
+                {
+                    await Reply(http, 200, "application/json", ZApiJson.Serialize(ClientSettings()));
+                    return;
+                }
+                if (path == "/api/traffic" && request.HttpMethod == "GET")
+                {
+                    await Reply(http, 200, "application/json", ZApiJson.Serialize(new Dictionary<string, object>
+                    {
+                        ["trafficType"] = Settings.TrafficType,
+                        ["reason"] = IPAddress.IsLoopback(request.RemoteEndPoint.Address) ? "loopback" : "remote",
+                    }));
+                    return;
+                }
+                if (request.HttpMethod == "PUT" && path.StartsWith("/uploads/"))
+                {
+                    byte[] body = await ReadBody(request);
+                    lock (_files)
+                    {
+                        _files[path] = (request.ContentType ?? "application/octet-stream", body);
+                    }
+                    await Reply(http, 200, "text/plain", "");
+                    return;
+                }
+                if (request.HttpMethod == "GET" && (path.StartsWith("/uploads/") || path.StartsWith("/api/synths/files/")))
+                {
+                    if (Identify(request.Headers[AuthorizationHeader], null) == null)
+                    {
+                        await Reply(http, 401, "text/plain", "Log in to download this file");
+                        return;
+                    }
+                    string key = path.StartsWith("/uploads/") ? path : "/uploads/synths/" + path.Substring("/api/synths/files/".Length);
+                    (string ContentType, byte[] Bytes) file;
+                    bool found;
+                    lock (_files)
+                    {
+                        found = _files.TryGetValue(key, out file);
+                    }
+                    if (!found)
+                    {
+                        await Reply(http, 404, "text/plain", "No such file");
+                        return;
+                    }
+                    await Reply(http, 200, file.ContentType, file.Bytes);
+                    return;
+                }
+                if (request.HttpMethod == "POST" && path.StartsWith("/downloads/purchases/"))
+                {
+                    await Purchase(http, path.Substring("/downloads/purchases/".Length));
+                    return;
+                }
+                await Reply(http, 404, "text/plain", $"No {request.HttpMethod} {path} here");
+            }
+            catch (Exception e)
+            {
+                ZContexts.Warning(RootContext, e, "[SERVER] {method} {path} failed", request.HttpMethod, path);
+                try
+                {
+                    await Reply(http, 500, "text/plain", e.Message);
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }
+
+        /// <summary>
+        /// A GraphQL request body run as the caller its token (or its install's visitor) names:
+        /// the answer's JSON, or the JSON of the error that stopped it.
+        /// </summary>
+        public async Task<string> Execute(string contentType, byte[] body, string authorization, string clientId)
+        {
+            GraphRequest graph;
+            try
+            {
+                graph = GraphRequest.FromBody(contentType, body);
+            }
+            catch (Exception e)
+            {
+                return ExecutionRequest.WriteError(new ParameterZException(RootContext, e.Message, e), null);
+            }
+            try
+            {
+                IZContext context = CreateContext(Identify(authorization, clientId));
+                ExecutionRequest request = Prepare(context, graph);
+                return await request.Execute();
+            }
+            catch (Exception e)
+            {
+                return ExecutionRequest.WriteError(e, graph.Field);
+            }
+        }
+
+        /// <summary>
+        /// The request for a parsed operation, once the caller is allowed it, with the selection
+        /// narrowed to the fields the operation asks for.
+        /// </summary>
+        public ExecutionRequest Prepare(IZContext context, GraphRequest graph)
+        {
+            var request = ExecutionRequest.Create(context, TypeMap, graph.Kind, graph.Field, graph.Arguments, graph.ResultSet);
+            Authorize(context, request.Plan.Method.Authorize);
+            Selections.Narrow(request.Plan.Selection, graph.Selection, graph.Fragments);
+            return request;
+        }
+
+        /// <summary>
+        /// The session a bearer token names (refused when it names none that is live), else the
+        /// visitor session of the install the client id names, else nobody.
+        /// </summary>
+        public IZIdentity Identify(string authorization, string clientId)
+        {
+            string token = authorization != null && authorization.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase)
+                ? authorization.Substring(7).Trim() : null;
+            if (!string.IsNullOrEmpty(token))
+            {
+                return Sessions.FindByAccessToken(token) ?? throw new AuthenticationException("The session has expired or was ended");
+            }
+            return string.IsNullOrEmpty(clientId) ? null : Sessions.VisitorFor(clientId);
+        }
+
+        private static void Authorize(IZContext context, IApiAuthorize authorize)
+        {
+            if (authorize == null || authorize.Policy == null || authorize.Policy == ZPolicy.None)
+            {
+                return;
+            }
+            IZUser user = context.CurrentIdentity?.IZUser;
+            if (user == null)
+            {
+                throw new ParameterZException(context, "Not logged in");
+            }
+            ZUserRole least = authorize.Policy switch
+            {
+                ZPolicy.UnconfirmedUser or ZPolicy.CurrentUser => ZUserRole.Unconfirmed,
+                ZPolicy.ConfirmedUser => ZUserRole.User,
+                ZPolicy.Admin => ZUserRole.Admin,
+                _ => ZUserRole.Visitor,
+            };
+            if (user.Role == ZUserRole.Unconfirmed && least > ZUserRole.Unconfirmed && least < ZUserRole.Admin)
+            {
+                throw new ParameterZException(context, "Confirm your email address first") { Reason = nameof(TuneErrorReason.ConfirmEmail) };
+            }
+            if (user.Role < least || authorize.Roles is { Length: > 0 } roles && !roles.Contains(user.Role))
+            {
+                throw new ParameterZException(context, "Not allowed");
+            }
+        }
+
+        private Dictionary<string, object> ClientSettings() => new Dictionary<string, object>
+        {
+            ["url"] = App.Url,
+            ["apiUrl"] = App.ApiUrl,
+            ["gql"] = App.Gql,
+            ["auth"] = new Dictionary<string, object> { ["publicUrl"] = Origin, ["privateUrl"] = Origin },
+            ["sessionRenewalContract"] = Settings.SessionRenewalContract,
+            ["downloadSignupEnabled"] = Settings.DownloadSignupEnabled,
+            ["trafficType"] = Settings.TrafficType,
+        };
+
+        private async Task Purchase(HttpListenerContext http, string route)
+        {
+            IZIdentity identity = Identify(http.Request.Headers[AuthorizationHeader], null);
+            if (identity?.IZUser == null)
+            {
+                await Reply(http, 401, "text/plain", "Log in to buy this download");
+                return;
+            }
+            string product = route.Split('/')[0];
+            var payments = Services.GetRequiredService<IPaymentManager>() as UnpaidPayments;
+            if (payments == null || !payments.IsPaid(identity.IZUser.Id, product))
+            {
+                await Reply(http, 403, "text/plain", "This download has not been paid for");
+                return;
+            }
+            string key = "/uploads/purchases/" + route;
+            (string ContentType, byte[] Bytes) file;
+            bool found;
+            lock (_files)
+            {
+                found = _files.TryGetValue(key, out file);
+            }
+            await (found ? Reply(http, 200, file.ContentType, file.Bytes) : Reply(http, 404, "text/plain", "No such file"));
+        }
+
+        private static async Task<byte[]> ReadBody(HttpListenerRequest request)
+        {
+            using var buffer = new MemoryStream();
+            await request.InputStream.CopyToAsync(buffer);
+            return buffer.ToArray();
+        }
+
+        private static Task Reply(HttpListenerContext http, int status, string contentType, string text) =>
+            Reply(http, status, contentType + "; charset=utf-8", Encoding.UTF8.GetBytes(text));
+
+        private static async Task Reply(HttpListenerContext http, int status, string contentType, byte[] bytes)
+        {
+            http.Response.StatusCode = status;
+            http.Response.ContentType = contentType;
+            http.Response.ContentLength64 = bytes.Length;
+            await http.Response.OutputStream.WriteAsync(bytes);
+            http.Response.Close();
+        }
+
+        private static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            _stop.Cancel();
+            if (_listener.IsListening)
+            {
+                _listener.Stop();
+            }
+            _listener.Close();
+            App.Dispose();
+        }
+    }
+}
