@@ -100,9 +100,10 @@ namespace Veldetro.Server
                     break;
                 case "subscribe" when id != null:
                     var stop = new CancellationTokenSource();
+                    string payload = root.TryGetProperty("payload", out JsonElement request) ? request.GetRawText() : "{}";
                     if (_running.TryAdd(id, stop))
                     {
-                        _ = Task.Run(() => Stream(id, root.GetProperty("payload").GetRawText(), stop.Token));
+                        _ = Task.Run(() => Stream(id, payload, stop.Token));
                     }
                     break;
                 case "complete" when id != null:
@@ -139,11 +140,12 @@ namespace Veldetro.Server
                             ["data"] = new Dictionary<string, object> { [request.Plan.FieldName] = ZApiJson.ToOutput(request.Plan.TypeMap, value, request.Plan.Selection) },
                         },
                     });
-                    if (cursor < 0)
+                    object seen = ZDataModels.IdOf(value);
+                    if (cursor < 0 || seen == null)
                     {
                         break;
                     }
-                    request.Args[cursor] = ZDataModels.IdOf(value);
+                    request.Args[cursor] = seen;
                 }
                 if (!stop.IsCancellationRequested)
                 {
