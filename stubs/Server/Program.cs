@@ -12,14 +12,23 @@ namespace Veldetro.Server
 {
     public static class Program
     {
+        private class NoApi : IZTypeMap
+        {
+            public Dictionary<string, IZ.Core.Api.Types.ZTypeDescriptor> ApiTypes { get; } = new();
+
+            public Dictionary<Type, Dictionary<Type, Dictionary<string, IZ.Core.Api.Types.ZMethodDescriptor>>> ApiMethods { get; } = new();
+
+            public Dictionary<string, IZ.Core.Api.Types.ZObjectDescriptor> ApiObjects { get; } = new();
+        }
+
         public static async Task<int> Main(string[] args)
         {
             ServerSettings settings = ServerSettings.Load(args);
             IZTypeMap typeMap = FindTypeMap();
             if (typeMap == null)
             {
-                Console.Error.WriteLine("The program has no API type map in its build");
-                return 1;
+                Console.Error.WriteLine("The program's build holds no API type map: every GraphQL field is refused");
+                typeMap = new NoApi();
             }
             using var server = new StandInServer(settings, typeMap);
             await server.Seed(FindSeeds());
