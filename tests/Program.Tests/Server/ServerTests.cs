@@ -7,10 +7,9 @@ using System.Text.Json;
 using System.Threading.Tasks;
 using IZ.Client.Queries;
 using IZ.Core.Api;
-using IZ.Core.Api.GraphQLWebSockets;
 using IZ.Core.Contexts;
-using IZ.Core.Utils;
 using Microsoft.Extensions.DependencyInjection;
+using StrawberryShake;
 using Veldetro.Core.Notifications;
 using Veldetro.Server;
 using Xunit;
@@ -19,8 +18,8 @@ namespace Program.Tests.Server
 {
     public class ServerTests : IDisposable
     {
-        /// <summary>Posts a request as the client's transport does: a form with its operations and map parts.</summary>
-        private class FormConnection : IServerConnection
+        /// <summary>Posts an operation as the client's transport does: a form with its operations and map parts.</summary>
+        private class FormConnection : IHttpConnection
         {
             private static readonly HttpClient Http = new HttpClient();
             private readonly string _gql;
@@ -34,10 +33,10 @@ namespace Program.Tests.Server
                 _token = token;
             }
 
-            public async ZTask<string> Send(ExecutionResult request)
+            public async IAsyncEnumerable<Response<JsonDocument>> ExecuteAsync(OperationRequest request)
             {
                 using var form = new MultipartFormDataContent("----test" + Guid.NewGuid().ToString("N"));
-                form.Add(new ByteArrayContent(Encoding.ASCII.GetBytes(request.ToPayload())), "operations");
+                form.Add(new ByteArrayContent(Encoding.ASCII.GetBytes(request.ToGraphRequest().Item1.ToPayload())), "operations");
                 form.Add(new ByteArrayContent(Encoding.ASCII.GetBytes("{}")), "map");
                 using var message = new HttpRequestMessage(HttpMethod.Post, _gql) { Content = form };
                 message.Headers.Add(StandInServer.ClientIdHeader, _clientId);
@@ -46,11 +45,8 @@ namespace Program.Tests.Server
                     message.Headers.Authorization = new AuthenticationHeaderValue("Bearer", _token);
                 }
                 using HttpResponseMessage answer = await Http.SendAsync(message);
-                return await answer.Content.ReadAsStringAsync();
+                yield return new Response<JsonDocument>(JsonDocument.Parse(await answer.Content.ReadAsStringAsync()), null);
             }
-
-            public ZTask<IGraphQlWebSocket<T>> Subscribe<T>(ExecutionResult request, Func<JsonElement, T> read, IGraphQLWebSocketDelegate<T> receiver) =>
-                throw new NotSupportedException();
         }
 
         private readonly StandInServer _server;
@@ -63,11 +59,15 @@ namespace Program.Tests.Server
 
         public void Dispose() => _server.Dispose();
 
-        private IZContext Client(string clientId, string token = null) =>
-            new ZContext(new ServiceCollection()
+        private IZContext Client(string clientId, string token = null)
+        {
+            IZContext context = null;
+            context = new ZContext(new ServiceCollection()
                 .AddSingleton<IZTypeMap>(new PushTypeMap())
-                .AddSingleton<IServerConnection>(new FormConnection(_server.App.Gql, clientId, token))
+                .AddSingleton<IServerConnection>(_ => new GraphServerConnection(context, new FormConnection(_server.App.Gql, clientId, token)))
                 .BuildServiceProvider(), null);
+            return context;
+        }
 
         private static BrowserPushRegistration Registration() =>
             new BrowserPushRegistration { Kind = "web", Endpoint = "https://push.invalid/1", P256dh = "key", Auth = "secret" };
@@ -103,7 +103,7 @@ namespace Program.Tests.Server
         {
             var e = await Assert.ThrowsAsync<GraphException>(() => Client("install-d", "no-such-token").BeginRequest<BrowserPushQuery>().BrowserPushStatus().Execute().AsTask());
 
-            Assert.Equal("AuthenticationException", e.Errors[0].Extensions.Exception);
+            Assert.True(GraphErrors.IsIdentityRejection(e));
         }
 
         [Fact]
