@@ -53,6 +53,8 @@ namespace Veldetro.Server
 
         public IZContext RootContext { get; }
 
+        public ServerAssets Assets { get; }
+
         public StandInServer(ServerSettings settings, IZTypeMap typeMap, Action<IServiceCollection> configure = null)
         {
             Settings = settings;
@@ -71,6 +73,8 @@ namespace Veldetro.Server
             Services = services.BuildServiceProvider();
             App = new ServerApp(Origin, () => Services);
             RootContext = new ZContext(Services, App.Log);
+            Assets = new ServerAssets(RootContext, Path.Combine(AppContext.BaseDirectory, "Resources")) { Origin = Origin };
+            App.Storage = new ApplicationStorage("Veldetro", Path.Combine(Path.GetTempPath(), "veldetro-server", port.ToString()), Assets, null);
             _listener.Prefixes.Add(Origin + "/");
         }
 
@@ -184,6 +188,12 @@ namespace Veldetro.Server
                 if (request.HttpMethod == "POST" && path.StartsWith("/downloads/purchases/"))
                 {
                     await Purchase(http, path.Substring("/downloads/purchases/".Length));
+                    return;
+                }
+                string asset = request.HttpMethod == "GET" ? Assets.Find(Uri.UnescapeDataString(path)) : null;
+                if (asset != null)
+                {
+                    await Reply(http, 200, ContentType(asset), await File.ReadAllBytesAsync(asset));
                     return;
                 }
                 await Reply(http, 404, "text/plain", $"No {request.HttpMethod} {path} here");
@@ -318,6 +328,17 @@ namespace Veldetro.Server
             }
             await (found ? Reply(http, 200, file.ContentType, file.Bytes) : Reply(http, 404, "text/plain", "No such file"));
         }
+
+        private static string ContentType(string file) => Path.GetExtension(file).ToLowerInvariant() switch
+        {
+            ".json" => "application/json",
+            ".md" or ".txt" => "text/plain; charset=utf-8",
+            ".xml" => "application/xml",
+            ".png" => "image/png",
+            ".jpg" or ".jpeg" => "image/jpeg",
+            ".sf2" => "audio/x-soundfont",
+            _ => "application/octet-stream",
+        };
 
         private static async Task<byte[]> ReadBody(HttpListenerRequest request)
         {
