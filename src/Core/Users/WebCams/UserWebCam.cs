@@ -3,7 +3,6 @@ using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Observability;
-using IZ.Core.Parsing;
 using IZ.Core.Utils;
 using System;
 using System.Collections.Generic;
@@ -12,6 +11,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 using System.Threading.Tasks;
 using Veldetro.Core.Auth;
+using Veldetro.Core.Songs;
 using Veldetro.Core.Users.Installs;
 
 namespace Veldetro.Core.Users.WebCams
