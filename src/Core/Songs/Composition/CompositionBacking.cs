@@ -61,7 +61,7 @@ namespace Veldetro.Core.Songs.Composition
 		public Sounds.Backing.BackingPlan Plan(IZ.Core.Contexts.IZContext context, double bpm, Sounds.Backing.BackingSettings preferences)
 		{
 			// The part count passed is the number of bars in one pass.
-			MusicPart[] parts = BackingTrackBuilder.PartsFor(context, Song, Key, Style, bpm, Chords.Count);
+			var parts = BackingTrackBuilder.PartsFor(context, Song, Key, Style, bpm, Chords.Count);
 			return Sounds.Backing.BackingPlan.ForParts(parts, preferences, Style);
 		}
 

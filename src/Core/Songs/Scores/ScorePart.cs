@@ -337,8 +337,8 @@ namespace Veldetro.Core.Songs.Scores
         public List<TSpan> GetSpansOnBeat<TSpan>(long beat) where TSpan : ScorePartSpan =>
             Spans.OfType<TSpan>().Where(s => s.BeatNumber == beat).ToList();
 
-        public IEnumerable<TSpan> GetSpansOfType<TSpan>() where TSpan : ScorePartSpan =>
-            Spans.OfType<TSpan>().OrderBy(s => s.BeatNumber);
+        public List<TSpan> GetSpansOfType<TSpan>() where TSpan : ScorePartSpan =>
+            Spans.OfType<TSpan>().OrderBy(s => s.BeatNumber).ToList();
 
         public IEnumerable<TSpan> GetSpansContainingBeat<TSpan>(long beat) where TSpan : ScorePartSpan =>
             GetSpansOfType<TSpan>().Where(s => s.ContainsBeatNumber(beat));

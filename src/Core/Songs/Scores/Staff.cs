@@ -86,6 +86,30 @@ namespace Veldetro.Core.Songs.Scores
                 .Where(s => s.ContainsBeatNumber(beat) && (!s.StaffIds.Any() || s.StaffIds.Contains((ushort) Id)))
                 .Sum(s => s.Flags.HasFlag(SpanFlag.Down) ? -s.OctaveCount : s.OctaveCount) ?? 0);
 
+        /// <summary>
+        /// Links each tied note to the next one it is tied to (same voice and pitch, marked as a
+        /// tie stop), in beat order, so a note can find where its sound ends.
+        /// </summary>
+        public static void CreateTieChains(List<Measure> measures)
+        {
+            var open = new Dictionary<(ushort, short), Note>();
+            foreach (var mark in measures.SelectMany(m => m.Marks).OrderBy(m => m.BeatNumber))
+            {
+                foreach (var note in mark.Notes.Where(n => n.Pitch != null))
+                {
+                    var key = (mark.Voice, note.Pitch.ToSemitoneNumber());
+                    if (note.Flags.HasFlag(NoteFlag.TieStop) && open.Remove(key, out var previous))
+                    {
+                        previous.NextTiedNote = note;
+                        note.PrevTiedNote = previous;
+                    }
+
+                    if (note.Flags.HasFlag(NoteFlag.TieStart))
+                        open[key] = note;
+                }
+            }
+        }
+
         public override TData CreateChildModelId<TData, TChildKey>(TChildKey id)
         {
             var model = base.CreateChildModelId<TData, TChildKey>(id);

@@ -10,7 +10,7 @@ namespace Veldetro.Core.Songs.Scores.Spans;
 /// A sung syllable. The song section it starts is kept in SubType, an elision character in
 /// Val2.
 /// </summary>
-public class LyricSpan : ScorePartSpan
+public class LyricSpan : ScorePartSpan, ISpanNotes
 {
     [OutputIgnore, NotMapped]
     public SongSection Section
