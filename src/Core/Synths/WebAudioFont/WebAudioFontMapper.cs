@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Synths.Sf2;
-using Veldetro.Core.Synths.Wave;
 using Veldetro.Core.Users.Instruments;
 
 namespace Veldetro.Core.Synths.WebAudioFont;
