@@ -1,4 +1,3 @@
-using Veldetro.Core.Journey;
 
 namespace Veldetro.Core.Analytics {
     /// <summary>

@@ -1,5 +1,3 @@
-using Veldetro.Core.Journey;
-using Veldetro.Core.Pages;
 
 namespace Veldetro.Core.Analytics {
     public class AdminTitleApplyResult : IZ.Core.Data.TransientObject {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Veldetro.Core.Journey;
 
 namespace Veldetro.Core.Analytics {
     /// <summary>

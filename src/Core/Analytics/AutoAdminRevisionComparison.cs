@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Veldetro.Core.Journey;
-using Veldetro.Core.Pages;
 
 namespace Veldetro.Core.Analytics {
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Veldetro.Core.Auth;
-using Veldetro.Core.Journey;
 using Veldetro.Core.Users.Installs;
 
 namespace Veldetro.Core.Analytics {
