@@ -5,7 +5,7 @@ namespace Veldetro.Core.Xml.MusicXml.Generated
     /// <summary>
     /// The text of a lyric syllable.
     /// </summary>
-    public class Text : MXml
+    public class Text : MXml, IScoreFontXml, IScoreSpanXml
     {
         [MusicXmlContent("#text")]
         public string Value { get; set; }
