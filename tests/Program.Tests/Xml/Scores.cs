@@ -1,3 +1,5 @@
+using System.IO;
+using System.IO.Compression;
 using IZ.Core.Contexts;
 using LORVOTIA.Logging.SerilogLogging;
 
@@ -41,5 +43,22 @@ namespace Program.Tests.Xml
 </score-partwise>";
 
         public static IZContext Context() => new ZContext(null, SerilogZLogBuilder.GetDefault().Build());
+
+        public static byte[] Zip(params (string Name, string Text)[] entries)
+        {
+            using var zip = new MemoryStream();
+            using (var archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+            {
+                foreach (var (name, text) in entries)
+                {
+                    using var w = new StreamWriter(archive.CreateEntry(name).Open());
+                    w.Write(text);
+                }
+            }
+            return zip.ToArray();
+        }
+
+        public static string Container(string path) =>
+            $@"<?xml version=""1.0""?><container><rootfiles><rootfile full-path=""{path}""/></rootfiles></container>";
     }
 }
