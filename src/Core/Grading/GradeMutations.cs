@@ -7,7 +7,6 @@ using IZ.Core.Json;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Data.Futures;
 using IZ.Core.Observability;
 using Veldetro.Core.Engagement;
 using Veldetro.Core.Grading.Exercises;

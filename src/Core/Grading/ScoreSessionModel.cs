@@ -4,7 +4,6 @@ using System;
 using IZ.Core.Auth;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Rest;
 using MessagePack;
 using Veldetro.Core.Grading.Exercises;
 using Veldetro.Core.Grading.Gradings;

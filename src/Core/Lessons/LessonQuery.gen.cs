@@ -7,7 +7,6 @@ using IZ.Core.Api;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Data.Queries;
 using Veldetro.Core.WebPages;
 using Logger = Serilog.ILogger;
 

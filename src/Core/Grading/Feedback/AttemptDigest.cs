@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Serialization;
 using Veldetro.Core.Grading.Graded;
 using Veldetro.Core.Skills.Levels;
 using Veldetro.Core.Songs.Scores.Signatures;

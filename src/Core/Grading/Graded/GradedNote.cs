@@ -12,7 +12,6 @@ using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Time;
 using Veldetro.Core.Recording;
 using Veldetro.Core.Skills.Levels;
-using IZ.Core.Data.Mutations;
 namespace Veldetro.Core.Grading.Graded
 {
     /// <summary>

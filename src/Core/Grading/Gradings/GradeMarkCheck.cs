@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Veldetro.Core.Grading.Graded;
-using Veldetro.Core.Themes;
 using IZ.Core.Utils.Drawing;
 
 namespace Veldetro.Core.Grading.Gradings

@@ -1,8 +1,6 @@
-using IZ.Core.Collections;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Parsing;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -1,4 +1,3 @@
-using IZ.Core.Attributes;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IZ.Core.Contexts;
-using IZ.Core.Grading;
 using IZ.Core.Utils.Drawing;
 using Veldetro.Core.Engraving.Engravings.Outline;
 using Veldetro.Core.Engraving.Engravings.Shapes;
