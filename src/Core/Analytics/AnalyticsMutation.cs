@@ -8,7 +8,6 @@ using IZ.Core.Api;
 using IZ.Core.Auth;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
-using IZ.Core.Extensions;
 using Veldetro.Core.Auth;
 using Veldetro.Core.Users.Installs;
 

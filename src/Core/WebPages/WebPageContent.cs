@@ -8,7 +8,6 @@ using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Navigation;
-using IZ.Core.Parsing;
 using Veldetro.Core.Files;
 using Veldetro.Core.Sitemap;
 using Veldetro.Core.Songs;

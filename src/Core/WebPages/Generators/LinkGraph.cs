@@ -4,8 +4,6 @@ using System.Linq;
 
 using Veldetro.Core.Skills.Scales;
 using Veldetro.Core.Songs.Scores.Signatures;
-using Veldetro.Core.WebPages.Pages;
-using Veldetro.Core.WebPages.Pages.Music;
 
 namespace Veldetro.Core.WebPages.Generators;
 

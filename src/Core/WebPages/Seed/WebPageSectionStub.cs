@@ -14,7 +14,6 @@ using Markdig.Syntax.Inlines;
 using Veldetro.Core.Files;
 using Veldetro.Core.Songs.Diagrams;
 using Veldetro.Core.Songs.Diagrams.Seeds;
-using Veldetro.Core.Songs.Meta;
 using Veldetro.Core.WebPages.MarkDig;
 using Veldetro.Core.WebPages.Seed;
 using Veldetro.Core.WebPages.Videos;

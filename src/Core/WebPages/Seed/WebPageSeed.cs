@@ -9,7 +9,6 @@ using IZ.Core.Contexts.Roles.Data;
 using IZ.Core.Data;
 using IZ.Core.Data.Seeds;
 using IZ.Core.Observability;
-using IZ.Core.ZMdar.Relateds;
 using Veldetro.Core.Lessons;
 using Veldetro.Core.Lessons.Seed;
 using Veldetro.Core.Songs;
@@ -17,8 +16,6 @@ using Veldetro.Core.Songs.Diagrams;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.WebPages.Authoring;
 using Veldetro.Core.WebPages.Generators;
-using Veldetro.Core.WebPages.Models;
-using Veldetro.Core.WebPages.Models.Documents;
 using Veldetro.Core.WebPages.Videos;
 
 namespace Veldetro.Core.WebPages.Seed {
