@@ -15,6 +15,7 @@ using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Time;
 using TimeSpan = System.TimeSpan;
+using SongCredits = Veldetro.Core.Songs.SongCredits;
 
 namespace Veldetro.Core.Engraving
 {

@@ -2,7 +2,6 @@ using IZ.Core.Api;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Parsing;
 using IZ.Core.Utils;
 using System;
 using System.Collections.Generic;

@@ -12,7 +12,6 @@ using Veldetro.Core.Songs.Scores.Notations;
 using Veldetro.Core.Sounds.Notes;
 using Veldetro.Core.Time;
 using Anchor = IZ.Core.Utils.Drawing.Anchor;
-using PathGeometry = Veldetro.Core.Engraving.Engravings.Shapes.PathGeometry;
 
 namespace Veldetro.Core.Engraving.Engravings.Concepts;
 

@@ -11,7 +11,6 @@ using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Sounds.Notes;
 using Veldetro.Core.Time;
 using Veldetro.Core.Songs.Scores.Spans;
-using static Veldetro.Core.Contexts.SongContexts;
 
 namespace Veldetro.Core.Engraving.Engravings.Outline;
 

@@ -14,7 +14,6 @@ using Veldetro.Core.Songs.Scores.Playables;
 using Veldetro.Core.Songs.Scores.Segmentation;
 using Veldetro.Core.Songs.Scores.Signatures;
 using IZ.Core.Contexts;
-using ILogger = IZ.Core.Contexts.ILogger;
 
 namespace Veldetro.Core.Grading.Training.Trainers.PlayableTrainers
 {

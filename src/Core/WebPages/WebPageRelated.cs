@@ -1,0 +1,30 @@
+using System;
+using IZ.Core.Data;
+using Veldetro.Core.Files;
+
+namespace Veldetro.Core.WebPages
+{
+    /// <summary>
+    /// One row of a page's Related Topics: the other page it links to, under an optional heading.
+    /// </summary>
+    public class WebPageRelated : ModelId, IGetPublished
+    {
+        public string PageId { get; set; }
+        public WebPageContent Page { get; set; }
+
+        public string OtherId { get; set; }
+        public WebPageContent Other { get; set; }
+
+        public string Heading { get; set; }
+        public string Title { get; set; }
+        public string Preview { get; set; }
+        public DateTime? PublishedAt { get; set; }
+
+        public string PreviewImageFileId { get; set; }
+        public DataFile PreviewImageFile { get; set; }
+
+        public string CoverImagePath => PreviewImageFile?.HostedPath ?? PreviewImageFileId;
+
+        public string About => Preview;
+    }
+}

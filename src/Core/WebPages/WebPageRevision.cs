@@ -1,0 +1,15 @@
+using System;
+using IZ.Core.Data;
+
+namespace Veldetro.Core.WebPages
+{
+    /// <summary>
+    /// A published revision of a page's content.
+    /// </summary>
+    public class WebPageRevision : ModelId
+    {
+        public string PageId { get; set; }
+        public WebPageContent Page { get; set; }
+        public DateTime? PublishedAt { get; set; }
+    }
+}
