@@ -6,7 +6,6 @@ using Cysharp.Threading.Tasks;
 using IZ.Core.Api;
 using IZ.Core.Contexts;
 using IZ.Core.Exceptions;
-using IZ.Core.Observability.Analytics.Events;
 using IZ.Core.Utils;
 using IZ.Core.Utils.Drawing;
 using Veldetro.Core.Analytics;

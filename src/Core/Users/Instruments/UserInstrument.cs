@@ -1,0 +1,88 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Linq;
+using System.Threading.Tasks;
+using IZ.Core.Data;
+using IZ.Core.Utils;
+using Veldetro.Core.Auth;
+using Veldetro.Core.Songs;
+using Veldetro.Core.Users.Installs;
+
+namespace Veldetro.Core.Users.Instruments
+{
+    /// <summary>
+    /// An input device a user plays on one install, keyed by the user, the install and the device key.
+    /// </summary>
+    public class UserInstrument : UserModelId
+    {
+        [Key]
+        [MaxLength(255)]
+        public override string Id { get; set; }
+
+        [MaxLength(255)]
+        public string DisplayName { get; set; }
+
+        [MaxLength(255)]
+        public string DeviceKey { get; set; }
+
+        [MaxLength(255)]
+        public string Disambiguator { get; set; }
+
+        public ushort Index { get; set; }
+
+        public InstrumentCategory InstrumentCategory { get; set; }
+
+        public DeviceCategory Category { get; set; }
+
+        public UserInstrumentFlags Flags { get; set; }
+
+        public bool AutoConnect { get; set; }
+
+        public UserInstall Install { get; set; }
+
+        [MaxLength(48)]
+        [ForeignKey("Install")]
+        public string InstallId { get; set; }
+
+        /// <summary>
+        /// Find-or-create the user's instrument for this device on this install, refreshing what the client reports.
+        /// </summary>
+        public static async Task<UserInstrument> UpsertUserInstrument(TuneUser user, UserInstall installation, InstrumentRegistration reg)
+        {
+            var context = user.Context;
+            var deviceKey = reg.DeviceKey;
+            var installId = installation.Id;
+            var existing = await context.QueryFor<UserInstrument>()
+                .Filter(i => i.UserId == user.Id && i.InstallId == installId && i.DeviceKey == deviceKey)
+                .LoadDataModelAsync(context);
+            if (existing == null)
+            {
+                var count = user.Instruments.Count(i => i.InstallId == installId);
+                await context.Data.InsertIfAbsentAsync(new UserInstrument
+                {
+                    Context = context,
+                    Id = CryptographyUtils.ToMd5Hash($"{user.Id}\n{installId}\n{deviceKey}"),
+                    UserId = user.Id,
+                    InstallId = installId,
+                    DeviceKey = deviceKey,
+                    DisplayName = reg.Name,
+                    Index = (ushort)(count + 1),
+                });
+                existing = await context.QueryFor<UserInstrument>()
+                    .Filter(i => i.UserId == user.Id && i.InstallId == installId && i.DeviceKey == deviceKey)
+                    .LoadDataModelAsync(context)
+                    ?? throw new InvalidOperationException("UserInstrument insert-if-absent left no row with its key");
+                if (!user.Instruments.Contains(existing))
+                    user.Instruments.Add(existing);
+            }
+
+            existing.Disambiguator = reg.Disambiguator;
+            existing.InstrumentCategory = reg.InstrumentCategory;
+            existing.Category = reg.DeviceCategory;
+            existing.Flags = reg.Flags;
+            existing.Install = installation;
+            return existing;
+        }
+    }
+}
