@@ -13,6 +13,11 @@ namespace Veldetro.Core.Files
         public string UserId { get; set; }
         public TuneUser User { get; set; }
 
+        /// <summary>
+        /// The path anyone may load the file from; null unless the file is publicly readable.
+        /// </summary>
+        public string PublicPath => Access >= DataFileAccess.PublicRead ? HostedPath : null;
+
         public DataFile() : base() { }
     }
 }

@@ -44,7 +44,7 @@ namespace Veldetro.Core.Songs.Scores
         nameof(DeletedAt),
         nameof(UpdatedAt),
         nameof(Id))]
-    public class Score : SongScoreBase, IBeatDuration, ITimeStampData, IUrlSlug, IScore, ICardItem
+    public class Score : SongScoreBase, IAmLicensed, IBeatDuration, ITimeStampData, IUrlSlug, IScore, ICardItem
     {
         /// <summary>
         /// [DB] DURABLE — Stable URL segment scoped under ArtistSlug.

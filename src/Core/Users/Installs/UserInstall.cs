@@ -3,6 +3,7 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Threading.Tasks;
 using IZ.Core.Auth;
+using IZ.Core.Contexts;
 using IZ.Core.Data;
 using Veldetro.Core.Auth;
 

@@ -3,6 +3,7 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 using System.Threading.Tasks;
+using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Utils;
 using Veldetro.Core.Auth;
@@ -38,6 +39,12 @@ namespace Veldetro.Core.Users.Instruments
         public UserInstrumentFlags Flags { get; set; }
 
         public bool AutoConnect { get; set; }
+
+        public short? Volume { get; set; }
+
+        public uint NumPlaySessions { get; set; }
+
+        public DateTime? UpdatedAt { get; set; }
 
         public UserInstall Install { get; set; }
 

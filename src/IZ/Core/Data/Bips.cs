@@ -9,17 +9,17 @@ namespace IZ.Core.Data
     {
         public const short One = 10000;
 
-        public static short FromFraction(double fraction) =>
+        public static short FromFraction(this double fraction) =>
             (short)Math.Clamp(Math.Round(fraction * One), short.MinValue, short.MaxValue);
 
         public static short FromPercent(int percent) => FromFraction(percent / 100d);
 
-        public static double ToFraction(short bips) => bips / (double)One;
+        public static double ToFraction(this short bips) => bips / (double)One;
 
         /// <summary>
         /// The percentage of the basis points, rounded to the given decimals.
         /// </summary>
-        public static double BipPct(short bips, int decimals = 0) => Math.Round(bips / 100d, decimals);
+        public static double BipPct(this short bips, int decimals = 0) => Math.Round(bips / 100d, decimals);
 
         public static double FractionPct(double fraction, int decimals = 0) => Math.Round(fraction * 100, decimals);
 
