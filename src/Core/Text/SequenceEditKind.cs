@@ -1,4 +1,4 @@
-namespace Veldetro.Core.WebPages.Editing
+namespace Veldetro.Core.Text
 {
     public enum SequenceEditKind
     {
