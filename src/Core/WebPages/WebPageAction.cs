@@ -2,11 +2,9 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Globalization;
-using IZ.Core.Controllers.Components;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Json;
-using IZ.Core.Validation.Attributes;
 
 namespace Veldetro.Core.WebPages
 {
