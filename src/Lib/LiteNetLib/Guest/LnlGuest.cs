@@ -4,7 +4,6 @@ using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Observability.Logging;
 using IZ.P2P.Data;
-using IZ.P2P.Discovery;
 using IZ.P2P.Guest;
 using IZ.P2P.Packets;
 using IZ.P2P.Shared;

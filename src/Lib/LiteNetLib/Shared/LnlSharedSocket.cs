@@ -189,6 +189,14 @@ namespace Lib.LiteNetLib.Shared
 
         public abstract void OnNetworkLatencyUpdate(NetPeer peer, int latency);
 
+        public void OnMessageDelivered(NetPeer peer, object userData)
+        {
+        }
+
+        public void OnPeerAddressChanged(NetPeer peer, IPEndPoint previousAddress)
+        {
+        }
+
         #endregion
     }
 }

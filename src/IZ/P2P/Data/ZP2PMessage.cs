@@ -1,0 +1,12 @@
+using IZ.Core.Data;
+
+namespace IZ.P2P.Data
+{
+    /// <summary>
+    /// Base of the stored messages a session's subscription delivers.
+    /// </summary>
+    public abstract class ZP2PMessage : ModelId
+    {
+        public override string ToString() => $"<{GetType().Name} {Id} />";
+    }
+}

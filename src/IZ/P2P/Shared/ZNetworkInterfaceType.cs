@@ -1,0 +1,11 @@
+namespace IZ.P2P.Shared
+{
+    public enum ZNetworkInterfaceType
+    {
+        Unknown,
+        Ethernet,
+        WiFi,
+        Cellular,
+        Loopback,
+    }
+}
