@@ -42,9 +42,9 @@ public class LnlGuest<TMsg, TPacket, TSession, TMember>
             await OpenSocket(key);
             var session = await Api.JoinSession(key, connectionStrings);
             await LoadSession(session);
-            // Throws when WaitForConnection returns true, so a true result is treated as failure
+            // Throws when WaitForConnection returns false, so a false result is treated as failure
             // to reach the host.
-            if (await WaitForConnection(Session.Host.Id))
+            if (!await WaitForConnection(Session.Host.Id))
             {
                 throw new SystemException("Failed to connect to host");
             }
