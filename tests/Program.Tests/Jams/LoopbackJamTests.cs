@@ -12,6 +12,7 @@ using IZ.P2P.Packets;
 using IZ.P2P.Shared;
 using Lib.LiteNetLib.Guest;
 using Lib.LiteNetLib.Host;
+using LiteNetLib;
 using LORVOTIA.Logging.SerilogLogging;
 using Microsoft.Extensions.DependencyInjection;
 using Veldetro.Core.Jams.Packets;
@@ -179,6 +180,26 @@ namespace Program.Tests.Jams
             var midi = Assert.IsType<MidiPacket>(packet);
             Assert.Equal((MidiCommand.NoteOn, (byte)60, (byte)100, (ushort)1), (midi.Command, midi.Data1, midi.Data2, midi.InstrumentIndex));
             Assert.Same(guestSide.Context, midi.Context);
+        }
+
+        [Fact]
+        public async Task APeerWithoutTheSessionKeyIsRejected()
+        {
+            var hostSide = new Side(new Server(), "host");
+            using var host = new LnlHost<Message, JamPacket, Session, Member>(hostSide);
+            await host.StartHosting();
+            var port = ((Option)hostSide.Self.P2PConnectionOptions[0]).PortNumber;
+
+            DisconnectReason? reason = null;
+            var listener = new EventBasedNetListener();
+            listener.PeerDisconnectedEvent += (_, info) => reason = info.Reason;
+            var stranger = new NetManager(listener);
+            stranger.Start();
+            stranger.Connect("127.0.0.1", port, "WRONG");
+            await Pump(() => reason != null, host.Update, stranger.PollEvents);
+            stranger.Stop();
+
+            Assert.Equal(DisconnectReason.ConnectionRejected, reason);
         }
     }
 }
