@@ -55,9 +55,12 @@ namespace IZ.P2P.Shared
 
         public NetworkInterfaceAccessibility Accessibility =>
             (IPv4 == null ? NetworkInterfaceAccessibility.None : GetIPv4Accessibility(IPv4)) |
-            IPv6.Aggregate(NetworkInterfaceAccessibility.None, (a, ip) => a | (IPAddress.IsLoopback(ip)
-                ? NetworkInterfaceAccessibility.Loopback
-                : NetworkInterfaceAccessibility.PublicIPv6));
+            IPv6.Aggregate(NetworkInterfaceAccessibility.None, (a, ip) => a | GetAccessibility(ip) switch
+            {
+                ZP2PAccessibility.Loopback => NetworkInterfaceAccessibility.Loopback,
+                ZP2PAccessibility.Public => NetworkInterfaceAccessibility.PublicIPv6,
+                _ => NetworkInterfaceAccessibility.None,
+            });
 
         public ZNetworkInterface(IZContext context, string name, ZNetworkInterfaceType interfaceType, IPAddress ipv4,
             IPAddress[] ipv6) : base(context)
