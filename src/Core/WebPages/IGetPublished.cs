@@ -2,9 +2,7 @@ using System;
 
 namespace Veldetro.Core.WebPages
 {
-    /// <summary>
-    /// A page that is served once its publication moment has passed; null means unscheduled.
-    /// </summary>
+    /// <summary>Content with a publication time; null means not scheduled.</summary>
     public interface IGetPublished
     {
         DateTime? PublishedAt { get; }
