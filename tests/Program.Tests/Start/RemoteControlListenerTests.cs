@@ -49,7 +49,7 @@ namespace Program.Tests.Start
             var answered = await http.GetAsync("remote-control/tree?max=5");
             Assert.Equal(HttpStatusCode.OK, answered.StatusCode);
             Assert.Equal("[REMOTE] tree max=5 → 3 element(s)", await answered.Content.ReadAsStringAsync());
-            Assert.Equal("chordzy://remote-control/tree?max=5", received);
+            Assert.Equal(RemoteControlListener.Scheme + "remote-control/tree?max=5", received);
         }
 
         [Fact]
