@@ -3,6 +3,7 @@ namespace Veldetro.Core.Engraving.Engravings;
 using System;
 using IZ.Core.Utils.Drawing;
 using Veldetro.Core.Grading.Graded;
+using Veldetro.Core.Themes;
 
 public static class EngravingStyles {
     public const int StaffLineThickness = 9;

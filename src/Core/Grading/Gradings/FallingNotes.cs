@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Veldetro.Core.Grading.Graded;
 using Veldetro.Core.Songs.Scores;
+using Veldetro.Core.Themes;
+using Veldetro.Core.Themes.Colors;
 using Veldetro.Core.Time;
 
 namespace Veldetro.Core.Grading.Gradings

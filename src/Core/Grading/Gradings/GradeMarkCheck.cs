@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Veldetro.Core.Grading.Graded;
+using Veldetro.Core.Themes;
 using IZ.Core.Utils.Drawing;
 
 namespace Veldetro.Core.Grading.Gradings
