@@ -19,6 +19,9 @@ namespace Veldetro.Core.Users.Installs
         [MaxLength(48)]
         public override string Id { get; set; }
 
+        [MaxLength(48)]
+        public string ClientId { get; set; }
+
         [MaxLength(255)]
         public string Name { get; set; }
 
@@ -54,6 +57,7 @@ namespace Veldetro.Core.Users.Installs
                 {
                     Context = context,
                     Id = installId,
+                    ClientId = installId,
                     UserId = user.Id,
                     CreatedAt = DateTime.UtcNow,
                 });
