@@ -10,6 +10,8 @@ namespace Veldetro.Core.Songs {
     Hidden = -1,
     Music = 0,
     Exercise = 1,
-    Improv = 2
+    Improv = 2,
+    Song = 3,
+    LearnPlayTrumpet = 4
   }
 }

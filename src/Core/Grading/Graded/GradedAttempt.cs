@@ -856,6 +856,8 @@ namespace Veldetro.Core.Grading.Graded
 
         public List<UserScoreHistory> ScoreHistories { get; set; } = new();
 
+        public string GetChildId(string childId) => CreateChildId(Id, childId);
+
         public GradedAttempt() : base(null, null)
         {
         }

@@ -64,6 +64,8 @@ namespace Veldetro.Core.Grading.Graded
                                              $"T={Timing.BipPct()} ({TimingAttack}/{TimingRelease}) D={Dynamics.BipPct()} "+
                                              $"E={NotesExtra} CNT={NoteCount} HIT={NotesHit} CHLD={GradedChildren.Count}";
 
+        public string GetChildId(string childId) => CreateChildId(Id, childId);
+
         public GradedBase(IZContext context = null, GradingOptions opts = null, string id = null) : 
             base(context, id)
         {

@@ -58,6 +58,81 @@ namespace Veldetro.Core.Grading.Gradings
 		public List<GradedMeasure> PendingMeasures { get; }
 
 		/// <summary>
+		/// Timed play grades a mark from a beat before it to a beat after it. Wait-for-me waits on
+		/// one step, the marks of the first beat at or after the given one that still has notes to
+		/// play; a timer rebuilt on the beat of a step that had notes moves on to the next step.
+		/// </summary>
+		public GradeTimer(GradedAttempt attempt, List<GradedStaff> staves, GradingOptions opts, long beat, decimal time, GradeTimer last)
+			: base(attempt.Context)
+		{
+			_attempt = attempt;
+			var scorePart = attempt.ExpectedScorePart;
+			var marks = staves.SelectMany(s => s.GradedMeasures).SelectMany(m => m.GradedMarks)
+				.Where(m => m.GradedNotes.Any(n => !n.IsGradingSkipped))
+				.OrderBy(m => m.ExpectedMark.BeatNumber)
+				.ToList();
+			PendingMarks = new Dictionary<GradedMark, List<GradedNote>>();
+			PossibleMarks = new Dictionary<GradedMark, List<GradedNote>>();
+			PressedNotes = new List<PlayedNote>();
+			CurrentTime = time;
+
+			if (opts.WaitForMe)
+			{
+				var from = last != null && last.CurrentBeat == beat && last.PendingNoteCount > 0 ? beat + 1 : beat;
+				var step = marks.FirstOrDefault(m => m.ExpectedMark.BeatNumber >= Math.Max(from, opts.BeatStart)
+				                                     && m.ExpectedMark.BeatNumber < opts.BeatStop);
+				CurrentBeat = step?.ExpectedMark.BeatNumber ?? Math.Max(beat, opts.BeatStop);
+				foreach (var mark in marks.Where(m => step != null && m.ExpectedMark.BeatNumber == step.ExpectedMark.BeatNumber))
+				{
+					var notes = mark.GradedNotes.Where(n => !n.IsGradingSkipped).ToList();
+					PossibleMarks[mark] = notes;
+					PendingMarks[mark] = notes;
+				}
+
+				var next = marks.FirstOrDefault(m => m.ExpectedMark.BeatNumber > CurrentBeat)?.ExpectedMark.BeatNumber ?? opts.BeatStop;
+				BeatRange = new BeatRange(CurrentBeat, Math.Max(CurrentBeat, next));
+				dgn = decimal.MaxValue;
+			}
+			else
+			{
+				CurrentBeat = beat;
+				var window = scorePart.GetTempoAtBeatNumber(beat).SingleBeatDuration;
+				var changes = new List<long>();
+				foreach (var mark in marks)
+				{
+					var at = mark.ExpectedMark.BeatNumber;
+					changes.Add(at - window);
+					changes.Add(at + window);
+					if (beat < at - window || beat >= at + window) continue;
+					PossibleMarks[mark] = mark.GradedNotes.Where(n => !n.IsGradingSkipped).ToList();
+					var open = mark.GradedNotes.Where(n => !n.IsComplete).ToList();
+					if (open.Any()) PendingMarks[mark] = open;
+				}
+
+				var nextBeat = changes.Where(b => b > beat).DefaultIfEmpty(long.MaxValue).Min();
+				BeatRange = new BeatRange(beat, nextBeat == long.MaxValue ? beat : nextBeat - 1);
+				dgn = nextBeat == long.MaxValue ? decimal.MaxValue : scorePart.GetTimeOfBeatNumber(nextBeat);
+			}
+
+			PendingNoteCount = PendingMarks.Values.Sum(n => n.Count);
+			CurrentTempo = scorePart.GetTempoAtBeatNumber(CurrentBeat);
+			CurrentKeySignature = scorePart.GetKeySignature(CurrentBeat);
+
+			var measures = staves.SelectMany(s => s.GradedMeasures).ToList();
+			CurrentMeasures = measures.Where(m => m.ExpectedMeasure.BeatNumber <= CurrentBeat
+			                                      && CurrentBeat < m.ExpectedMeasure.BeatNumber + m.ExpectedMeasure.BeatDuration).ToList();
+			CurrentMeasureIndex = CurrentMeasures.FirstOrDefault()?.MeasureIndex
+			                      ?? measures.LastOrDefault(m => m.ExpectedMeasure.BeatNumber <= CurrentBeat)?.MeasureIndex
+			                      ?? 0;
+			PendingMeasures = PendingMarks.Keys.Select(m => m.Measure).Concat(CurrentMeasures).Distinct().ToList();
+
+			var measure = CurrentMeasures.FirstOrDefault()?.ExpectedMeasure;
+			CurrentBeatIndex = measure == null ? 0 : (int) ((CurrentBeat - measure.BeatNumber) / Math.Max(1, CurrentTempo.SingleBeatDuration));
+			CurrentSegment = scorePart.Segments.LastOrDefault(s => s.BeatNumber <= CurrentBeat) ?? scorePart.Segments.FirstOrDefault();
+			CurrentChunk = CurrentSegment?.Chunks.LastOrDefault(c => c.BeatNumber <= CurrentBeat) ?? CurrentSegment?.Chunks.FirstOrDefault();
+		}
+
+		/// <summary>
 		/// Tries pending marks nearest in time first and returns the first mark that grades the
 		/// note, so a farther mark is never tried once a nearer one matches; null when none match
 		/// or nothing is pending.

@@ -62,7 +62,7 @@ namespace Veldetro.Core.Grading.Gradings
         public GradedAttempt Attempt { get; }
         internal int Streak { get; private set; }
 
-        public IncrementalGrade(GradedAttempt attempt, IncrementalGrade lastGrade) : base(attempt.Context)
+        public IncrementalGrade(GradedAttempt attempt, IncrementalGrade lastGrade = null) : base(attempt.Context)
         {
             Attempt = attempt;
             _lastGrade = lastGrade;
