@@ -161,7 +161,7 @@ namespace Veldetro.Core.Grading.Exercises
         {
             if (!AllowsMastery(attempt.Options, true)) return null;
 
-            double multiplier = attempt.Options.TempoMultiplier;
+            double multiplier = (double)attempt.Options.TempoMultiplier;
             // The multiplier divides hit times and scales the note length and tempo, so zero,
             // negative, NaN or infinite values would corrupt both sides of the match.
             if (multiplier <= 0d || double.IsNaN(multiplier) || double.IsInfinity(multiplier)) return null;
@@ -185,7 +185,7 @@ namespace Veldetro.Core.Grading.Exercises
             // Dividing by the multiplier maps played times onto the score's own timeline. At 0.5
             // speed, a hit at 4 s compares with a score onset at 8 s.
             var hits = attempt.PlayedNotes
-                .Select((n) => n.TimeStart / multiplier)
+                .Select((n) => (double)n.TimeStart / multiplier)
                 .Distinct()
                 .OrderBy((t) => t)
                 .Take(129)

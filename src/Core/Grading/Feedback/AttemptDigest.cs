@@ -183,7 +183,7 @@ namespace Veldetro.Core.Grading.Feedback
                         fact.Count = missed;
                         // Each missed note costs the full point value it would have earned at its
                         // streak.
-                        fact.Cost = measureNotes.Where(n => n.IsMissed).Sum(n => GradedNote.PointValue(attempt.Options, n.Streak));
+                        fact.Cost = measureNotes.Where(n => n.IsMissed).Sum(n => (double)GradedNote.PointValue(attempt.Options, n.Streak));
                         d.Facts.Add(fact);
                     }
                     int extras = measure.GradedMarks.Sum(m => m.ExtraNotes.Count);

@@ -67,10 +67,10 @@ public static class ImprovGrader
         attempt.TimingAttack = attackCount == 0 ? decimal.Zero : attackSum / attackCount;
         attempt.TimingRelease = decimal.Zero;
         // Timing must be set before ComputeScore runs, since the score is computed after it.
-        ComputeTiming(attempt, attempt.Options);
+        attempt.ComputeTiming(attempt.Options);
         // Dynamics is held at 10000 whatever the player's velocities.
         attempt.Dynamics = 10000;
-        ComputeScore(attempt, attempt.Options);
+        attempt.ComputeScore(attempt.Options);
     }
 
     // * The notes worth reaching for at a bar - the chord's and the scale's - along the safe
@@ -228,8 +228,8 @@ public static class ImprovGrader
         // The double modulo maps negative semitones into 0..11, so -1 gives 11.
         int pitchClass = ((semitone % 12) + 12) % 12;
         // Chord tones take priority over scale tones when a class is in both sets.
-        ImprovToneFit tone = chordClasses.Contains(pitchClass) ? ImprovToneFit.Chord
-            : scaleClasses.Contains(pitchClass) ? ImprovToneFit.Scale
+        ImprovToneFit tone = chordClasses.Contains(pitchClass) ? ImprovToneFit.ChordTone
+            : scaleClasses.Contains(pitchClass) ? ImprovToneFit.ScaleTone
             : ImprovToneFit.Outside;
         return new Fit(tone, chordClasses, scaleClasses);
     }
