@@ -1,11 +1,13 @@
 using IZ.Core.Data;
 using Veldetro.Core.Grading.Graded;
+using Veldetro.Core.Recording;
 
 namespace Veldetro.Core.Grading.Gradings
 {
     /// <summary>
-    /// Watches the grades of an attempt for a player who struggles: a run of missed or extra notes
-    /// points the drill-down at accuracy, and a pause with no note hit marks the attempt halted.
+    /// Watches the grades of an attempt for a player who struggles: a run of missed or extra notes,
+    /// counted as each note is graded, points the drill-down at accuracy, and a pause with no note
+    /// hit marks the attempt halted.
     /// </summary>
     public class GradeHint : TransientObject
     {
@@ -23,14 +25,19 @@ namespace Veldetro.Core.Grading.Gradings
             _attempt = attempt;
         }
 
+        public void OnHitNote(GradedNote note)
+        {
+            _misses = 0;
+            _idleSeconds = 0;
+        }
+
+        public void OnMissedNote(GradedNote note) => _misses++;
+
+        public void OnExtraNote(PlayedNote note) => _misses++;
+
         public void CompileGrade(IncrementalGrade grade)
         {
             if (grade == null) return;
-            var wrong = grade.MissedNotes.Count + grade.ExtraNotes.Count;
-            if (wrong > 0) _misses += wrong;
-            else if (grade.HitNotes.Count > 0) _misses = 0;
-            if (grade.HitNotes.Count > 0) _idleSeconds = 0;
-
             var focus = _misses >= MissesForHint ? GradingGroup.Accuracy : HintType.Nothing;
             if (_idleSeconds >= HaltSeconds) focus |= GradingGroup.Halted;
             DrillDownFocus = focus;
