@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Veldetro.Core.Lessons;
+using Veldetro.Core.Songs.Scores;
 
 
 namespace Veldetro.Core.Grading.Training.Trainers
@@ -13,6 +14,13 @@ namespace Veldetro.Core.Grading.Training.Trainers
 		public LessonChallenge Challenge { get; }
 		private readonly List<LessonChallenge> _challenges;
 		private bool _trained;
+
+		public LessonChallengeTrainer(IUserTrainingState user, ScorePart scorePart, LessonChallenge challenge)
+			: base(user, scorePart, new GradePrepareOpts().WithChallengeId(challenge.Id))
+		{
+			Challenge = challenge;
+			_challenges = new List<LessonChallenge> { challenge };
+		}
 
 		/// <summary>
 		/// Steps are handed out only on the first call; later calls get an empty list so challenges

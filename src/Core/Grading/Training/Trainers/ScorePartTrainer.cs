@@ -35,7 +35,7 @@ namespace Veldetro.Core.Grading.Training.Trainers
 			return plan is { Steps: { Count: > 0 } } ? plan : context.CreateModelId<ScorePartTrainingPlan>().BeginTraining(part).DefaultPlan(SkillLevels.DefaultIntros);
 		}
 
-		public ScorePartTrainer(IUserTrainingState user, ScorePart scorePart, GradePrepareOpts opts, params PlayableIdentifier[] playIds) : base(user,
+		public ScorePartTrainer(IUserTrainingState user, ScorePart scorePart, GradePrepareOpts opts = null, params PlayableIdentifier[] playIds) : base(user,
 			scorePart, opts)
 		{
 			// Identifiers with playable index 0 are ignored, so passing only those leaves the

@@ -1,3 +1,5 @@
+using System;
+using IZ.Core;
 using Veldetro.Core.Skills.Levels;
 using Veldetro.Core.Songs.Scores.Playables;
 using Veldetro.Core.Songs.Scores.Signatures;
