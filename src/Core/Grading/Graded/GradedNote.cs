@@ -105,7 +105,7 @@ namespace Veldetro.Core.Grading.Graded
             set;
         }
 
-        internal override IScoreComponent ScoreComponent => (IScoreComponent)ExpectedNote;
+        internal override IScoreComponent ScoreComponent => ExpectedNote as IScoreComponent;
         [Observable]
         public string NoteId => ExpectedNote.NoteLetter + "" + ExpectedNote.NoteOctave;
 
