@@ -8,8 +8,14 @@ namespace Veldetro.Core.Engraving.Engravings
     /// </summary>
     internal abstract class EngravingRect
     {
-        public ZPoint Position { get; set; } = new ZPoint(0, 0);
-        public ZSize Size { get; set; } = new ZSize(0, 0);
+        protected EngravingRect(float x, float y, float width, float height)
+        {
+            Position = new ZPoint(x, y);
+            Size = new ZSize(width, height);
+        }
+
+        public ZPoint Position { get; set; }
+        public ZSize Size { get; set; }
         public EngravingPadding Padding { get; } = new EngravingPadding();
     }
 }

@@ -47,6 +47,7 @@ public enum EngravingStyle {
     Lyrics          =   15,
     Words           =   16,
     Section         =   17,
+    Subheading      =   18,
     OtherAnnotation =   19,
     
     [ApiDocs("")]
@@ -55,6 +56,7 @@ public enum EngravingStyle {
     Key             =   21,
     [ApiDocs("")]
     Time            =   22,
+    Shape           =   25,
     
     /// <summary>
     /// Per its docs, note-related styles start at 30. Keep any new note style at or above this

@@ -107,7 +107,7 @@ namespace Veldetro.Core.Engraving.Engravings
             Container = engraver.EngraveContainer(Style, Id, Position, Size, this, Container, parentContainer, Graded);
             foreach (var shape in Shapes)
             {
-                if (beatRange != null && !shape.IsWithinBeatConstraint(beatRange)) continue;
+                if (beatRange != null && !(ConstrainOnset ? beatRange.ContainsBeatNumber(shape.BeatNumber) : shape.OverlapsWithBeatRange(beatRange))) continue;
                 EngraveShape(engraver, options, shape);
             }
 

@@ -13,6 +13,7 @@ using Engravings.Outline;
 using Engravings.Shapes;
 using Engravings.Utils;
 using Veldetro.Core.Songs.Scores.Spans;
+using Anchor = Veldetro.Core.Engraving.Engravings.Anchor;
 
 internal class SpanEngraving : ConceptEngraving {
 
@@ -66,7 +67,7 @@ internal class SpanEngraving : ConceptEngraving {
         }
         else if (spanFrame.Span is DynamicsSpan dynamics) {
             _style = EngravingStyle.Dynamics;
-            if (dynamics.Dynamics != Dynamics.None) {
+            if (dynamics.Dynamics != DynamicSymbol.None) {
                 spanSize = EngraveDynamics(dynamics);
             }
             else if (dynamics.IsHairpin) {

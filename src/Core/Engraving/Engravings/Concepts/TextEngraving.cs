@@ -15,6 +15,7 @@ namespace Veldetro.Core.Engraving.Engravings.Concepts
         public float FontSize { get; }
         public EngravingFontFace FontFace { get; }
         public Anchor Anchor { get; }
+        public string Link { get; set; }
 
         public override EngravingStyle Style => EngravingStyle;
         public EngravingStyle EngravingStyle { get; set; }

@@ -25,7 +25,7 @@ namespace Veldetro.Core.Engraving.Engravings.Shapes
             PositionEnd.Y - Position.Y
         );
 
-        public LineEngraving(IZContext context, string id, ZPoint start, ZPoint end, EngravingStyle style, long beat, long dur)
+        public LineEngraving(IZContext context, string id, ZPoint start, ZPoint end, EngravingStyle style, long beat, long dur = 0)
         {
             Context = context;
             ChildId = id;

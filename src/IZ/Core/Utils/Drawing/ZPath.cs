@@ -28,13 +28,13 @@ namespace IZ.Core.Utils.Drawing
             _current.Add(new ZPoint(x, y));
         }
 
-        public void CubicTo(float x1, float y1, float x2, float y2, float x, float y)
+        public void CubicTo(float x1, float y1, float x2, float y2, float x, float y, int segments = CurveSegments)
         {
             if (_current == null) MoveTo(_closedStart.X, _closedStart.Y);
             var start = _current[_current.Count - 1];
-            for (var i = 1; i <= CurveSegments; i++)
+            for (var i = 1; i <= segments; i++)
             {
-                var t = (float)i / CurveSegments;
+                var t = (float)i / segments;
                 var u = 1 - t;
                 var a = u * u * u;
                 var b = 3 * u * u * t;

@@ -48,6 +48,13 @@ namespace IZ.Core.Utils.Drawing
 
         public float Right => Math.Max(X, X + Width);
 
+        public float MinX => Math.Min(X, X + Width);
+
+        public ZRect WithY(float y) => new ZRect(X, y, Width, Height);
+
+        public bool OverlapsWith(ZRect other) =>
+            MinX < other.Right && other.MinX < Right && MinY < other.Top && other.MinY < Top;
+
         public override string ToString() => $"[{X}, {Y}, {Width}x{Height}]";
     }
 }
