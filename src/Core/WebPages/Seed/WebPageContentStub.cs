@@ -10,13 +10,10 @@ using IZ.Core.Navigation.SchemaOrg;
 using IZ.Core.Utils;
 using Veldetro.Core.Files;
 using Veldetro.Core.Lessons.Seed;
-using Veldetro.Core.Publishing.Seed;
 using Veldetro.Core.Songs.Catalogue;
 using Veldetro.Core.Songs.Diagrams;
 using Veldetro.Core.Songs.Diagrams.Seeds;
 using Veldetro.Core.WebPages.Videos;
-using TuneLib;
-using TuneLib.Web;
 
 namespace Veldetro.Core.WebPages.Seed;
 
