@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using IZ.Core;
 using IZ.Core.Contexts;
@@ -1060,7 +1062,7 @@ public class WebPageContentStub : DataStubId<WebPageContent>
             // A step counts only when published by now. A catalogue row wins over the step's
             // _meta.json whenever the step is in the catalogue, even if the file says otherwise; a
             // step found in neither place is treated as unpublished.
-            if (!(page != null ? page.PublishedAt : meta?.PublishedAt).IsPublishedAt(now)) continue;
+            if (!WebPageExtensions.IsPublishedAt(page != null ? page.PublishedAt : meta?.PublishedAt, now)) continue;
 
             // The step ref is kept as written in _lesson.json, leading slash included, so later
             // readers see the same form the lesson file uses.
