@@ -14,7 +14,8 @@ using System.Threading.Tasks;
 /// route) goes to the app as a link of its own scheme, and the reply is the app's answer. A POST to
 /// <c>/remote-control/login-submit</c> hands its body, the login frame, to the login handler.</summary>
 public sealed class RemoteControlListener : IDisposable {
-	public const string Scheme = "chordzy://";
+	// The app's own link scheme: the product name that also heads the launch's token variable.
+	public static readonly string Scheme = RemoteControlLaunch.TokenEnvironmentVariable.Split('_')[0].ToLowerInvariant() + "://";
 	public const int MaxBodyBytes = 4096;
 	public static readonly TimeSpan ReplyTimeout = TimeSpan.FromSeconds(60);
 	private const string LoginPath = "remote-control/login-submit";
