@@ -36,6 +36,7 @@ public static class TrackingCopy
 /// <summary>The lawful branch served by the initial policy read.</summary>
 public enum TrackingPolicyKind
 {
+    Unspecified = -1,
     /// <summary>Policy could not be classified reliably; optional collection and prompt are off.</summary>
     Unavailable = 0,
     /// <summary>A post-load banner may record an explicit choice.</summary>

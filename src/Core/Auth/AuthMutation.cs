@@ -9,7 +9,6 @@ using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Exceptions;
-using IZ.Core.Sdk.Clients;
 using IZ.Core.Observability.Logging;
 using LORVOTIA.Logging.SerilogLogging;
 using System.ComponentModel.DataAnnotations;

@@ -21,5 +21,8 @@ namespace Veldetro.Core.Auth
         public DateTime? ExpiresAt { get; set; }
 
         public IZUser IZUser => User;
+
+        public System.Threading.Tasks.Task<UserInstall> GetInstall() =>
+            ResolveLocalId<UserInstall>(nameof(Install)).Optional();
     }
 }

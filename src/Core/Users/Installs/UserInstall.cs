@@ -13,7 +13,7 @@ namespace Veldetro.Core.Users.Installs
     /// One install of the app, keyed by the install's client id and owned by the user who first
     /// registered it, with the device facts it last reported.
     /// </summary>
-    public class UserInstall : UserModelId, ICreatedAt, IUpdatedAt
+    public partial class UserInstall : UserModelId, ICreatedAt, IUpdatedAt
     {
         [Key]
         [MaxLength(48)]
@@ -73,6 +73,7 @@ namespace Veldetro.Core.Users.Installs
             existing.Model = install.Model;
             existing.Version = install.Version;
             existing.TimeZone = install.TimeZone;
+            existing.DeviceType = install.DeviceType;
             existing.LaunchNumber = install.LaunchNumber;
             existing.UpdatedAt = DateTime.UtcNow;
             return existing;

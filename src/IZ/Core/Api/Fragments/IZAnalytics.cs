@@ -19,5 +19,13 @@ namespace IZ.Core.Api.Fragments
         void ScreenView(string title, string screenClass);
 
         void UserEngagement();
+
+        void SetOptionalCollection(bool allowed);
+
+        ZTask SendEvent(string name, IEventParams pars);
+
+        void SelectContent(string contentType, string itemId);
+
+        ZTask EarnPoints(long value, int skill);
     }
 }
