@@ -128,7 +128,7 @@ namespace Veldetro.Core.Songs.Seeds.Exercises {
     private static ChunkStub ChordChunk(NoteProperName root, MusicInterval interval, ushort octave,
                                         params NoteProperName[] names) {
       // All chord tones sit in one mark, so they sound together rather than one after another.
-      var notes = names.Select(n => new ScaleNote(n)).ToArray();
+      var notes = names.Select(n => new ScaleNote(n, 0)).ToArray();
       var stubNotes = new[] { notes };
       var echoNotes = new[] { System.Array.Empty<ScaleNote>() };
       var chunk = new ChunkStub(stubNotes, echoNotes, null, 256L,
