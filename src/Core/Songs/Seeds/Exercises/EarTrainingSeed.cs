@@ -42,7 +42,7 @@ namespace Veldetro.Core.Songs.Seeds.Exercises {
     /// </summary>
     protected override List<SongStub> CreateSongStubs() {
       return new List<SongStub> {
-        new(Classification, "Ear Training", () => Stages().ToArray())
+        new SongStub(Classification, "Ear Training", () => Stages().ToArray())
             .WithExerciseKind(ExerciseKind.EarTraining)
             .WithAbout("Hear a note in a key and name its scale degree. A tonic cadence plays " +
                        "first. No instrument required.")
