@@ -20,9 +20,28 @@ namespace Veldetro.Core.Auth
         public DateTime CreatedAt { get; set; }
         public DateTime? ExpiresAt { get; set; }
 
+        public string Token { get; set; }
+        public string RefreshToken { get; set; }
+        public DateTime? AccessTokenExpiresAt { get; set; }
+
         public IZUser IZUser => User;
 
         public System.Threading.Tasks.Task<UserInstall> GetInstall() =>
             ResolveLocalId<UserInstall>(nameof(Install)).Optional();
+
+        /// <summary>
+        /// The session a device kept between launches; without the user's data the stored id and role stand for the user.
+        /// </summary>
+        public static TuneSession ForStoredSession(StoredSession stored, TuneUser user, Installation install) =>
+            new()
+            {
+                UserId = stored.UserId,
+                User = user ?? new TuneUser { Id = stored.UserId, Role = stored.UserRole },
+                InstallId = install?.ClientId,
+                Token = stored.AccessToken,
+                RefreshToken = stored.RefreshToken,
+                AccessTokenExpiresAt = stored.AccessTokenExpiresAt,
+                ExpiresAt = stored.ExpiresAt,
+            };
     }
 }

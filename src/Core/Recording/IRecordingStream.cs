@@ -9,7 +9,7 @@ namespace Veldetro.Core.Recording {
   /// <summary>
   /// A stream of played notes that can be enumerated and indexed.
   /// </summary>
-  public interface IRecordingStream : IEnumerable<PlayedNote>, IMicroTimeDuration, IHaveContext, IGetLogged, IActivate {
+  public interface IRecordingStream : IEnumerable<PlayedNote>, IMicroTimeDuration, IHaveContext, IGetLogged, IActivate, System.IDisposable {
     string DeviceName { get; }
     PlayedNote this[int index] { get; }
     /// <summary>

@@ -1010,13 +1010,13 @@ public class Grader : LogicBase, IActivate
                 semitones: n.expected.ExpectedNote.Pitch?.ToSemitoneNumber() ?? -1))
             .Where(n => n.semitones is >= 0 and <= 127)
             .Select(n => new GuideKey(
-                note: (byte)n.semitones,
+                pitch: (byte)n.semitones,
                 hand: partHasHands
                     ? (n.mark.ExpectedMark.IsMelody ? KeyHand.Right : KeyHand.Left)
                     : KeyHand.Unknown,
                 finger: FingerOf(n.expected.ExpectedNote.Fingering),
-                beat: n.mark.ExpectedMark.BeatNumber,
-                struck: n.expected.IsHit))
+                order: n.mark.ExpectedMark.BeatNumber,
+                played: n.expected.IsHit))
             .ToArray());
     }
 

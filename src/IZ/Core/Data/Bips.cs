@@ -19,9 +19,9 @@ namespace IZ.Core.Data
         /// <summary>
         /// The percentage of the basis points, rounded to the given decimals.
         /// </summary>
-        public static double BipPct(this short bips, int decimals = 0) => Math.Round(bips / 100d, decimals);
+        public static double BipPct(this short bips, int intDecimal = 0) => Math.Round(bips / 100d, intDecimal);
 
-        public static double FractionPct(double fraction, int decimals = 0) => Math.Round(fraction * 100, decimals);
+        public static double FractionPct(this double fraction, int decimals = 0) => Math.Round(fraction * 100, decimals);
 
         /// <summary>
         /// Never below zero.
