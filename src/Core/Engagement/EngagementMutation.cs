@@ -71,8 +71,7 @@ namespace Veldetro.Core.Engagement
             {
                 TuneUser user = TuneEnv.GetTuneUser(Context.CurrentIdentity);
                 UserOnboarding onboarding = await DataModelLoader.LoadRequiredModelId<UserOnboarding>(Context, user.Id);
-                onboarding.CompletedAt ??= ZEnv.Now;
-                onboarding.UpdatedAt = ZEnv.Now;
+                await Complete(Context, user, onboarding);
                 await Context.Data.SaveAsync();
                 return onboarding;
             });
@@ -114,6 +113,16 @@ namespace Veldetro.Core.Engagement
                 await Context.Data.SaveAsync();
                 return achievement;
             }, achievementId);
+        }
+
+        /// <summary>Completes the user's onboarding once; true only for the call that completed it.</summary>
+        public static Task<bool> Complete(IZContext context, TuneUser user, UserOnboarding onboarding)
+        {
+            if (onboarding.CompletedAt != null) return Task.FromResult(false);
+            onboarding.CompletedAt = ZEnv.Now;
+            onboarding.UpdatedAt = onboarding.CompletedAt;
+            context.Log.Information("[ONBOARDING] {user} completed onboarding after {attempts} attempts", user.Id, onboarding.AttemptsMade);
+            return Task.FromResult(true);
         }
 
         private async Task<UserPracticePlan> BuyStreakFreeze(TuneUser user)

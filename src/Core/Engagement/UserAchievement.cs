@@ -1,5 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using IZ.Core;
+using IZ.Core.Contexts;
 using Veldetro.Core.Auth;
+using Veldetro.Core.Users;
 
 namespace Veldetro.Core.Engagement
 {
@@ -8,10 +13,32 @@ namespace Veldetro.Core.Engagement
     /// </summary>
     public class UserAchievement : UserModelId
     {
+        public AchievementKind Kind { get; set; }
+
         public string Title { get; set; }
 
         public DateTime CreatedAt { get; set; }
 
         public DateTime? SharedAt { get; set; }
+
+        /// <summary>Adds one achievement of each kind to the user and stores them.</summary>
+        public static async Task<List<UserAchievement>> AwardAllAsync(IZContext context, TuneUser user, IEnumerable<AchievementKind> kinds)
+        {
+            var awarded = new List<UserAchievement>();
+            foreach (AchievementKind kind in kinds)
+            {
+                UserAchievement achievement = context.CreateModelId<UserAchievement>();
+                achievement.UserId = user.Id;
+                achievement.User = user;
+                achievement.Kind = kind;
+                achievement.Title = AchievementRules.Title(kind);
+                achievement.CreatedAt = ZEnv.Now;
+                user.Achievements.Add(achievement);
+                awarded.Add(achievement);
+            }
+            if (awarded.Count == 0) return awarded;
+            await context.Data.AddAsync(awarded.ToArray());
+            return awarded;
+        }
     }
 }
