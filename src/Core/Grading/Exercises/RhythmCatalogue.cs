@@ -3,7 +3,6 @@ using System.Linq;
 using Veldetro.Core.Songs.Seeds.Stubs;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Seeds.Exercises;
-using TuneLib;
 
 namespace Veldetro.Core.Grading.Exercises
 {

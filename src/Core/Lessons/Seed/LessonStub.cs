@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Seeds;
-using TuneLib;
 using Veldetro.Core.Files;
 using Veldetro.Core.WebPages.Seed;
 

@@ -6,7 +6,6 @@ using IZ.Core.Api;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Json;
-using IZ.Core.Xml;
 using Veldetro.Core.Grading.Exercises;
 using Veldetro.Core.Grading.Gradings;
 using Veldetro.Core.Skills.Levels;
@@ -16,7 +15,6 @@ using Veldetro.Core.Songs.Scores.Playables;
 using Veldetro.Core.Songs.Scores.Segmentation;
 using Veldetro.Core.WebPages.Seed;
 using Veldetro.Core.Xml.MusicXml;
-using TuneLib;
 
 namespace Veldetro.Core.Lessons.Seed
 {

@@ -52,5 +52,7 @@ namespace Veldetro.Core.Skills.Levels {
     NumLevels = 9,
 
     Infinity = NumLevels,
+
+    PlayBold = TotalBeginner,
   }
 }
