@@ -11,6 +11,7 @@ using Veldetro.Core.Skills;
 using Veldetro.Core.Skills.Chords;
 using Veldetro.Core.Skills.Levels;
 using Veldetro.Core.Skills.Patterns;
+using Veldetro.Core.Skills.Seed;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Notations;

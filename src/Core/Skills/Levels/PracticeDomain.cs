@@ -8,5 +8,7 @@ namespace Veldetro.Core.Skills.Levels {
     Performance,
     Reading,
     Aural,
+
+    Played = Performance,
   }
 }
