@@ -8,6 +8,7 @@ namespace Veldetro.Core.Skills.Levels {
     Performance,
     Reading,
     Aural,
+    All,
 
     Played = Performance,
   }

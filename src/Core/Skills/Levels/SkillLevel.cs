@@ -54,5 +54,7 @@ namespace Veldetro.Core.Skills.Levels {
     Infinity = NumLevels,
 
     PlayBold = TotalBeginner,
+
+    None = MelodyIntro,
   }
 }
