@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Seeds;
 using Veldetro.Core.Files;
+using Veldetro.Core.WebPages;
 using Veldetro.Core.WebPages.Seed;
 
 namespace Veldetro.Core.Lessons.Seed
