@@ -5,39 +5,46 @@ using Veldetro.Core.Sounds.Intervals;
 
 namespace Veldetro.Core.Skills.Seed
 {
+    /// <summary>
+    /// A keyless pattern: the semitones of its notes above the root, played up or down.
+    /// </summary>
     public class PatternStub
     {
-        public static readonly List<PatternStub> CommonPatterns = new()
+        private static readonly ushort[][] CommonShapes =
         {
-            new PatternStub("Major Triad", true, 0, 4, 7),
-            new PatternStub("Major Triad", false, 7, 4, 0),
-            new PatternStub("Minor Triad", true, 0, 3, 7),
-            new PatternStub("Minor Triad", false, 7, 3, 0),
-            new PatternStub("Dominant Seventh", true, 0, 4, 7, 10),
-            new PatternStub("Octave", true, 0, 12),
+            new ushort[] { 4, 7 },
+            new ushort[] { 3, 7 },
+            new ushort[] { 3, 6 },
+            new ushort[] { 4, 8 },
+            new ushort[] { 4, 7, 11 },
+            new ushort[] { 4, 7, 10 },
+            new ushort[] { 3, 7, 10 },
+            new ushort[] { 7 },
+            new ushort[] { 12 },
         };
 
-        public string Name { get; }
+        public static IEnumerable<PatternStub> CommonPatterns => CommonShapes
+            .SelectMany(shape => new[] { new PatternStub(true, shape), new PatternStub(false, shape) });
 
-        public bool Ascending { get; }
-
-        public short[] Semitones { get; }
-
-        public PatternStub(string name, bool ascending, params short[] semitones)
+        public PatternStub(bool ascending, params ushort[] semitones)
         {
-            Name = name;
-            Ascending = ascending;
-            Semitones = semitones;
+            IsAscending = ascending;
+            Interval = MusicIntervals.FromSemitoneIntervals(false, semitones);
+            var steps = new short[] { 0 }.Concat(semitones.Select(s => (short) s));
+            Semitones = (ascending ? steps : steps.Reverse()).ToList();
         }
 
-        public SkillPattern ToSkillPattern()
-        {
-            return new SkillPattern
-            {
-                Id = Name.Replace(" ", "") + (Ascending ? "+" : "-") + string.Join("_", Semitones),
-                Name = Name,
-                ChordInterval = MusicIntervals.FromSemitoneIntervals(false, Semitones.Select(s => (ushort) s).ToArray()),
-            };
-        }
+        public bool IsAscending { get; }
+
+        public MusicInterval Interval { get; }
+
+        public List<short> Semitones { get; }
+
+        public string Name => Interval.GetIntervalName();
+
+        public string Id => Name + (IsAscending ? "+" : "-") + string.Join("_", Semitones);
+
+        public SkillPattern ToSkillPattern() =>
+            new SkillPattern { Id = Id, Name = Name, ChordInterval = Interval };
     }
 }

@@ -42,7 +42,7 @@ namespace Veldetro.Core.Songs.Seeds.Exercises {
     /// </summary>
     protected override List<SongStub> CreateSongStubs() {
       return new List<SongStub> {
-        new(Classification, "Ear Training", () => Stages().ToArray())
+        new SongStub(Classification, "Ear Training", () => Stages().ToArray())
             .WithExerciseKind(ExerciseKind.EarTraining)
             .WithAbout("Hear a note in a key and name its scale degree. A tonic cadence plays " +
                        "first. No instrument required.")
@@ -128,7 +128,7 @@ namespace Veldetro.Core.Songs.Seeds.Exercises {
     private static ChunkStub ChordChunk(NoteProperName root, MusicInterval interval, ushort octave,
                                         params NoteProperName[] names) {
       // All chord tones sit in one mark, so they sound together rather than one after another.
-      var notes = names.Select(n => new ScaleNote(n)).ToArray();
+      var notes = names.Select(n => new ScaleNote(n, 0)).ToArray();
       var stubNotes = new[] { notes };
       var echoNotes = new[] { System.Array.Empty<ScaleNote>() };
       var chunk = new ChunkStub(stubNotes, echoNotes, null, 256L,
