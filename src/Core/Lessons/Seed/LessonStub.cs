@@ -5,8 +5,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Seeds;
-using TuneLib;
 using Veldetro.Core.Files;
+using Veldetro.Core.WebPages;
 using Veldetro.Core.WebPages.Seed;
 
 namespace Veldetro.Core.Lessons.Seed

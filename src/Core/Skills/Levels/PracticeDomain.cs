@@ -8,5 +8,8 @@ namespace Veldetro.Core.Skills.Levels {
     Performance,
     Reading,
     Aural,
+    All,
+
+    Played = Performance,
   }
 }

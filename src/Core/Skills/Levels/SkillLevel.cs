@@ -52,5 +52,9 @@ namespace Veldetro.Core.Skills.Levels {
     NumLevels = 9,
 
     Infinity = NumLevels,
+
+    PlayBold = TotalBeginner,
+
+    None = MelodyIntro,
   }
 }
