@@ -18,6 +18,18 @@ namespace Veldetro.Core.Files
         /// </summary>
         public string PublicPath => Access >= DataFileAccess.PublicRead ? HostedPath : null;
 
+        public const int MaxCaptionLength = 160;
+
+        /// <summary>
+        /// Trims a caption and cuts one too long for the column, ending it with an ellipsis.
+        /// </summary>
+        public static string FitCaption(string caption)
+        {
+            caption = caption?.Trim();
+            if (string.IsNullOrEmpty(caption)) return null;
+            return caption.Length > MaxCaptionLength ? caption.Substring(0, MaxCaptionLength - 1).TrimEnd() + "…" : caption;
+        }
+
         public DataFile() : base() { }
     }
 }

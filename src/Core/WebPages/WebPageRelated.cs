@@ -26,5 +26,12 @@ namespace Veldetro.Core.WebPages
         public string CoverImagePath => PreviewImageFile?.HostedPath ?? PreviewImageFileId;
 
         public string About => Preview;
+
+        /// <summary>
+        /// Headings another seed writes (the lessons seed links a lesson and its music), so the page's own files never drop them.
+        /// </summary>
+        private static readonly string[] StructuralHeadings = { "Used in These Lessons...", "Music in This Lesson..." };
+
+        public static bool IsOwnedByStructuralSeed(string heading) => Array.IndexOf(StructuralHeadings, heading) >= 0;
     }
 }

@@ -11,5 +11,10 @@ namespace Veldetro.Core.WebPages
         public string PageId { get; set; }
         public WebPageContent Page { get; set; }
         public DateTime? PublishedAt { get; set; }
+
+        /// <summary>
+        /// True once a page is served from a published revision: the database owns it and the content files no longer write it.
+        /// </summary>
+        public static bool IsManaged(WebPageContent page) => !string.IsNullOrEmpty(page?.CurrentRevisionId);
     }
 }

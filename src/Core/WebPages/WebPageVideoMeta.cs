@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Text.Json;
 
 namespace Veldetro.Core.WebPages
 {
@@ -16,6 +18,7 @@ namespace Veldetro.Core.WebPages
         public DateTime? UploadedAt { get; set; }
         public string ContentHash { get; set; }
         public string YouTubeId { get; set; }
+        public List<JsonElement> Captions { get; set; } = new List<JsonElement>();
 
         public bool IsHosted => !string.IsNullOrWhiteSpace(Url) && UploadedAt != null;
     }

@@ -8,7 +8,7 @@ namespace IZ.Core.Data.Seeds
     /// </summary>
     public abstract class DataStubId<T> : DataStub<T> where T : class
     {
-        private readonly string _id;
+        protected string _id;
 
         protected DataStubId(string id, T data = null) : base(data)
         {
