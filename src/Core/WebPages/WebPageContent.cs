@@ -507,7 +507,7 @@ namespace Veldetro.Core.WebPages
         {
             // Any section with a product card triggers the disclosure, in whatever order Sections
             // happens to be. The in-app flag suppresses it entirely.
-            if (inApp || !Sections.Any(s => s.GetProductCard() != null))
+            if (inApp || !Sections.Any(s => s.GetProductCard(inApp) != null))
                 return null;
             return "Chordzy earns a commission when you buy through the Amazon links on this page. It costs you nothing and never decides what we"
                  + " recommend. As an Amazon Associate I earn from qualifying purchases.";
@@ -517,7 +517,7 @@ namespace Veldetro.Core.WebPages
         public string GetAffiliateDisclosureSectionId()
         {
             // Uses document order, so the link goes to the first product card on the page.
-            return GetOrderedSections().FirstOrDefault(s => s.GetProductCard() != null)?.Id;
+            return GetOrderedSections().FirstOrDefault(s => s.GetProductCard(false) != null)?.Id;
         }
 
         public string GetPracticeLessonId()

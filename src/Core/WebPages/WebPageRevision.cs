@@ -13,6 +13,12 @@ namespace Veldetro.Core.WebPages
         public DateTime? PublishedAt { get; set; }
 
         /// <summary>
+        /// The page's document archive as published, and the version of its schema.
+        /// </summary>
+        public uint SchemaVersion { get; set; }
+        public string Payload { get; set; }
+
+        /// <summary>
         /// True once a page is served from a published revision: the database owns it and the content files no longer write it.
         /// </summary>
         public static bool IsManaged(WebPageContent page) => !string.IsNullOrEmpty(page?.CurrentRevisionId);

@@ -14,5 +14,9 @@ namespace Veldetro.Core.WebPages
         public string YouTubeId { get; set; }
         public double DurationSeconds { get; set; }
         public DateTime UploadedAt { get; set; }
+        public ushort Width { get; set; }
+        public ushort Height { get; set; }
+        public string ContentHash { get; set; }
+        public string TipsJson { get; set; }
     }
 }
