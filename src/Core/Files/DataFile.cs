@@ -13,6 +13,9 @@ namespace Veldetro.Core.Files
         public string UserId { get; set; }
         public TuneUser User { get; set; }
 
+        public string CurrentVersionId { get; set; }
+        public DataFileVersion CurrentVersion { get; set; }
+
         /// <summary>
         /// The path anyone may load the file from; null unless the file is publicly readable.
         /// </summary>
