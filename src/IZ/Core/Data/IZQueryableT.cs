@@ -2,7 +2,7 @@ using System.Linq;
 
 namespace IZ.Core.Data
 {
-    public interface IZQueryable<T> : IZQueryable, IOrderedQueryable<T>
+    public interface IZQueryable<out T> : IZQueryable, IOrderedQueryable<T>
     {
     }
 }

@@ -44,7 +44,7 @@ namespace IZ.Core.Utils
         /// <summary>
         /// Lower-case words joined by hyphens, without accents: "Für Elise" gives "fur-elise".
         /// </summary>
-        public static string Slugify(string text) => ToKebabCase(RemoveAccents(text), true);
+        public static string Slugify(this string text) => ToKebabCase(RemoveAccents(text), true);
 
         public static string ToKebabCase(this string text, bool lower = true) => ToSnakeCase(text, lower, '-');
 
@@ -58,6 +58,12 @@ namespace IZ.Core.Utils
         /// The words capitalized and run together: "double_sharp" gives "DoubleSharp".
         /// </summary>
         public static string ToTitleCase(this string text) => string.Concat(SplitWords(text).Select(Capitalize));
+
+        /// <summary>
+        /// The first word in lower case, the others capitalized, run together: "double_sharp" gives "doubleSharp".
+        /// </summary>
+        public static string ToCamelCase(this string text) =>
+            string.Concat(SplitWords(text).Select((w, i) => i == 0 ? w.ToLowerInvariant() : Capitalize(w)));
 
         /// <summary>
         /// The words capitalized, with spaces: "piano-chords" gives "Piano Chords".
