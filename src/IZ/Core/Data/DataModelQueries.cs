@@ -44,6 +44,12 @@ namespace IZ.Core.Data
         public static Task<List<T>> LoadDataModelsAsync<T>(this IQueryable<T> query, IZContext context = null) =>
             DataModelLoader.LoadDataModelsAsync(query, context);
 
+        /// <summary>
+        /// The query's rows grouped under <paramref name="key"/>, in the query's order.
+        /// </summary>
+        public static async Task<ILookup<TKey, T>> LoadLookupAsync<T, TKey>(this IQueryable<T> query, Func<T, TKey> key, IZContext context = null) =>
+            (await query.LoadDataModelsAsync(context)).ToLookup(key);
+
         public static Task<long> LoadCountAsync<T>(this IQueryable<T> query, IZContext context = null) =>
             DataModelLoader.LoadCountAsync(query, context);
 
