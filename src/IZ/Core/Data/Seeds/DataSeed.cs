@@ -11,6 +11,11 @@ namespace IZ.Core.Data.Seeds
     {
         public IZContext Context { get; private set; }
 
+        /// <summary>
+        /// The context of the seed that last began stubbing or seeding.
+        /// </summary>
+        public static IZContext DataContext { get; private set; }
+
         public IZLogger Log => (Context?.Log ?? ZEnv.Log)?.ForContext(GetType());
 
         public virtual bool StubOnClient => false;
@@ -19,14 +24,14 @@ namespace IZ.Core.Data.Seeds
 
         public void StubLibrary(IZContext context)
         {
-            Context = context;
+            Context = DataContext = context;
             Stub();
             IsStubbed = true;
         }
 
         public async Task SeedAsync(IZContext context)
         {
-            Context = context;
+            Context = DataContext = context;
             BeginSeed();
             await Exec();
             IsStubbed = true;
