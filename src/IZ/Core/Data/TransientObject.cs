@@ -107,6 +107,12 @@ namespace IZ.Core.Data
             return child;
         }
 
+        /// <summary>
+        /// A new child under a freshly generated key.
+        /// </summary>
+        public TData CreateChildModelId<TData>() where TData : TransientObject, new() =>
+            CreateChildModelId<TData, string>(ModelId.GenerateId());
+
         private static (string, PropertyInfo)[] FindObservables(Type type) => type
             .GetProperties(BindingFlags.Public | BindingFlags.Instance)
             .Where(p => p.CanRead && p.GetIndexParameters().Length == 0)
