@@ -131,6 +131,9 @@ namespace Veldetro.Core.Grading.PracticePlanning
         [ApiDocs("Neg=Segment, 0=FullScore, Pos=Chunk")]
         public long PlayableIndex { get; set; }
 
+        [NotMapped]
+        public string PlayableUuid => this.GetPlayableUuid();
+
 
         [ApiDocs("Reflects the skill level from the attempt")]
         public SkillLevel Skill { get; set; }

@@ -1,3 +1,4 @@
+using Veldetro.Core.Skills.Scales;
 using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Sounds.Intervals;
 using Veldetro.Core.Sounds.Notes;
@@ -11,6 +12,11 @@ namespace Veldetro.Core.Skills.Chords
     {
         public KeyedChord(NoteProperName rootNote, MusicInterval interval, KeySignature keySignature, ushort inversion = 0)
             : base(rootNote, interval, keySignature, inversion)
+        {
+        }
+
+        public KeyedChord(NoteProperName rootNote, ScaleDegree degree, KeySignature keySignature, ushort inversion = 0)
+            : base(rootNote, MusicIntervals.FromScaleDegree(rootNote, degree, keySignature), keySignature, inversion)
         {
         }
     }

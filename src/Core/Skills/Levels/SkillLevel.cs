@@ -56,5 +56,13 @@ namespace Veldetro.Core.Skills.Levels {
     PlayBold = TotalBeginner,
 
     None = MelodyIntro,
+
+    NoSkill = MelodyIntro,
+
+    MinimumIWant = SimplifiedBass,
+
+    Experienced = UpperAdvanced,
+
+    SkilledMusician = Expert,
   }
 }
