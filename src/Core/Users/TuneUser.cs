@@ -434,6 +434,8 @@ public partial class TuneUser : ModelId, IZUser {
     }
 
 
+    public string LogLabel() => ToString();
+
     public override string ToString() {
 	    // Virtual accounts are labelled through the install-style log label instead of their id
 	    // and username.
