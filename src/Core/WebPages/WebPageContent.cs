@@ -582,7 +582,7 @@ namespace Veldetro.Core.WebPages
         public WebPageArrangementSelection GetArrangementSelection(string fragment = null)
         {
             // The capped list is used, so variants beyond the cap never become selectable.
-            var scores = Scores.CapCatalogueVariants(out var truncated);
+            var scores = SongScoreExtensions.CapCatalogueVariants(Scores, out var truncated);
             var variants = new List<WebPageArrangementVariant>(scores.Count);
             foreach (var score in scores)
             {
@@ -722,7 +722,7 @@ namespace Veldetro.Core.WebPages
         {
             var loaded = await this.ResolveArray<Score>(Id, nameof(Scores), "PageId");
             // Replaces Scores with the capped list, so every later read sees at most the cap.
-            Scores = loaded.CapCatalogueVariants(out var truncated);
+            Scores = SongScoreExtensions.CapCatalogueVariants(loaded, out var truncated);
             if (truncated)
                 ZContexts.Warning(Log, "[WEB-PAGE] {id} has more than {max} catalogue scores; the fourth is invalid data",
                     Id, 3);
