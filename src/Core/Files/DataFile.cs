@@ -1,3 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Threading.Tasks;
+using IZ.Core.Contexts;
 using IZ.Core.Data;
 using Veldetro.Core.Users;
 
@@ -32,6 +38,59 @@ namespace Veldetro.Core.Files
             if (string.IsNullOrEmpty(caption)) return null;
             return caption.Length > MaxCaptionLength ? caption.Substring(0, MaxCaptionLength - 1).TrimEnd() + "…" : caption;
         }
+
+        /// <summary>
+        /// Makes the given contents (read from <paramref name="filePath"/> when none are given) the
+        /// current version, numbered after every version known so far. Returns null, changing
+        /// nothing, when the contents match the latest version or the file belongs to a score released
+        /// elsewhere that already has a version.
+        /// </summary>
+        public DataFileVersion TryCreateVersion(string filePath, string title, string caption, byte[] contents,
+            IReadOnlyCollection<FileVersionChecksum> earlier, bool releasedElsewhere)
+        {
+            if (releasedElsewhere && (CurrentVersion != null || CurrentVersionId != null)) return null;
+            if ((contents == null || contents.Length == 0) && filePath != null && System.IO.File.Exists(filePath))
+                contents = System.IO.File.ReadAllBytes(filePath);
+            if (contents == null || contents.Length == 0) return null;
+
+            var checksum = Convert.ToHexStringLower(SHA256.HashData(contents));
+            var latest = earlier?.OrderByDescending(v => v.Version).FirstOrDefault();
+            if (CurrentVersion != null ? CurrentVersion.Checksum == checksum : latest?.Checksum == checksum) return null;
+
+            var number = Math.Max(latest?.Version ?? 0, CurrentVersion?.Version ?? 0) + 1;
+            var version = new DataFileVersion
+            {
+                Context = Context,
+                Id = $"{Id}#{number}",
+                FileId = Id,
+                File = this,
+                Version = number,
+                Data = contents,
+                CreatedAt = DateTime.UtcNow,
+                MimeType = MimeType,
+                Size = contents.Length,
+                Checksum = checksum,
+                Title = title ?? Title,
+                Caption = FitCaption(caption),
+            };
+            CurrentVersionId = version.Id;
+            CurrentVersion = version;
+            CopyFrom(version);
+            return version;
+        }
+
+        /// <summary>
+        /// Creates or updates the row of <paramref name="content"/>'s file id, with a new version when
+        /// its contents changed, and saves it.
+        /// </summary>
+        public static Task<DataFile> UpsertContents(DataFileContent content, IReadOnlyCollection<FileVersionChecksum> earlier) =>
+            ZContexts.QueryFor<DataFile>(content.Context).Filter(f => f.Id == content.FileId).Upsert(file =>
+            {
+                file.Id = content.FileId;
+                if (file.CreatedAt == default) file.CreatedAt = DateTime.UtcNow;
+                if (content.MimeType != null) file.MimeType = content.MimeType;
+                file.TryCreateVersion(content.FilePath, content.Title, content.Caption, content.Contents, earlier, false);
+            });
 
         public DataFile() : base() { }
     }

@@ -10,6 +10,7 @@ namespace Veldetro.Core.Files
         public string FileId { get; set; }
         public DataFile File { get; set; }
         public uint Version { get; set; }
+        public byte[] Data { get; set; }
 
         public DataFileVersion() : base() { }
     }
