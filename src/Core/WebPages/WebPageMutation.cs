@@ -11,7 +11,6 @@ using IZ.Core.Exceptions;
 using Veldetro.Core.WebPages.Editing;
 using Veldetro.Core.WebPages.Products;
 using Veldetro.Core.Users;
-using TuneLib;
 
 namespace Veldetro.Core.WebPages
 {

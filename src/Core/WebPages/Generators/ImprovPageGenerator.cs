@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using IZ.Core.Utils;
-using TuneLib;
 using Veldetro.Core.Grading.Improv;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Seeds.Exercises;
