@@ -1,14 +1,17 @@
+using IZ.Core.Auth;
+
 namespace Veldetro.Core.Users
 {
     /// <summary>
-    /// Each value equals the ZUserRole it stands for, so the two compare by their numbers.
+    /// The program's names for the user roles it checks, as the framework's ZUserRole values, so a
+    /// user's Role compares with them directly.
     /// </summary>
-    public enum TuneUserRole
+    public static class TuneUserRole
     {
-        None = 0,
-        Virtual = 1,
-        User = 4,
-        TeacherOrAdmin = 6,
-        Admin = 7
+        public const ZUserRole None = ZUserRole.Visitor;
+        public const ZUserRole Virtual = ZUserRole.Virtual;
+        public const ZUserRole User = ZUserRole.User;
+        public const ZUserRole TeacherOrAdmin = ZUserRole.Moderator;
+        public const ZUserRole Admin = ZUserRole.Admin;
     }
 }
