@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using IZ.Core.Contexts;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
-using ModMode = IZ.Core.Data.Constants.ModMode;
-using QueryMode = IZ.Core.Data.Constants.QueryMode;
 
 using Veldetro.Core.Auth;
 using IZ.Core.Observability.Logging;

@@ -3,7 +3,6 @@ using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
-using Uc = Veldetro.Core.Resources.ResourceDatas.Uc;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores.Spans;
 using Veldetro.Core.Jams.Packets.Audio;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using BrewedInk.MarkdownSupport.Types;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
