@@ -1,3 +1,4 @@
+using System;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
 using Veldetro.Core.Songs.Scores.Spans;

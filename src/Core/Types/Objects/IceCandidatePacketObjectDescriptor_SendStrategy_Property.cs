@@ -1,3 +1,4 @@
+using System;
 using IZ.Core.Api;
 using IZ.P2P.Packets;
 using Veldetro.Core.Jams.Packets.Video;

@@ -1,3 +1,4 @@
+using System;
 using IZ.Core.Api;
 using Veldetro.Core.Jams.Packets.Video;
 

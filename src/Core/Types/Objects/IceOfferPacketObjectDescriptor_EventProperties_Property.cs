@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using IZ.Core.Api;
 using Veldetro.Core.Jams.Packets.Video;
 

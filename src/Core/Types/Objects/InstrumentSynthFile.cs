@@ -540,7 +540,7 @@ namespace Veldetro.Core.Types.Objects {
 				throw new NullReferenceException($"{o.GetType()} is not a InstrumentSynthFile");
 			// FileName goes through RequireReference instead of 'as', so a missing value is not
 			// turned into null here.
-			target.FileName = ZTypeDescriptor.RequireReference<System.String>(val, nameof(FileName));
+			target.FileName = ZTypeDescriptor.RequireReference<System.String>(val, "FileName");
 		}
 	}
 	
@@ -561,7 +561,7 @@ namespace Veldetro.Core.Types.Objects {
 				throw new NullReferenceException($"{o.GetType()} is not a InstrumentSynthFile");
 			// Extension is non-nullable and goes through RequireReference, as Name and FileName
 			// do.
-			target.Extension = ZTypeDescriptor.RequireReference<System.String>(val, nameof(Extension));
+			target.Extension = ZTypeDescriptor.RequireReference<System.String>(val, "Extension");
 		}
 	}
 	

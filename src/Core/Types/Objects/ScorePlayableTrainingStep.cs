@@ -152,7 +152,7 @@ namespace Veldetro.Core.Types.Objects
 
         public override void SetValue(object o, object val)
         {
-            (o as global::Veldetro.Core.Grading.Training.Trainers.ScorePlayableTrainingStep ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScorePlayableTrainingStep")).ScorePartTrainingPlanId = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::System.String>(val, nameof(ScorePartTrainingPlanId));
+            (o as global::Veldetro.Core.Grading.Training.Trainers.ScorePlayableTrainingStep ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScorePlayableTrainingStep")).ScorePartTrainingPlanId = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::System.String>(val, "ScorePartTrainingPlanId");
         }
     }
     public class ScorePlayableTrainingStepObjectDescriptor_ScorePartTrainingPlan_Property : global::IZ.Core.Api.Types.ZPropertyDescriptor
@@ -170,7 +170,7 @@ namespace Veldetro.Core.Types.Objects
 
         public override void SetValue(object o, object val)
         {
-            (o as global::Veldetro.Core.Grading.Training.Trainers.ScorePlayableTrainingStep ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScorePlayableTrainingStep")).ScorePartTrainingPlan = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::Veldetro.Core.Grading.Training.Trainers.ScorePartTrainingPlan>(val, nameof(ScorePartTrainingPlan));
+            (o as global::Veldetro.Core.Grading.Training.Trainers.ScorePlayableTrainingStep ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScorePlayableTrainingStep")).ScorePartTrainingPlan = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::Veldetro.Core.Grading.Training.Trainers.ScorePartTrainingPlan>(val, "ScorePartTrainingPlan");
         }
     }
     public class ScorePlayableTrainingStepObjectDescriptor_Id_Property : global::IZ.Core.Api.Types.ZPropertyDescriptor
@@ -191,7 +191,7 @@ namespace Veldetro.Core.Types.Objects
 
         public override void SetValue(object o, object val)
         {
-            (o as global::Veldetro.Core.Grading.Training.Trainers.ScorePlayableTrainingStep ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScorePlayableTrainingStep")).Id = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::System.String>(val, nameof(Id));
+            (o as global::Veldetro.Core.Grading.Training.Trainers.ScorePlayableTrainingStep ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScorePlayableTrainingStep")).Id = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::System.String>(val, "Id");
         }
     }
     public class ScorePlayableTrainingStepObjectDescriptor_KeyId_Property : global::IZ.Core.Api.Types.ZPropertyDescriptor
@@ -308,7 +308,7 @@ namespace Veldetro.Core.Types.Objects
 
         public override void SetValue(object o, object val)
         {
-            (o as global::Veldetro.Core.Grading.Training.Trainers.ScorePlayableTrainingStep ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScorePlayableTrainingStep")).Context = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::IZ.Core.Contexts.IZContext>(val, nameof(Context));
+            (o as global::Veldetro.Core.Grading.Training.Trainers.ScorePlayableTrainingStep ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScorePlayableTrainingStep")).Context = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::IZ.Core.Contexts.IZContext>(val, "Context");
         }
     }
 }

@@ -68,7 +68,7 @@ namespace Veldetro.Core.Types.Objects
 
         public override void SetValue(object o, object val)
         {
-            (o as global::Veldetro.Core.Songs.Scores.Segmentation.ScoreSegment ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScoreSegment")).Id = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::System.String>(val, nameof(Id));
+            (o as global::Veldetro.Core.Songs.Scores.Segmentation.ScoreSegment ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScoreSegment")).Id = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::System.String>(val, "Id");
         }
     }
     public class ScoreSegmentObjectDescriptor_SegmentIdx_Property : global::IZ.Core.Api.Types.ZPropertyDescriptor
@@ -107,7 +107,7 @@ namespace Veldetro.Core.Types.Objects
 
         public override void SetValue(object o, object val)
         {
-            (o as global::Veldetro.Core.Songs.Scores.Segmentation.ScoreSegment ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScoreSegment")).ScorePartId = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::System.String>(val, nameof(ScorePartId));
+            (o as global::Veldetro.Core.Songs.Scores.Segmentation.ScoreSegment ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScoreSegment")).ScorePartId = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::System.String>(val, "ScorePartId");
         }
     }
     public class ScoreSegmentObjectDescriptor_ScorePart_Property : global::IZ.Core.Api.Types.ZPropertyDescriptor
@@ -129,7 +129,7 @@ namespace Veldetro.Core.Types.Objects
 
         public override void SetValue(object o, object val)
         {
-            (o as global::Veldetro.Core.Songs.Scores.Segmentation.ScoreSegment ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScoreSegment")).ScorePart = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::Veldetro.Core.Songs.Scores.ScorePart>(val, nameof(ScorePart));
+            (o as global::Veldetro.Core.Songs.Scores.Segmentation.ScoreSegment ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScoreSegment")).ScorePart = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::Veldetro.Core.Songs.Scores.ScorePart>(val, "ScorePart");
         }
     }
     public class ScoreSegmentObjectDescriptor_PracticeScorePart_Property : global::IZ.Core.Api.Types.ZPropertyDescriptor
@@ -165,7 +165,7 @@ namespace Veldetro.Core.Types.Objects
 
         public override void SetValue(object o, object val)
         {
-            (o as global::Veldetro.Core.Songs.Scores.Segmentation.ScoreSegment ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScoreSegment")).Slug = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::System.String>(val, nameof(Slug));
+            (o as global::Veldetro.Core.Songs.Scores.Segmentation.ScoreSegment ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScoreSegment")).Slug = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::System.String>(val, "Slug");
         }
     }
     public class ScoreSegmentObjectDescriptor_ScorePartScoreId_Property : global::IZ.Core.Api.Types.ZPropertyDescriptor
@@ -183,7 +183,7 @@ namespace Veldetro.Core.Types.Objects
 
         public override void SetValue(object o, object val)
         {
-            (o as global::Veldetro.Core.Songs.Scores.Segmentation.ScoreSegment ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScoreSegment")).ScorePartScoreId = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::System.String>(val, nameof(ScorePartScoreId));
+            (o as global::Veldetro.Core.Songs.Scores.Segmentation.ScoreSegment ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScoreSegment")).ScorePartScoreId = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::System.String>(val, "ScorePartScoreId");
         }
     }
     public class ScoreSegmentObjectDescriptor_ScorePartScore_Property : global::IZ.Core.Api.Types.ZPropertyDescriptor
@@ -205,7 +205,7 @@ namespace Veldetro.Core.Types.Objects
 
         public override void SetValue(object o, object val)
         {
-            (o as global::Veldetro.Core.Songs.Scores.Segmentation.ScoreSegment ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScoreSegment")).ScorePartScore = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::Veldetro.Core.Songs.Scores.Score>(val, nameof(ScorePartScore));
+            (o as global::Veldetro.Core.Songs.Scores.Segmentation.ScoreSegment ?? throw new global::System.NullReferenceException($"{o.GetType()} is not a ScoreSegment")).ScorePartScore = global::IZ.Core.Api.Types.ZTypeDescriptor.RequireReference<global::Veldetro.Core.Songs.Scores.Score>(val, "ScorePartScore");
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using IZ.Core.Api;
 using IZ.Core.Api.Types;
+using IZ.Core.Data.Attributes;
 using IZ.Core.Observability.Logging;
 using IZ.Core.Contexts;
 using Veldetro.Core.Songs;

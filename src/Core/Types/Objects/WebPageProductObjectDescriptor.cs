@@ -73,7 +73,7 @@ namespace Veldetro.Core.Types.Objects
 		/// </summary>
 		public override void SetValue( object o, object val )
 		{
-			(o as WebPageProduct ?? throw new NullReferenceException( $"{o.GetType()} is not a WebPageProduct" )).Context = RequireReference< global::IZ.Core.Contexts.IZContext >( val, nameof( Context ) )!;
+			(o as WebPageProduct ?? throw new NullReferenceException( $"{o.GetType()} is not a WebPageProduct" )).Context = RequireReference< global::IZ.Core.Contexts.IZContext >( val, "Context" )!;
 		}
 	}
 	

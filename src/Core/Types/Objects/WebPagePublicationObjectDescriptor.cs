@@ -83,7 +83,7 @@ namespace Veldetro.Core.Types.Objects
 		/// </summary>
 		public override void SetValue( object o, object val )
 		{
-			(o as WebPagePublication ?? throw new NullReferenceException( $"{o.GetType()} is not a WebPagePublication" )).PageId = RequireReference< global::System.String >( val, nameof( PageId ) )!;
+			(o as WebPagePublication ?? throw new NullReferenceException( $"{o.GetType()} is not a WebPagePublication" )).PageId = RequireReference< global::System.String >( val, "PageId" )!;
 		}
 	}
 	
@@ -109,7 +109,7 @@ namespace Veldetro.Core.Types.Objects
 		
 		public override void SetValue( object o, object val )
 		{
-			(o as WebPagePublication ?? throw new NullReferenceException( $"{o.GetType()} is not a WebPagePublication" )).Page = RequireReference< global::Veldetro.Core.WebPages.WebPageContent >( val, nameof( Page ) )!;
+			(o as WebPagePublication ?? throw new NullReferenceException( $"{o.GetType()} is not a WebPagePublication" )).Page = RequireReference< global::Veldetro.Core.WebPages.WebPageContent >( val, "Page" )!;
 		}
 	}
 	
@@ -195,7 +195,7 @@ namespace Veldetro.Core.Types.Objects
 		
 		public override void SetValue( object o, object val )
 		{
-			(o as WebPagePublication ?? throw new NullReferenceException( $"{o.GetType()} is not a WebPagePublication" )).CurrentRevisionId = RequireReference< global::System.String >( val, nameof( CurrentRevisionId ) )!;
+			(o as WebPagePublication ?? throw new NullReferenceException( $"{o.GetType()} is not a WebPagePublication" )).CurrentRevisionId = RequireReference< global::System.String >( val, "CurrentRevisionId" )!;
 		}
 	}
 	
@@ -221,7 +221,7 @@ namespace Veldetro.Core.Types.Objects
 		
 		public override void SetValue( object o, object val )
 		{
-			(o as WebPagePublication ?? throw new NullReferenceException( $"{o.GetType()} is not a WebPagePublication" )).ActorId = RequireReference< global::System.String >( val, nameof( ActorId ) )!;
+			(o as WebPagePublication ?? throw new NullReferenceException( $"{o.GetType()} is not a WebPagePublication" )).ActorId = RequireReference< global::System.String >( val, "ActorId" )!;
 		}
 	}
 	
@@ -471,7 +471,7 @@ namespace Veldetro.Core.Types.Objects
 		
 		public override void SetValue( object o, object val )
 		{
-			(o as WebPagePublication ?? throw new NullReferenceException( $"{o.GetType()} is not a WebPagePublication" )).OperationId = RequireReference< global::System.String >( val, nameof( OperationId ) )!;
+			(o as WebPagePublication ?? throw new NullReferenceException( $"{o.GetType()} is not a WebPagePublication" )).OperationId = RequireReference< global::System.String >( val, "OperationId" )!;
 		}
 	}
 	
@@ -531,7 +531,7 @@ namespace Veldetro.Core.Types.Objects
 		
 		public override void SetValue( object o, object val )
 		{
-			(o as WebPagePublication ?? throw new NullReferenceException( $"{o.GetType()} is not a WebPagePublication" )).Id = RequireReference< global::System.String >( val, nameof( Id ) )!;
+			(o as WebPagePublication ?? throw new NullReferenceException( $"{o.GetType()} is not a WebPagePublication" )).Id = RequireReference< global::System.String >( val, "Id" )!;
 		}
 	}
 	
@@ -709,7 +709,7 @@ namespace Veldetro.Core.Types.Objects
 		
 		public override void SetValue( object o, object val )
 		{
-			(o as WebPagePublication ?? throw new NullReferenceException( $"{o.GetType()} is not a WebPagePublication" )).Context = RequireReference< global::IZ.Core.Contexts.IZContext >( val, nameof( Context ) )!;
+			(o as WebPagePublication ?? throw new NullReferenceException( $"{o.GetType()} is not a WebPagePublication" )).Context = RequireReference< global::IZ.Core.Contexts.IZContext >( val, "Context" )!;
 		}
 	}
 }
