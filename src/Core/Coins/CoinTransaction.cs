@@ -1,5 +1,7 @@
 using System;
+using System.Threading.Tasks;
 using IZ.Core.Data;
+using IZ.Core.Data.Attributes;
 using Veldetro.Core.Auth;
 
 namespace Veldetro.Core.Coins
@@ -15,10 +17,20 @@ namespace Veldetro.Core.Coins
 
         public string ProductId { get; set; }
 
+        public CoinProduct Product { get; set; }
+
+        /// <summary>
+        /// The payment provider's id of the purchase that brought the coins, if any.
+        /// </summary>
+        public string ExternalId { get; set; }
+
         public DateTime CreatedAt { get; set; }
 
         public bool IsReceive => CoinAmount > 0;
 
         public bool IsSpend => CoinAmount < 0;
+
+        [ApiFormat(null, "Lite", "Me")]
+        public Task<CoinProduct> GetProduct() => ResolveLocalId<CoinProduct>(nameof(Product)).Optional();
     }
 }

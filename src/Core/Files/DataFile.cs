@@ -2,9 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
+using System.Text;
 using System.Threading.Tasks;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
+using IZ.Core.Data.Attributes;
+using Veldetro.Core.Coins;
 using Veldetro.Core.Users;
 
 namespace Veldetro.Core.Files
@@ -21,6 +24,26 @@ namespace Veldetro.Core.Files
 
         public string CurrentVersionId { get; set; }
         public DataFileVersion CurrentVersion { get; set; }
+
+        public uint CurrentVersionNum { get; set; }
+
+        public DateTime ModifiedAt { get; set; }
+
+        public List<DataFileVersion> Versions { get; set; }
+
+        public string ProductId { get; set; }
+
+        [ApiFormat(null, "Lite", "Me")]
+        public CoinProduct Product { get; set; }
+
+        /// <summary>
+        /// The current version's bytes, when that version is loaded.
+        /// </summary>
+        [InputIgnore, OutputIgnore]
+        public byte[] Contents => CurrentVersion?.Data;
+
+        [InputIgnore, OutputIgnore]
+        public string ContentStr => Contents == null ? null : Encoding.UTF8.GetString(Contents);
 
         /// <summary>
         /// The path anyone may load the file from; null unless the file is publicly readable.
@@ -73,8 +96,13 @@ namespace Veldetro.Core.Files
                 Title = title ?? Title,
                 Caption = FitCaption(caption),
             };
+            if (CurrentVersion != null) CurrentVersion.CurrentVersionFileId = null;
+            version.CurrentVersionFileId = Id;
             CurrentVersionId = version.Id;
             CurrentVersion = version;
+            CurrentVersionNum = number;
+            ModifiedAt = version.CreatedAt;
+            Versions?.Add(version);
             CopyFrom(version);
             return version;
         }
@@ -91,6 +119,11 @@ namespace Veldetro.Core.Files
                 if (content.MimeType != null) file.MimeType = content.MimeType;
                 file.TryCreateVersion(content.FilePath, content.Title, content.Caption, content.Contents, earlier, false);
             });
+
+        public Task<DataFileVersion> GetCurrentVersion() => ResolveLocalId<DataFileVersion>(nameof(CurrentVersion)).Optional();
+
+        [ApiFormat(null, "Lite", "Me")]
+        public Task<CoinProduct> GetProduct() => ResolveLocalId<CoinProduct>(nameof(Product)).Optional();
 
         public DataFile() : base() { }
     }
