@@ -4,6 +4,7 @@ namespace Veldetro.Core.Sitemap.SheetMusic
   using System.Linq;
   using IZ.Core.Api;
   using IZ.Core.Contexts;
+  using IZ.Core.Data;
   using IZ.Core.Utils;
   using Veldetro.Core.Songs;
   using Veldetro.Core.Songs.Args;

@@ -15,6 +15,7 @@ namespace Veldetro.Core.Songs.SongCredits
         public string ProperName { get; }
         public string PreferredName { get; }
         public string Title => ProperName;
+        public string ItemId => Id;
         public List<string> Aliases { get; }
         public ArtistFlag Flags { get; }
         public short Popularity { get; }
