@@ -1,0 +1,7 @@
+namespace IZ.Core.Game
+{
+    /// <summary>The payment provider's settings for checkout.</summary>
+    public class StripeOptions
+    {
+    }
+}
