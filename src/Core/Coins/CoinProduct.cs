@@ -8,24 +8,15 @@ using Veldetro.Core.Files;
 namespace Veldetro.Core.Coins
 {
     /// <summary>
-    /// Something a user buys with coins: its title, its price in coins, the files it unlocks and
-    /// the ledger rows that bought it.
+    /// Something bought with coins: its downloads and the transactions that bought it.
     /// </summary>
     public class CoinProduct : ModelId
     {
+        public string ProductCategory { get; set; }
         public string Title { get; set; }
-
         public ushort CoinCost { get; set; }
-
-        public List<DataFile> Downloads { get; set; }
-
-        public List<CoinTransaction> Transactions { get; set; }
-
-        /// <summary>
-        /// The analytics category of the product: a download when it unlocks files, else coins.
-        /// </summary>
-        [InputIgnore, OutputIgnore]
-        public string ProductCategory => Downloads is { Count: > 0 } ? "download" : "coins";
+        public List<DataFile> Downloads { get; set; } = new();
+        public List<CoinTransaction> Transactions { get; set; } = new();
 
         [ApiFormat("Full")]
         [ApiAuthorize(ZPolicy.Admin)]
