@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using IZ.Core.Data;
 
 namespace Veldetro.Core.Engagement
@@ -9,6 +10,8 @@ namespace Veldetro.Core.Engagement
     public class OnboardingPath : TransientObject
     {
         public UserOnboarding Onboarding { get; set; }
+
+        public List<OnboardingStep> Steps { get; set; }
 
         public string LessonId { get; set; }
 

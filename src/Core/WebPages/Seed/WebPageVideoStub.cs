@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Seeds;
+using Veldetro.Core.WebPages.Videos;
 
 namespace Veldetro.Core.WebPages.Seed
 {

@@ -1,7 +1,9 @@
 using System;
+using System.Xml;
 using IZ.Core.Data;
+using IZ.Core.Data.Attributes;
 
-namespace Veldetro.Core.WebPages
+namespace Veldetro.Core.WebPages.Videos
 {
     /// <summary>
     /// A video a page section plays: where it is hosted, its poster and its length.
@@ -18,5 +20,11 @@ namespace Veldetro.Core.WebPages
         public ushort Height { get; set; }
         public string ContentHash { get; set; }
         public string TipsJson { get; set; }
+
+        /// <summary>
+        /// The length as an ISO 8601 duration, as schema.org's VideoObject wants it.
+        /// </summary>
+        [InputIgnore, OutputIgnore]
+        public string IsoDuration => XmlConvert.ToString(TimeSpan.FromSeconds(Math.Round(DurationSeconds)));
     }
 }
