@@ -23,4 +23,6 @@ public class DownloadSignupResult : TransientObject
     public string Email { get; set; }
     public NotificationSendOutcome SendOutcome { get; set; }
     public string ActionId { get; set; }
+
+    public PdfOffer GetOffer() => Offer;
 }

@@ -1,6 +1,8 @@
 using System;
 using IZ.Core.Auth;
 using IZ.Core.Data;
+using IZ.Core.Data.Attributes;
+using IZ.Core.Observability.Analytics;
 using Veldetro.Core.Users;
 using Veldetro.Core.Users.Installs;
 
@@ -24,7 +26,29 @@ namespace Veldetro.Core.Auth
         public string RefreshToken { get; set; }
         public DateTime? AccessTokenExpiresAt { get; set; }
 
+        public DateTime? DeletedAt { get; set; }
+
+        /// <summary>
+        /// The app version the server asks this install to update to, if any.
+        /// </summary>
+        public string RecommendedVersion { get; set; }
+
+        /// <summary>
+        /// The download-signup receipt the session was opened with, so the download is granted once signed in.
+        /// </summary>
+        [ApiAuthorize(ZPolicy.CurrentUser)]
+        [ApiFormat(null, "SessionRenewal")]
+        [InputIgnore]
+        public string DownloadSignupReceiptId { get; set; }
+
+        [InputIgnore, OutputIgnore]
+        public AnalyticsTrafficStatus AnalyticsTrafficStatus { get; set; }
+
         public IZUser IZUser => User;
+
+        [ApiFormat(null, "Me", "SessionRenewal")]
+        public System.Threading.Tasks.Task<TuneUser> GetUser() =>
+            ResolveLocalId<TuneUser>(nameof(User)).Required();
 
         public System.Threading.Tasks.Task<UserInstall> GetInstall() =>
             ResolveLocalId<UserInstall>(nameof(Install)).Optional();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using IZ.Core;
 using IZ.Core.Contexts;
+using IZ.Core.Data.Attributes;
 using Veldetro.Core.Auth;
 using Veldetro.Core.Users;
 
@@ -20,6 +21,31 @@ namespace Veldetro.Core.Engagement
         public DateTime CreatedAt { get; set; }
 
         public DateTime? SharedAt { get; set; }
+
+        private string _shareText;
+
+        /// <summary>
+        /// The words of the share card; the kind's own line unless set.
+        /// </summary>
+        [ApiFormat(null, "Full", "Me")]
+        [InputIgnore]
+        public string ShareText
+        {
+            get => _shareText ?? AchievementRules.ShareText(Kind);
+            set => _shareText = value;
+        }
+
+        [ApiFormat(null, "Full", "Me")]
+        [InputIgnore]
+        public string ShareUrl { get; set; }
+
+        [ApiFormat(null, "Full", "Me")]
+        [InputIgnore]
+        public string ShareImageUrl { get; set; }
+
+        [ApiFormat(null, "Full", "Me")]
+        [InputIgnore]
+        public string SharePinImageUrl { get; set; }
 
         /// <summary>Adds one achievement of each kind to the user and stores them.</summary>
         public static async Task<List<UserAchievement>> AwardAllAsync(IZContext context, TuneUser user, IEnumerable<AchievementKind> kinds)

@@ -1,5 +1,7 @@
 using System;
+using System.Threading.Tasks;
 using IZ.Core.Data;
+using IZ.Core.Data.Attributes;
 using Veldetro.Core.Files;
 
 namespace Veldetro.Core.WebPages
@@ -26,6 +28,14 @@ namespace Veldetro.Core.WebPages
         public string CoverImagePath => PreviewImageFile?.HostedPath ?? PreviewImageFileId;
 
         public string About => Preview;
+
+        [ApiFormat("Full")]
+        public Task<WebPageContent> GetPage() => ResolveLocalId<WebPageContent>(nameof(Page)).Required();
+
+        [ApiFormat("Full")]
+        public Task<WebPageContent> GetOther() => ResolveLocalId<WebPageContent>(nameof(Other)).Required();
+
+        public Task<DataFile> GetPreviewImageFile() => ResolveLocalId<DataFile>(nameof(PreviewImageFile)).Optional();
 
         /// <summary>
         /// Headings another seed writes (the lessons seed links a lesson and its music), so the page's own files never drop them.

@@ -4,6 +4,7 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Globalization;
 using System.Linq;
+using System.Threading.Tasks;
 using IZ.Core.Auth;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
@@ -19,6 +20,9 @@ namespace Veldetro.Core.Grading.PracticePlanning
         public UserPracticeDay() : base(null, null)
         {
         }
+
+        [ApiFormat("Full")]
+        public Task<TuneUser> GetUser() => ResolveLocalId<TuneUser>(nameof(User)).Required();
 
         [MaxLength(255)]
         [ForeignKey(nameof(User))]

@@ -11,6 +11,7 @@ using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Users;
+using Veldetro.Core.Users.Songs;
 
 namespace Veldetro.Core.Grading.PracticePlanning
 {
@@ -21,6 +22,9 @@ namespace Veldetro.Core.Grading.PracticePlanning
         public UserPracticePlan() : base(null, null)
         {
         }
+
+        [ApiFormat("Full")]
+        public Task<TuneUser> GetUser() => ResolveLocalId<TuneUser>(nameof(User)).Required();
 
         public string Name { get; set; }
 
@@ -33,6 +37,7 @@ namespace Veldetro.Core.Grading.PracticePlanning
 
         [MaxLength(128)]
         public string SetListId { get; set; }
+        public UserSetList SetList { get; set; }
 
         public uint TargetPerDayMinutes { get; set; }
         public uint TargetPerWeekDays { get; set; }

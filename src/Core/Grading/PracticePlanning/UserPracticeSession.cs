@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using IZ.Core.Auth;
@@ -28,6 +29,11 @@ namespace Veldetro.Core.Grading.PracticePlanning
         [ForeignKey(nameof(PracticeDay))]
         public string PracticeDayId { get; set; }
         public UserPracticeDay PracticeDay { get; set; }
+
+        public Task<UserPracticeDay> GetPracticeDay() => ResolveLocalId<UserPracticeDay>(nameof(PracticeDay)).Required();
+
+        [ApiFormat("Full")]
+        public Task<TuneUser> GetUser() => ResolveLocalId<TuneUser>(nameof(User)).Required();
 
         public InstrumentType InstrumentType { get; set; }
 

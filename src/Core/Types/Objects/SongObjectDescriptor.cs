@@ -616,7 +616,7 @@ namespace Veldetro.Core.Types.Objects
             ) ?? throw new System.NullReferenceException($"{o.GetType()} is not a Song");
 
             // The cast throws if GetScores returns anything other than Score[]; null passes.
-            return (Score[]
+            return (System.Threading.Tasks.Task<Score[]>
             )__typedValue.GetScores(
             );
         }
@@ -652,7 +652,7 @@ namespace Veldetro.Core.Types.Objects
             ) ?? throw new System.NullReferenceException($"{o.GetType()} is not a Song");
 
             // The result is cast to DataFile, and null is returned as null.
-            return (DataFile
+            return (System.Threading.Tasks.Task<DataFile>
             )__typedValue.GetCoverImageFile(
             );
         }

@@ -3,11 +3,14 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 using System.Threading.Tasks;
+using IZ.Core;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
+using IZ.Core.Data.Attributes;
 using IZ.Core.Utils;
 using Veldetro.Core.Auth;
 using Veldetro.Core.Songs;
+using Veldetro.Core.Synths;
 using Veldetro.Core.Users.Installs;
 
 namespace Veldetro.Core.Users.Instruments
@@ -44,6 +47,40 @@ namespace Veldetro.Core.Users.Instruments
 
         public uint NumPlaySessions { get; set; }
 
+        /// <summary>
+        /// The flags as their stored number.
+        /// </summary>
+        public uint FlagVal
+        {
+            get => (uint)Flags;
+            set => Flags = (UserInstrumentFlags)value;
+        }
+
+        /// <summary>
+        /// The volume (0 to 100) as a gain factor; full gain when no volume is set.
+        /// </summary>
+        [InputIgnore, OutputIgnore]
+        public float Gain => Volume.HasValue ? Volume.Value / 100f : 1f;
+
+        public uint? SampleRate { get; set; }
+
+        public ushort? NumChannels { get; set; }
+
+        /// <summary>
+        /// The device's reported latency, in milliseconds.
+        /// </summary>
+        public ushort Latency { get; set; }
+
+        [MaxLength(255)]
+        public string SynthesizerId { get; set; }
+
+        public InstrumentSynthesizer Synthesizer { get; set; }
+
+        [InputIgnore, OutputIgnore]
+        public string SynthName => Synthesizer?.ItemId;
+
+        public DateTime CreatedAt { get; set; }
+
         public DateTime? UpdatedAt { get; set; }
 
         public UserInstall Install { get; set; }
@@ -51,6 +88,16 @@ namespace Veldetro.Core.Users.Instruments
         [MaxLength(48)]
         [ForeignKey("Install")]
         public string InstallId { get; set; }
+
+        [ApiFormat(null, "Me", "Full")]
+        public string GetId() => Id;
+
+        [ApiFormat("Full")]
+        public string GetUserId() => UserId;
+
+        [ApiFormat(null, "Me")]
+        public Task<InstrumentSynthesizer> GetSynthesizer() =>
+            ResolveLocalId<InstrumentSynthesizer>(nameof(Synthesizer)).Optional();
 
         /// <summary>
         /// Find-or-create the user's instrument for this device on this install, refreshing what the client reports.
@@ -75,6 +122,7 @@ namespace Veldetro.Core.Users.Instruments
                     DeviceKey = deviceKey,
                     DisplayName = reg.Name,
                     Index = (ushort)(count + 1),
+                    CreatedAt = ZEnv.Now,
                 });
                 existing = await context.QueryFor<UserInstrument>()
                     .Filter(i => i.UserId == user.Id && i.InstallId == installId && i.DeviceKey == deviceKey)

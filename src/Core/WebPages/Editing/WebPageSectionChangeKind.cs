@@ -2,6 +2,7 @@ namespace Veldetro.Core.WebPages.Editing
 {
     public enum WebPageSectionChangeKind
     {
+        Unknown,
         Added,
         Removed,
         Rewritten,
