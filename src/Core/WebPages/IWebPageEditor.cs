@@ -6,10 +6,22 @@ using Veldetro.Core.WebPages.Editing;
 namespace Veldetro.Core.WebPages
 {
     /// <summary>
-    /// Saves and submits an editor's draft of a page.
+    /// The editor's pages, drafts, reviews and history; saves and submits an editor's draft of a page.
     /// </summary>
     public interface IWebPageEditor
     {
+        Task<WebPageCatalogue> Pages(IZContext context, TuneEditorAccess editor, string search, string cursor, int limit,
+            bool ascending, WebPageCatalogueStatus status, WebPageCatalogueOrder order);
+
+        Task<WebPageEditorDetail> Page(IZContext context, TuneEditorAccess editor, string pageId, string revisionId,
+            bool publishedView, bool? reviewDraft);
+
+        Task<WebPageDraftList> Drafts(IZContext context, TuneEditorAccess editor, int limit);
+
+        Task<WebPageDraftList> Reviews(IZContext context, TuneEditorAccess editor, int limit);
+
+        Task<WebPageHistory> History(IZContext context, TuneEditorAccess editor, string pageId, int limit, string digest);
+
         Task<WebPageEditorDetail> SaveDraft(IZContext context, TuneEditorAccess editor, WebPageDocument document,
             uint expectedSequence, string operationId);
 

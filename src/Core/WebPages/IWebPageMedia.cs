@@ -6,10 +6,16 @@ using Veldetro.Core.WebPages.Editing;
 namespace Veldetro.Core.WebPages
 {
     /// <summary>
-    /// The upload brokerage for editorial media, and attaching media to a draft.
+    /// The upload brokerage for editorial media, a page's media library, and attaching media to a draft.
     /// </summary>
     public interface IWebPageMedia
     {
+        Task<WebPageMediaLimits> Limits(IZContext context, TuneEditorAccess editor, string pageId);
+
+        Task<WebPageMediaLibrary> Library(IZContext context, TuneEditorAccess editor, string pageId);
+
+        Task<WebPageMediaReadGrant> Read(IZContext context, TuneEditorAccess editor, string assetId);
+
         Task<WebPageMediaGrant> RequestUpload(IZContext context, TuneEditorAccess editor, string pageId,
             string contentType, string checksum, long length, string operationId);
 
