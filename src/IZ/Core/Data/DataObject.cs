@@ -5,7 +5,7 @@ namespace IZ.Core.Data
     /// <summary>
     /// A stored model.
     /// </summary>
-    public partial class DataObject : ModelId
+    public partial class DataObject : TransientObject
     {
         public DataObject()
         {

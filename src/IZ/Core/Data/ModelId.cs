@@ -10,7 +10,7 @@ namespace IZ.Core.Data
     /// A model identified by a string id. Child ids are the parent id and the child's key joined by
     /// a separator.
     /// </summary>
-    public partial class ModelId : TransientObject, IItemizable
+    public partial class ModelId : DataObject, IItemizable
     {
         public const string ChildSeparator = ".";
 
