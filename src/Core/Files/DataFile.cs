@@ -27,6 +27,11 @@ namespace Veldetro.Core.Files
         /// </summary>
         public string PublicPath => Access >= DataFileAccess.PublicRead ? HostedPath : null;
 
+        /// <summary>
+        /// Where one version of a file is served: the file's own path, the version asked for.
+        /// </summary>
+        public static string HostedPathFor(string fileId, uint version) => fileId + "?v=" + version;
+
         public const int MaxCaptionLength = 160;
 
         /// <summary>

@@ -21,5 +21,11 @@ namespace Veldetro.Core.WebPages
 
         Task<WebPageEditorDetail> Detach(IZContext context, TuneEditorAccess editor, string pageId,
             WebPageMediaTarget target, string sectionId, uint expectedSequence, string operationId);
+
+        Task<WebPageMediaLimits> Limits(IZContext context, TuneEditorAccess editor, string pageId);
+
+        Task<WebPageMediaLibrary> Library(IZContext context, TuneEditorAccess editor, string pageId);
+
+        Task<WebPageMediaReadGrant> Read(IZContext context, TuneEditorAccess editor, string assetId);
     }
 }

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using IZ.Core.Contexts;
 using Veldetro.Core.Users;
+using Veldetro.Core.WebPages.Editing;
 
 namespace Veldetro.Core.WebPages
 {
@@ -16,5 +17,13 @@ namespace Veldetro.Core.WebPages
             uint expectedSequence, string operationId, string changeReason, string experimentInterruptReason);
 
         Task DiscardDraft(IZContext context, TuneEditorAccess admin, string pageId, string reason);
+
+        /// <summary>Submits a generated document as a Submitted draft; never publishes.</summary>
+        Task<WebPageEditorDetail> SubmitGenerated(IZContext context, TuneEditorAccess admin, WebPageDocument document,
+            string operationId);
+
+        /// <summary>Returns a submitted draft to ChangesRequested with a note.</summary>
+        Task<WebPageEditorDetail> RequestChanges(IZContext context, TuneEditorAccess admin, string pageId, string note,
+            string operationId);
     }
 }

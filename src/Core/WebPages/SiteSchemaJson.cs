@@ -25,5 +25,8 @@ namespace Veldetro.Core.WebPages
 
         [JsonPropertyName("screenshot")]
         public string Screenshot { get; set; }
+
+        [JsonPropertyName("offers")]
+        public List<SchemaCourseOfferJson> Offers { get; set; } = new List<SchemaCourseOfferJson>();
     }
 }

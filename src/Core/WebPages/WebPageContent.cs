@@ -29,6 +29,8 @@ namespace Veldetro.Core.WebPages
         /// Bit 0 marks the row as deleted.
         /// </summary>
         DeletedAt = unchecked(1u << 0),
+        Authored = 1u << 1,
+        Taught = 1u << 2,
     }
 
     [Table("WebPageContents")]

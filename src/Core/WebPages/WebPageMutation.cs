@@ -11,6 +11,7 @@ using IZ.Core.Exceptions;
 using Veldetro.Core.WebPages.Editing;
 using Veldetro.Core.WebPages.Products;
 using Veldetro.Core.Users;
+using static Veldetro.Core.TuneLib;
 
 namespace Veldetro.Core.WebPages
 {

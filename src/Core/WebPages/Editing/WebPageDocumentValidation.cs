@@ -541,7 +541,7 @@ namespace Veldetro.Core.WebPages.Editing
             if (version.FileId != file.FileId)
                 return $"{file.FileVersionId} is not a version of {file.FileId}";
             // The file must be admin-access and belong to no user.
-            if (version.File == null || version.File.Access != Files.DataFileAccess.Admin || version.File.UserId != null)
+            if (version.File == null || version.File.Access != Files.DataFileAccess.OwnerAdmin || version.File.UserId != null)
                 return $"{file.FileVersionId} is not an admin-only file";
             // Length is compared before hashing; the hash compare ignores hex case.
             if (version.Data.Length != file.Bytes

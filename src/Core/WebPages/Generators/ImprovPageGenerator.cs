@@ -9,6 +9,7 @@ using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Seeds.Exercises;
 using Veldetro.Core.Songs.Seeds.Stubs;
 using Veldetro.Core.Sounds.Patterns;
+using static Veldetro.Core.TuneLib;
 
 namespace Veldetro.Core.WebPages.Generators
 {

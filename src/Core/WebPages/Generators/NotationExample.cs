@@ -23,7 +23,7 @@ namespace Veldetro.Core.WebPages.Generators {
 
 		internal Action<NotationExampleScore> Configure { get; }
 
-		internal NotationExample(string slug, string caption, string textOnlyReason, Action<NotationExampleScore> configure) {
+		internal NotationExample(string slug, string caption, string textOnlyReason = null, Action<NotationExampleScore> configure = null) {
 			Slug = slug;
 			Caption = caption;
 			// The title lookup throws for a slug missing from the glossary terms, so an unknown

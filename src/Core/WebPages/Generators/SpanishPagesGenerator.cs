@@ -69,7 +69,7 @@ namespace Veldetro.Core.WebPages.Generators
             // page returns null and keeps its ordinary title.
             if (title.IndexOf('♭') < 0 && title.IndexOf('♯') < 0) return null;
             var spelled = SpanishMusic.SpellAccidentals(
-                IZ.Core.Navigation.CurrentPage<TuneSitePage, TuneDeepLink, TuneSitemap>.CreateTitle(SeoTitles.Compose(title, ancestors), "Chordzy"));
+                IZ.Core.Navigation.CurrentPage<TuneSitePage, TuneDeepLink, TuneSitemap>.CreateTitle(SeoTitles.Compose(title, ancestors, null), "Chordzy"));
             // Cuts at the last space at or before index 60 so no word is split. With no such
             // space, it cuts hard at 60. Trailing separators left by the cut are trimmed so the
             // title does not end in a dangling "|" or dash.

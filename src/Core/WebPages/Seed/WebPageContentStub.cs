@@ -477,12 +477,12 @@ public class WebPageContentStub : DataStubId<WebPageContent>
         page.Sections = newSections;
 
         page.PreviewImageFile = PreviewImage != null
-            ? await FileSeed.UpdateFile(context, PreviewImage, DataFileAccess.PublicRead)
+            ? await TuneLib.FileSeed.UpdateFile(context, PreviewImage, DataFileAccess.PublicRead)
             : null;
 
         //When a section's image is the thumbnail, the page's own image is uploaded as well.
         if (OwnPreviewImage != null && !ReferenceEquals(OwnPreviewImage, PreviewImage))
-            await FileSeed.UpdateFile(context, OwnPreviewImage, DataFileAccess.PublicRead);
+            await TuneLib.FileSeed.UpdateFile(context, OwnPreviewImage, DataFileAccess.PublicRead);
 
         var previewFn = Path.Combine(dir, "_preview.txt");
         // _preview.txt is written only when missing, so a hand-edited file is never overwritten by

@@ -378,7 +378,7 @@ namespace Veldetro.Core.WebPages.Seed {
                 // and the save converges on whatever is truly absent.
                 async attempt => (await Context.QueryFor<WebPageContent>().FilterKeyIn("Id", WithdrawnPageIds)
                     .Fetch(p => p.Sections).ThenFetch(s => s.Actions)
-                    .Fetch(p => p.Publication)
+                    .Fetch(p => p.Publications)
                     .LoadDataModelsAsync())
                     .SelectMany(WebPageRevision.DeleteGraph)
                     .Where(o => !(Context.Data.GetEntityState(o) is ZDataChangeType.Deleted)).ToArray(),

@@ -37,6 +37,11 @@ namespace IZ.Core.Data.Seeds
             IsStubbed = true;
         }
 
+        /// <summary>
+        /// Seeds again, as on a fresh start, e.g. once the files it reads have changed.
+        /// </summary>
+        public Task ReExec(IZContext context) => SeedAsync(context);
+
         protected virtual void BeginSeed()
         {
         }

@@ -23,6 +23,13 @@ namespace IZ.Core.Data.Seeds
         /// </summary>
         public Dictionary<string, TModel> Models { get; } = new(StringComparer.Ordinal);
 
+        /// <summary>
+        /// The stored rows of the stubs, in stub order.
+        /// </summary>
+        public List<TModel> DbModels => Stubs
+            .Select(s => s.ItemId != null && Models.TryGetValue(s.ItemId, out var row) ? row : null)
+            .Where(row => row != null).ToList();
+
         protected abstract Task<List<TStub>> GetStubs();
 
         protected virtual IZQueryable<TModel> FetchQuery() => Context.QueryFor<TModel>(null, DataModelTracking.Full);

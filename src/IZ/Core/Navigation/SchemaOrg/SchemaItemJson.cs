@@ -10,7 +10,7 @@ namespace IZ.Core.Navigation.SchemaOrg
     public class SchemaItemJson
     {
         [JsonIgnore]
-        public IZContext Context { get; init; }
+        public IZContext Context { get; set; }
 
         [JsonPropertyName("@type")]
         public string Type { get; set; }
