@@ -1,6 +1,8 @@
 using System;
 using IZ.Core.Auth;
 using IZ.Core.Data;
+using IZ.Core.Exceptions;
+using IZ.Core.Utils;
 using Veldetro.Core.Users;
 using Veldetro.Core.Users.Installs;
 
@@ -28,6 +30,19 @@ namespace Veldetro.Core.Auth
 
         public System.Threading.Tasks.Task<UserInstall> GetInstall() =>
             ResolveLocalId<UserInstall>(nameof(Install)).Optional();
+
+        public System.Threading.Tasks.Task<TuneUser> GetUser() =>
+            ResolveLocalId<TuneUser>(nameof(User)).Required();
+
+        /// <summary>
+        /// Refuses a session whose install reports an app version older than <paramref name="minimum"/>.
+        /// </summary>
+        public async System.Threading.Tasks.Task RequireMinimumAppVersion(SemVersion minimum)
+        {
+            var version = (await GetInstall())?.Version;
+            if (!string.IsNullOrWhiteSpace(version) && SemVersion.Parse(version) < minimum)
+                throw new ParameterZException(Context, $"App version {version} is older than {minimum}; please update") { Reason = "upgrade" };
+        }
 
         /// <summary>
         /// The session a device kept between launches; without the user's data the stored id and role stand for the user.

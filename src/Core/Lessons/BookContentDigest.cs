@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using IZ.Core.Json;
 using Veldetro.Core.WebPages;
 

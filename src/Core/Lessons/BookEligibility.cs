@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Catalogue;
 using Veldetro.Core.Songs.Scores;
@@ -193,7 +194,7 @@ public static class BookEligibility
     {
         // The loaded page must be the one the lesson points at; a page with a different id counts
         // as unpublished.
-        if (page is null || page.Id != pageId || !page.PublishedAt.IsPublishedAt(now))
+        if (page is null || page.Id != pageId || !WebPageExtensions.IsPublishedAt(page.PublishedAt, now))
         {
             reasons.Add(Reason("book-unpublished", pageId, "The page is missing or unpublished."));
         }

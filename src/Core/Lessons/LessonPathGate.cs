@@ -55,7 +55,7 @@ public static class LessonPathGate
         var now = ZEnv.Now;
         // The steps the learner walks, in order.
         var published = tracked.Steps
-            .Where(s => s.WebPageContent != null && s.WebPageContent.PublishedAt.IsPublishedAt(now))
+            .Where(s => s.WebPageContent != null && WebPageExtensions.IsPublishedAt(s.WebPageContent.PublishedAt, now))
             .OrderBy(s => s.Order)
             .ToList();
         return (tracked, published);

@@ -8,6 +8,8 @@ namespace Veldetro.Core.Payments
     /// </summary>
     public class PaymentSubscription : UserModelId
     {
+        public string ProductName { get; set; }
+
         public string Status { get; set; }
 
         public DateTime StartDate { get; set; }

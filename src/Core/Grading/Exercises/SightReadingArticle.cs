@@ -15,6 +15,6 @@ public static class SightReadingArticle
     public static bool Shows(WebPageContent page) =>
         page != null
         && string.Equals(page.Id, PageId, StringComparison.OrdinalIgnoreCase)
-        && page.PublishedAt.IsPublishedAt(DateTime.UtcNow)
+        && WebPageExtensions.IsPublishedAt(page.PublishedAt, DateTime.UtcNow)
         && page.RedirectToPath == null;
 }

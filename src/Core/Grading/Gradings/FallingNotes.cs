@@ -75,7 +75,7 @@ namespace Veldetro.Core.Grading.Gradings
 				}
 				// Melody is checked first, so a voice listed as both melody and bass reads as the
 				// right hand.
-				var hand = !melody.Contains(note.MarkVoice) ? !bass.Contains(note.MarkVoice) ? FallingHand.None : FallingHand.Left : FallingHand.Right;
+				var hand = !melody.Contains(note.MarkVoice) ? !bass.Contains(note.MarkVoice) ? FallingHand.Unknown : FallingHand.Left : FallingHand.Right;
 				var bar = new FallingNote(note.Pitch, note.BeatNumber, BeatToTime.GetTimeOfBeatNumber(part, note.BeatNumber), end, hand, graded);
 				bars.Add(bar);
 				// The newest bar of a pitch and voice replaces the older one, so a later tie

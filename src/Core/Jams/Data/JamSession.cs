@@ -103,7 +103,7 @@ namespace Veldetro.Core.Jams.Data
 
             member.SetConnectionOptions(connectionOptions);
 
-            member.MemberState = isHost ? JamMemberState.HostConnected : JamMemberState.GuestWaiting;
+            member.MemberState = isHost ? JamMemberState.Host : JamMemberState.GuestWaiting;
             member.Index = index;
             member.Install = installation;
             member.InstallId = installation.Id;

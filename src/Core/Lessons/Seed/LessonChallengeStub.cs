@@ -1,6 +1,9 @@
+using System;
+using System.Linq;
 using System.Threading.Tasks;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Seeds;
+using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Playables;
 
 namespace Veldetro.Core.Lessons.Seed
@@ -17,6 +20,30 @@ namespace Veldetro.Core.Lessons.Seed
         {
             _step = step;
             _meta = meta;
+        }
+
+        /// <summary>
+        /// The seeded score the challenge plays, from the sheet music or the exercises.
+        /// </summary>
+        public Score Score
+        {
+            get
+            {
+                var scoreId = new PlayableIdentifier(_meta.PlayableId).ScoreId;
+                return TuneLib.SheetMusicSeed.AllScores.Concat(TuneLib.ExercisesSeed.AllScores)
+                           .FirstOrDefault(s => s.Id == scoreId)
+                       ?? throw new ArgumentException($"Unable to find score {scoreId} for challenge {ItemId}");
+            }
+        }
+
+        public ScorePart ScorePart
+        {
+            get
+            {
+                var partId = new PlayableIdentifier(_meta.PlayableId).ScorePartId;
+                return Score.Parts.FirstOrDefault(p => p.Id == partId)
+                       ?? throw new ArgumentException($"Unable to find part {partId} for challenge {ItemId}");
+            }
         }
 
         protected override Task UpdateDataModel(IZContext context, LessonChallenge dbData, bool isInsert)

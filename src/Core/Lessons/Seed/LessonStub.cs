@@ -112,7 +112,7 @@ namespace Veldetro.Core.Lessons.Seed
 			data.Steps = newSteps;
 
 			// A lesson without a _cover.png clears any stored cover file.
-			data.CoverImageFile = CoverImage == null ? null : await FileSeed.UpdateFile( context, CoverImage, DataFileAccess.PublicRead );
+			data.CoverImageFile = CoverImage == null ? null : await TuneLib.FileSeed.UpdateFile( context, CoverImage, DataFileAccess.PublicRead );
 			data.CompletePageContentId = Meta.Complete;
 		}
 

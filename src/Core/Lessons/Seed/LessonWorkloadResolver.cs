@@ -273,7 +273,7 @@ namespace Veldetro.Core.Lessons.Seed
             // caches an empty list so it is not retried for each challenge.
             if (exercises == null)
             {
-                try { exercises = ExercisesSeed.AllScores; }
+                try { exercises = TuneLib.ExercisesSeed.AllScores; }
                 catch (Exception exc)
                 {
                     ZContexts.Warning(context.Log, exc, "[SCHEMA] exercise scores are unavailable");

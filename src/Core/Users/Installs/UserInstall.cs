@@ -39,6 +39,12 @@ namespace Veldetro.Core.Users.Installs
 
         public uint LaunchNumber { get; set; }
 
+        public int ScreenWidth { get; set; }
+
+        public int ScreenHeight { get; set; }
+
+        public short ScreenDpi { get; set; }
+
         public DateTime CreatedAt { get; set; }
 
         public DateTime? UpdatedAt { get; set; }
@@ -75,6 +81,9 @@ namespace Veldetro.Core.Users.Installs
             existing.TimeZone = install.TimeZone;
             existing.DeviceType = install.DeviceType;
             existing.LaunchNumber = install.LaunchNumber;
+            existing.ScreenWidth = install.ScreenWidth;
+            existing.ScreenHeight = install.ScreenHeight;
+            existing.ScreenDpi = install.ScreenDpi;
             existing.UpdatedAt = DateTime.UtcNow;
             return existing;
         }

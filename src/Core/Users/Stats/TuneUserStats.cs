@@ -1,5 +1,6 @@
 using IZ.Core;
 using IZ.Core.Auth;
+using IZ.Core.Contexts;
 using IZ.Core.Data;
 using System;
 using System.Linq;

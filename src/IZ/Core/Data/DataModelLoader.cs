@@ -75,9 +75,9 @@ namespace IZ.Core.Data
         public static Task<T> LoadDataModelAsync<T>(IQueryable<T> query, IZContext context = null) =>
             Task.FromResult(Load(query, query.Take(1)).FirstOrDefault());
 
-        public static async Task<T> LoadDataModelAsync<T>(IQueryable<T> query, string notFoundMessage) =>
+        public static async Task<T> LoadDataModelAsync<T>(IQueryable<T> query, string notFoundMessage, IZContext context = null) =>
             await LoadDataModelAsync(query)
-            ?? throw new NotFoundZException(ContextOf(query), notFoundMessage);
+            ?? throw new NotFoundZException(ContextOf(query) ?? context, notFoundMessage);
 
         public static Task<T> LoadRequiredDataModelAsync<T>(IQueryable<T> query, IZContext context = null) =>
             LoadDataModelAsync(query, $"{typeof(T).Name} not found");

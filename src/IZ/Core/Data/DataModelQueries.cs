@@ -15,6 +15,15 @@ namespace IZ.Core.Data
         public static IZQueryable<T> Filter<T>(this IQueryable<T> query, Expression<Func<T, bool>> predicate) =>
             DataModelLoader.Filter(query, predicate);
 
+        /// <summary>
+        /// Query syntax (<c>from ... where ... select</c>) over a store query stays on its provider.
+        /// </summary>
+        public static IZQueryable<T> Where<T>(this IZQueryable<T> query, Expression<Func<T, bool>> predicate) =>
+            DataModelLoader.Filter(query, predicate);
+
+        public static IZQueryable<TResult> Select<T, TResult>(this IZQueryable<T> query, Expression<Func<T, TResult>> selector) =>
+            DataModelLoader.Choose(query, selector);
+
         public static IZQueryable<T> Limit<T>(this IQueryable<T> query, int count) => DataModelLoader.Limit(query, count);
 
         public static IZQueryable<T> SortAsc<T, TKey>(this IQueryable<T> query, Expression<Func<T, TKey>> key) =>

@@ -1,3 +1,4 @@
+using System;
 using IZ.Core.Data;
 
 namespace IZ.P2P.Data
@@ -5,8 +6,10 @@ namespace IZ.P2P.Data
     /// <summary>
     /// Base of the stored messages a session's subscription delivers.
     /// </summary>
-    public abstract class ZP2PMessage : ModelId
+    public abstract class ZP2PMessage : ModelId, ICreatedAt
     {
+        public DateTime CreatedAt { get; set; }
+
         public override string ToString() => $"<{GetType().Name} {Id} />";
     }
 }
