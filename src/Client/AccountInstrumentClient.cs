@@ -7,7 +7,6 @@ using IZ.Core.Auth;
 using IZ.Core.Contexts;
 using IZ.Core.Utils;
 using IZ.Core.Utils.Http;
-using Veldetro.Core.Contexts;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Synths;
 using Veldetro.Core.Users.Instruments;
@@ -61,7 +60,7 @@ namespace Veldetro.Client
             // unplayable synths never claim an id.
             return synths
                 .Concat(uploads.Select(upload => upload.Synth))
-                .Where(synth => synth != null && synth.PlayableBy(rawSoundFont) && seen.Add(synth.Id))
+                .Where(synth => synth != null && SynthRules.PlayableBy(synth, rawSoundFont) && seen.Add(synth.Id))
                 .ToList();
         }
 

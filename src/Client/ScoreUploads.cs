@@ -164,7 +164,7 @@ namespace Veldetro.Client
             return released.State == ScoreVersionState.Released
                 ? released
                 : await ZContexts.BeginRequest<SongsMutation>(context)
-                    .ReleaseScoreVersion(created.Id, released.VersionNumber)
+                    .ReleaseScoreVersion(created.Id, released.VersionNumber, null)
                     .Execute();
         }
 

@@ -23,7 +23,7 @@ namespace Veldetro.Client
         /// Starts a checkout for subscription <paramref name="plan"/>.
         /// </summary>
         public async ZTask<string> Checkout(string plan) =>
-            await BeginRequest<AuthMutation>(_client)
+            await _client.BeginRequest<AuthMutation>()
                 .SubscriptionCheckout(plan)
                 .Execute();
     }

@@ -1,6 +1,5 @@
 using Cysharp.Threading.Tasks;
 using Veldetro.Clients;
-using Veldetro.Core.Artists;
 using Veldetro.Core.Clients;
 using Veldetro.Core.Synths;
 using Microsoft.Extensions.DependencyInjection;
@@ -10,7 +9,6 @@ using IZ.Core.Api;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Utils;
-using Veldetro.Nodes;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.WebPages;

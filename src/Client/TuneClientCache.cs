@@ -1,15 +1,14 @@
-using Veldetro.Core.Artists;
 using Veldetro.Core.Clients;
 using Veldetro.Core.Synths;
 using Veldetro.Core.Lessons;
 using Melanchall.DryWetMidi.Interaction;
 using System;
 using System.Collections.Generic;
+using IZ.Client;
 using IZ.Core.Api;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Utils;
-using Veldetro.Nodes;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.WebPages;

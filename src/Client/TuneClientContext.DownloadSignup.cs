@@ -20,6 +20,7 @@ using Veldetro.Core.Analytics;
 using Veldetro.Core.Auth;
 using Veldetro.Core.Clients;
 using Veldetro.Core.Users;
+using Veldetro.Core.Users.Installs;
 using UnityEngine.Networking;
 
 namespace Veldetro.Client
@@ -192,8 +193,8 @@ namespace Veldetro.Client
 				var policy = (native ? settings?.NativeTracking : settings?.Tracking) ?? new TrackingPolicy();
 				var preference = Preferences.TrackingPreference;
 				Events.PermissionPreference = preference;
-				bool allowed = !_hostTrackingRefused && TrackingDecision.AllowsOptionalAnalytics(policy, preference, now: DateTime.UtcNow);
-				var choice = allowed ? TrackingChoice.Accepted : TrackingChoice.Denied;
+				bool allowed = !_hostTrackingRefused && TrackingDecision.AllowsOptionalAnalytics(policy, preference, Events.TrafficStatus != AnalyticsTrafficStatus.External, DateTime.UtcNow);
+				var choice = allowed ? TrackingChoice.Granted : TrackingChoice.Denied;
 				// Any difference from the acknowledged choice, preference or policy means the
 				// server must acknowledge again before native delivery.
 				if (_acknowledgedTrackingChoice != choice ||
@@ -255,7 +256,7 @@ namespace Veldetro.Client
 				var preference = Preferences.TrackingPreference;
 				bool nativePreferenceReady = Install?.DeviceType is DeviceType.iOS or DeviceType.Android;
 				var now = ZEnv.Now;
-				if (_hostTrackingRefused || !TrackingDecision.AllowsOptionalAnalytics(policy, preference, now: now) ||
+				if (_hostTrackingRefused || !TrackingDecision.AllowsOptionalAnalytics(policy, preference, Events.TrafficStatus != AnalyticsTrafficStatus.External, now) ||
 					(nativePreferenceReady && (!Events.PermissionControlReady || !Events.OptionalCollectionAllowed)))
 					return null;
 				// With no stored preference, an acceptance is built from the policy at this
@@ -368,8 +369,8 @@ namespace Veldetro.Client
 				// The install id is derived per account; receipts must name this id.
 				var client = install.GetInstallIdForUserId(account);
 				var preference = CopyTrackingPreference(Preferences.TrackingPreference);
-				bool allowed = !_hostTrackingRefused && TrackingDecision.AllowsOptionalAnalytics(policy, preference, now: DateTime.UtcNow);
-				var choice = allowed ? TrackingChoice.Accepted : TrackingChoice.Denied;
+				bool allowed = !_hostTrackingRefused && TrackingDecision.AllowsOptionalAnalytics(policy, preference, Events.TrafficStatus != AnalyticsTrafficStatus.External, DateTime.UtcNow);
+				var choice = allowed ? TrackingChoice.Granted : TrackingChoice.Denied;
 				var requestedPreference = allowed ? preference : null;
 				if (native && !Events.V2Enabled)
 				{
@@ -448,7 +449,7 @@ namespace Veldetro.Client
 					if (Events.TrafficStatus == AnalyticsTrafficStatus.Unknown || !SameTrackingPolicy(policyCopy, finalPolicy) ||
 						!SameTrackingPreference(finalPreference, preference) ||
 						((!_hostTrackingRefused && TrackingDecision.AllowsOptionalAnalytics(finalPolicy,
-						finalPreference, now: DateTime.UtcNow)) != allowed)) return;
+						finalPreference, Events.TrafficStatus != AnalyticsTrafficStatus.External, DateTime.UtcNow)) != allowed)) return;
 					_acknowledgedTrackingChoice = receipt.Choice;
 					if (receipt.Choice == TrackingChoice.Denied) ClearPendingAttribution();
 					_acknowledgedTrackingPreference = CopyTrackingPreference(requestedPreference);

@@ -93,7 +93,7 @@ namespace Veldetro.Client
 		{
 			// A null verdict or any value other than OptOutPermitted gives OptInRequired.
 			MarketingDefault = verdict?.MarketingDefault == MarketingConsentRule.OptOutPermitted
-				? MarketingConsentRule.OptOutPermitted : MarketingConsentRule.OptInRequired;
+				? MarketingConsentRule.OptOutPermitted : MarketingConsentRule.ConsentRequired;
 			MarketingCountryFree = verdict?.MarketingCountryFree == true;
 			MarketingDefaultChanged?.Invoke();
 		}

@@ -11,6 +11,7 @@ using IZ.Core.Contexts;
 using IZ.Core.Observability.Analytics;
 using IZ.Core.Utils;
 using Veldetro.Core.Analytics;
+using Veldetro.Core.Analytics.Events;
 
 namespace Veldetro.Client.Analytics;
 

@@ -24,6 +24,9 @@ namespace Veldetro.Core.Auth
         public string RefreshToken { get; set; }
         public DateTime? AccessTokenExpiresAt { get; set; }
 
+        /// <summary>The download flow a download signup finished, when this session came from one.</summary>
+        public string DownloadSignupReceiptId { get; set; }
+
         public IZUser IZUser => User;
 
         public System.Threading.Tasks.Task<UserInstall> GetInstall() =>

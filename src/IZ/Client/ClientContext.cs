@@ -121,7 +121,7 @@ namespace IZ.Client
                 IsStarted = !IsShutDown;
                 if (sink != null)
                 {
-                    await sink.SetIdentity(CurrentIdentity, GetUserAnalyticsProperties());
+                    await sink.Config(GetAnalyticsOptions(), install, CurrentIdentity, GetUserAnalyticsProperties());
                 }
             }
             catch (Exception e)
@@ -135,6 +135,11 @@ namespace IZ.Client
                 _started.TrySetResult(true);
             }
         }
+
+        /// <summary>The analytics options the app's settings carry, if any.</summary>
+        private AnalyticsOptions GetAnalyticsOptions() => App?.Settings?.GetType().GetProperties()
+            .FirstOrDefault(p => p.PropertyType == typeof(AnalyticsOptions) && p.GetIndexParameters().Length == 0)
+            ?.GetValue(App.Settings) as AnalyticsOptions;
 
         /// <summary>Run first, together; the base restores the session.</summary>
         protected virtual List<ZTask> GetStartupTasks() => new List<ZTask> { RestoreSession(false) };

@@ -11,7 +11,6 @@ using Veldetro.Core.Grading.PracticePlanning;
 using Veldetro.Core.Grading.Training;
 using Veldetro.Core.Recording;
 using Veldetro.Core.Songs;
-using UnityEngine.Assertions;
 
 namespace Lib.Users;
 

@@ -7,10 +7,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Veldetro.Client;
 using Veldetro.Core;
-using Veldetro.Core.Accounts;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Synths;
-using UnityEngine.Assertions;
 
 namespace Lib.Users;
 

@@ -1,8 +1,8 @@
 using IZ.Core.Auth;
 using IZ.Core.Contexts;
 using IZ.Core.Utils;
-using Lib.Audio;
-using Lib.Audio.Midi.Output;
+using Audio;
+using Audio.Midi.Output;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,8 +3,6 @@ using Cysharp.Threading.Tasks;
 using IZ.Core.Api;
 using IZ.Core.Contexts;
 using IZ.Core.Observability.Logging;
-using Lib.Audio.Midi.Output;
-using Lib.Midi.Mpe;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

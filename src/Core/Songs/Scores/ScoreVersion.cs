@@ -14,6 +14,8 @@ namespace Veldetro.Core.Songs.Scores
 
         public uint VersionNumber { get; set; }
 
+        public ScoreVersionState State { get; set; }
+
         public DateTime CreatedAt { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace IZ.Core.Auth
         string Id { get; }
 
         ZUserRole Role { get; }
+
+        string Username { get; }
     }
 }

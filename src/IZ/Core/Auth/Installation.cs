@@ -52,6 +52,12 @@ namespace IZ.Core.Auth
         public SemVersion SemVer { get; set; }
 
         /// <summary>
+        /// The id the server keeps this install under for an account: the server keys every
+        /// account's install by the client id it reports.
+        /// </summary>
+        public string GetInstallIdForUserId(string userId) => ClientId;
+
+        /// <summary>
         /// A stable stand-in for an id that must not be written to logs as it is.
         /// </summary>
         public static string LogAlias(string id) =>

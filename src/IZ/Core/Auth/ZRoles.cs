@@ -16,5 +16,10 @@ namespace IZ.Core.Auth
         /// An account someone signed up for.
         /// </summary>
         public static bool IsRealUser(this ZUserRole role) => role > ZUserRole.Virtual;
+
+        /// <summary>
+        /// A user who has not signed up: a visitor or a virtual account.
+        /// </summary>
+        public static bool IsVisitor(this IZUser user) => user.Role.IsVirtualUser();
     }
 }
