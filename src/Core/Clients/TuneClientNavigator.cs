@@ -25,6 +25,15 @@ namespace Veldetro.Core.Clients {
 
     private ApplicationStorage _dirs;
 
+    /// <summary>
+    /// The app's origin, its API origin and its GraphQL endpoint; the app reads them when it is built.
+    /// </summary>
+    public string Url { get; set; }
+
+    public string ApiUrl { get; set; }
+
+    public string Gql { get; set; }
+
     [Observable]
     public int SessionRenewalContract { get; set; }
 

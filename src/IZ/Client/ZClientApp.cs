@@ -17,6 +17,7 @@ namespace IZ.Client
     public abstract class ZClientApp : ZApp
     {
         private readonly Func<IZContext, ZTask<IZAppSettings>> _appSettings;
+        private bool _developmentOrigins;
 
         protected ZClientApp(string company, string domain, Func<IZContext, ZTask<IZAppSettings>> appSettings,
             Func<IServiceProvider> services, ZEnvironment env, Func<ZLogBuilder> logFactory, ZTarget? target = null)
@@ -39,12 +40,19 @@ namespace IZ.Client
         public bool IsPrepared { get; private set; }
 
         /// <summary>
-        /// Loads the settings; auth options they carry (with a public origin) replace the
-        /// defaults.
+        /// Loads the settings; the origins (unless a development deployment is bound) and the auth
+        /// options (with a public origin) they carry replace the defaults.
         /// </summary>
         protected virtual async ZTask BuildAsync()
         {
             Settings = _appSettings == null ? null : await _appSettings(new ZContext(null, Log));
+            string url = SettingsText("Url");
+            if (!_developmentOrigins && !string.IsNullOrEmpty(url))
+            {
+                SetOrigins(url.TrimEnd('/'), AssetsUrl == Url ? url.TrimEnd('/') : AssetsUrl);
+                ApiUrl = SettingsText("ApiUrl")?.TrimEnd('/') ?? Url;
+                Gql = SettingsText("Gql") ?? ApiUrl + "/graphql";
+            }
             var auth = Settings?.GetType().GetProperties()
                 .FirstOrDefault(p => p.PropertyType == typeof(ZAuthOptions) && p.GetIndexParameters().Length == 0)
                 ?.GetValue(Settings) as ZAuthOptions;
@@ -64,6 +72,13 @@ namespace IZ.Client
             ZContexts.Information(Log, "[APP] built {env} {target}: {gql}", Env, Target, Gql);
         }
 
+        /// <summary>A text setting of the given name, when the settings carry it.</summary>
+        private string SettingsText(string name)
+        {
+            string value = Settings?.GetType().GetProperty(name)?.GetValue(Settings) as string;
+            return string.IsNullOrWhiteSpace(value) ? null : value;
+        }
+
         /// <summary>Creates the services, which need the built settings and origins.</summary>
         protected virtual ZTask PrepareAsync()
         {
@@ -81,6 +96,7 @@ namespace IZ.Client
         public void ConfigureDevelopmentOrigins(string app, string assets)
         {
             SetOrigins(app.TrimEnd('/'), (assets ?? app).TrimEnd('/'));
+            _developmentOrigins = true;
             if (Storage?.Assets is BaseAssetProvider provider)
             {
                 provider.Origin = AssetsUrl;
