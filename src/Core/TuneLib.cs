@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using IZ.Core.Contexts;
 using IZ.Core.Assets;

@@ -9,5 +9,8 @@ namespace Veldetro.Core.Songs {
     NoteReading = 1,
     EarTraining = 2,
     RhythmTraining = 3,
+    Piano = None,
+    MusicSightReading = NoteReading,
+    MusicWriting = 4,
   }
 }

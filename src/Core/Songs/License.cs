@@ -30,6 +30,7 @@ namespace Veldetro.Core.Songs {
     CcByNcSa = 13,
     [ApiDocs("Creative Commons Attribution ShareAlike")]
     CcBySa = 20,
+    CcBySa40 = CcBySa,
     [ApiDocs("Creative Commons Attribution")]
     CcBy = 21,
     [ApiDocs("GNU General Public License")]

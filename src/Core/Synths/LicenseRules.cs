@@ -129,7 +129,7 @@ namespace Veldetro.Core.Synths {
       allowed.License = forced ?? requested;
       // A license the chooser would not offer can still be what the sources force — and when
       // nobody else reads the result, nobody is promised anything about it.
-      if (!Choosable.Contains(allowed.License) && !(!shared && allowed.License == License.Unknown)) {
+      if (!Choosable.Contains(allowed.License.Value) && !(!shared && allowed.License == License.Unknown)) {
         return Refuse(allowed, "Choose a license for this document");
       }
       // The result may grant nothing more than every source did…

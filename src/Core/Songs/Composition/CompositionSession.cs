@@ -190,7 +190,7 @@ namespace Veldetro.Core.Songs.Composition
             // reload.
             MusicalSeconds = Recorder.Events.Select(e => e.Seconds).Concat(Recorder.TakeEnds.Values).DefaultIfEmpty(0).Max();
             Builder = new(context, Recorder);
-            Builder.Update(Recorder.Events.Select(e => e.Seconds).DefaultIfEmpty(0).Max(), forceUpdate: true);
+            Builder.Update(Recorder.Events.Select(e => e.Seconds).DefaultIfEmpty(0).Max(), stopped: true);
             CountInBeat = 0;
             Notice = null;
             // Clearing the timer lets the next autosave run at once.
@@ -216,7 +216,7 @@ namespace Veldetro.Core.Songs.Composition
             if (!force && Recorder.Layout(elapsed, 0).Count == 0) return false;
             if (Builder == null) Builder = new(context, Recorder);
             // After recording, every update is forced so the final take is fully quantized.
-            return Builder.Update(MusicalSeconds, forceUpdate: !Recorder.Recording);
+            return Builder.Update(MusicalSeconds, stopped: !Recorder.Recording);
         }
 
         public void ShowCapture(CompositionCapture result)

@@ -1,5 +1,6 @@
 using System;
 using IZ.Core.Data;
+using Veldetro.Core.Files;
 
 namespace Veldetro.Core.Songs.Scores
 {
@@ -8,11 +9,19 @@ namespace Veldetro.Core.Songs.Scores
     /// </summary>
     public class ScoreVersion : ModelId, ICreatedAt
     {
+        public string ScoreGroup { get; set; }
+
         public string ScoreId { get; set; }
 
         public Score Score { get; set; }
 
         public uint VersionNumber { get; set; }
+
+        public string FileVersionId { get; set; }
+
+        public DataFileVersion FileVersion { get; set; }
+
+        public ScoreVersionState State { get; set; }
 
         public DateTime CreatedAt { get; set; }
     }

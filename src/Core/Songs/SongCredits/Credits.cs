@@ -162,6 +162,14 @@ namespace Veldetro.Core.Songs.SongCredits
             return Regex.Replace(text, @"\s+", " ").Trim();
         }
 
+        /// <summary>
+        /// Titles are packed with "," between them, so a comma would split one title in two.
+        /// </summary>
+        private static string Heading(string text)
+        {
+            return CleanUpText(text.Replace("\\n", " ").Replace(',', ' '));
+        }
+
         public void AddTitle(string title)
         {
             if (title == null)

@@ -54,7 +54,7 @@ namespace Veldetro.Core.Sounds.Metronome
         /// The accent array is cloned so the copy and the source never share it. The result comes
         /// back normalized.
         /// </summary>
-        public MetronomeSettings Copy() => new()
+        public MetronomeSettings Copy() => new MetronomeSettings()
         {
             Bpm = Bpm,
             Numerator = Numerator,

@@ -8,6 +8,7 @@ using IZ.Core.Data;
 using IZ.Core.Utils;
 using Veldetro.Core.Auth;
 using Veldetro.Core.Songs;
+using Veldetro.Core.Synths;
 using Veldetro.Core.Users.Installs;
 
 namespace Veldetro.Core.Users.Instruments
@@ -51,6 +52,12 @@ namespace Veldetro.Core.Users.Instruments
         [MaxLength(48)]
         [ForeignKey("Install")]
         public string InstallId { get; set; }
+
+        public InstrumentSynthesizer Synthesizer { get; set; }
+
+        [MaxLength(255)]
+        [ForeignKey("Synthesizer")]
+        public string SynthesizerId { get; set; }
 
         /// <summary>
         /// Find-or-create the user's instrument for this device on this install, refreshing what the client reports.

@@ -431,7 +431,7 @@ public static class MusicXmlAnnotations
         {
             var f = import.ParseEnum<OrnamentFlag>(xml.TwoNoteTurn);
             if (f == Whole) ornament.Flags |= Whole2;
-            if (f == Half) ornament.Flags |= Half2;
+            if (f == OrnamentFlag.Half) ornament.Flags |= Half2;
             // None is also what ParseEnum returns for an unknown value, so an unreadable
             // two-note-turn value sets None2 as well.
             if (f == OrnamentFlag.None) ornament.Flags |= None2;

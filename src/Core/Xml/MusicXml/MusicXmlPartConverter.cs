@@ -114,7 +114,7 @@ namespace Veldetro.Core.Xml.MusicXml
                 ScoreConverter.Imported.AddChord(CurrentBeat, new KeyedHarmony(
                     root is {} rt ? new KeyedChord(rt, interval, keySignature) : null,
                     bass is {} b ? new KeyedChord(b, interval, keySignature) : null,
-                    harmony.Degree.Select(d => new HarmonicAlteration(d.DegreeValue.Value, Enum.Parse<HarmonicOp>(d.DegreeType.Value, true), (int)d.DegreeAlter.Value)).
+                    harmony.Degree.Select(d => new HarmonicAlteration((int)d.DegreeValue.Value, Enum.Parse<HarmonicOp>(d.DegreeType.Value, true), (int)d.DegreeAlter.Value)).
                     ToArray()));
             }
             catch (Exception e)

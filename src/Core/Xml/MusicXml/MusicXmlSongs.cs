@@ -47,7 +47,7 @@ namespace Veldetro.Core.Xml.MusicXml
         )
         {
             var musicXmlDocument =
-                    new MusicXmlDocument(context, Xml.Xml.FromString(contents), fileName);
+                    new MusicXmlDocument(context, Xml.FromString(contents), fileName);
             
             return context.ScoreFromMusicXml(
                     musicXmlDocument,

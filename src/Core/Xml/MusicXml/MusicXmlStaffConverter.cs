@@ -150,7 +150,7 @@ namespace Veldetro.Core.Xml.MusicXml
             {
                 note.NoteHead = MusicXmlAnnotations.ParseEnum<NoteHead>(Import, xmlNote.Notehead.Value);
                 if (xmlNote.Notehead.Parentheses == true) note.Flags |= NoteFlag.NoteHeadParenthesis;
-                if (xmlNote.Notehead.Filled != null) note.Flags |= xmlNote.Notehead.Filled.Value ? NoteFlag.NoteHeadFilled : NoteFlag.NoteHeadUnfilled;
+                if (xmlNote.Notehead.Filled != null) note.Flags |= xmlNote.Notehead.Filled.Value ? NoteFlag.NoteHeadFilled : NoteFlag.NoteHeadEmpty;
             }
             if (xmlNote.NoteheadText != null) Import.AddUnsupported("Note.NoteheadText");
             if (xmlNote.Play != null) Import.AddUnsupported("Note.Play");

@@ -53,6 +53,9 @@ namespace IZ.Core.Data
         public static Task<long> LoadCountAsync<T>(this IQueryable<T> query, IZContext context = null) =>
             DataModelLoader.LoadCountAsync(query, context);
 
+        public static Task<long> LoadLongSumAsync<T>(this IQueryable<T> query, Expression<Func<T, long>> value, IZContext context = null) =>
+            Task.FromResult(query.Sum(value));
+
         public static Task<List<T>> LoadScalarsAsync<T>(this IQueryable<T> query, IZContext context = null) =>
             DataModelLoader.LoadScalarsAsync(query, context);
 

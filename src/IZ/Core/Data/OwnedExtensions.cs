@@ -15,5 +15,12 @@ namespace IZ.Core.Data
 
         public static void EnsureOwnership(this IMightBeOwned model, IZIdentity identity, ZUserRole overrideRole = ZUserRole.Admin) =>
             model.EnsureOwnership(identity?.IZUser, overrideRole);
+
+        /// <summary>
+        /// Throws unless the identity may change the model: its owner, or at least <paramref name="overrideRole"/>;
+        /// something nobody owns is changed only under that role.
+        /// </summary>
+        public static void EnsureWriteOwnership(this IMightBeOwned model, IZIdentity identity, ZUserRole overrideRole = ZUserRole.Admin) =>
+            model.EnsureOwnership(identity?.IZUser, overrideRole);
     }
 }

@@ -31,6 +31,7 @@ namespace Veldetro.Core.Songs.Scores.Notations
         Fz = 1 << 22,
         N = 1 << 23,
         Pf = 1 << 24,
-        Sfzp = 1 << 25
+        Sfzp = 1 << 25,
+        Marcato = 1 << 26
     }
 }

@@ -232,7 +232,7 @@ namespace Veldetro.Core.Songs.Scores.Segmentation
 
     internal string GetStructuralKey()
     {
-      var ksb = PlayableSignatureWriter.Create(isText: true);
+      var ksb = PlayableSignatureWriter.Create(capture: true);
       WriteSignature(ref ksb);
       return ksb.Text;
     }
