@@ -659,7 +659,7 @@ namespace Veldetro.Core.Synths
             {
                 // Asset, file and synthesizer are saved together so none is left without the
                 // others.
-                await Context.Data.AddAsync<ModelId>(asset, file, synthesizer);
+                await Context.Data.AddAsync<DataObject>(asset, file, synthesizer);
                 await Context.Data.SaveAsync();
                 return asset;
             }

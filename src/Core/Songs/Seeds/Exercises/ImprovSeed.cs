@@ -113,7 +113,7 @@ namespace Veldetro.Core.Songs.Seeds.Exercises
 
                 // The old children are removed and saved before the new ones are added. This keeps
                 // the old and new staves and segments from being in the store together.
-                await context.Data.RemoveAsync(part.Staves.Cast<IZ.Core.Data.ModelId>().Concat(part.Segments).ToArray());
+                await context.Data.RemoveAsync(part.Staves.Cast<IZ.Core.Data.DataObject>().Concat(part.Segments).ToArray());
                 await context.Data.SaveAsync(context.CancellationToken);
                 part.Staves.Clear();
                 part.Segments.Clear();
@@ -126,7 +126,7 @@ namespace Veldetro.Core.Songs.Seeds.Exercises
                     segment.ScorePartScore = part.Score;
                 }
                 part.AssignParents();
-                await context.Data.AddAsync(part.Staves.Cast<IZ.Core.Data.ModelId>().Concat(part.Segments).ToArray());
+                await context.Data.AddAsync(part.Staves.Cast<IZ.Core.Data.DataObject>().Concat(part.Segments).ToArray());
                 return true;
             });
         }
