@@ -1,8 +1,11 @@
 using System;
 using System.Threading.Tasks;
+using IZ.Core;
+using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using Veldetro.Core.Auth;
+using Veldetro.Core.Users;
 
 namespace Veldetro.Core.Coins
 {
@@ -20,7 +23,7 @@ namespace Veldetro.Core.Coins
         public CoinProduct Product { get; set; }
 
         /// <summary>
-        /// The payment provider's id of the purchase that brought the coins, if any.
+        /// What the coins were paid for outside the shop, such as a lesson challenge.
         /// </summary>
         public string ExternalId { get; set; }
 
@@ -32,5 +35,31 @@ namespace Veldetro.Core.Coins
 
         [ApiFormat(null, "Lite", "Me")]
         public Task<CoinProduct> GetProduct() => ResolveLocalId<CoinProduct>(nameof(Product)).Optional();
+
+        /// <summary>
+        /// Credits the coins to the user with a ledger row of the type for the external id; null, with
+        /// nothing paid, when the amount is zero or <paramref name="maxPerExternalId"/> rows of that type
+        /// already pay the same id.
+        /// </summary>
+        public static async Task<CoinTransaction> Reward(TuneUser user, CoinTransactionType type, ushort amount,
+            string externalId, int maxPerExternalId)
+        {
+            if (amount == 0) return null;
+            var context = user.Context;
+            var paid = await context.QueryFor<CoinTransaction>()
+                .Filter(t => t.UserId == user.Id && t.TransactionType == type && t.ExternalId == externalId)
+                .LoadCountAsync();
+            if (paid >= maxPerExternalId) return null;
+            var reward = context.CreateModelId<CoinTransaction>();
+            reward.UserId = user.Id;
+            reward.User = user;
+            reward.TransactionType = type;
+            reward.CoinAmount = amount;
+            reward.ExternalId = externalId;
+            reward.CreatedAt = ZEnv.Now;
+            user.Coins += amount;
+            await context.Data.AddAsync(reward);
+            return reward;
+        }
     }
 }

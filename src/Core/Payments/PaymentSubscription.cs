@@ -11,6 +11,8 @@ namespace Veldetro.Core.Payments
     /// </summary>
     public class PaymentSubscription : UserModelId
     {
+        public string ProductName { get; set; }
+
         public string Status { get; set; }
 
         public DateTime StartDate { get; set; }
@@ -18,8 +20,6 @@ namespace Veldetro.Core.Payments
         public DateTime? EndedAt { get; set; }
 
         public string PriceId { get; set; }
-
-        public string ProductName { get; set; }
 
         public string CustomerId { get; set; }
 

@@ -6,10 +6,15 @@ using Veldetro.Core.WebPages.Editing;
 namespace Veldetro.Core.WebPages
 {
     /// <summary>
-    /// The editor's pages, drafts, reviews and history; saves and submits an editor's draft of a page.
+    /// Saves and submits an editor's draft of a page.
     /// </summary>
     public interface IWebPageEditor
     {
+        Task<WebPageEditorDetail> SaveDraft(IZContext context, TuneEditorAccess editor, WebPageDocument document,
+            uint expectedSequence, string operationId);
+
+        Task<WebPageEditorDetail> SubmitDraft(IZContext context, TuneEditorAccess editor, string pageId, uint expectedSequence);
+
         Task<WebPageCatalogue> Pages(IZContext context, TuneEditorAccess editor, string search, string cursor, int limit,
             bool ascending, WebPageCatalogueStatus status, WebPageCatalogueOrder order);
 
@@ -21,10 +26,5 @@ namespace Veldetro.Core.WebPages
         Task<WebPageDraftList> Reviews(IZContext context, TuneEditorAccess editor, int limit);
 
         Task<WebPageHistory> History(IZContext context, TuneEditorAccess editor, string pageId, int limit, string digest);
-
-        Task<WebPageEditorDetail> SaveDraft(IZContext context, TuneEditorAccess editor, WebPageDocument document,
-            uint expectedSequence, string operationId);
-
-        Task<WebPageEditorDetail> SubmitDraft(IZContext context, TuneEditorAccess editor, string pageId, uint expectedSequence);
     }
 }

@@ -6,16 +6,10 @@ using Veldetro.Core.WebPages.Editing;
 namespace Veldetro.Core.WebPages
 {
     /// <summary>
-    /// The upload brokerage for editorial media, a page's media library, and attaching media to a draft.
+    /// The upload brokerage for editorial media, and attaching media to a draft.
     /// </summary>
     public interface IWebPageMedia
     {
-        Task<WebPageMediaLimits> Limits(IZContext context, TuneEditorAccess editor, string pageId);
-
-        Task<WebPageMediaLibrary> Library(IZContext context, TuneEditorAccess editor, string pageId);
-
-        Task<WebPageMediaReadGrant> Read(IZContext context, TuneEditorAccess editor, string assetId);
-
         Task<WebPageMediaGrant> RequestUpload(IZContext context, TuneEditorAccess editor, string pageId,
             string contentType, string checksum, long length, string operationId);
 
@@ -27,5 +21,11 @@ namespace Veldetro.Core.WebPages
 
         Task<WebPageEditorDetail> Detach(IZContext context, TuneEditorAccess editor, string pageId,
             WebPageMediaTarget target, string sectionId, uint expectedSequence, string operationId);
+
+        Task<WebPageMediaLimits> Limits(IZContext context, TuneEditorAccess editor, string pageId);
+
+        Task<WebPageMediaLibrary> Library(IZContext context, TuneEditorAccess editor, string pageId);
+
+        Task<WebPageMediaReadGrant> Read(IZContext context, TuneEditorAccess editor, string assetId);
     }
 }

@@ -10,26 +10,23 @@ namespace Veldetro.Core.Songs.Scores
     /// </summary>
     public class ScoreVersion : ModelId, ICreatedAt
     {
+        public string ScoreGroup { get; set; }
+
         public string ScoreId { get; set; }
 
         public Score Score { get; set; }
 
         public uint VersionNumber { get; set; }
 
-        public DateTime CreatedAt { get; set; }
-
-        public ScoreVersionState State { get; set; }
-
-        public ScoreVersionSourceKind SourceKind { get; set; }
-
-        /// <summary>
-        /// The group of scores the version was made for, as the import names it.
-        /// </summary>
-        public string ScoreGroup { get; set; }
-
         public string FileVersionId { get; set; }
 
         public DataFileVersion FileVersion { get; set; }
+
+        public ScoreVersionState State { get; set; }
+
+        public DateTime CreatedAt { get; set; }
+
+        public ScoreVersionSourceKind SourceKind { get; set; }
 
         public string CreatedById { get; set; }
 

@@ -1,12 +1,12 @@
 namespace Veldetro.Core.Songs.Scores
 {
     /// <summary>
-    /// Where a score version stands: an upload is a draft until it is released.
+    /// A completed upload is a Draft until the owner releases it.
     /// </summary>
     public enum ScoreVersionState
     {
-        Unknown,
-        Draft,
-        Released,
+        Unknown = 0,
+        Draft = 1,
+        Released = 2,
     }
 }
