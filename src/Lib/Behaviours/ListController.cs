@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using IZ.Client.Core;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using UnityEngine.UIElements;
