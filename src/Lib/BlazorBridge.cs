@@ -169,7 +169,7 @@ namespace Lib
                 .SetEntryContext(null);
 
             // sync: true marks the change as coming from the browser URL.
-            _tuneUnity.AppFlow.OpenDeliveredLink(route, sync: true);
+            _tuneUnity.AppFlow.OpenDeliveredLink(route, isWebNav: true);
         }
 
         public sealed class BrowserControlRequest

@@ -319,7 +319,7 @@ namespace Lib
         public override void ShowToast(
 			string message,
 			ZEventLevel level = ZEventLevel.Information) {
-            AppFlow.Toasts.ShowToast(level, message: message);
+            AppFlow.Toasts.ShowToast(level, title: message);
 		}
 
 		SemVersion LoadSemver() {

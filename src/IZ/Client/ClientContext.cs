@@ -107,6 +107,9 @@ namespace IZ.Client
         /// <summary>Completes when the start has ended, whether or not it succeeded.</summary>
         public ZTask AwaitStart() => _started.Task;
 
+        /// <summary>A context for one action: this context's services, app and identity, a log labelled with the action's type.</summary>
+        public IZContext ScopeAction(Type action) => new ActionContext(this, Log.ForContext(action));
+
         public async ZTask Startup(Installation install, IAnalyticsSink sink)
         {
             Install = install;
@@ -239,6 +242,24 @@ namespace IZ.Client
         }
 
         private static string TimerKey(string name, string step) => step == null ? name : name + "." + step;
+
+        private sealed class ActionContext : ZContext
+        {
+            private readonly ClientContext _root;
+
+            public ActionContext(ClientContext root, IZLogger log) : base(root.ServiceProvider, log, root.CancellationToken)
+            {
+                _root = root;
+            }
+
+            public override IZDataRepository Data => _root.Data;
+
+            public override ZApp App => _root.App;
+
+            public override IZIdentity CurrentIdentity => _root.CurrentIdentity;
+
+            public override IZRootContext Root => _root;
+        }
 
         public virtual void Dispose()
         {

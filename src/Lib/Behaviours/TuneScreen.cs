@@ -12,6 +12,7 @@ namespace Lib.Behaviours
     using Veldetro.Core.Sitemap;
     using Veldetro.Core.Sitemap.CreateMusic;
     using Veldetro.Core.Songs;
+    using Veldetro.Core.Users;
     using Cysharp.Threading.Tasks;
     using IZ.Core.Contexts;
     using IZ.Core.Observability.Logging;

@@ -304,8 +304,8 @@ namespace Lib.Behaviours
         throw new NullReferenceException($"Root is null on {GetType().Name} with {UI}"); // never happens after inflate
 
       ApplySafeArea();
-      VisualElements.SetDpiClass(Root, force: true);
-      AppBarUI.ApplyHeaderGeometry(Root, forceVisible: true);
+      VisualElements.SetDpiClass(Root);
+      AppBarUI.ApplyHeaderGeometry(Root, force: true);
       Root.pickingMode = PickingMode.Ignore; // let clicks pass through elements that don't capture them (else the UI covers the entire screen)
 
       EnsureUI(); // (re-)resolve active document
@@ -389,7 +389,7 @@ namespace Lib.Behaviours
         return;
       ApplySafeArea();
 
-      VisualElements.SetDpiClass(Root, force: true);
+      VisualElements.SetDpiClass(Root);
       AppBarUI.ApplyHeaderGeometry(Root);
     }
 

@@ -31,6 +31,8 @@ namespace IZ.Core.Utils
 
         public Task AsTask() => _task ?? Task.CompletedTask;
 
+        public UniTask ToUniTask() => AsTask().AsUniTask();
+
         public TaskAwaiter GetAwaiter() => AsTask().GetAwaiter();
 
         public void GetResult() => AsTask().GetAwaiter().GetResult();

@@ -47,6 +47,13 @@ namespace IZ.Core.Utils.Http
             return TimeSpan.FromMilliseconds(Math.Min(ms, MaxWait.TotalMilliseconds));
         }
 
+        /// <summary>Whether the failed attempt is sent again: a transient failure of a repeatable operation, attempts left.</summary>
+        public bool ShouldRetry(TransferFailure failure, bool poll, int attempt) =>
+            failure != null && failure.Transient && poll && attempt < MaxAttempts;
+
+        /// <summary>The wait before the given attempt; see <see cref="WaitBefore"/>.</summary>
+        public TimeSpan Backoff(int attempt) => WaitBefore(attempt);
+
         public async ZTask<T> RunAsync<T>(string operation, bool poll, Func<int, ZTask<TransferAttempt<T>>> attempt,
             IZLogger log, Func<TimeSpan, ZTask> wait = null)
         {
@@ -60,7 +67,7 @@ namespace IZ.Core.Utils.Http
                         return result.Value;
                     }
                     TransferFailure failure = result.Failure;
-                    if (!failure.Transient || !poll || n >= MaxAttempts)
+                    if (!ShouldRetry(failure, poll, n))
                     {
                         Exception e = failure.Exception;
                         ZContexts.Warning(log ?? ZEnv.Log, e, "[HTTP] {op} failed after {n} attempt(s): {reason}", operation, n, failure.Reason);
