@@ -97,6 +97,9 @@ namespace IZ.Client
 
         public bool IsStarted { get; private set; }
 
+        /// <summary>Whether the first ask for the session has ended, whatever its answer.</summary>
+        public bool IsSessionRestored { get; private set; }
+
         public bool IsShutDown { get; private set; }
 
         public virtual bool IsRunning => IsStarted && !IsShutDown;
@@ -163,12 +166,14 @@ namespace IZ.Client
             catch (Exception e) when (!refresh && !GraphErrors.IsIdentityRejection(e))
             {
                 ZContexts.Warning(Log, e, "[SESSION] restore failed; keeping the stored session: {message}", e.Message);
+                IsSessionRestored = true;
                 return;
             }
             catch (Exception e) when (GraphErrors.IsIdentityRejection(e))
             {
                 ZContexts.Warning(Log, "[SESSION] the stored session was refused; continuing as a visitor");
                 IdentityStore.UpdateUserSession(null);
+                IsSessionRestored = true;
                 if (refresh)
                 {
                     throw;
@@ -176,6 +181,7 @@ namespace IZ.Client
                 return;
             }
             IdentityStore.UpdateUserSession(session);
+            IsSessionRestored = true;
         }
 
         /// <summary>The server's current session for this install (the API's currentSession query).</summary>

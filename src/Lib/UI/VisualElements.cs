@@ -241,6 +241,12 @@ namespace Lib.UI
             return sizeClass;
         }
 
+        public static void AddClassToAll(VisualElement first, VisualElement second, string className)
+        {
+            first?.AddToClassList(className);
+            second?.AddToClassList(className);
+        }
+
         public static T TuneQuery<T>(this VisualElement e, IZContext context, string name, string className) where T : VisualElement
         {
             var r = e.Q<T>(name, className);
