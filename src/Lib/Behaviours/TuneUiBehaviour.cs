@@ -85,6 +85,8 @@ namespace Lib.Behaviours
     protected TE? Q<TE>(string? n = null, string? className = null) where TE : VisualElement =>
       VisualElements.TuneQuery<TE>(Root, Context, n, className);
 
+    protected VisualElement? Q(string? n = null, string? className = null) => Q<VisualElement>(n, className);
+
     protected TC? GetController<TC>() where TC : TuneUiControllerBase => _controllers.FirstOrDefault(c => c is TC) as TC;
 
     protected List<TC> GetControllers<TC>() where TC : TuneUiControllerBase =>

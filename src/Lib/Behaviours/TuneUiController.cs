@@ -31,6 +31,11 @@ namespace Lib.Behaviours
 			return Root.TuneQuery<TE>(Context, name, className);
 		}
 
+		protected VisualElement Q(string? name = null, string? className = null)
+		{
+			return Q<VisualElement>(name, className);
+		}
+
 		#region Data
 
 		public override void RenderData()
