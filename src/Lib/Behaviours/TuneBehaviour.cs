@@ -2,6 +2,7 @@ namespace Lib.Behaviours
 {
     using System;
     using System.Collections;
+    using Audio.Midi.VirtualKeyboard;
     using Cysharp.Threading.Tasks;
     using IZ.Core.Contexts;
     using IZ.Core.Observability.Logging;
@@ -17,6 +18,7 @@ namespace Lib.Behaviours
         private IZContext? _context;
         public IZContext Context => _context ??= this.GetZContext();
         protected TuneUnity Tune => TuneUnity.Singleton;
+        protected VirtualKeyboardController VirtualKeyboard => Tune.AppFlow.VirtualKeyboard;
         public MonoBehaviour MonoBehaviour => this;
         public IZLogger Log => Context.Log;
         public RectTransform RectTransform => this.GetRectTransform();

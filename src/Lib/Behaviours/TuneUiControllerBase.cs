@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Audio;
+using Audio.Midi.VirtualKeyboard;
+using Components.Toasts;
 using Cysharp.Threading.Tasks;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
@@ -8,6 +11,7 @@ using IZ.Core.Exceptions;
 using IZ.Core.Utils;
 using IZ.Client.Queries;
 using Lib.UI;
+using Lib.Users;
 using Veldetro.Core.Localization;
 using UnityEngine;
 using UnityEngine.UIElements;
@@ -43,6 +47,14 @@ namespace Lib.Behaviours
 
     // the context's navigator is resolved lazily
     protected TuneUnityNavigator Navigator => _nav ??= Context.GetRequiredService<TuneUnityNavigator>();
+
+    protected AudioVideoManager AudioVideo => Tune.AudioVideo;
+
+    protected SynthDefinitionCache SynthDefCache => Tune.Me.SynthDefCache;
+
+    protected ToastManager Toasts => Tune.AppFlow.Toasts;
+
+    protected VirtualKeyboardController VirtualKeyboard => Tune.AppFlow.VirtualKeyboard;
 
     // locale bindings; language-change hooks are attached on first bind
     private readonly LocaleTextBindings _locale = new();
