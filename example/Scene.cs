@@ -89,7 +89,9 @@ namespace Example
             var home = Ui<HomeScreen>("Home", "Pages/Home/HomeScreen.uxml", 1);
             Ui<OnboardingScreen>("Onboarding", "Pages/Home/OnboardingScreen.uxml", 1);
             Ui<AuthScreen>("Auth", "Pages/Auth/AuthScreen.uxml", 1);
-            Ui<JamScreen>("Jam", "Pages/Jams/JamScreen.uxml", 1);
+            var jam = Ui<JamScreen>("Jam", "Pages/Jams/JamScreen.uxml", 1);
+            jam.JamMemberSettingsTemplate = View("Pages/Jams/Members/JamMemberSettings.uxml");
+            jam.ShareJamTemplate = View("Pages/Jams/ShareJam.uxml");
             Ui<CreateScreen>("CreateMusic", "Pages/CreateMusic/CreateScreen.uxml", 1);
             var exercises = Ui<ExercisesScreen>("Exercises", "Pages/Exercises/ExercisesScreen.uxml", 1);
             Ui<AccountScreen>("Account", "Pages/Account/AccountScreen.uxml", 1);
