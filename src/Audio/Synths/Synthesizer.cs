@@ -133,8 +133,8 @@ namespace Audio.Synths
             // Re-pressing a held semitone first releases its old targets, so a repeat press never
             // leaves an orphaned sounding note.
             ReleaseInternal(semitone, channel);
-            var targets = SynthExcitation.NoteTargets(_parts, route.Value.Section)
-                                          .Select(i => (Section: i, Note: route.Value.Note))
+            var targets = SynthExcitation.NoteTargets(_parts, route.Value.File)
+                                          .Select(i => (Section: i, Note: route.Value.Key))
                                           .ToList();
             // Stored before the devices are pressed so that ReleaseInternal on another semitone
             // sees these targets as still held.
@@ -210,8 +210,8 @@ namespace Audio.Synths
             if (TuneUnity.Singleton.AudioVideo.Midi.ExternalOutput != null) return false;
             var route = SynthRules.Route(_sections, semitone, velocity);
             return route is { } r
-                && _synthesizers[r.Section] is WebGLSynthDevice webGl
-                && webGl.ScheduleNote(r.Note, playhead, delay, duration, velocity);
+                && _synthesizers[r.File] is WebGLSynthDevice webGl
+                && webGl.ScheduleNote(r.Key, playhead, delay, duration, velocity);
         }
 
         public void CancelScheduledNotes()

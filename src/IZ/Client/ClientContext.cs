@@ -230,11 +230,11 @@ namespace IZ.Client
         public void StartTaskTimer(string name, string step = null) =>
             _taskTimers[TimerKey(name, step)] = Stopwatch.StartNew();
 
-        public void StopTaskTimer(string name, string step = null, string outcome = null)
+        public void StopTaskTimer(string name, string step = null, string outcome = null, Exception error = null)
         {
             if (_taskTimers.TryRemove(TimerKey(name, step), out Stopwatch watch))
             {
-                ZContexts.Debug(Log, "[TASK] {task} took {ms}ms {outcome}", TimerKey(name, step), watch.ElapsedMilliseconds, outcome ?? "");
+                ZContexts.Debug(Log, "[TASK] {task} took {ms}ms {outcome}", TimerKey(name, step), watch.ElapsedMilliseconds, outcome ?? error?.Message ?? "");
             }
         }
 

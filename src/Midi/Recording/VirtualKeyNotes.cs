@@ -97,9 +97,9 @@ public static class VirtualKeyNotes {
         // Same fit test and capacity clamp as VisibleOctaves, so the keys agree with the drawn
         // window.
         if (required.Count > 0 && required.Max(p => p.OctaveNum) - required.Min(p => p.OctaveNum) + 1 <= System.Math.Max(1, Math.Min(MaxOctaves, capacity)))
-            return required.Select(p => p.ToSemitoneNumber()).Distinct().ToList();
+            return required.Select(p => (int)p.ToSemitoneNumber()).Distinct().ToList();
         // At most one key: the first drawable upcoming note, or none.
-        return upcoming.Where(p => p.OctaveNum < MaxOctaves).Take(1).Select(p => p.ToSemitoneNumber()).ToList();
+        return upcoming.Where(p => p.OctaveNum < MaxOctaves).Take(1).Select(p => (int)p.ToSemitoneNumber()).ToList();
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using System;
 using Veldetro.Core.Songs.Scores.Notations;
 using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Skills.Scales;

@@ -29,7 +29,7 @@ namespace Audio.Midi.VirtualKeyboard
                 // A note-on with zero velocity still goes to the synth but does not count as the
                 // first played note.
                 if (midiEvent.Velocity > 0)
-                    TuneAnalytics.EmitFirstNote(channel: "virtual");
+                    TuneAnalytics.EmitFirstNote("virtual");
             }
             else if (midiEvent.IsNoteOff)
             {

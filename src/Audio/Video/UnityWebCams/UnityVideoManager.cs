@@ -91,7 +91,7 @@ namespace Audio.Video.UnityWebCams {
         }
 
         private async UniTask Register(List<UnityWebCam> devices) {
-            var regs = devices.Select(d => d.ToRegistration()).ToList();
+            var regs = devices.Select(d => ((IWebCamDevice)d).ToRegistration()).ToList();
             // One request for all changed cameras; results are matched back by device name.
             var webCams = await ZContexts.BeginRequest<WebCamMutation>(Context).RegisterWebCams(TuneUnity.Singleton.Install, regs).Execute();
             foreach (var device in devices) {

@@ -5,7 +5,6 @@ using Cysharp.Threading.Tasks;
 using IZ.Core.Api;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
-using IZ.Core.Immutable;
 using Veldetro.Core.Users.WebCams;
 using UnityEngine;
 

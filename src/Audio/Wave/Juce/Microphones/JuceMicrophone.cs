@@ -37,7 +37,7 @@ public class JuceMicrophone : JuceDevice<JuceMicrophoneData>, IMicrophoneDevice
             FlagVal = (uint)GetFlags(),
             Flags = GetFlags(),
             Microphone = this,
-            SampleRate = SampleRate,
+            SampleRate = (uint)SampleRate,
             NumChannels = NumChannels,
             Latency = 2
         };
