@@ -1,4 +1,4 @@
-// Stand-in for Un4seen.Bass.AddOn.Midi (BASSMIDI): SoundFont handles, each parsed by the program's own SF2 reader.
+// Stand-in for Un4seen.Bass.AddOn.Midi (BASSMIDI): SoundFont handles, each file checked by the program's own SF2 reader.
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -28,8 +28,6 @@ namespace Un4seen.Bass.AddOn.Midi
     {
         private sealed class Font
         {
-            public Stream Source;
-            public object Bank;
             public float Volume = 1f;
         }
 
@@ -42,19 +40,18 @@ namespace Un4seen.Bass.AddOn.Midi
             if (!File.Exists(file)) return Bass.Fail<int>(BASSError.BASS_ERROR_FILEOPEN, 0);
             var read = Type.GetType(ReaderType)?.GetMethod("Read", BindingFlags.Public | BindingFlags.Static, new[] { typeof(Stream) });
             if (read == null) return Bass.Fail<int>(BASSError.BASS_ERROR_NOTAVAIL, 0);
-            var source = File.OpenRead(file);
+            using var source = File.OpenRead(file);
             try
             {
-                var bank = read.Invoke(null, new object[] { source });
-                var handle = Interlocked.Increment(ref _next);
-                Fonts[handle] = new Font { Source = source, Bank = bank };
-                return Bass.Ok(handle);
+                read.Invoke(null, new object[] { source });
             }
             catch (TargetInvocationException)
             {
-                source.Dispose();
                 return Bass.Fail<int>(BASSError.BASS_ERROR_FILEFORM, 0);
             }
+            var handle = Interlocked.Increment(ref _next);
+            Fonts[handle] = new Font();
+            return Bass.Ok(handle);
         }
 
         public static bool BASS_MIDI_FontSetVolume(int handle, float volume)
@@ -67,15 +64,9 @@ namespace Un4seen.Bass.AddOn.Midi
         public static float BASS_MIDI_FontGetVolume(int handle) =>
             Fonts.TryGetValue(handle, out var font) ? Bass.Ok(font.Volume) : Bass.Fail<float>(BASSError.BASS_ERROR_HANDLE, -1f);
 
-        /// <summary>The parsed bank behind a font handle (the stand-in has no synthesizer of its own; the program's plays it).</summary>
-        public static object BASS_MIDI_FontGetBank(int handle) =>
-            Fonts.TryGetValue(handle, out var font) ? Bass.Ok(font.Bank) : Bass.Fail<object>(BASSError.BASS_ERROR_HANDLE, null);
-
         public static bool BASS_MIDI_FontFree(int handle)
         {
-            if (!Fonts.TryRemove(handle, out var font)) return Bass.Fail<bool>(BASSError.BASS_ERROR_HANDLE, false);
-            font.Source.Dispose();
-            return Bass.Ok(true);
+            return Fonts.TryRemove(handle, out _) ? Bass.Ok(true) : Bass.Fail<bool>(BASSError.BASS_ERROR_HANDLE, false);
         }
     }
 }

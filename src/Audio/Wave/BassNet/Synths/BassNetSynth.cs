@@ -1,7 +1,9 @@
 namespace Audio.Wave.BassNet.Synths
 {
     using System;
+    using System.Collections.Concurrent;
     using System.Collections.Generic;
+    using System.IO;
     using System.Linq;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
@@ -11,7 +13,6 @@ namespace Audio.Wave.BassNet.Synths
     using Veldetro.Core.Synths.Sf2;
     using Veldetro.Midi.Synth;
     using Un4seen.Bass;
-    using Un4seen.Bass.AddOn.Midi;
     using UnityEngine.Events;
 
     /// <summary>
@@ -37,6 +38,7 @@ namespace Audio.Wave.BassNet.Synths
             public bool Done;
         }
 
+        private static readonly ConcurrentDictionary<string, Sf2File> Banks = new();
         private static readonly ConditionalWeakTable<Sf2File, Dictionary<(uint, uint), float[]>> SampleCache = new();
 
         private readonly Sf2File _bank;
@@ -70,8 +72,7 @@ namespace Audio.Wave.BassNet.Synths
         {
             var font = await BassNetSoundFont.GetSoundFont(synthFile);
             var map = font.FontsEx.First();
-            if (BassMidi.BASS_MIDI_FontGetBank(map.font) is not Sf2File bank)
-                throw new SystemException($"[SF] {font.SoundFontFp} has no SoundFont bank: {Bass.BASS_ErrorGetCode()}");
+            var bank = Banks.GetOrAdd(font.SoundFontFp, fp => Sf2File.Read(File.OpenRead(fp)));
             var presetNumber = map.spreset < 0 ? 0 : map.spreset;
             var preset = bank.Presets.FirstOrDefault(p => p.Bank == map.sbank && p.Preset == presetNumber)
                          ?? bank.Presets.FirstOrDefault(p => p.Bank == map.sbank)
