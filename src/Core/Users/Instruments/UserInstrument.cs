@@ -42,6 +42,8 @@ namespace Veldetro.Core.Users.Instruments
 
         public short? Volume { get; set; }
 
+        public float Gain { get; set; }
+
         public uint NumPlaySessions { get; set; }
 
         public DateTime? UpdatedAt { get; set; }
