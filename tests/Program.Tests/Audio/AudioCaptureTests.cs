@@ -1,0 +1,107 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Net.Sockets;
+using System.Text.Json;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Program.Tests.Audio
+{
+    /// <summary>
+    /// The started program's speaker capture: a note from the smoke keyboard, played through the
+    /// instrument's synth into the mixer, lands in the capture file its report describes.
+    /// </summary>
+    public class AudioCaptureTests
+    {
+        private const string Token = "audio-test-token-0123456789abcdefghijklmnop";
+
+        private static string Built(string project, string assembly)
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Program.sln"))) dir = dir.Parent;
+            var configuration = new DirectoryInfo(AppContext.BaseDirectory).Parent!.Parent!.Name;
+            return Path.Combine(dir!.FullName, project, "bin", configuration, "net10.0", assembly);
+        }
+
+        private static Process Run(string dll, params string[] args)
+        {
+            var info = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
+            info.ArgumentList.Add("exec");
+            info.ArgumentList.Add(dll);
+            foreach (var arg in args) info.ArgumentList.Add(arg);
+            var process = Process.Start(info)!;
+            process.OutputDataReceived += (_, _) => { };
+            process.ErrorDataReceived += (_, _) => { };
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+            return process;
+        }
+
+        private static async Task<string> Until(HttpClient http, string route, string expected)
+        {
+            string answer = null;
+            var deadline = DateTime.UtcNow.AddMinutes(2);
+            while (DateTime.UtcNow < deadline)
+            {
+                try
+                {
+                    var request = new HttpRequestMessage(HttpMethod.Get, "remote-control/" + route);
+                    request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", Token);
+                    using var json = JsonDocument.Parse(await (await http.SendAsync(request)).Content.ReadAsStringAsync());
+                    answer = json.RootElement.GetProperty("answer").GetString();
+                    if (answer?.Contains(expected) == true) break;
+                }
+                catch (HttpRequestException)
+                {
+                }
+                await Task.Delay(500);
+            }
+            return answer;
+        }
+
+        [Fact]
+        public async Task ANotePlayedWhileCapturingIsWrittenAsNonSilentSamplesWithItsReport()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var data = Directory.CreateTempSubdirectory("audio-test-").FullName;
+            var log = Path.Combine(data, "program.log");
+            using var server = Run(Built("stubs/Server", "Server.dll"));
+            using var program = Run(Built("example", "Example.dll"),
+                "-remoteControlPort", port.ToString(), "-remoteControlToken", Token, "-remoteControlEnvironment", "production",
+                "-remoteControlStateDirectory", Path.Combine(data, "state"), "-dataFolder", data,
+                "-captureAudio", "-logFile", log, "-smokeKeyboard");
+            try
+            {
+                using var http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + port + "/"), Timeout = TimeSpan.FromSeconds(30) };
+                var started = await Until(http, "audio?start=true", "capture started");
+                var played = await Until(http, "midi?key=C4&hold=400&velocity=100", "played");
+                await Task.Delay(1000);
+                var stopped = await Until(http, "audio?start=false", "capture completed");
+
+                Assert.Contains("capture started", started);
+                Assert.Contains("played", played);
+                Assert.Contains("capture completed", stopped);
+                using var report = JsonDocument.Parse(File.ReadAllText(log + ".audio.f32.json"));
+                Assert.True(report.RootElement.GetProperty("Complete").GetBoolean());
+                var bytes = File.ReadAllBytes(log + ".audio.f32");
+                Assert.Equal(report.RootElement.GetProperty("Bytes").GetInt64(), bytes.LongLength);
+                var peak = Enumerable.Range(0, bytes.Length / 4).Max(i => Math.Abs(BitConverter.ToSingle(bytes, i * 4)));
+                Assert.True(peak > 0.01f, "the captured output is silent");
+            }
+            finally
+            {
+                if (!program.HasExited) program.Kill(true);
+                if (!server.HasExited) server.Kill(true);
+                Directory.Delete(data, true);
+            }
+        }
+    }
+}
