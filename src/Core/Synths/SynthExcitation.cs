@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Veldetro.Core.Synths
 {
@@ -22,5 +23,34 @@ namespace Veldetro.Core.Synths
             }
             return null;
         }
+
+        /// <summary>The sections grouped as they sound: each sounding section with the resonators
+        /// it excites, under the engine of the section that owns the group.</summary>
+        public static List<(SynthEngineKind KitOwner, IReadOnlyList<int> Members)> Parts(IReadOnlyList<InstrumentSynthFile> files)
+        {
+            var parts = new List<(SynthEngineKind KitOwner, IReadOnlyList<int> Members)>();
+            for (var i = 0; i < files.Count; i++)
+            {
+                if (Source(files, i) >= 0 && parts.Count > 0)
+                    ((List<int>)parts[^1].Members).Add(i);
+                else
+                    parts.Add((Engine(files[i]), new List<int> { i }));
+            }
+            return parts;
+        }
+
+        /// <summary>The sections a note routed to one section plays: its whole group, so a
+        /// resonance starts with the hit that excites it.</summary>
+        public static IEnumerable<int> NoteTargets(IReadOnlyList<(SynthEngineKind KitOwner, IReadOnlyList<int> Members)> parts, int section) =>
+            parts.Select(p => p.Members).FirstOrDefault(m => m.Contains(section)) ?? new[] { section };
+
+        /// <summary>The section whose sound excites section <paramref name="i"/>: the one just
+        /// below a resonator, unless that is a resonator too; -1 for none.</summary>
+        public static int Source(IReadOnlyList<InstrumentSynthFile> files, int i) =>
+            i > 0 && i < files.Count && Engine(files[i]) == SynthEngineKind.Resonator && Engine(files[i - 1]) != SynthEngineKind.Resonator
+                ? i - 1
+                : -1;
+
+        private static SynthEngineKind Engine(InstrumentSynthFile file) => file?.EngineKind ?? SynthEngineKind.SoundFont;
     }
 }
