@@ -3,6 +3,9 @@ using System.Linq;
 using System.Text;
 using IZ.Core.Contexts;
 using IZ.Core.Exceptions;
+using Melanchall.DryWetMidi.Core;
+using Veldetro.Core.Songs;
+using Veldetro.Core.Songs.Scores;
 using Veldetro.Midi.Songs;
 using Xunit;
 
@@ -50,6 +53,26 @@ namespace Program.Tests.Audio
             var tracks = Enumerable.Range(0, 65).Select(i => Track("T" + i)).ToArray();
 
             Assert.Throws<ParameterZException>(() => MidiLocalImport.Read(new ZContext(null, null), File(tracks)));
+        }
+
+        [Fact]
+        public void NoteTimesFollowTheTempoMapAcrossATempoChange()
+        {
+            var track = new byte[]
+            {
+                0x00, 0xFF, 0x51, 0x03, 0x07, 0xA1, 0x20, 0x00, 0x90, 0x3C, 0x64, 0x83, 0x60, 0x80, 0x3C, 0x40,
+                0x00, 0xFF, 0x51, 0x03, 0x0F, 0x42, 0x40, 0x00, 0x90, 0x40, 0x64, 0x83, 0x60, 0x80, 0x40, 0x40,
+                0x00, 0xFF, 0x2F, 0x00,
+            };
+            var context = new ZContext(null, null);
+            var file = MidiFile.Read(new System.IO.MemoryStream(File(track)));
+            var part = context.CreateModelId<Score>().CreatePart(InstrumentType.Unknown);
+            var stream = new MidiRecordingStream(context, part, file, file.Chunks.OfType<TrackChunk>().ToArray());
+
+            stream.StartRecording();
+
+            Assert.Equal(new[] { (60, 0m, 0.5m), (64, 0.5m, 1.5m) },
+                stream.Select(n => ((int)n.Pitch.ToSemitoneNumber(), n.TimeStart, n.TimeEnd.Value)));
         }
     }
 }
