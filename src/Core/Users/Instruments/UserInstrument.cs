@@ -45,8 +45,6 @@ namespace Veldetro.Core.Users.Instruments
 
         public short? Volume { get; set; }
 
-        public float Gain { get; set; }
-
         public uint NumPlaySessions { get; set; }
 
         /// <summary>
