@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using Cysharp.Threading.Tasks;
 using IZ.Core.Contexts;
 using Lib.UI;
-using Lib.UI.Components;
 using Lib.Users;
 using Veldetro.Core.Localization;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using Components.AppBar;
 using Lib.Behaviours;
-using Spec;
 using IZ.Core.Data;
 using Lib.UI;
 using UnityEngine.UIElements;

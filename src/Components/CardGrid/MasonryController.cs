@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lib.Behaviours;
-using Spec;
 using Cysharp.Threading.Tasks;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using Lib.UI;
-using Lib.UI.Components;
 using UnityEngine;
 using UnityEngine.UIElements;
 

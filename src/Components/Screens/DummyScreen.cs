@@ -1,10 +1,7 @@
 using Lib.UI;
 using IZ.Core.Contexts;
-using IZ.Core.Utils.Logging;
 using Lib.Behaviours;
-using Veldetro.Client.Services.ClientApi;
 using Veldetro.Core.Sitemap;
-using Veldetro.Core.Sitemap.Help;
 using Veldetro.Core.Sitemap.Home;
 using Veldetro.Core.Sitemap.Lessons;
 using Veldetro.Core.Sitemap.SheetMusic;

@@ -5,7 +5,6 @@ using Cysharp.Threading.Tasks;
 using IZ.Core.Utils;
 using Lib.Behaviours;
 using Pages;
-using Veldetro.Client.Services.ClientApi;
 using Veldetro.Core.Users;
 using UnityEngine;
 using UnityEngine.UIElements;

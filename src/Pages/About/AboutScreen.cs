@@ -1,10 +1,7 @@
 using IZ.Core.Utils;
-using Tune;
-using Tune.UI.Screens;
 using Veldetro.Core.Sitemap;
 using Veldetro.Core.Sitemap.About;
 using Veldetro.Core.Sitemap.Account;
-using Veldetro.Core.Sitemap.TabNavigation;
 using UnityEngine;
 using UnityEngine.UIElements;
 

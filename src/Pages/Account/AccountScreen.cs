@@ -10,7 +10,6 @@ using Pages.Account.HardwareSettings.Speakers;
 using Pages.Account.HardwareSettings.Video;
 using Pages.Account.HardwareSettings.Voice;
 using Pages.Account.UserSettings;
-using Veldetro.Core.Audio.Video;
 using Veldetro.Core.Sitemap;
 using Veldetro.Core.Sitemap.Account;
 using Veldetro.Core.Users;

@@ -1,7 +1,6 @@
 using System.Linq;
 using Cysharp.Threading.Tasks;
 using Lib.Behaviours;
-using Lib.FancyLogs;
 using UnityEngine;
 using UnityEngine.UIElements;
 using IZ.Core.Contexts;

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Crosstales.FB;
-using IZ.Core.Logging;
 using UnityEngine;
 using Lib;
 using Veldetro.Core.Sitemap;

@@ -3,7 +3,6 @@ using Audio.Synths;
 using Cysharp.Threading.Tasks;
 using IZ.Core.Api;
 using IZ.Core.Contexts;
-using IZ.WebGraph;
 using Lib.Behaviours;
 using Veldetro.Core.Synths;
 using UnityEngine.UIElements;

@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Cysharp.Threading.Tasks;
 using Lib.Behaviours;
-using Veldetro.Core.Instruments.Elements;
 using Veldetro.Core.Analytics;
 using Veldetro.Core.Sitemap;
 

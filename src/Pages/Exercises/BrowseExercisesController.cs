@@ -5,7 +5,7 @@ using Veldetro.Core.Sitemap.Exercises;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Seeds;
 using Veldetro.Core.Songs.Seeds.Stubs;
-using Veldetro.Core.TuneLib;
+using static Veldetro.Core.TuneLib;
 using UnityEngine.UIElements;
 using Components.CardGrid;
 

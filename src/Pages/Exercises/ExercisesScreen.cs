@@ -7,11 +7,10 @@ using Veldetro.Core.Analytics;
 using Veldetro.Core.Grading.Exercises;
 using Veldetro.Core.Sitemap;
 using Veldetro.Core.Sitemap.Exercises;
-using Veldetro.Core.Sitemap.HubScreens;
+using static Veldetro.Core.Sitemap.HubScreens;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Seeds;
 using Veldetro.Core.Songs.Seeds.Stubs;
-using Veldetro.Unity.Contexts;
 using UnityEngine.UIElements;
 
 namespace Pages.Exercises;

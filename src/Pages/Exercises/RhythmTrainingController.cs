@@ -22,7 +22,7 @@ using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Seeds.Exercises;
 using Veldetro.Core.Songs.Seeds.Stubs;
-using Veldetro.Core.TuneLib;
+using static Veldetro.Core.TuneLib;
 using UnityEngine;
 using UnityEngine.UIElements;
 

@@ -16,7 +16,7 @@ using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Seeds.Stubs;
 using Veldetro.Core.Sounds.Notes;
 using Veldetro.Core.Sitemap.Exercises;
-using Veldetro.Core.TuneLib;
+using static Veldetro.Core.TuneLib;
 using Veldetro.Core.WebPages;
 using UnityEngine;
 using UnityEngine.UIElements;

@@ -1,4 +1,4 @@
-using Components;
+using Pausing = Components.Pausing;
 
 using JetBrains.Annotations;
 

@@ -12,7 +12,6 @@ using IZ.Core.Contexts;
 using Lib;
 using Lib.Behaviours;
 using Lib.UI;
-using Models.Web;
 using Veldetro.Core.Analytics;
 using Veldetro.Core.Analytics.Events;
 using Veldetro.Core.WebPages;

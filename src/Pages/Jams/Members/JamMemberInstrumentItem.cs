@@ -1,6 +1,5 @@
-using Pages.Jams.Components.Volume;
+using Components.Volume;
 using System;
-using Bass;
 using IZ.Core.Contexts;
 using IZ.Core.Utils;
 using JetBrains.Annotations;
@@ -8,7 +7,6 @@ using Lib.Behaviours;
 using Veldetro.Core.Jams.Data;
 using Veldetro.Core.Jams.Packets;
 using Veldetro.Core.Songs;
-using Veldetro.Server.Mocks;
 using UnityEngine.UIElements;
 using Object = UnityEngine.Object;
 

@@ -2,7 +2,6 @@ using System;
 using JetBrains.Annotations;
 using Lib.Behaviours;
 using Veldetro.Core.Jams.Data;
-using Veldetro.Server.Mocks;
 using UnityEngine;
 using UnityEngine.UIElements;
 

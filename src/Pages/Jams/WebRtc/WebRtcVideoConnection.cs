@@ -1,6 +1,5 @@
 #nullable enable
 using System.Collections.Generic;
-using Bass;
 using Cysharp.Threading.Tasks;
 using IZ.Core.Contexts;
 using JetBrains.Annotations;
@@ -10,7 +9,6 @@ using LiteNetLib.Utils;
 using IZ.Core.Data;
 using IZ.Core.Utils;
 using Veldetro.Core.Jams.Packets;
-using Veldetro.Core.Logging;
 using UnityEngine;
 
 using System;

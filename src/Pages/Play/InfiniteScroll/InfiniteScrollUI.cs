@@ -10,13 +10,11 @@ using Lib.UI;
 using System.Threading;
 using System.Linq;
 using Veldetro.Core.Engraving;
-using Veldetro.Core.GameLogic;
 using Veldetro.Core.Grading.Graded;
 using Veldetro.Core.Sitemap;
 using UnityEngine;
 using UnityEngine.UIElements;
 using Zenject;
-using IZ.Core.Tuning;
 using Pages.Play.Prompts;
 using PageChoices = Veldetro.Core.Sitemap.RemoteControlLink.PageChoices;
 

@@ -4,7 +4,6 @@ using Lib.UI;
 using System;
 using System.Collections.Generic;
 using Pages.Account.UserSettings.Lists;
-using Tune.AppFlow;
 using Veldetro.Core.Sitemap;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores;

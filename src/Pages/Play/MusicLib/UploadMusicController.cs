@@ -9,7 +9,6 @@ using System.Linq;
 using Veldetro.Client;
 using Veldetro.Core.Songs;
 using Veldetro.Midi.Songs;
-using Tune.AppFlow;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UIElements;

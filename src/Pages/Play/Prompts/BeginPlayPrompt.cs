@@ -20,7 +20,6 @@ using Veldetro.Core.Grading.Gradings;
 using Veldetro.Core.Grading.Prompts;
 using Veldetro.Core.Grading.Training.Trainers;
 using Veldetro.Core.Lessons;
-using Veldetro.Core.Metronome;
 using Veldetro.Core.Recording.KeyLights;
 using Veldetro.Core.Sitemap;
 using Veldetro.Core.Sitemap.Home;

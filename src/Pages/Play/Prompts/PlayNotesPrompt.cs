@@ -1,7 +1,6 @@
 using Lib.Behaviours;
 using System.Linq;
 using System.Threading.Tasks;
-using Tune.AppFlow;
 using Veldetro.Core.Grading.Graded;
 using Veldetro.Core.Grading.Gradings;
 using Veldetro.Core.Grading.Prompts;

@@ -6,7 +6,6 @@ using IZ.Core.Contexts;
 using Lib.Behaviours;
 using Lib.UI;
 using System.Collections.Generic;
-using Tune.AppFlow;
 using Veldetro.Midi.Recording;
 using UnityEngine.UIElements;
 

@@ -10,8 +10,6 @@ using Cysharp.Threading.Tasks;
 using IZ.Core.Utils;
 using Lib.Behaviours;
 using Lib.UI;
-using Pages.Synthesizers.List;
-using Tune.Me;
 using Veldetro.Core.Synths;
 using UnityEngine.UIElements;
 

@@ -5,7 +5,6 @@ using Cysharp.Threading.Tasks;
 using IZ.Core.Contexts;
 using Lib.Behaviours;
 using Lib.UI;
-using Tune;
 using UnityEngine.UIElements;
 
 namespace Pages.Account.HardwareSettings.Instruments

@@ -2,7 +2,6 @@ using Audio.Instruments;
 using Cysharp.Threading.Tasks;
 using Lib.Behaviours;
 using Lib.UI;
-using Tune.Me;
 using UnityEngine.UIElements;
 
 namespace Pages.Account.HardwareSettings.Instruments
