@@ -64,7 +64,7 @@ namespace Pages.Home
             OnboardingSource source = OnboardingSource.Home) : base(context, root)
         {
             // None becomes Home, so the source is always set.
-            _source = source == OnboardingSource.None ? OnboardingSource.Home : source;
+            _source = source == OnboardingSource.Unknown ? OnboardingSource.Home : source;
             _ownerUserId = Tune.Me.CurrentUser?.Id;
             Q<Label>("entry-title").text = "Start Learning Piano";
             Root.RegisterCallback<GeometryChangedEvent>(OnGeometry);
