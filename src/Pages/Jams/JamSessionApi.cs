@@ -250,7 +250,7 @@ namespace Pages.Jams
             // The local state is forced before the server call so callbacks fire immediately; the
             // server result is then merged by UpdateSession. A missing ping is sent as -1.
             JamMemberState state = connected 
-                ? JamMemberState.AwaitingInvite : JamMemberState.GuestDisconnected;
+                ? JamMemberState.GuestConnected : JamMemberState.GuestDisconnected;
             await ForceGuestState(memberId, state);
             
             JamSession session = await ZContexts.BeginRequest<JamMutation>(Context).UpdateJamSessionMember(
