@@ -988,7 +988,7 @@ namespace Pages {
         /// </summary>
         public void OnReturnedToScreenAfterPlaying(TuneScreen screen) {
             screen.IsVisible = true;
-            this.Screens.SetCurrentScreen(screen, skipNavigation: true);
+            this.Screens.SetCurrentScreen(screen, changeUrl: false);
             _appBar.RestoreDefaultTitle();
             this.ShowAfterPlayCard().Forget();
         }
@@ -1272,7 +1272,7 @@ namespace Pages {
                 // only if the navigation has not been cancelled in the meantime. A superseded open
                 // therefore never switches screens.
                 await NavigationOpen.SelectAfter(() => screen.HandleDeepLink(deepLink, isWebNav).AsTask(), cancellation, () => {
-                    this.Screens.SetCurrentScreen(screen, skipNavigation: !isWebNav);
+                    this.Screens.SetCurrentScreen(screen, changeUrl: isWebNav);
                 }).AsUniTask();
             }
             else if (deepLink.Category == TuneSiteCategory.Install) {
@@ -1288,7 +1288,7 @@ namespace Pages {
             else {
                 // Unknown categories clear the current screen rather than leaving a stale one on
                 // show.
-                this.Screens.SetCurrentScreen(null, skipNavigation: true);
+                this.Screens.SetCurrentScreen(null, changeUrl: false);
                 Log.Information("[DL] unhandled category: {cat} :: {parts}", deepLink.Category, deepLink.Parts);
             }
 
@@ -1306,7 +1306,7 @@ namespace Pages {
         /// </summary>
         public bool RequireLogin() {
             if (IZ.Core.Contexts.ZContexts.IsLoggedIn(this.Tune)) return true;
-            this.Screens.SetCurrentScreen(this.Screens.Auth, skipNavigation: true);
+            this.Screens.SetCurrentScreen(this.Screens.Auth, changeUrl: false);
             return false;
         }
     }

@@ -108,7 +108,7 @@ namespace Pages.Exercises
             // portableContent scroll view.
             ComposePortable(ExerciseDefinition.NoteReading);
             _article = new WebPageController(screen, hostedArticle,
-                portableContent: Root.Q<ScrollView>("portableContent"));
+                scroll: Root.Q<ScrollView>("portableContent"));
             _articleHost.AddToClassList("card");
             _articleHost.style.display = DisplayStyle.None;
             Root.Q<ScrollView>("portableContent").Add(_articleHost);
