@@ -12,12 +12,12 @@ using UnityEngine.UIElements;
 using System.Linq;
 using System.Collections.Generic;
 using UnityEngine.Events;
-using TuneUnity = Lib.TuneUnity.Singleton;
 
 namespace Pages.Play.Prompts
 {
     public static class BackingControls
     {
+        private static Lib.TuneUnity TuneUnity => Lib.TuneUnity.Singleton;
         public static VisualElement Create (
             IZContext context, GradedAttempt attempt, bool defaults, Action changed = null )
         {
