@@ -3,6 +3,7 @@ using System.Runtime.CompilerServices;
 using Cysharp.Threading.Tasks;
 using IZ.Core.Contexts;
 using Lib.UI;
+using Lib.Behaviours;
 using Lib.Users;
 using Veldetro.Core.Localization;
 using UnityEngine;
