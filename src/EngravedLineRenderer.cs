@@ -60,8 +60,8 @@ public class EngravedLineRenderer : TuneBehaviour, IPoolablePrefab, IEngravedLin
         var v2 = new Vector3(localPosition.X + size.Width, localPosition.Y + size.Height);
         // Thickness scales with opts.Scale but is raised to at least MinWidth, e.g. 0.01 × 0.5 =
         // 0.005 becomes 0.02 when MinWidth is 0.02.
-        var width = Mathf.Max(EngravingStyles.ToLineThickness(opts.Style) * opts.Scale, MinWidth);
-        var color = EngravingStyles.ToZColor(opts.Style, opts.Grade).ToUnityColor();
+        var width = Mathf.Max(EngravingStyles.ToLineThickness(opts.Style.Value) * opts.Scale, MinWidth);
+        var color = EngravingStyles.ToZColor(opts.Style.Value, opts.Grade).ToUnityColor();
         // The style's enum value doubles as draw order, so higher styles draw over lower ones.
         var sortingOrder = (int)opts.Style;
         if (Same(v1, _p0)

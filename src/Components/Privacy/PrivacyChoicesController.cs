@@ -115,7 +115,7 @@ namespace Components.Privacy
                 TuneClientAppSettings settings = Context.App.Settings as TuneClientAppSettings;
                 // Phones use the native policy; every other device type, or an unknown install,
                 // uses the web policy.
-                bool native = Client.Install?.DeviceType is DeviceType.IPhone or DeviceType.Android;
+                bool native = Client.Install?.DeviceType is IZ.Core.Auth.DeviceType.IPhone or IZ.Core.Auth.DeviceType.Android;
                 return (native ? settings?.NativeTracking : settings?.Tracking) ?? new TrackingPolicy();
             }
             catch { return new TrackingPolicy(); }

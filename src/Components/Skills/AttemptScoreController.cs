@@ -61,7 +61,7 @@ namespace Components.Skills
 				return;
 			}
 
-			_percent.text = Item.Score.BipPct(0);
+			_percent.text = Item.Score.BipPct(0).ToString();
 			// The percent sign is hidden at about 99.5% and above, where the rounded text can read
 			// 100.
 			_percentIcon.SetDisplayVisible(Item.Score.ToFraction() <= 0.995);

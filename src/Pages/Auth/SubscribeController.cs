@@ -69,11 +69,11 @@ namespace Pages.Auth
             if (plan.IsCurrent(Tune.Me.CurrentUser?.Role))
             {
                 btn.text = "(Current Plan)";
-                btn.enabledSelf = false;
+                btn.SetEnabled(false);
             }
             else
             {
-                btn.enabledSelf = true;
+                btn.SetEnabled(true);
             }
 
             AddButtonCallback(btn, OnClickedSelectPlan);

@@ -3,7 +3,6 @@ using System.Linq;
 using Cysharp.Threading.Tasks;
 using Veldetro.Core.Sitemap.Exercises;
 using Veldetro.Core.Songs;
-using Veldetro.Core.Songs.Seeds;
 using Veldetro.Core.Songs.Seeds.Stubs;
 using static Veldetro.Core.TuneLib;
 using UnityEngine.UIElements;

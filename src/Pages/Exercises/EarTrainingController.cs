@@ -352,7 +352,7 @@ namespace Pages.Exercises
                 return;
             }
             prompt.ReleaseAll();
-            AudioVideo.Midi.ResetOutput();
+            Tune.AudioVideo.Midi.ResetOutput();
             try
             {
                 if (PlaybackFaultLatch.TryConsume(RemoteControlLink.FaultChoices.Suspend))
@@ -374,7 +374,7 @@ namespace Pages.Exercises
             catch (OperationCanceledException)
             {
                 prompt.ReleaseAll();
-                AudioVideo.Midi.ResetOutput();
+                Tune.AudioVideo.Midi.ResetOutput();
             }
             catch (Exception)
             {
@@ -423,7 +423,7 @@ namespace Pages.Exercises
             // Notes are released even when no token existed, because playback may have been
             // started outside PlayCues.
             Tune.AudioVideo.Prompt?.ReleaseAll();
-            AudioVideo.Midi.ResetOutput();
+            Tune.AudioVideo.Midi.ResetOutput();
         }
 
         private async UniTask Finish()

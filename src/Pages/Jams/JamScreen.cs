@@ -67,7 +67,7 @@ namespace Pages.Jams
             var session2 = Q<VisualElement>("session2");
             // The second session is only kept in the editor, in TestNet or lower environments,
             // when DualMode is on. It uses port offset 10 so two peers can run in one process.
-            if (!DualMode || !Application.isEditor || Context.App.Env > MyEnvironment.TestNet)
+            if (!DualMode || !Application.isEditor || Context.App.Env > IZ.Core.ZEnvironment.Development)
                 Root.Remove(session2);
             else
                 _session2 = new JamSessionController(this, session2, 10);

@@ -242,13 +242,13 @@ namespace Pages.Jams
 				switch (reason)
 				{
 					case P2PCloseReason.HostLeft:
-						Toasts.ShowInfo("Connection Lost", "The host ended the jam.");
+						Tune.AppFlow.Toasts.ShowInfo("Connection Lost", "The host ended the jam.");
 						break;
 					case P2PCloseReason.ServerConnectionLost:
-						Toasts.ShowWarning("Connection Lost", "Server connection lost.");
+						Tune.AppFlow.Toasts.ShowWarning("Connection Lost", "Server connection lost.");
 						break;
 					case P2PCloseReason.AllMembersLeft:
-						Toasts.ShowInfo("Connection Lost", "All members left the jam.");
+						Tune.AppFlow.Toasts.ShowInfo("Connection Lost", "All members left the jam.");
 						break;
 				}
 			}
@@ -291,7 +291,7 @@ namespace Pages.Jams
 		private void OnConnectionError(string msg)
 		{
 			Reset(false);
-			Toasts.ShowError("Connection Lost", msg);
+			Tune.AppFlow.Toasts.ShowError("Connection Lost", msg);
 		}
 
 		private void OnMidiEvent(InstrumentDevice device, IMidiEvent e)

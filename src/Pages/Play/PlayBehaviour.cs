@@ -13,6 +13,7 @@ using IZ.Core.Observability.Logging;
 using IZ.Core.Utils;
 using Lib.Behaviours;
 using Audio.Midi.Output;
+using static Lib.TuneUnity;
 using Audio.Midi.VirtualKeyboard;
 using Pages.Play.InfiniteScroll;
 using Veldetro.Core.Analytics;

@@ -220,7 +220,7 @@ namespace Pages.Tools
                 if (Tune.AudioVideo.Metronome is { } synth)
                 {
                     // Fire and forget; nothing waits on the synth.
-                    synth.PlayTick(tick.Accent, tick.Subdivision > 0, _settings.Volume).Forget();
+                    synth.PlayTick(tick.Accent > 0, tick.Subdivision > 0, _settings.Volume).Forget();
                     if (++_clicks == 1)
                         ZContexts.Information(Log, "[METRONOME-TOOL] clicking: first click handed to the metronome synth");
                 }

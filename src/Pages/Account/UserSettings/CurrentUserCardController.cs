@@ -355,7 +355,7 @@ namespace Pages.Account.UserSettings
             // zero range.
             _goalBar.SetDisplayHidden(m.GoalTarget == 0);
             _goalBar.highValue = Math.Max(1, m.GoalTarget);
-            _goalBar.value = m.GoalMinutes;
+            _goalBar.value = (float)m.GoalMinutes;
             _goalBar.title = m.GoalTitle;
             _freezeBtn.SetDisplayHidden(!m.ShowFreeze);
             _next = m.Next.FirstOrDefault();

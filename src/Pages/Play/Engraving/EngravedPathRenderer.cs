@@ -25,8 +25,8 @@ namespace Pages.Play.Engraving
             // This must run before the new sprite is assigned, or the old one would be lost
             // without being destroyed.
             Release(); //. Drop the previous path's bitmap before baking the next one
-            _spriteRenderer.sprite = Rasterize(path, EngravingStyles.ToLineThickness(opts.Style));
-            _spriteRenderer.color = EngravingStyles.ToZColor(opts.Style, opts.Grade).ToUnityColor();
+            _spriteRenderer.sprite = Rasterize(path, EngravingStyles.ToLineThickness(opts.Style.Value));
+            _spriteRenderer.color = EngravingStyles.ToZColor(opts.Style.Value, opts.Grade).ToUnityColor();
 
             RectTransform rectTransform = (RectTransform)transform;
             rectTransform.pivot = new Vector2(.5f, .5f);

@@ -124,7 +124,7 @@ namespace Pages.Play.Engraving
                 _lastSize = size;
             }
 
-            Color col = EngravingStyles.ToZColor(opts.Style, opts.Grade).ToUnityColor();
+            Color col = EngravingStyles.ToZColor(opts.Style.Value, opts.Grade).ToUnityColor();
             if (col != _lastColor)
             {
                 TextMesh.color = col;

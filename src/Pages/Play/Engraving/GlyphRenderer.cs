@@ -25,6 +25,8 @@ namespace Pages.Play.Engraving
         /// </summary>
         protected virtual bool UseAnchoredPos => false;
 
+        public RectTransform GetRectTransform() => MonoBehaviourExtensions.GetRectTransform(gameObject);
+
         public bool TryGetSpriteRenderer(out SpriteRenderer spriteRenderer)
         {
             if (_spriteRenderer == null)
@@ -45,7 +47,7 @@ namespace Pages.Play.Engraving
             spriteRenderer.sortingOrder = (int)style;
             spriteRenderer.color = EngravingStyles.ToZColor(style, opts.Grade).ToUnityColor();
 
-            var rectTransform = this.GetRectTransform();
+            var rectTransform = GetRectTransform();
             rectTransform.pivot = UseAnchoredPos ? new Vector2(0, 1) : new Vector2(.5f, .5f);
             rectTransform.sizeDelta = new Vector2(size.Width, size.Height);
             rectTransform.localPosition = new Vector3(opts.LocalPosition.X, opts.LocalPosition.Y, 0);

@@ -30,7 +30,7 @@ namespace Pages.Play.Prompts
                 // In improvisation the hint is the notes of the current bar
                 // and of the next one.
                 int bar = BarNumber(attempt);
-                VirtualKeyboard.ShowImprovHintNotes(
+                Tune.AppFlow.VirtualKeyboard.ShowImprovHintNotes(
                     attempt.Timer.CurrentKeySignature,
                     attempt.GetSafeNotes(bar).ToArray(),
                     attempt.GetSafeNotes(bar + 1).ToArray());
@@ -39,7 +39,7 @@ namespace Pages.Play.Prompts
             IncrementalGrade grade = attempt.LastGrade;
             // Outside improvisation the hint is the pitch of every pending note, flattened across
             // all pending marks.
-            VirtualKeyboard.ShowHintNotes(
+            Tune.AppFlow.VirtualKeyboard.ShowHintNotes(
                 grade.Attempt.Timer.CurrentKeySignature,
                 grade.Attempt.Timer.PendingMarks.Values.SelectMany(n => n).Select(n => n.ExpectedNote.Pitch).ToArray());
             return Task.CompletedTask;
@@ -61,6 +61,6 @@ namespace Pages.Play.Prompts
             return (int)(beat / beatsPerMeasure);
         }
 
-        public void HidePrompt() => VirtualKeyboard.ClearHintNotes();
+        public void HidePrompt() => Tune.AppFlow.VirtualKeyboard.ClearHintNotes();
     }
 }

@@ -78,16 +78,16 @@ namespace Pages.Play.Prompts
             _instrumentListener.SelectDevice();
             VisualElements.SetDisplayVisible(_virtual, allowVirtual);
             if (allowVirtual)
-                VirtualKeyboard.ShowNextPrompt().Forget();
+                Tune.AppFlow.VirtualKeyboard.ShowNextPrompt().Forget();
             try
             {
                 await UniTask.WaitUntil(
                     () => _instrumentListener.HasFinishedPressing || _canceled || JustListenRequested
-                        || (allowVirtual && VirtualKeyboard.NextPromptPassed));
+                        || (allowVirtual && Tune.AppFlow.VirtualKeyboard.NextPromptPassed));
             }
             finally
             {
-                VirtualKeyboard.Close();
+                Tune.AppFlow.VirtualKeyboard.Close();
                 _instrumentListener.Stop();
             }
             // Cancel and listen take priority over a device picked in the same frame, and both

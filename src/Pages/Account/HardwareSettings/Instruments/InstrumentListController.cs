@@ -44,7 +44,7 @@ namespace Pages.Account.HardwareSettings.Instruments
             // before a new one binds to it.
             CloseConfig();
             _instrumentConfigController = new InstrumentConfigController(this, _instrumentConfig, instrument);
-            return AppFlow.Popups.ShowPopup(instrument.Instrument.DisplayName, _instrumentConfigController);
+            return Tune.AppFlow.Popups.ShowPopup(instrument.Instrument.DisplayName, _instrumentConfigController);
         }
 
         public override void RenderData()
@@ -55,8 +55,8 @@ namespace Pages.Account.HardwareSettings.Instruments
 
         private void LoadDevices()
         {
-            var devices = AudioVideo.Instruments.ConnectedDevices
-                .Where(d => d.Instrument.Category != InstrumentCategory.None).ToList();
+            var devices = Tune.AudioVideo.Instruments.ConnectedDevices
+                .Where(d => d.Instrument.Category != Veldetro.Core.Songs.InstrumentCategory.None).ToList();
             Log.Debug("[DEVICES] {devices}", devices.Select(d => d.Instrument.DeviceKey));
             Items = devices;
         }
@@ -67,7 +67,7 @@ namespace Pages.Account.HardwareSettings.Instruments
         /// </summary>
         public async UniTask ReLoadDevices()
         {
-            await AudioVideo.Instruments.Refresh();
+            await Tune.AudioVideo.Instruments.Refresh();
             LoadDevices();
         }
 
