@@ -1,10 +1,12 @@
 namespace Veldetro.Core.Songs.Scores
 {
-    /// <summary>Where a score version is on its way from upload to release.</summary>
+    /// <summary>
+    /// A completed upload is a Draft until the owner releases it.
+    /// </summary>
     public enum ScoreVersionState
     {
-        Unknown,
-        Uploaded,
-        Released,
+        Unknown = 0,
+        Draft = 1,
+        Released = 2,
     }
 }
