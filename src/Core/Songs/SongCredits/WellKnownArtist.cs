@@ -45,7 +45,12 @@ namespace Veldetro.Core.Songs.SongCredits
         /// </summary>
         public static readonly WellKnownArtist MusicTheory = new WellKnownArtist("Music Theory", popularity: 1000);
 
-        public static readonly List<WellKnownArtist> List = new List<WellKnownArtist> { MusicTheory };
+        public static readonly List<WellKnownArtist> List = new List<WellKnownArtist>
+        {
+            MusicTheory,
+            new WellKnownArtist("Ludwig van Beethoven", "Beethoven", startYear: 1770, endYear: 1827),
+            new WellKnownArtist("Traditional"),
+        };
 
         /// <summary>
         /// The artist whose id, name, preferred name or an alias matches, ignoring case and
