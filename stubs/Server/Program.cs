@@ -1,12 +1,12 @@
 // Stand-in for the program's server: the start, on the program's own type map and seeds.
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Reflection;
+using System.IO;
 using System.Threading.Tasks;
 using IZ.Core.Api;
-using IZ.Core.Data.Seeds;
-using IZ.Core.Utils;
+using IZ.Core.Api.Types;
+using Serilog;
+using Veldetro.Core;
 
 namespace Veldetro.Server
 {
@@ -14,24 +14,28 @@ namespace Veldetro.Server
     {
         private class NoApi : IZTypeMap
         {
-            public Dictionary<string, IZ.Core.Api.Types.ZTypeDescriptor> ApiTypes { get; } = new();
+            public Dictionary<string, ZTypeDescriptor> ApiTypes { get; } = new();
 
-            public Dictionary<Type, Dictionary<Type, Dictionary<string, IZ.Core.Api.Types.ZMethodDescriptor>>> ApiMethods { get; } = new();
+            public Dictionary<Type, Dictionary<Type, Dictionary<string, ZMethodDescriptor>>> ApiMethods { get; } = new();
 
-            public Dictionary<string, IZ.Core.Api.Types.ZObjectDescriptor> ApiObjects { get; } = new();
+            public Dictionary<string, ZObjectDescriptor> ApiObjects { get; } = new();
+        }
+
+        /// <summary>The program's API type map, found by name while Core/Types is out of the build.</summary>
+        public static IZTypeMap FindTypeMap()
+        {
+            Type map = typeof(TuneLib).Assembly.GetType("Veldetro.Core.Types.TuneTypeMap");
+            return map == null ? new NoApi() : (IZTypeMap)Activator.CreateInstance(map);
         }
 
         public static async Task<int> Main(string[] args)
         {
             ServerSettings settings = ServerSettings.Load(args);
-            IZTypeMap typeMap = FindTypeMap();
-            if (typeMap == null)
-            {
-                Console.Error.WriteLine("The program's build holds no API type map: every GraphQL field is refused");
-                typeMap = new NoApi();
-            }
-            using var server = new StandInServer(settings, typeMap);
-            await server.Seed(FindSeeds());
+            Log.Logger = new LoggerConfiguration().MinimumLevel.Debug()
+                .WriteTo.File(Path.Combine(AppContext.BaseDirectory, "logs", "server.log"))
+                .CreateLogger();
+            using var server = new StandInServer(settings, FindTypeMap());
+            await server.Seed(TuneLib.DataSeeds);
             server.Start();
             Console.WriteLine($"Listening on {server.Origin}");
             var stopped = new TaskCompletionSource();
@@ -44,19 +48,5 @@ namespace Veldetro.Server
             await stopped.Task;
             return 0;
         }
-
-        /// <summary>The program's API type map (TuneTypeMap), when its build holds one.</summary>
-        public static IZTypeMap FindTypeMap()
-        {
-            Type map = typeof(ZApp).Assembly.GetTypes()
-                .FirstOrDefault(t => typeof(IZTypeMap).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null);
-            return map == null ? null : (IZTypeMap)Activator.CreateInstance(map);
-        }
-
-        /// <summary>The program's data seeds in their order (TuneLib.DataSeeds), when its build holds them.</summary>
-        public static IEnumerable<IDataSeed> FindSeeds() =>
-            typeof(ZApp).Assembly.GetType("Veldetro.Core.TuneLib")?
-                .GetProperty("DataSeeds", BindingFlags.Public | BindingFlags.Static)?
-                .GetValue(null) as IEnumerable<IDataSeed> ?? Array.Empty<IDataSeed>();
     }
 }

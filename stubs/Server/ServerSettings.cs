@@ -20,7 +20,8 @@ namespace Veldetro.Server
 
         public string TrafficType { get; set; } = "internal";
 
-        public bool DownloadSignupEnabled { get; set; }
+        /// <summary>The version of the terms a sign-up accepts.</summary>
+        public string TermsVersion { get; set; } = "2024-01-01";
 
         /// <summary>appsettings.json beside the server, then "-port N" (0: any free port).</summary>
         public static ServerSettings Load(string[] args)

@@ -4,18 +4,23 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using IZ.Core;
 using IZ.Core.Auth;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Exceptions;
-using IZ.Core;
+using IZ.Core.Utils;
 using Veldetro.Core.Auth;
+using Veldetro.Core.Users;
 
 namespace Veldetro.Server
 {
     /// <summary>
-    /// Visitors, accounts with a hashed password and an email confirm code, and their sessions:
-    /// an access token that expires and a refresh token that renews it.
+    /// Visitors, accounts with a hashed password and an email confirm code, and their sessions
+    /// (an access token that expires and a refresh token that renews it). Users and sessions are
+    /// the program's own models, written to the store the resolvers read.
     /// </summary>
     public class SessionBook
     {
@@ -23,41 +28,20 @@ namespace Veldetro.Server
 
         public const int MaxConfirmAttempts = 5;
 
-        public class Account : IZUser
+        private class Credentials
         {
-            public string Id { get; set; }
-            public string Username { get; set; }
-            public string Email { get; set; }
-            public ZUserRole Role { get; set; }
             public byte[] Salt { get; set; }
             public byte[] PasswordHash { get; set; }
             public string ConfirmCode { get; set; }
             public DateTime ConfirmCodeExpiresAt { get; set; }
             public int ConfirmAttempts { get; set; }
-            public DateTime CreatedAt { get; set; }
+            public string ResetToken { get; set; }
+            public DateTime ResetTokenExpiresAt { get; set; }
         }
 
-        public class Session : IZSession, IZIdentity
-        {
-            public string Id { get; set; }
-            public string InstallId { get; set; }
-            public Account User { get; set; }
-            public string AccessToken { get; set; }
-            public string RefreshToken { get; set; }
-            public DateTime AccessTokenExpiresAt { get; set; }
-            public DateTime ExpiresAt { get; set; }
-            public DateTime CreatedAt { get; set; }
-            public DateTime? DeletedAt { get; set; }
-
-            public IZUser IZUser => User;
-            public IZSession UserSession => this;
-            public string SessionId => Id;
-            public System.Security.Claims.ClaimsPrincipal Principal => null;
-        }
-
-        private readonly object _gate = new object();
-        private readonly List<Account> _accounts = new List<Account>();
-        private readonly List<Session> _sessions = new List<Session>();
+        private readonly SemaphoreSlim _gate = new SemaphoreSlim(1, 1);
+        private readonly Dictionary<string, Credentials> _credentials = new Dictionary<string, Credentials>();
+        private readonly List<TuneSession> _sessions = new List<TuneSession>();
         private readonly TimeSpan _accessLifetime;
         private readonly TimeSpan _refreshLifetime;
 
@@ -70,49 +54,35 @@ namespace Veldetro.Server
         /// <summary>The emails sent: to whom, and the confirm code in each.</summary>
         public List<(string To, string UserId, string Code)> Outbox { get; } = new List<(string, string, string)>();
 
-        /// <summary>A visitor of an install: a virtual user with its own session.</summary>
-        public Session Visit(string installId)
-        {
-            lock (_gate)
-            {
-                var visitor = new Account { Id = ModelId.GenerateId(), Role = ZUserRole.Virtual, CreatedAt = ZEnv.Now };
-                _accounts.Add(visitor);
-                return Open(visitor, installId);
-            }
-        }
-
         /// <summary>The live visitor session of an install, opened on its first request.</summary>
-        public Session VisitorFor(string installId)
+        public async Task<TuneSession> VisitorFor(IZContext context, string installId)
         {
-            lock (_gate)
+            await _gate.WaitAsync();
+            try
             {
-                return _sessions.LastOrDefault(s => s.InstallId == installId && s.DeletedAt == null && s.User.Role == ZUserRole.Virtual)
-                    ?? Visit(installId);
+                return _sessions.LastOrDefault(s => s.InstallId == installId && Live(s) && s.User.Role == ZUserRole.Virtual)
+                    ?? await Visit(context, installId);
+            }
+            finally
+            {
+                _gate.Release();
             }
         }
 
         /// <summary>The live session an access token belongs to, or null.</summary>
-        public Session FindByAccessToken(string accessToken)
+        public TuneSession FindByAccessToken(string accessToken)
         {
-            lock (_gate)
+            lock (_sessions)
             {
-                return _sessions.FirstOrDefault(s => s.AccessToken == accessToken && s.DeletedAt == null && s.AccessTokenExpiresAt > ZEnv.Now);
-            }
-        }
-
-        public Account FindUser(string userId)
-        {
-            lock (_gate)
-            {
-                return _accounts.FirstOrDefault(a => a.Id == userId);
+                return _sessions.FirstOrDefault(s => s.Token == accessToken && Live(s) && s.AccessTokenExpiresAt > ZEnv.Now);
             }
         }
 
         /// <summary>
-        /// A new account, unconfirmed until its code comes back. A visitor's session signing up
-        /// becomes the account: the visitor's id is kept.
+        /// A new account, unconfirmed until its code comes back. A visitor signing up becomes the
+        /// account: the visitor's user is kept.
         /// </summary>
-        public Session SignUp(IZContext context, string username, string email, string password, string installId, Session visitor = null)
+        public async Task<TuneSession> SignUp(IZContext context, string username, string email, string password, string installId, TuneSession visitor)
         {
             username = username?.Trim();
             email = email?.Trim();
@@ -124,43 +94,55 @@ namespace Veldetro.Server
             {
                 throw new ParameterZException(context, "A password is required");
             }
-            lock (_gate)
+            username = string.IsNullOrEmpty(username) ? email : username;
+            await _gate.WaitAsync();
+            try
             {
-                username = string.IsNullOrEmpty(username) ? email : username;
-                if (_accounts.Any(a => Same(a.Username, username) || Same(a.Email, email) || Same(a.Username, email) || Same(a.Email, username)))
+                List<TuneUser> users = await context.QueryFor<TuneUser>().LoadDataModelsAsync();
+                if (users.Any(u => Same(u.Username, username) || Same(u.Email, email) || Same(u.Username, email) || Same(u.Email, username)))
                 {
                     throw new ParameterZException(context, "This user name or email address is already taken");
                 }
-                Account account = visitor?.User is { Role: ZUserRole.Virtual or ZUserRole.Visitor } v ? v : new Account { Id = ModelId.GenerateId(), CreatedAt = ZEnv.Now };
-                if (!_accounts.Contains(account))
-                {
-                    _accounts.Add(account);
-                }
-                account.Username = username;
-                account.Email = email;
-                account.Role = ZUserRole.Unconfirmed;
-                account.Salt = RandomNumberGenerator.GetBytes(16);
-                account.PasswordHash = Hash(password, account.Salt);
-                SendConfirmCode(account);
+                TuneUser user = visitor?.User is { Role: ZUserRole.Virtual or ZUserRole.Visitor } v ? v : NewUser(context);
+                user.Username = username;
+                user.UsernameLower = username.ToLowerInvariant();
+                user.Email = email;
+                user.Role = ZUserRole.Unconfirmed;
+                await context.Data.InsertIfAbsentAsync(user);
+                var credentials = new Credentials { Salt = RandomNumberGenerator.GetBytes(16) };
+                credentials.PasswordHash = Hash(password, credentials.Salt);
+                _credentials[user.Id] = credentials;
+                SendConfirmCode(user, credentials);
                 if (visitor != null)
                 {
                     Close(visitor);
                 }
-                return Open(account, installId ?? visitor?.InstallId);
+                return await Open(context, user, installId ?? visitor?.InstallId);
+            }
+            finally
+            {
+                _gate.Release();
             }
         }
 
         /// <summary>A new session for the account whose user name or email and password match.</summary>
-        public Session LogIn(IZContext context, string username, string password, string installId)
+        public async Task<TuneSession> LogIn(IZContext context, string username, string password, string installId)
         {
-            lock (_gate)
+            username = username?.Trim();
+            await _gate.WaitAsync();
+            try
             {
-                Account account = _accounts.FirstOrDefault(a => a.PasswordHash != null && (Same(a.Username, username?.Trim()) || Same(a.Email, username?.Trim())));
-                if (account == null || password == null || !CryptographicOperations.FixedTimeEquals(Hash(password, account.Salt), account.PasswordHash))
+                TuneUser user = (await context.QueryFor<TuneUser>().LoadDataModelsAsync())
+                    .FirstOrDefault(u => _credentials.ContainsKey(u.Id) && (Same(u.Username, username) || Same(u.Email, username)));
+                if (user == null || password == null || !CryptographicOperations.FixedTimeEquals(Hash(password, _credentials[user.Id].Salt), _credentials[user.Id].PasswordHash))
                 {
                     throw new ParameterZException(context, WrongCredentials);
                 }
-                return Open(account, installId);
+                return await Open(context, user, installId);
+            }
+            finally
+            {
+                _gate.Release();
             }
         }
 
@@ -168,45 +150,39 @@ namespace Veldetro.Server
         /// Confirms an account's email with the code sent to it; refused as the confirm page
         /// reads it (VerificationRefusal).
         /// </summary>
-        public Account Confirm(IZContext context, string userId, string code)
+        public async Task<TuneUser> Confirm(IZContext context, string userId, string code)
         {
-            lock (_gate)
+            await _gate.WaitAsync();
+            try
             {
-                Account account = _accounts.FirstOrDefault(a => a.Id == userId);
-                if (account == null || account.ConfirmCode == null)
+                TuneUser user = await DataModelLoader.LoadModelId<TuneUser>(context, userId);
+                if (user == null || !_credentials.TryGetValue(userId, out Credentials credentials) || credentials.ConfirmCode == null)
                 {
                     throw new ParameterZException(context, VerificationRefusal.InvalidCode);
                 }
-                if (account.ConfirmAttempts >= MaxConfirmAttempts)
+                if (credentials.ConfirmAttempts >= MaxConfirmAttempts)
                 {
                     throw new ParameterZException(context, VerificationRefusal.TooManyAttempts);
                 }
-                if (account.ConfirmCodeExpiresAt < ZEnv.Now)
+                if (credentials.ConfirmCodeExpiresAt < ZEnv.Now)
                 {
                     throw new ParameterZException(context, VerificationRefusal.Expired);
                 }
-                if (!string.Equals(account.ConfirmCode, code?.Trim(), StringComparison.Ordinal))
+                if (!string.Equals(credentials.ConfirmCode, code?.Trim(), StringComparison.Ordinal))
                 {
-                    account.ConfirmAttempts++;
+                    credentials.ConfirmAttempts++;
                     throw new ParameterZException(context, VerificationRefusal.InvalidCode);
                 }
-                account.ConfirmCode = null;
-                if (account.Role == ZUserRole.Unconfirmed)
+                credentials.ConfirmCode = null;
+                if (user.Role == ZUserRole.Unconfirmed)
                 {
-                    account.Role = ZUserRole.User;
+                    user.Role = ZUserRole.User;
                 }
-                return account;
+                return user;
             }
-        }
-
-        /// <summary>Sends an unconfirmed account a new code.</summary>
-        public void ResendConfirmCode(IZContext context, string userId)
-        {
-            lock (_gate)
+            finally
             {
-                Account account = _accounts.FirstOrDefault(a => a.Id == userId && a.Role == ZUserRole.Unconfirmed)
-                    ?? throw new ParameterZException(context, VerificationRefusal.InvalidCode);
-                SendConfirmCode(account);
+                _gate.Release();
             }
         }
 
@@ -214,21 +190,18 @@ namespace Veldetro.Server
         /// A still valid access token keeps its session; an expired one is renewed by its
         /// session's refresh token. Anything else is refused.
         /// </summary>
-        public Session Renew(IZContext context, string accessToken, string refreshToken)
+        public TuneSession Renew(IZContext context, string accessToken, string refreshToken)
         {
-            lock (_gate)
+            TuneSession live = FindByAccessToken(accessToken);
+            if (live != null)
             {
-                Session live = FindByAccessToken(accessToken);
-                if (live != null)
-                {
-                    return live;
-                }
-                Session session = _sessions.FirstOrDefault(s => s.RefreshToken != null && s.RefreshToken == refreshToken && s.DeletedAt == null && s.ExpiresAt > ZEnv.Now);
-                if (session == null)
-                {
-                    throw new ParameterZException(context, "The session cannot be renewed: log in again");
-                }
-                session.AccessToken = ModelId.GenerateId(32);
+                return live;
+            }
+            lock (_sessions)
+            {
+                TuneSession session = _sessions.FirstOrDefault(s => s.RefreshToken != null && s.RefreshToken == refreshToken && Live(s) && s.ExpiresAt > ZEnv.Now)
+                    ?? throw new ParameterZException(context, "The session cannot be renewed: log in again");
+                session.Token = ModelId.GenerateId(32);
                 session.RefreshToken = ModelId.GenerateId(32);
                 session.AccessTokenExpiresAt = ZEnv.Now + _accessLifetime;
                 session.ExpiresAt = ZEnv.Now + _refreshLifetime;
@@ -237,25 +210,35 @@ namespace Veldetro.Server
         }
 
         /// <summary>Ends a session; the install goes on as a new visitor.</summary>
-        public Session LogOut(Session session, string installId)
+        public async Task<TuneSession> LogOut(IZContext context, TuneSession session, string installId)
         {
-            lock (_gate)
+            await _gate.WaitAsync();
+            try
             {
                 if (session != null)
                 {
                     Close(session);
                 }
+                return await Visit(context, installId ?? session?.InstallId);
             }
-            return Visit(installId ?? session?.InstallId);
+            finally
+            {
+                _gate.Release();
+            }
         }
 
-        public Account ChangePassword(IZContext context, string userId, string currentPassword, string password)
+        /// <summary>Sets a new password, after checking the current one when it is given.</summary>
+        public async Task<TuneUser> ChangePassword(IZContext context, string userId, string currentPassword, string password)
         {
-            lock (_gate)
+            await _gate.WaitAsync();
+            try
             {
-                Account account = _accounts.FirstOrDefault(a => a.Id == userId && a.PasswordHash != null)
-                    ?? throw new NotFoundZException(context, "No such account");
-                if (currentPassword != null && !CryptographicOperations.FixedTimeEquals(Hash(currentPassword, account.Salt), account.PasswordHash))
+                TuneUser user = await DataModelLoader.LoadModelId<TuneUser>(context, userId);
+                if (user == null || !_credentials.TryGetValue(userId, out Credentials credentials))
+                {
+                    throw new NotFoundZException(context, "No such account");
+                }
+                if (currentPassword != null && !CryptographicOperations.FixedTimeEquals(Hash(currentPassword, credentials.Salt), credentials.PasswordHash))
                 {
                     throw new ParameterZException(context, WrongCredentials);
                 }
@@ -263,41 +246,105 @@ namespace Veldetro.Server
                 {
                     throw new ParameterZException(context, "A password is required");
                 }
-                account.Salt = RandomNumberGenerator.GetBytes(16);
-                account.PasswordHash = Hash(password, account.Salt);
-                return account;
+                credentials.Salt = RandomNumberGenerator.GetBytes(16);
+                credentials.PasswordHash = Hash(password, credentials.Salt);
+                return user;
+            }
+            finally
+            {
+                _gate.Release();
             }
         }
 
-        private Session Open(Account account, string installId)
+        /// <summary>
+        /// A forgotten password: without a token, a reset token is emailed (to the outbox); with
+        /// the token sent, the new password is set.
+        /// </summary>
+        public async Task<TuneUser> ResetPassword(IZContext context, string userId, string token, string password)
         {
-            var session = new Session
+            await _gate.WaitAsync();
+            try
             {
+                TuneUser user = await DataModelLoader.LoadModelId<TuneUser>(context, userId);
+                if (user == null || !_credentials.TryGetValue(userId, out Credentials credentials))
+                {
+                    throw new NotFoundZException(context, "No such account");
+                }
+                if (string.IsNullOrEmpty(token))
+                {
+                    credentials.ResetToken = ModelId.GenerateId(32);
+                    credentials.ResetTokenExpiresAt = ZEnv.Now.AddHours(1);
+                    Outbox.Add((user.Email, user.Id, credentials.ResetToken));
+                    return user;
+                }
+                if (credentials.ResetToken == null || credentials.ResetTokenExpiresAt < ZEnv.Now || !string.Equals(credentials.ResetToken, token, StringComparison.Ordinal))
+                {
+                    throw new ParameterZException(context, "The reset link has expired: ask for a new one");
+                }
+                if (string.IsNullOrEmpty(password))
+                {
+                    throw new ParameterZException(context, "A password is required");
+                }
+                credentials.ResetToken = null;
+                credentials.Salt = RandomNumberGenerator.GetBytes(16);
+                credentials.PasswordHash = Hash(password, credentials.Salt);
+                return user;
+            }
+            finally
+            {
+                _gate.Release();
+            }
+        }
+
+        private async Task<TuneSession> Visit(IZContext context, string installId)
+        {
+            TuneUser visitor = NewUser(context);
+            visitor.Role = ZUserRole.Virtual;
+            await context.Data.InsertIfAbsentAsync(visitor);
+            return await Open(context, visitor, installId);
+        }
+
+        private static TuneUser NewUser(IZContext context) =>
+            new TuneUser { Context = context, Id = ModelId.GenerateId(), CreatedAt = ZEnv.Now, LastActiveAt = ZEnv.Now };
+
+        private async Task<TuneSession> Open(IZContext context, TuneUser user, string installId)
+        {
+            var session = new TuneSession
+            {
+                Context = context,
                 Id = ModelId.GenerateId(),
                 InstallId = installId,
-                User = account,
-                AccessToken = ModelId.GenerateId(32),
+                User = user,
+                UserId = user.Id,
+                Token = ModelId.GenerateId(32),
                 RefreshToken = ModelId.GenerateId(32),
                 CreatedAt = ZEnv.Now,
                 AccessTokenExpiresAt = ZEnv.Now + _accessLifetime,
                 ExpiresAt = ZEnv.Now + _refreshLifetime,
             };
-            _sessions.Add(session);
+            await context.Data.InsertIfAbsentAsync(session);
+            lock (_sessions)
+            {
+                _sessions.Add(session);
+            }
             return session;
         }
 
-        private static void Close(Session session)
+        private static bool Live(TuneSession session) => session.Token != null;
+
+        private static void Close(TuneSession session)
         {
-            session.DeletedAt = ZEnv.Now;
+            session.Token = null;
             session.RefreshToken = null;
+            session.ExpiresAt = ZEnv.Now;
         }
 
-        private void SendConfirmCode(Account account)
+        private void SendConfirmCode(TuneUser user, Credentials credentials)
         {
-            account.ConfirmCode = RandomNumberGenerator.GetInt32(1000000).ToString("D6");
-            account.ConfirmCodeExpiresAt = ZEnv.Now.AddDays(1);
-            account.ConfirmAttempts = 0;
-            Outbox.Add((account.Email, account.Id, account.ConfirmCode));
+            credentials.ConfirmCode = RandomNumberGenerator.GetInt32(1000000).ToString("D6");
+            credentials.ConfirmCodeExpiresAt = ZEnv.Now.AddDays(1);
+            credentials.ConfirmAttempts = 0;
+            Outbox.Add((user.Email, user.Id, credentials.ConfirmCode));
         }
 
         private static bool Same(string a, string b) => a != null && b != null && string.Equals(a, b, StringComparison.OrdinalIgnoreCase);

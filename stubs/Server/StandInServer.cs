@@ -20,6 +20,7 @@ using IZ.Core.Exceptions;
 using IZ.Core.Utils;
 using Microsoft.Extensions.DependencyInjection;
 using Veldetro.Core.Api;
+using Veldetro.Core.Auth;
 using Veldetro.Core.Notifications;
 using Veldetro.Core.Payments;
 
@@ -66,6 +67,7 @@ namespace Veldetro.Server
                 .AddSingleton<IZDataRepository, ZMemoryDataRepository>()
                 .AddSingleton(typeMap)
                 .AddSingleton(Sessions)
+                .AddSingleton(settings)
                 .AddSingleton<IBrowserPushSubscriptions, PushSubscriptions>()
                 .AddSingleton<IPaymentManager>(sp => new UnpaidPayments(RootContext, Origin))
                 .AddSingleton<ZApp>(sp => App);
@@ -78,9 +80,17 @@ namespace Veldetro.Server
             _listener.Prefixes.Add(Origin + "/");
         }
 
-        /// <summary>A context for one request, acting for an identity (or for nobody).</summary>
-        public IZContext CreateContext(IZIdentity identity) =>
-            new ZContext(Services, App.Log, _stop.Token) { CurrentIdentity = identity };
+        /// <summary>
+        /// A context for one request, acting for an identity (or for nobody), with its own
+        /// sign-in service.
+        /// </summary>
+        public ZContext CreateContext(IZIdentity identity)
+        {
+            var services = new RequestServices(Services);
+            var context = new ZContext(services, App.Log, _stop.Token) { CurrentIdentity = identity };
+            services.Authenticator = new ServerAuthenticator(context, Sessions, Settings);
+            return context;
+        }
 
         /// <summary>Writes each seed into the store, in order; a failing seed is logged and skipped.</summary>
         public async Task Seed(IEnumerable<IDataSeed> seeds)
@@ -165,7 +175,7 @@ namespace Veldetro.Server
                 }
                 if (request.HttpMethod == "GET" && (path.StartsWith("/uploads/") || path.StartsWith("/api/synths/files/")))
                 {
-                    if (Identify(request.Headers[AuthorizationHeader], null) == null)
+                    if (await Identify(request.Headers[AuthorizationHeader], null) == null)
                     {
                         await Reply(http, 401, "text/plain", "Log in to download this file");
                         return;
@@ -228,7 +238,8 @@ namespace Veldetro.Server
             }
             try
             {
-                IZContext context = CreateContext(Identify(authorization, clientId));
+                ZContext context = CreateContext(null);
+                context.CurrentIdentity = await Identify(authorization, clientId);
                 ExecutionRequest request = Prepare(context, graph);
                 return await request.Execute();
             }
@@ -254,15 +265,14 @@ namespace Veldetro.Server
         /// The session a bearer token names (refused when it names none that is live), else the
         /// visitor session of the install the client id names, else nobody.
         /// </summary>
-        public IZIdentity Identify(string authorization, string clientId)
+        public async Task<IZIdentity> Identify(string authorization, string clientId)
         {
             string token = authorization != null && authorization.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase)
                 ? authorization.Substring(7).Trim() : null;
-            if (!string.IsNullOrEmpty(token))
-            {
-                return Sessions.FindByAccessToken(token) ?? throw new AuthenticationException("The session has expired or was ended");
-            }
-            return string.IsNullOrEmpty(clientId) ? null : Sessions.VisitorFor(clientId);
+            TuneSession session = !string.IsNullOrEmpty(token)
+                ? Sessions.FindByAccessToken(token) ?? throw new AuthenticationException("The session has expired or was ended")
+                : string.IsNullOrEmpty(clientId) ? null : await Sessions.VisitorFor(RootContext, clientId);
+            return session == null ? null : new TuneUserIdentity(RootContext, session, "127.0.0.1");
         }
 
         private static void Authorize(IZContext context, IApiAuthorize authorize)
@@ -300,13 +310,13 @@ namespace Veldetro.Server
             ["gql"] = App.Gql,
             ["auth"] = new Dictionary<string, object> { ["publicUrl"] = Origin, ["privateUrl"] = Origin },
             ["sessionRenewalContract"] = Settings.SessionRenewalContract,
-            ["downloadSignupEnabled"] = Settings.DownloadSignupEnabled,
+            ["downloadSignupEnabled"] = false,
             ["trafficType"] = Settings.TrafficType,
         };
 
         private async Task Purchase(HttpListenerContext http, string route)
         {
-            IZIdentity identity = Identify(http.Request.Headers[AuthorizationHeader], null);
+            IZIdentity identity = await Identify(http.Request.Headers[AuthorizationHeader], null);
             if (identity?.IZUser == null)
             {
                 await Reply(http, 401, "text/plain", "Log in to buy this download");

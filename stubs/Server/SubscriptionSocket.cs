@@ -87,7 +87,7 @@ namespace Veldetro.Server
                     try
                     {
                         JsonElement headers = root.TryGetProperty("payload", out JsonElement p) ? p : default;
-                        _identity = _server.Identify(Header(headers, StandInServer.AuthorizationHeader), Header(headers, StandInServer.ClientIdHeader));
+                        _identity = await _server.Identify(Header(headers, StandInServer.AuthorizationHeader), Header(headers, StandInServer.ClientIdHeader));
                         await Send(new Dictionary<string, object> { ["type"] = "connection_ack" });
                     }
                     catch (Exception e)

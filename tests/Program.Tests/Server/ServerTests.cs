@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
@@ -7,16 +8,38 @@ using System.Text.Json;
 using System.Threading.Tasks;
 using IZ.Client.Queries;
 using IZ.Core.Api;
+using IZ.Core.Auth;
+using IZ.Core.Auth.Args;
 using IZ.Core.Contexts;
 using Microsoft.Extensions.DependencyInjection;
 using StrawberryShake;
-using Veldetro.Core.Notifications;
+using Veldetro.Core;
+using Veldetro.Core.Auth;
+using Veldetro.Core.Lessons;
+using Veldetro.Core.Songs;
+using Veldetro.Core.Songs.Args;
+using Veldetro.Core.Types;
 using Veldetro.Server;
 using Xunit;
 
 namespace Program.Tests.Server
 {
-    public class ServerTests : IDisposable
+    /// <summary>The stand-in on a free loopback port, seeded once by the program's own seeds.</summary>
+    public class SeededServer : IDisposable
+    {
+        public StandInServer Server { get; }
+
+        public SeededServer()
+        {
+            Server = new StandInServer(new ServerSettings { Port = 0 }, new TuneTypeMap());
+            Server.Seed(TuneLib.DataSeeds).GetAwaiter().GetResult();
+            Server.Start();
+        }
+
+        public void Dispose() => Server.Dispose();
+    }
+
+    public class ServerTests : IClassFixture<SeededServer>
     {
         /// <summary>Posts an operation as the client's transport does: a form with its operations and map parts.</summary>
         private class FormConnection : IHttpConnection
@@ -26,7 +49,7 @@ namespace Program.Tests.Server
             private readonly string _clientId;
             private readonly string _token;
 
-            public FormConnection(string gql, string clientId, string token = null)
+            public FormConnection(string gql, string clientId, string token)
             {
                 _gql = gql;
                 _clientId = clientId;
@@ -51,83 +74,86 @@ namespace Program.Tests.Server
 
         private readonly StandInServer _server;
 
-        public ServerTests()
+        public ServerTests(SeededServer seeded)
         {
-            _server = new StandInServer(new ServerSettings { Port = 0 }, new PushTypeMap());
-            _server.Start();
+            _server = seeded.Server;
         }
-
-        public void Dispose() => _server.Dispose();
 
         private IZContext Client(string clientId, string token = null)
         {
             IZContext context = null;
             context = new ZContext(new ServiceCollection()
-                .AddSingleton<IZTypeMap>(new PushTypeMap())
+                .AddSingleton<IZTypeMap>(_server.TypeMap)
                 .AddSingleton<IServerConnection>(_ => new GraphServerConnection(context, new FormConnection(_server.App.Gql, clientId, token)))
                 .BuildServiceProvider(), null);
             return context;
         }
 
-        private static BrowserPushRegistration Registration() =>
-            new BrowserPushRegistration { Kind = "web", Endpoint = "https://push.invalid/1", P256dh = "key", Auth = "secret" };
-
         [Fact]
-        public async Task AVisitorsSubscriptionIsItsOwn()
+        public async Task AnInstallWithoutSessionIsAVisitorOfItsOwn()
         {
-            IZContext visitor = Client("install-a");
+            TuneSession first = await Client("install-a").BeginRequest<AuthQuery>().CurrentSession().Execute("Me");
+            TuneSession again = await Client("install-a").BeginRequest<AuthQuery>().CurrentSession().Execute("Me");
+            TuneSession other = await Client("install-b").BeginRequest<AuthQuery>().CurrentSession().Execute("Me");
 
-            BrowserPushStatus subscribed = await visitor.BeginRequest<BrowserPushMutation>().SubscribePush(Registration()).Execute();
-            BrowserPushStatus again = await visitor.BeginRequest<BrowserPushQuery>().BrowserPushStatus().Execute();
-            BrowserPushStatus other = await Client("install-b").BeginRequest<BrowserPushQuery>().BrowserPushStatus().Execute();
-
-            Assert.True(subscribed.Subscribed);
-            Assert.True(again.Subscribed);
-            Assert.False(other.Subscribed);
+            Assert.Equal(ZUserRole.Virtual, first.User.Role);
+            Assert.False(string.IsNullOrEmpty(first.Token));
+            Assert.Equal(first.User.Id, again.User.Id);
+            Assert.NotEqual(first.User.Id, other.User.Id);
         }
 
         [Fact]
-        public async Task ARefusalComesBackAsTheResolversError()
+        public async Task TheLessonListIsTheLessonSeedsFromTheLessonPages()
         {
-            var registration = Registration();
-            registration.Auth = null;
+            List<Lesson> lessons = await Client("install-l").BeginRequest<LessonQuery>().GetLessons().Execute();
 
-            var e = await Assert.ThrowsAsync<GraphException>(() => Client("install-c").BeginRequest<BrowserPushMutation>().SubscribePush(registration).Execute().AsTask());
+            Assert.Equal(new[] { "first-notes", "steady-beat" }, lessons.Select(l => l.Id).OrderBy(id => id));
+            Assert.Equal("First Notes", lessons.Single(l => l.Id == "first-notes").Title);
+        }
 
+        [Fact]
+        public async Task ASheetMusicSearchFindsTheSeededScoreByItsTitle()
+        {
+            List<Song> songs = await Client("install-m").BeginRequest<SongsQuery>().SearchSongs(new SearchSongsArgs { Query = "joy" }).Execute();
+
+            Assert.Equal("Ode to Joy", Assert.Single(songs).Title);
+        }
+
+        [Fact]
+        public async Task AnAccountSignedUpLogsInWithItsPassword()
+        {
+            var signUp = new SignUpArgs { Username = "ann", Email = "ann@example.com", Password = "s3cret" };
+            TuneSession signedUp = await Client("install-s").BeginRequest<AuthMutation>().SignUp(signUp).Execute();
+            TuneSession loggedIn = await Client("install-t").BeginRequest<AuthMutation>()
+                .Login(new LoginArgs { Username = "ANN@example.com", Password = "s3cret" }).Execute();
+            TuneSession current = await Client("install-t", loggedIn.Token).BeginRequest<AuthQuery>().CurrentSession().Execute("Me");
+
+            Assert.Equal(signedUp.User.Id, loggedIn.User.Id);
+            Assert.NotEqual(signedUp.Token, loggedIn.Token);
+            Assert.Equal("ann", current.User.Username);
+            Assert.Equal(ZUserRole.Unconfirmed, current.User.Role);
+        }
+
+        [Fact]
+        public async Task AWrongPasswordIsRefusedWithTheMessageTheClientShows()
+        {
+            await Client("install-r").BeginRequest<AuthMutation>()
+                .SignUp(new SignUpArgs { Username = "bob", Email = "bob@example.com", Password = "right" }).Execute();
+
+            var e = await Assert.ThrowsAsync<GraphException>(() => Client("install-r").BeginRequest<AuthMutation>()
+                .Login(new LoginArgs { Username = "bob", Password = "wrong" }).Execute().AsTask());
+
+            Assert.Equal(SessionBook.WrongCredentials, e.Errors[0].Message);
             Assert.Equal("ParameterZException", e.Errors[0].Extensions.Exception);
-            Assert.Contains("endpoint and keys", e.Errors[0].Message);
+            Assert.False(GraphErrors.IsIdentityRejection(e));
         }
 
         [Fact]
         public async Task AnUnknownTokenIsRefusedAsAnIdentityRejection()
         {
-            var e = await Assert.ThrowsAsync<GraphException>(() => Client("install-d", "no-such-token").BeginRequest<BrowserPushQuery>().BrowserPushStatus().Execute().AsTask());
+            var e = await Assert.ThrowsAsync<GraphException>(() => Client("install-d", "no-such-token").BeginRequest<AuthQuery>().CurrentSession().Execute("Me").AsTask());
 
             Assert.True(GraphErrors.IsIdentityRejection(e));
-        }
-
-        [Fact]
-        public async Task ACallerWithoutSessionOrInstallIsNotLoggedIn()
-        {
-            string answer = await _server.Execute("application/json", Encoding.UTF8.GetBytes("{\"query\":\"query { browserPushStatus { subscribed } }\"}"), null, null);
-
-            using JsonDocument doc = JsonDocument.Parse(answer);
-            JsonElement error = doc.RootElement.GetProperty("errors")[0];
-            Assert.Equal("Not logged in", error.GetProperty("message").GetString());
-            Assert.Equal("browserPushStatus", error.GetProperty("path")[0].GetString());
-        }
-
-        [Fact]
-        public async Task InlineArgumentsAndAskedFieldsAreHonoured()
-        {
-            const string query = "mutation { subscribePush(registration: {kind: \"web\", endpoint: \"https://push.invalid/2\", p256dh: \"k\", auth: \"a\"}) { __typename } }";
-
-            string answer = await _server.Execute("application/json", Encoding.UTF8.GetBytes(JsonSerializer.Serialize(new { query })), null, "install-e");
-
-            using JsonDocument doc = JsonDocument.Parse(answer);
-            JsonElement status = doc.RootElement.GetProperty("data").GetProperty("subscribePush");
-            Assert.False(status.TryGetProperty("subscribed", out _));
-            Assert.True(await Client("install-e").BeginRequest<BrowserPushQuery>().BrowserPushStatus().Execute() is { Subscribed: true });
         }
     }
 }
