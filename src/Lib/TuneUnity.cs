@@ -5,10 +5,8 @@ using Cysharp.Threading.Tasks;
 using IZ.Core.Auth;
 using IZ.Core.Contexts;
 using IZ.Core.Geo;
-using IZ.Core.Images;
 using IZ.Core.Json;
 using IZ.Core.Observability.Logging;
-using IZ.Core.Sessions;
 using IZ.Core.Utils;
 using IZ.Core.Utils.Http;
 using Lib;
@@ -24,9 +22,7 @@ using Veldetro.Core.Sitemap.Account;
 using Veldetro.Core.Sitemap.Auths;
 using Veldetro.Client;
 using Veldetro.Client.Analytics;
-using Veldetro.Client.Prefs;
 using Veldetro.Core;
-using Veldetro.Core.Audios;
 using Veldetro.Core.Clients;
 using Veldetro.Core.Grading.Exercises;
 using UnityEngine;
@@ -323,7 +319,7 @@ namespace Lib
         public override void ShowToast(
 			string message,
 			ZEventLevel level = ZEventLevel.Information) {
-            AppFlow.Toasts.ShowToast(level, message: message);
+            AppFlow.Toasts.ShowToast(level, title: message);
 		}
 
 		SemVersion LoadSemver() {

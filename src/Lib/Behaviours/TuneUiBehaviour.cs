@@ -85,6 +85,8 @@ namespace Lib.Behaviours
     protected TE? Q<TE>(string? n = null, string? className = null) where TE : VisualElement =>
       VisualElements.TuneQuery<TE>(Root, Context, n, className);
 
+    protected VisualElement? Q(string? n = null, string? className = null) => Q<VisualElement>(n, className);
+
     protected TC? GetController<TC>() where TC : TuneUiControllerBase => _controllers.FirstOrDefault(c => c is TC) as TC;
 
     protected List<TC> GetControllers<TC>() where TC : TuneUiControllerBase =>
@@ -304,8 +306,8 @@ namespace Lib.Behaviours
         throw new NullReferenceException($"Root is null on {GetType().Name} with {UI}"); // never happens after inflate
 
       ApplySafeArea();
-      VisualElements.SetDpiClass(Root, force: true);
-      AppBarUI.ApplyHeaderGeometry(Root, forceVisible: true);
+      VisualElements.SetDpiClass(Root);
+      AppBarUI.ApplyHeaderGeometry(Root, force: true);
       Root.pickingMode = PickingMode.Ignore; // let clicks pass through elements that don't capture them (else the UI covers the entire screen)
 
       EnsureUI(); // (re-)resolve active document
@@ -389,7 +391,7 @@ namespace Lib.Behaviours
         return;
       ApplySafeArea();
 
-      VisualElements.SetDpiClass(Root, force: true);
+      VisualElements.SetDpiClass(Root);
       AppBarUI.ApplyHeaderGeometry(Root);
     }
 
