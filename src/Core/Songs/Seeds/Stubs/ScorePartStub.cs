@@ -131,7 +131,7 @@ namespace Veldetro.Core.Songs.Seeds.Stubs
             if (_trainer != null)
                 _trainer(part.TrainingPlan.BeginTraining(part));
             else
-                part.TrainingPlan.DefaultPlan(SkillLevels.DefaultIntros);
+                part.TrainingPlan.BeginTraining(part).DefaultPlan(SkillLevels.DefaultIntros);
             // Called last, once bpm, signatures, staves, segments and the training plan are all in
             // place.
             part.FinalizeCreation();
