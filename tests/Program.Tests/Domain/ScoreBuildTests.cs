@@ -28,7 +28,7 @@ namespace Program.Tests.Domain
             new MarkStub(new NoteStub(name, octave)).ForDuration(duration);
 
         private static (NoteLetter, ushort, long, long)[] Notes(Staff staff) =>
-            staff.Measures.SelectMany(m => m.Marks).SelectMany(m => m.Notes)
+            staff.Measures.SelectMany(m => m.Marks).SelectMany(m => m.Notes).Where(n => !n.Flags.HasFlag(NoteFlag.Rest))
                 .Select(n => (n.NoteLetter, n.NoteOctave, n.BeatNumber, n.BeatDuration)).ToArray();
 
         [Fact]
@@ -60,6 +60,54 @@ namespace Program.Tests.Domain
             var segment = piano.Segments.Single();
             Assert.Equal((0, 768), (segment.BeatNumber, segment.BeatDuration));
             Assert.Equal(10, segment.Chunks.Single().Marks.Count);
+        }
+
+        [Fact]
+        public void ABackingTrackWalksTheBassAndVoicesEachBarsChord()
+        {
+            var score = BackingTrackBuilder.Build(Context(), "Two Five One", "in C", SongProgression.TwoFiveOne, new KeySignature(NoteProperName.C),
+                BassPattern.BoxPattern, 100, false);
+
+            Assert.Equal("two-five-one-in-c", score.Id);
+            Assert.Equal(new[] { BackingTrackBuilder.BassPartName, BackingTrackBuilder.CompingPartName, BackingTrackBuilder.SoloPartName }, score.Parts.Select(p => p.Name));
+            Assert.All(score.Parts, p => Assert.Equal(3 * 512, p.BeatDuration));
+            var bass = score.Parts[0].PrimaryStaff.Measures.SelectMany(m => m.Marks).ToArray();
+            Assert.Equal(Enumerable.Range(0, 12).Select(i => i * 128L), bass.Select(m => m.BeatNumber));
+            Assert.Equal(new[] { "D3", "D3 A3", "D3 B3", "D3 A3", "G3", "G3 D4", "G3 E4", "G3 D4" },
+                bass.Take(8).Select(m => string.Join(" ", m.Notes.Select(n => $"{n.NoteLetter}{n.NoteOctave}"))));
+            Assert.Equal(new (NoteLetter, ushort, long, long)[] { (NoteLetter.D, 4, 0, 128), (NoteLetter.F, 4, 0, 128), (NoteLetter.A, 4, 0, 128), (NoteLetter.C, 5, 0, 128) },
+                Notes(score.Parts[1].PrimaryStaff).Take(4));
+
+            var harmony = score.Parts[2].Spans.OfType<HarmonySpan>().OrderBy(h => h.BeatNumber).ToArray();
+            Assert.Equal(new long[] { 0, 512, 1024 }, harmony.Select(h => h.BeatNumber));
+            Assert.Equal(new[] { NoteProperName.D, NoteProperName.G, NoteProperName.C }, harmony.Select(h => h.Root.RootNote));
+            Assert.Equal(new[] { NoteProperName.G, NoteProperName.B, NoteProperName.D, NoteProperName.F }, harmony[1].Root.Notes);
+            Assert.Equal(new[] { NoteProperName.C, NoteProperName.E, NoteProperName.G, NoteProperName.B }, harmony[2].Root.Notes);
+        }
+
+        [Fact]
+        public void ACompositionTiesANoteOverTheBarAndSplitsTheHands()
+        {
+            CompositionEvent On(double s, short pitch) => new CompositionEvent { Kind = CompositionEventKind.NoteOn, Seconds = s, Semitone = pitch, Velocity = 90 };
+            CompositionEvent Off(double s, short pitch) => new CompositionEvent { Kind = CompositionEventKind.NoteOff, Seconds = s, Semitone = pitch };
+            var events = new[] { On(0, 60), On(0, 48), Off(0.5, 60), On(0.5, 64), Off(1, 48), Off(2.5, 64), Off(3, 62) };
+
+            var built = CompositionScoreBuilder.Build(Context(), events, new CompositionSettings { Bpm = 120 });
+
+            Assert.Null(built.Refused);
+            Assert.Equal("note-off", built.Notices.Single().Code);
+            Assert.Equal(new long[] { 0, 0, 128 }, built.Performance.Select(n => n.BeatNumber));
+            var part = built.Score.Parts.Single();
+            Assert.Equal(new (NoteLetter, ushort, long, long)[] { (NoteLetter.C, 5, 0, 128), (NoteLetter.E, 5, 128, 384), (NoteLetter.E, 5, 512, 128) },
+                Notes(part.Staves[0]));
+            var tied = part.Staves[0].Measures.SelectMany(m => m.Marks).SelectMany(m => m.Notes).Where(n => n.NoteLetter == NoteLetter.E).ToArray();
+            Assert.True(tied[0].Flags.HasFlag(NoteFlag.TieStart));
+            Assert.True(tied[1].Flags.HasFlag(NoteFlag.TieStop));
+            Assert.Equal((NoteLetter.C, (ushort) 4, 0L, 256L), Notes(part.Staves[1])[0]);
+            Assert.Equal(new long[] { 0, 512 }, part.Staves[1].Measures.Select(m => m.BeatNumber));
+            Assert.Equal(1024, part.BeatDuration);
+
+            Assert.Equal("256 measures is the limit for one take.", CompositionScoreBuilder.Build(Context(), new[] { On(0, 60), Off(590, 60) }, new CompositionSettings { Bpm = 240 }).Refused);
         }
     }
 }
