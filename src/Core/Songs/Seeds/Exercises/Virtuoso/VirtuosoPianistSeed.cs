@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using Veldetro.Core.Skills.Chords;
+using Veldetro.Core.Skills.Scales;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Playables;
 using Veldetro.Core.Songs.Scores.Signatures;
@@ -52,7 +54,8 @@ namespace Veldetro.Core.Songs.Seeds.Exercises.Virtuoso
                         .ToArray();
                     var hands = ChunkStub.GetPrimarySecondary(notes, false, false);
                     chunks.Add(new ChunkStub(hands.Item1.Select(n => new[] { n }).ToArray(),
-                        hands.Item2.Select(n => new[] { n }).ToArray(), null, 64));
+                        hands.Item2.Select(n => new[] { n }).ToArray(), null, 64)
+                        .WithChords(new KeyedChord(scale[bar % scale.Count], ScaleDegree.Mediant | ScaleDegree.Dominant, key)));
                 }
 
                 var part = new ScorePartStub(key, new SegmentStub(chunks.ToArray()).WithKeySignature(key)
