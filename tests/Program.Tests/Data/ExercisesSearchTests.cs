@@ -8,6 +8,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Args;
 using Veldetro.Core.Songs.Scores;
+using Veldetro.Core.Songs.Scores.Segmentation;
 using Veldetro.Core.Songs.Seeds;
 using Veldetro.Core.Songs.Seeds.Exercises;
 using Veldetro.Core.Sounds;
@@ -29,6 +30,7 @@ namespace Program.Tests.Data
             var stubs = seed.All.SelectMany(e => e.Songs).ToList();
             Assert.Equal(stubs.Count, await context.QueryFor<Song>().LoadCountAsync());
             Assert.Equal(seed.AllScores.Count, await context.QueryFor<Score>().LoadCountAsync());
+            Assert.All(seed.AllScores, s => Assert.True(ScoreChunkIdentity.AllowsChallengeUpdates(s.Id), s.Id));
 
             var found = await context.QueryFor<Song>().Search(new SearchSongsArgs { Query = "note reading" }).LoadDataModelsAsync();
             var song = Assert.Single(found);
