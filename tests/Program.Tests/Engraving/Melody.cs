@@ -1,5 +1,8 @@
 using System.Text;
 using System.Threading.Tasks;
+using IZ.Core.Contexts;
+using LORVOTIA.Logging.SerilogLogging;
+using Serilog;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores;
 using Xunit;
@@ -32,9 +35,13 @@ namespace Program.Tests.Engraving
 
         public static readonly short[] Semitones = { 60, 62, 64, 65, 67, 69, 71, 72 };
 
+        // Information and up: a verbose logger destructures every incremental grade it is handed.
+        public static IZContext Context() =>
+            new ZContext(null, new SerilogZLogBuilder(new LoggerConfiguration().MinimumLevel.Information()).Build());
+
         public static async Task<Score> Import()
         {
-            var result = await LocalScoreImport.FromBytes(Program.Tests.Xml.Scores.Context(), Encoding.UTF8.GetBytes(Xml), "scale-up.musicxml");
+            var result = await LocalScoreImport.FromBytes(Context(), Encoding.UTF8.GetBytes(Xml), "scale-up.musicxml");
             Assert.True(result.Ok, result.Refusal);
             return result.Score;
         }
