@@ -15,7 +15,7 @@ namespace Program.Tests.Engraving
         public const string Xml = @"<?xml version=""1.0"" encoding=""UTF-8""?>
 <score-partwise version=""4.0"">
   <work><work-title>Scale Up</work-title></work>
-  <part-list><score-part id=""P1""><part-name>Piano</part-name></score-part></part-list>
+  <part-list><score-part id=""P1""><part-name>Piano</part-name><score-instrument id=""P1-I1""><instrument-name>Piano</instrument-name></score-instrument></score-part></part-list>
   <part id=""P1"">
     <measure number=""1"">
       <attributes><divisions>1</divisions><key><fifths>0</fifths></key><time><beats>4</beats><beat-type>4</beat-type></time><clef><sign>G</sign><line>2</line></clef></attributes>
