@@ -2,30 +2,13 @@ using System.Linq;
 using System.Threading.Tasks;
 using Veldetro.Core.Grading;
 using Veldetro.Core.Grading.Graded;
-using Veldetro.Core.Recording;
 using Veldetro.Core.Skills.Levels;
-using Veldetro.Core.Songs.Scores;
-using Veldetro.Core.Time;
 using Xunit;
 
 namespace Program.Tests.Engraving
 {
     public class GradingTests
     {
-        // Each note of the melody at its beat's time, held for most of its length; `late` seconds
-        // added to note `lateAt`, and note `wrongAt` played a semitone low.
-        private static PlayedNote[] Play(ScorePart part, int wrongAt = -1, int lateAt = -1, decimal late = 0)
-        {
-            var quarter = part.GetTempo(0).Divisions;
-            return Melody.Semitones.Select((semitone, i) =>
-            {
-                var start = part.GetTimeOfBeatNumber(i * quarter) + (i == lateAt ? late : 0);
-                var length = part.GetTimeOfBeatNumber((i + 1) * quarter) - part.GetTimeOfBeatNumber(i * quarter);
-                var pitch = i == wrongAt ? semitone - 1 : semitone;
-                return new PlayedNote(part.Context, $"{pitch}:80:{start}:::{length * 0.9m}", null);
-            }).ToArray();
-        }
-
         private static GradedNote Graded(GradedAttempt attempt, int index) =>
             attempt.Staves[0].GradedMeasures.SelectMany(m => m.GradedMarks).SelectMany(m => m.GradedNotes).ElementAt(index);
 
@@ -34,13 +17,13 @@ namespace Program.Tests.Engraving
         {
             var part = (await Melody.Import()).Parts[0];
 
-            var right = part.Grade(SkillLevel.UpperIntermediate, Play(part));
+            var right = part.Grade(SkillLevel.UpperIntermediate, Melody.Play(part));
             Assert.Equal((8u, 8u, 0u), (right.NotesHit, right.NoteCount, right.NotesExtra));
             Assert.Equal((10000, 10000, 10000), (right.Accuracy, right.Timing, right.Score));
 
             // E played as E flat: 7 of 8 hit (8750), less the extra note's penalty at this level,
             // 2^(4*3/4) = 8 points over at least 25 notes twice: 8/50 = 1600.
-            var wrong = part.Grade(SkillLevel.UpperIntermediate, Play(part, wrongAt: 2));
+            var wrong = part.Grade(SkillLevel.UpperIntermediate, Melody.Play(part, wrongAt: 2));
             Assert.Equal((7u, 8u, 1u), (wrong.NotesHit, wrong.NoteCount, wrong.NotesExtra));
             Assert.False(Graded(wrong, 2).IsHit);
             Assert.Equal(8750 - 1600, wrong.Accuracy);
@@ -52,7 +35,7 @@ namespace Program.Tests.Engraving
         {
             var part = (await Melody.Import()).Parts[0];
 
-            var late = part.Grade(SkillLevel.UpperIntermediate, Play(part, lateAt: 5, late: 0.2m));
+            var late = part.Grade(SkillLevel.UpperIntermediate, Melody.Play(part, lateAt: 5, late: 0.2m));
 
             Assert.Equal((8u, 8u, 0u), (late.NotesHit, late.NoteCount, late.NotesExtra));
             Assert.Equal(10000, late.Accuracy);

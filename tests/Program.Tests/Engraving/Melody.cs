@@ -1,10 +1,13 @@
+using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using IZ.Core.Contexts;
 using LORVOTIA.Logging.SerilogLogging;
 using Serilog;
 using Veldetro.Core.Songs;
+using Veldetro.Core.Recording;
 using Veldetro.Core.Songs.Scores;
+using Veldetro.Core.Time;
 using Xunit;
 
 namespace Program.Tests.Engraving
@@ -34,6 +37,20 @@ namespace Program.Tests.Engraving
 </score-partwise>";
 
         public static readonly short[] Semitones = { 60, 62, 64, 65, 67, 69, 71, 72 };
+
+        // Each note of the melody at its beat's time, held for most of its length; `late` seconds
+        // added to note `lateAt`, and note `wrongAt` played a semitone low.
+        public static PlayedNote[] Play(ScorePart part, int wrongAt = -1, int lateAt = -1, decimal late = 0)
+        {
+            var quarter = part.GetTempo(0).Divisions;
+            return Melody.Semitones.Select((semitone, i) =>
+            {
+                var start = part.GetTimeOfBeatNumber(i * quarter) + (i == lateAt ? late : 0);
+                var length = part.GetTimeOfBeatNumber((i + 1) * quarter) - part.GetTimeOfBeatNumber(i * quarter);
+                var pitch = i == wrongAt ? semitone - 1 : semitone;
+                return new PlayedNote(part.Context, $"{pitch}:80:{start}:::{length * 0.9m}", null);
+            }).ToArray();
+        }
 
         // Information and up: a verbose logger destructures every incremental grade it is handed.
         public static IZContext Context() =>
