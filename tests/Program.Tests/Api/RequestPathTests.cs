@@ -11,8 +11,10 @@ using IZ.Core.Utils;
 using Microsoft.Extensions.DependencyInjection;
 using Veldetro.Core.Api;
 using Veldetro.Core.Engagement;
+using Veldetro.Core.Skills.Chords;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores;
+using Veldetro.Core.Songs.Scores.Spans;
 using Veldetro.Core.Synths;
 using Veldetro.Core.Types;
 using Xunit;
@@ -101,6 +103,21 @@ namespace Program.Tests.Api
             Assert.Contains(" parts { ", byDefault.Document);
             Assert.DoesNotContain("staves", byDefault.Document);
             Assert.DoesNotContain("measures", byDefault.Document);
+        }
+
+        [Fact]
+        public void ASpanIsReadAsItsTypeAndAChordRootThroughItsConstructor()
+        {
+            string root = ZApiJson.Serialize(ZApiJson.ToInput(TypeMap, new Chord("Am")));
+            using JsonDocument answer = JsonDocument.Parse("{\"id\":\"P1\",\"spans\":[{\"__typename\":\"HarmonySpan\",\"beatNumber\":4,"
+                + "\"root\":" + root + "},{\"__typename\":\"PedalSpan\",\"beatNumber\":8}]}");
+
+            var part = ZApiJson.FromJson<ScorePart>(TypeMap, answer.RootElement, Client());
+
+            var harmony = Assert.IsType<HarmonySpan>(part.Spans[0]);
+            Assert.Equal(4, harmony.BeatNumber);
+            Assert.Equal(new Chord("Am").Notes, harmony.Root.Notes);
+            Assert.IsType<PedalSpan>(part.Spans[1]);
         }
 
         [Fact]

@@ -141,9 +141,39 @@ namespace IZ.Core.Api
             ZObjectDescriptor o = map.GetObject(type);
             if (o == null)
             {
-                return json.Deserialize(type, Options);
+                return ReadOutside(map, json, type, context, input);
             }
             return ReadObject(map, json, o, context, input);
+        }
+
+        /// <summary>
+        /// A value of a type outside the map, read by System.Text.Json; an object of a class it
+        /// cannot make (no parameterless constructor) goes through the public constructor whose
+        /// parameters its fields name most.
+        /// </summary>
+        private static object ReadOutside(IZTypeMap map, JsonElement json, Type type, IZContext context, bool input)
+        {
+            if (json.ValueKind != JsonValueKind.Object || type.IsValueType || type.GetConstructor(Type.EmptyTypes) != null)
+            {
+                return json.Deserialize(type, Options);
+            }
+            var fields = new Dictionary<string, JsonElement>(StringComparer.OrdinalIgnoreCase);
+            foreach (JsonProperty field in json.EnumerateObject())
+            {
+                fields[field.Name] = field.Value;
+            }
+            ConstructorInfo best = type.GetConstructors()
+                .Where(c => c.GetParameters().All(p => fields.ContainsKey(p.Name) || p.IsOptional))
+                .OrderByDescending(c => c.GetParameters().Count(p => fields.ContainsKey(p.Name)))
+                .FirstOrDefault();
+            if (best == null)
+            {
+                return json.Deserialize(type, Options);
+            }
+            object[] args = best.GetParameters()
+                .Select(p => fields.TryGetValue(p.Name, out JsonElement v) ? FromJson(map, v, p.ParameterType, context, input) : p.DefaultValue)
+                .ToArray();
+            return best.Invoke(args);
         }
 
         public static T FromJson<T>(IZTypeMap map, JsonElement json, IZContext context) =>
