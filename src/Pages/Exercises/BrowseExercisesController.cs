@@ -3,9 +3,8 @@ using System.Linq;
 using Cysharp.Threading.Tasks;
 using Veldetro.Core.Sitemap.Exercises;
 using Veldetro.Core.Songs;
-using Veldetro.Core.Songs.Seeds;
 using Veldetro.Core.Songs.Seeds.Stubs;
-using Veldetro.Core.TuneLib;
+using static Veldetro.Core.TuneLib;
 using UnityEngine.UIElements;
 using Components.CardGrid;
 
