@@ -165,7 +165,7 @@ namespace Program.Tests.Jams
 
             await host.StartHosting();
             var joining = guest.Connect("JAM42");
-            await Pump(() => joining.IsCompleted, host.Update, guest.Update);
+            await Pump(() => joining.IsCompleted && host.IsMemberConnected("guest"), host.Update, guest.Update);
             await joining;
             Assert.True(host.IsMemberConnected("guest"));
 
