@@ -48,7 +48,7 @@ namespace Program.Tests.Engraving
                 var start = part.GetTimeOfBeatNumber(i * quarter) + (i == lateAt ? late : 0);
                 var length = part.GetTimeOfBeatNumber((i + 1) * quarter) - part.GetTimeOfBeatNumber(i * quarter);
                 var pitch = i == wrongAt ? semitone - 1 : semitone;
-                return new PlayedNote(part.Context, $"{pitch}:80:{start}:::{length * 0.9m}", null);
+                return new PlayedNote(part.Context, $"{pitch}:80:{start}::{length * 0.9m}", null);
             }).ToArray();
         }
 

@@ -22,7 +22,7 @@ namespace Program.Tests.Engraving
     public class TrainingSessionTests
     {
         // A learner whose skill on each playable is held here instead of fetched from the server.
-        private sealed class Learner : IUserTrainingState
+        internal sealed class Learner : IUserTrainingState
         {
             public Learner(IZContext context)
             {
@@ -36,7 +36,7 @@ namespace Program.Tests.Engraving
             public UserSkillSet Skills { get; }
             public TuneUser User => null;
             public UserPracticeSession PracticeSession => null;
-            public UserScoreSession ScoreSession => null;
+            public UserScoreSession ScoreSession { get; set; }
             public Dictionary<string, UserSkillSong> Songs { get; } = new Dictionary<string, UserSkillSong>();
             public Task<UserScoreSession> BeginScore(ScorePart scorePart, GradePrepareOpts gradeOpts = null) => Task.FromResult<UserScoreSession>(null);
             public Task LoadStateForPlayables(params IAmPlayable[] playables) => Task.CompletedTask;
