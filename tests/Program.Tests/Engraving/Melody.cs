@@ -43,7 +43,7 @@ namespace Program.Tests.Engraving
         public static PlayedNote[] Play(ScorePart part, int wrongAt = -1, int lateAt = -1, decimal late = 0)
         {
             var quarter = part.GetTempo(0).Divisions;
-            return Melody.Semitones.Select((semitone, i) =>
+            return Semitones.Select((semitone, i) =>
             {
                 var start = part.GetTimeOfBeatNumber(i * quarter) + (i == lateAt ? late : 0);
                 var length = part.GetTimeOfBeatNumber((i + 1) * quarter) - part.GetTimeOfBeatNumber(i * quarter);
