@@ -43,12 +43,12 @@ namespace Program.Tests.Engraving
         public static PlayedNote[] Play(ScorePart part, int wrongAt = -1, int lateAt = -1, decimal late = 0)
         {
             var quarter = part.GetTempo(0).Divisions;
-            return Melody.Semitones.Select((semitone, i) =>
+            return Semitones.Select((semitone, i) =>
             {
                 var start = part.GetTimeOfBeatNumber(i * quarter) + (i == lateAt ? late : 0);
                 var length = part.GetTimeOfBeatNumber((i + 1) * quarter) - part.GetTimeOfBeatNumber(i * quarter);
                 var pitch = i == wrongAt ? semitone - 1 : semitone;
-                return new PlayedNote(part.Context, $"{pitch}:80:{start}:::{length * 0.9m}", null);
+                return new PlayedNote(part.Context, $"{pitch}:80:{start}::{length * 0.9m}", null);
             }).ToArray();
         }
 
