@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using IZ.Core;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
+using IZ.Core.Data.Attributes;
 using Veldetro.Core.Auth;
 using Veldetro.Core.Users;
 
@@ -19,6 +20,8 @@ namespace Veldetro.Core.Coins
 
         public string ProductId { get; set; }
 
+        public CoinProduct Product { get; set; }
+
         /// <summary>
         /// What the coins were paid for outside the shop, such as a lesson challenge.
         /// </summary>
@@ -29,6 +32,9 @@ namespace Veldetro.Core.Coins
         public bool IsReceive => CoinAmount > 0;
 
         public bool IsSpend => CoinAmount < 0;
+
+        [ApiFormat(null, "Lite", "Me")]
+        public Task<CoinProduct> GetProduct() => ResolveLocalId<CoinProduct>(nameof(Product)).Optional();
 
         /// <summary>
         /// Credits the coins to the user with a ledger row of the type for the external id; null, with

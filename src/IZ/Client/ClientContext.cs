@@ -97,6 +97,9 @@ namespace IZ.Client
 
         public bool IsStarted { get; private set; }
 
+        /// <summary>Whether the first ask for the session has ended, whatever its answer.</summary>
+        public bool IsSessionRestored { get; private set; }
+
         public bool IsShutDown { get; private set; }
 
         public virtual bool IsRunning => IsStarted && !IsShutDown;
@@ -106,6 +109,9 @@ namespace IZ.Client
 
         /// <summary>Completes when the start has ended, whether or not it succeeded.</summary>
         public ZTask AwaitStart() => _started.Task;
+
+        /// <summary>A context for one action: this context's services, app and identity, a log labelled with the action's type.</summary>
+        public IZContext ScopeAction(Type action) => new ActionContext(this, Log.ForContext(action));
 
         public async ZTask Startup(Installation install, IAnalyticsSink sink)
         {
@@ -165,12 +171,14 @@ namespace IZ.Client
             catch (Exception e) when (!refresh && !GraphErrors.IsIdentityRejection(e))
             {
                 ZContexts.Warning(Log, e, "[SESSION] restore failed; keeping the stored session: {message}", e.Message);
+                IsSessionRestored = true;
                 return;
             }
             catch (Exception e) when (GraphErrors.IsIdentityRejection(e))
             {
                 ZContexts.Warning(Log, "[SESSION] the stored session was refused; continuing as a visitor");
                 IdentityStore.UpdateUserSession(null);
+                IsSessionRestored = true;
                 if (refresh)
                 {
                     throw;
@@ -178,6 +186,7 @@ namespace IZ.Client
                 return;
             }
             IdentityStore.UpdateUserSession(session);
+            IsSessionRestored = true;
         }
 
         /// <summary>The server's current session for this install (the API's currentSession query).</summary>
@@ -244,6 +253,24 @@ namespace IZ.Client
         }
 
         private static string TimerKey(string name, string step) => step == null ? name : name + "." + step;
+
+        private sealed class ActionContext : ZContext
+        {
+            private readonly ClientContext _root;
+
+            public ActionContext(ClientContext root, IZLogger log) : base(root.ServiceProvider, log, root.CancellationToken)
+            {
+                _root = root;
+            }
+
+            public override IZDataRepository Data => _root.Data;
+
+            public override ZApp App => _root.App;
+
+            public override IZIdentity CurrentIdentity => _root.CurrentIdentity;
+
+            public override IZRootContext Root => _root;
+        }
 
         public virtual void Dispose()
         {

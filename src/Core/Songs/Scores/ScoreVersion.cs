@@ -1,5 +1,6 @@
 using System;
 using IZ.Core.Data;
+using IZ.Core.Data.Attributes;
 using Veldetro.Core.Files;
 
 namespace Veldetro.Core.Songs.Scores
@@ -24,5 +25,29 @@ namespace Veldetro.Core.Songs.Scores
         public ScoreVersionState State { get; set; }
 
         public DateTime CreatedAt { get; set; }
+
+        public ScoreVersionSourceKind SourceKind { get; set; }
+
+        public string CreatedById { get; set; }
+
+        /// <summary>
+        /// The caller's id of the upload that made the version, so that a repeated request finds it.
+        /// </summary>
+        public string OperationId { get; set; }
+
+        /// <summary>
+        /// The conversion options the source was read with, as JSON.
+        /// </summary>
+        public string Options { get; set; }
+
+        public DateTime? ReleasedAt { get; set; }
+
+        public string ReleasedById { get; set; }
+
+        /// <summary>
+        /// The SHA-256 of the source file, when its file version is loaded.
+        /// </summary>
+        [InputIgnore, OutputIgnore]
+        public string Sha256 => FileVersion?.Checksum;
     }
 }
