@@ -16,7 +16,7 @@ using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Seeds.Stubs;
 using Veldetro.Core.Sounds.Notes;
 using Veldetro.Core.Sitemap.Exercises;
-using Veldetro.Core.TuneLib;
+using static Veldetro.Core.TuneLib;
 using Veldetro.Core.WebPages;
 using UnityEngine;
 using UnityEngine.UIElements;
@@ -108,7 +108,7 @@ namespace Pages.Exercises
             // portableContent scroll view.
             ComposePortable(ExerciseDefinition.NoteReading);
             _article = new WebPageController(screen, hostedArticle,
-                portableContent: Root.Q<ScrollView>("portableContent"));
+                scroll: Root.Q<ScrollView>("portableContent"));
             _articleHost.AddToClassList("card");
             _articleHost.style.display = DisplayStyle.None;
             Root.Q<ScrollView>("portableContent").Add(_articleHost);
