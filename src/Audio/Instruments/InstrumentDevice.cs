@@ -23,7 +23,7 @@ namespace Audio.Instruments
     /// One of the user's instruments, played through a MIDI input (its notes sound on the
     /// instrument's synthesizer and are raised to listeners) or a microphone.
     /// </summary>
-    public class InstrumentDevice : TransientObject
+    public class InstrumentDevice : TransientObject, IItemizable
     {
         /// <summary>Runs from the last note-on taken from an input, so an output can report the latency.</summary>
         public static Stopwatch MidiTimer { get; } = new();
@@ -41,6 +41,7 @@ namespace Audio.Instruments
         public UnityEvent<InstrumentDevice, IMidiEvent> OnMidiEventReceived { get; } = new();
 
         public string DeviceKey => Device?.DeviceKey ?? Instrument?.DeviceKey;
+        public string ItemId => Instrument?.ItemId ?? DeviceKey;
         public DeviceState DeviceState => MidiInputDevice?.DeviceState ?? (Microphone != null ? DeviceState.Available : DeviceState.Missing);
         public string DisplayName => Instrument?.DisplayName ?? MidiInputDevice?.DeviceName ?? Microphone?.Name;
         public float Gain => Instrument?.Gain ?? 1f;
