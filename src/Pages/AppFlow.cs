@@ -1064,7 +1064,7 @@ namespace Pages {
 
             var prompt = this.SelectInstrumentPromptTemplate.Instantiate();
             var controller = new SelectInstrumentController(this.Context, prompt);
-            var popup = this.Popups.ShowPopup("sound-check", controller, title: "Sound check");
+            var popup = this.Popups.ShowPopup("sound-check", controller, heading: "Sound check");
             var device = await controller.SelectInstrument(allowVirtual, current?.MidiInputDevice);
             // The just-listen callback runs before the popup closes, whichever device comes back.
             if (controller.JustListenRequested) onJustListen?.Invoke();

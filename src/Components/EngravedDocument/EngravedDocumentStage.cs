@@ -62,7 +62,7 @@ namespace Components.EngravedDocument {
         /// it can override those settings.
         /// </summary>
         public UniTask<IReadOnlyList<Page>> RenderWindow(IZContext context, Score score, int first, int last, Action<Page, int> onPage = null, System.Action<Veldetro.Core.Engraving.EngravingOptions> configure = null){
-            var options = Veldetro.Core.Engraving.EngravingOptions.ForPlay(context, Veldetro.Core.Songs.InstrumentType.Piano);
+            var options = Veldetro.Core.Engraving.EngravingOptions.ForPlay(context, Veldetro.Core.Songs.InstrumentType.Piano, null, 0);
             options.FirstMeasure = first;
             options.LastMeasure = last;
             options.ContextMeasures = 1;

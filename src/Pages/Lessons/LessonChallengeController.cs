@@ -93,7 +93,7 @@ namespace Pages.Lessons
                 // Element names are zero-based while the label is one-based: the first button is
                 // "challenge-choice-0" labelled "1.".
                 var button = new Button() { name = $"challenge-choice-{index - 1}" };
-                button.text = $"{index}. {SkillLevels.GetDescription(challenge.PassingLevel)}"
+                button.text = $"{index}. {SkillLevels.GetDescription(challenge.PassingLevel, challenge.PassingLevel.GetPlaySpeed())}"
                               + (stars > 0 ? $"  ({stars} star{(stars == 1 ? "" : "s")})" : "");
                 button.AddToClassList("challenge-choice");
                 button.EnableInClassList("complete", stars > 0);

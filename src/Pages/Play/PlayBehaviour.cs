@@ -341,7 +341,7 @@ namespace Pages.Play
                "[OPEN-SCORE] the preview band is not laid out; the strip was not scaled"
             );
          var viewport = _infiniteScroll.BeginPreview(
-            new ScoreEngraver(Context, score, EngravingOptions.ForPlay(Context, part.Instrument)),
+            new ScoreEngraver(Context, score, EngravingOptions.ForPlay(Context, part.Instrument, null, 0)),
             band
          );
          _previewFile = file;
@@ -622,7 +622,7 @@ namespace Pages.Play
                ZContexts.Information(Log, "[TRAIN] next trainer: {trainer}", CurrentTrainer );
 
                LoadingScreen.SetLoadingText("Next...");
-               var opts = await CurrentTrainer.GetNextGradingOptions();
+               var opts = await CurrentTrainer.GetNextGradingOptions(null);
                if (!_lifecycle.CanContinue(lifecycleId)) break;
 
                if ( opts == null )
@@ -731,7 +731,7 @@ namespace Pages.Play
       {
          var trainer = await trainingSession.GetNextScoreTrainer(null);
          if (!_lifecycle.CanContinue(lifecycleId) || trainer == null) return false;
-         var opts = await trainer.GetNextGradingOptions();
+         var opts = await trainer.GetNextGradingOptions(null);
          if (!_lifecycle.CanContinue(lifecycleId) || opts == null) return false;
 
          _reviewPlayableId = opts.PlayableId;

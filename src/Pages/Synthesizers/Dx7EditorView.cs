@@ -367,8 +367,8 @@ namespace Pages.Synthesizers
             painter.Stroke();
             // Feedback is drawn apart, in the accent colour: it comes back into an operator it
             // modulates, which nothing else drawn here does, and the eye should know.
-            var from2 = Node(algorithm.Feedback.Source);
-            var to2 = Node(algorithm.Feedback.Target);
+            var from2 = Node(algorithm.Feedback.From);
+            var to2 = Node(algorithm.Feedback.To);
             painter.strokeColor = Brand;
             painter.BeginPath();
             painter.MoveTo(new Vector2(X(from2) + NodeSize / 2, Y(from2) + NodeSize / 2));

@@ -238,13 +238,13 @@ namespace Pages.WebPages
 
             var product = Root.Q<VisualElement>("product");
             product.Clear();
-            var productCard = ItemData?.GetProductCard();
+            var productCard = ItemData?.GetProductCard(true);
             VisualElements.SetDisplayVisible(product, productCard != null);
             if (productCard != null)
             {
                 // The disclosure comes from the page, not the section, and is shown above the
                 // product when present.
-                var disclosure = ContentController.WebPageController.ItemData?.GetAffiliateDisclosure();
+                var disclosure = ContentController.WebPageController.ItemData?.GetAffiliateDisclosure(true);
                 if (disclosure != null)
                 {
                     product.Add(new Label(disclosure));
@@ -415,7 +415,7 @@ namespace Pages.WebPages
                     Tune.OpenDownloadOffer(PageId(), flowOffer, flowId);
                     var popup = new DownloadSignupPopup(Context);
                     await Tune.AppFlow.Popups.ShowPopup("Request PDF", popup,
-                        onClosed: popup.Dispose).WaitForClose();
+                        onClose: popup.Dispose).WaitForClose();
                     return;
                 }
                 if (downloadsPdf)

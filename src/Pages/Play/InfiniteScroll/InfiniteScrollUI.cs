@@ -93,7 +93,7 @@ namespace Pages.Play.InfiniteScroll
             {
                 _backingRow?.RemoveFromHierarchy();
                 _backingAttempt = CurrentAttempt;
-                _backingRow = BackingControls.Create(Context, CurrentAttempt);
+                _backingRow = BackingControls.Create(Context, CurrentAttempt, false);
                 _metronomeToggle.parent.Add(_backingRow);
             }
 

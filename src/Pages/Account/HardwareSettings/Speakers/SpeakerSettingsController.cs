@@ -76,7 +76,7 @@ namespace Pages.Account.HardwareSettings.Speakers
             _bufferSlider = new SliderIntController(
                 Context,
                 Q<VisualElement>("buffer"),
-                MinSliderValue: 4, MaxSliderValue: 256
+                min: 4, max: 256
             );
             _bufferSlider.Value = Tune.Me.Prefs.AudioOutputBufferSize;
             _bufferSlider.OnValueChanged.AddListener(OnBufferSliderChanged);
