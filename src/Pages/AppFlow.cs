@@ -997,6 +997,13 @@ namespace Pages {
             this.ContactAsync().Forget();
         }
 
+        // Sends the recent log files to support, so a contact request arrives with what happened.
+        private async UniTask ContactAsync() {
+            var sent = await this.Tune.Me.SubmitLogFiles(tag: "[CONTACT]");
+            Log.Information("[CONTACT] {count} log file(s) sent", sent);
+            this.Toasts.ShowInfo("Contact", sent > 0 ? "Your recent logs were sent to support." : "There were no recent logs to send.");
+        }
+
         private static string ContactDevices(string name, IEnumerable<InstrumentDevice> devices) {
             var names = string.Join(", ", devices.Select(d => d.Instrument.DisplayName).Where(n => !string.IsNullOrEmpty(n)));
             if (names.Length == 0) return "";

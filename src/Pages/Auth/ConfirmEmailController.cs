@@ -49,7 +49,7 @@ public class ConfirmEmailController : AuthScreenSubPageController<ConfirmEmailAu
     {
         await Tune.RefreshSession();
         // Any role at or above Confirmed counts, so higher roles also skip the confirmation page.
-        if (Tune.Me.CurrentUser is { } user && user.Role >= UserRole.Confirmed) {
+        if (Tune.Me.CurrentUser is { } user && user.Role > IZ.Core.Auth.ZUserRole.Unconfirmed) {
             Log.Information("[AUTH] email already confirmed; resuming");
             Tune.Navigator.OpenPage<AuthPage, ResumeAuthPage>();
             return true;

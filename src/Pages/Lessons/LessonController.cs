@@ -8,6 +8,7 @@ using Veldetro.Core.Sitemap;
 using Veldetro.Core.Users;
 using Veldetro.Core.WebPages;
 using IZ.Core.Api;
+using Veldetro.Core.Grading.Exercises;
 using Veldetro.Core.Grading.Graded;
 using Veldetro.Core.Grading.PracticePlanning;
 using Veldetro.Core.Analytics;
@@ -566,7 +567,7 @@ namespace Pages.Lessons
             // Rendering before the await updates the controls at once. Rendering after it reflects
             // any state that changed while the page loaded.
             RenderData();
-            await _webPageController.ShowWebPage(wp, emit: true);
+            await _webPageController.ShowWebPage(wp);
             RenderData();
         }
 

@@ -4,6 +4,7 @@ using Lib;
 using Lib.Behaviours;
 using Lib.UI;
 using Veldetro.Core.Analytics;
+using Veldetro.Core.Analytics.Events;
 using Veldetro.Core.WebPages;
 using Veldetro.Core.WebPages.Videos;
 using UnityEngine;

@@ -159,7 +159,7 @@ namespace Pages.Account.HardwareSettings.Instruments
 
         private async UniTask LoadMySynths()
         {
-            var my = await SynthDefCache.LoadMySynths();
+            var my = await Tune.Me.SynthDefCache.LoadMySynths();
             if (_previewCancellation.IsCancellationRequested) return;
 
             _synthPickerController.SetMySynths(my);
@@ -206,7 +206,7 @@ namespace Pages.Account.HardwareSettings.Instruments
 
             // An instrument without a chosen synthesizer shows its category's default, matching
             // what InstrumentSelectionController displays.
-            var currentSynth = _instrument.Instrument.Synthesizer ?? SynthDefCache.DefaultForInstrumentCategory(_instrument.Instrument.InstrumentCategory);
+            var currentSynth = _instrument.Instrument.Synthesizer ?? Tune.Me.SynthDefCache.DefaultForInstrumentCategory(_instrument.Instrument.InstrumentCategory);
             _synthPickerController.SetCurrentSynth(currentSynth);
         }
 

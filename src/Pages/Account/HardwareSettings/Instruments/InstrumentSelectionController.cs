@@ -27,7 +27,7 @@ namespace Pages.Account.HardwareSettings.Instruments
         {
             if (ItemData == null) return;
 
-            var currentSynth = Item.Instrument.Synthesizer ?? SynthDefCache.DefaultForInstrumentCategory(Item.Instrument.InstrumentCategory);
+            var currentSynth = Item.Instrument.Synthesizer ?? Tune.Me.SynthDefCache.DefaultForInstrumentCategory(Item.Instrument.InstrumentCategory);
             
             _nameLabel.text = Item.Instrument.DisplayName;
             _synthBtn.text  = currentSynth.ItemId;
