@@ -1,7 +1,9 @@
 using System;
 using IZ.Core.Auth;
 using IZ.Core.Data;
+using IZ.Core.Data.Attributes;
 using IZ.Core.Exceptions;
+using IZ.Core.Observability.Analytics;
 using IZ.Core.Utils;
 using Veldetro.Core.Users;
 using Veldetro.Core.Users.Installs;
@@ -26,16 +28,32 @@ namespace Veldetro.Core.Auth
         public string RefreshToken { get; set; }
         public DateTime? AccessTokenExpiresAt { get; set; }
 
-        /// <summary>The download flow a download signup finished, when this session came from one.</summary>
+        public DateTime? DeletedAt { get; set; }
+
+        /// <summary>
+        /// The app version the server asks this install to update to, if any.
+        /// </summary>
+        public string RecommendedVersion { get; set; }
+
+        /// <summary>
+        /// The download-signup receipt the session was opened with, so the download is granted once signed in.
+        /// </summary>
+        [ApiAuthorize(ZPolicy.CurrentUser)]
+        [ApiFormat(null, "SessionRenewal")]
+        [InputIgnore]
         public string DownloadSignupReceiptId { get; set; }
+
+        [InputIgnore, OutputIgnore]
+        public AnalyticsTrafficStatus AnalyticsTrafficStatus { get; set; }
 
         public IZUser IZUser => User;
 
-        public System.Threading.Tasks.Task<UserInstall> GetInstall() =>
-            ResolveLocalId<UserInstall>(nameof(Install)).Optional();
-
+        [ApiFormat(null, "Me", "SessionRenewal")]
         public System.Threading.Tasks.Task<TuneUser> GetUser() =>
             ResolveLocalId<TuneUser>(nameof(User)).Required();
+
+        public System.Threading.Tasks.Task<UserInstall> GetInstall() =>
+            ResolveLocalId<UserInstall>(nameof(Install)).Optional();
 
         /// <summary>
         /// Refuses a session whose install reports an app version older than <paramref name="minimum"/>.

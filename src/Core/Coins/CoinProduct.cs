@@ -1,5 +1,8 @@
 using System.Collections.Generic;
+using System.Threading.Tasks;
+using IZ.Core.Auth;
 using IZ.Core.Data;
+using IZ.Core.Data.Attributes;
 using Veldetro.Core.Files;
 
 namespace Veldetro.Core.Coins
@@ -14,5 +17,15 @@ namespace Veldetro.Core.Coins
         public ushort CoinCost { get; set; }
         public List<DataFile> Downloads { get; set; } = new();
         public List<CoinTransaction> Transactions { get; set; } = new();
+
+        [ApiFormat("Full")]
+        [ApiAuthorize(ZPolicy.Admin)]
+        public Task<DataFile[]> GetDownloads() =>
+            ResolveArray<DataFile>(Id, nameof(Downloads), nameof(DataFile.ProductId));
+
+        [ApiFormat("Full")]
+        [ApiAuthorize(ZPolicy.Admin)]
+        public Task<CoinTransaction[]> GetTransactions() =>
+            ResolveArray<CoinTransaction>(Id, nameof(Transactions), nameof(CoinTransaction.ProductId));
     }
 }
