@@ -56,7 +56,7 @@ namespace Pages.Account.HardwareSettings.Instruments
         private void LoadDevices()
         {
             var devices = Tune.AudioVideo.Instruments.ConnectedDevices
-                .Where(d => d.Instrument.Category != Veldetro.Core.Songs.InstrumentCategory.Unknown).ToList();
+                .Where(d => d.Instrument.Category != Veldetro.Core.Users.Instruments.DeviceCategory.Unknown).ToList();
             Log.Debug("[DEVICES] {devices}", devices.Select(d => d.Instrument.DeviceKey));
             Items = devices;
         }
