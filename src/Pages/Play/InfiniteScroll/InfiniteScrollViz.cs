@@ -143,7 +143,7 @@ namespace Pages.Play.InfiniteScroll
             _shown = null;
             _reviewPart = null;
             _windows = new List<StripWindow>();
-            _playhead.enabled = false;
+            if (_playhead != null) _playhead.enabled = false;
             ClearDrawing();
         }
 
