@@ -18,7 +18,7 @@ namespace Veldetro.Core.Songs.Seeds.Stubs
     /// Seed description of a whole score. Its Id, built from title and subtitle, is the key the
     /// stored row is matched on.
     /// </summary>
-    public class ScoreStub : DataStub<Score>, IScore
+    public class ScoreStub : DataStub<Score>, IScore, ICardItem
     {
         public static string GetId(string title, string? subtitle = null)
         {
