@@ -10,6 +10,7 @@ namespace Veldetro.Core.Songs {
     EarTraining = 2,
     RhythmTraining = 3,
     Piano = None,
+    Regular = None,
     MusicSightReading = NoteReading,
     MusicWriting = 4,
   }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using IZ.Core.Utils;
 using Veldetro.Core.Lessons;
 using Veldetro.Core.Lessons.Seed;
 using Veldetro.Core.Skills.Levels;
@@ -31,6 +32,13 @@ namespace Veldetro.Core.Grading.Exercises
 
         public static bool IsReadingScore(string scoreId) =>
             !string.IsNullOrEmpty(scoreId) && NoteReadingSeed.IsStageScore(scoreId);
+
+        /// <summary>
+        /// The note-reading stage whose score has this id, or null for any other score.
+        /// </summary>
+        public static string StageForScore(string scoreId) =>
+            NoteReadingSeed.StageIds.FirstOrDefault(stage =>
+                NoteReadingSeed.SongId + "-" + $"{NoteReadingSeed.TitleFor(stage)} v{NoteReadingSeed.StageVersion}".ToKebabCase(true) == scoreId);
 
         /// <summary>
         /// A malformed playable id is no reading score.

@@ -16,12 +16,15 @@ namespace Veldetro.Core.Grading.Exercises
         /// </summary>
         public bool Enharmonic { get; }
 
-        public NoteReadingFeedback(string targetId, bool firstCorrect, bool assisted, bool enharmonic)
+        public string Explanation { get; }
+
+        public NoteReadingFeedback(string targetId, bool firstCorrect, bool assisted, bool enharmonic, string explanation = null)
         {
             TargetId = targetId;
             FirstCorrect = firstCorrect;
             Assisted = assisted;
             Enharmonic = enharmonic;
+            Explanation = explanation;
         }
     }
 

@@ -6,5 +6,6 @@ namespace Veldetro.Core.Grading.Exercises {
     PitchSpelling,
     ChordQuality,
     ChordTone,
+    Note = PitchSpelling,
   }
 }
