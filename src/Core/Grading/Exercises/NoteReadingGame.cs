@@ -131,9 +131,7 @@ namespace Veldetro.Core.Grading.Exercises
             var expected = target.Kind == NoteReadingTargetKind.PitchSpelling && target.Note.HasValue
                 ? NoteReadingTarget.PitchSpelling(target.Note.Value)
                 : target.ExpectedSpelling;
-            var where = target.Note.HasValue && target.Octave.HasValue && target.Kind == NoteReadingTargetKind.PitchSpelling
-                ? ", on the " + NoteReadingStaff.Describe(target.Clef, target.Note.Value, target.Octave.Value)
-                : "";
+            var where = string.IsNullOrEmpty(target.StaffLocation) ? "" : ", on the " + target.StaffLocation;
             if (right) return "Right — " + expected + where + ".";
             if (enharmonic)
                 return given + " sounds the same, but this note is written " + expected + where + ".";

@@ -26,7 +26,8 @@ namespace Veldetro.Core.Grading.Exercises
                 if (notes.Count == 1)
                 {
                     targets.Add(new NoteReadingTarget(markId, NoteReadingTargetKind.PitchSpelling,
-                        NoteReadingTarget.PitchSpelling(name), clef, markId, name, root.NoteOctave));
+                        NoteReadingTarget.PitchSpelling(name), clef, markId, name, root.NoteOctave,
+                        staffLocation: NoteReadingStaff.Describe(clef, name, root.NoteOctave)));
                     continue;
                 }
                 var bottom = root.Pitch.ToSemitoneNumber();
