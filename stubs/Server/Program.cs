@@ -4,6 +4,7 @@ using System.IO;
 using System.Threading.Tasks;
 using Serilog;
 using Veldetro.Core;
+using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Types;
 
 namespace Veldetro.Server
@@ -16,6 +17,7 @@ namespace Veldetro.Server
             Log.Logger = new LoggerConfiguration().MinimumLevel.Debug()
                 .WriteTo.File(Path.Combine(AppContext.BaseDirectory, "logs", "server.log"))
                 .CreateLogger();
+            ScoreVersionGate.IsEnabled = settings.ScoreVersioning;
             using var server = new StandInServer(settings, new TuneTypeMap());
             await server.Seed(TuneLib.DataSeeds);
             server.Start();

@@ -20,6 +20,12 @@ namespace Veldetro.Server
 
         public string TrafficType { get; set; } = "internal";
 
+        /// <summary>
+        /// Whether only released score versions are shown (ScoreVersionGate); the seeded
+        /// catalogue has no released versions.
+        /// </summary>
+        public bool ScoreVersioning { get; set; }
+
         /// <summary>The version of the terms a sign-up accepts.</summary>
         public string TermsVersion { get; set; } = "2024-01-01";
 
