@@ -19,6 +19,7 @@ using IZ.Core.Data.Seeds;
 using IZ.Core.Exceptions;
 using IZ.Core.Utils;
 using Microsoft.Extensions.DependencyInjection;
+using Veldetro.Core.Analytics;
 using Veldetro.Core.Api;
 using Veldetro.Core.Auth;
 using Veldetro.Core.Notifications;
@@ -69,6 +70,9 @@ namespace Veldetro.Server
                 .AddSingleton(Sessions)
                 .AddSingleton(settings)
                 .AddSingleton<IBrowserPushSubscriptions, PushSubscriptions>()
+                .AddSingleton<AnalyticsIntake>()
+                .AddSingleton<IAnalyticsIntake>(sp => sp.GetRequiredService<AnalyticsIntake>())
+                .AddSingleton<IAnalyticsPermissionIntake>(sp => sp.GetRequiredService<AnalyticsIntake>())
                 .AddSingleton<IPaymentManager>(sp => new UnpaidPayments(RootContext, Origin))
                 .AddSingleton<ZApp>(sp => App);
             configure?.Invoke(services);
