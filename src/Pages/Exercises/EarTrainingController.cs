@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Audio.Synths;
-using BrewedInk.Utilities;
 using Cysharp.Threading.Tasks;
 using IZ.Core.Api;
 using IZ.Core.Contexts;
@@ -11,25 +10,19 @@ using IZ.Core.Data;
 using IZ.Core.Utils;
 using Lib.Behaviours;
 using Serilog;
-using Tune;
 using Veldetro.Core.Analytics;
 using Veldetro.Core.Analytics.Events;
-using Veldetro.Core.Attempts;
-using Veldetro.Core.Audio;
 using Veldetro.Core.Grading;
 using Veldetro.Core.Grading.Exercises;
 using Veldetro.Core.Grading.Gradings;
-using Veldetro.Core.Instruments;
-using Veldetro.Core.Scores;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Seeds.Stubs;
 using Veldetro.Core.Sitemap;
 using Veldetro.Core.Sitemap.Exercises;
 using Veldetro.Core.Skills;
-using Veldetro.Core.Skills.Assessment;
 using Veldetro.Core.Skills.Levels;
 using Veldetro.Core.Skills.Scales;
-using Veldetro.Core.TuneLib;
+using static Veldetro.Core.TuneLib;
 using Veldetro.Core.Users;
 using UnityEngine.UIElements;
 
@@ -359,7 +352,7 @@ namespace Pages.Exercises
                 return;
             }
             prompt.ReleaseAll();
-            AudioVideo.Midi.ResetOutput();
+            Tune.AudioVideo.Midi.ResetOutput();
             try
             {
                 if (PlaybackFaultLatch.TryConsume(RemoteControlLink.FaultChoices.Suspend))
@@ -381,7 +374,7 @@ namespace Pages.Exercises
             catch (OperationCanceledException)
             {
                 prompt.ReleaseAll();
-                AudioVideo.Midi.ResetOutput();
+                Tune.AudioVideo.Midi.ResetOutput();
             }
             catch (Exception)
             {
@@ -430,7 +423,7 @@ namespace Pages.Exercises
             // Notes are released even when no token existed, because playback may have been
             // started outside PlayCues.
             Tune.AudioVideo.Prompt?.ReleaseAll();
-            AudioVideo.Midi.ResetOutput();
+            Tune.AudioVideo.Midi.ResetOutput();
         }
 
         private async UniTask Finish()

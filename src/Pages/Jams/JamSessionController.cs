@@ -17,16 +17,10 @@ using Lib.Behaviours;
 using Lib.LiteNetLib.Guest;
 using Lib.LiteNetLib.Host;
 using Lib.UI;
-using Lib.UI.Models;
-using Lib.UI.ProgressBar;
 using Lib.Utils;
-using Tune;
-using Tune.AppFlow;
-using Tune.Navigation;
 using Veldetro.Core.Jams.Data;
 using Veldetro.Core.Jams.Packets;
 using Veldetro.Core.Jams.Packets.Audio;
-using Veldetro.Core.P2P;
 using Veldetro.Core.Users.Instruments;
 using Veldetro.Midi;
 using UnityEngine;
@@ -248,13 +242,13 @@ namespace Pages.Jams
 				switch (reason)
 				{
 					case P2PCloseReason.HostLeft:
-						Toasts.ShowInfo("Connection Lost", "The host ended the jam.");
+						Tune.AppFlow.Toasts.ShowInfo("Connection Lost", "The host ended the jam.");
 						break;
 					case P2PCloseReason.ServerConnectionLost:
-						Toasts.ShowWarning("Connection Lost", "Server connection lost.");
+						Tune.AppFlow.Toasts.ShowWarning("Connection Lost", "Server connection lost.");
 						break;
 					case P2PCloseReason.AllMembersLeft:
-						Toasts.ShowInfo("Connection Lost", "All members left the jam.");
+						Tune.AppFlow.Toasts.ShowInfo("Connection Lost", "All members left the jam.");
 						break;
 				}
 			}
@@ -297,7 +291,7 @@ namespace Pages.Jams
 		private void OnConnectionError(string msg)
 		{
 			Reset(false);
-			Toasts.ShowError("Connection Lost", msg);
+			Tune.AppFlow.Toasts.ShowError("Connection Lost", msg);
 		}
 
 		private void OnMidiEvent(InstrumentDevice device, IMidiEvent e)

@@ -6,7 +6,6 @@ using IZ.Core.Contexts;
 using Lib.Behaviours;
 using Lib.UI;
 using System.Collections.Generic;
-using Tune.AppFlow;
 using Veldetro.Midi.Recording;
 using UnityEngine.UIElements;
 
@@ -79,16 +78,16 @@ namespace Pages.Play.Prompts
             _instrumentListener.SelectDevice();
             VisualElements.SetDisplayVisible(_virtual, allowVirtual);
             if (allowVirtual)
-                VirtualKeyboard.ShowNextPrompt().Forget();
+                Tune.AppFlow.VirtualKeyboard.ShowNextPrompt().Forget();
             try
             {
                 await UniTask.WaitUntil(
                     () => _instrumentListener.HasFinishedPressing || _canceled || JustListenRequested
-                        || (allowVirtual && VirtualKeyboard.NextPromptPassed));
+                        || (allowVirtual && Tune.AppFlow.VirtualKeyboard.NextPromptPassed));
             }
             finally
             {
-                VirtualKeyboard.Close();
+                Tune.AppFlow.VirtualKeyboard.Close();
                 _instrumentListener.Stop();
             }
             // Cancel and listen take priority over a device picked in the same frame, and both
