@@ -74,8 +74,14 @@ namespace Veldetro.Server
         public Task<DownloadFlowReceipt> CompletedDownloadReceipt(string pageId, string actionId) =>
             throw new NotFoundZException(_context, $"No download of {pageId} was completed");
 
-        public async Task<TuneUser> Verify(VerifyUserCodeArgs args, string next = null) =>
-            await _sessions.Confirm(_context, args?.UserId ?? ZContexts.CurrentUserId(_context), args?.Code);
+        /// <summary>Confirms with the code sent; without a code, sends a new one.</summary>
+        public async Task<TuneUser> Verify(VerifyUserCodeArgs args, string next = null)
+        {
+            string userId = args?.UserId ?? ZContexts.CurrentUserId(_context);
+            return string.IsNullOrWhiteSpace(args?.Code)
+                ? await _sessions.ResendConfirmCode(_context, userId)
+                : await _sessions.Confirm(_context, userId, args.Code);
+        }
 
         public async Task<TuneUser> SetUserRole(ChangeUserRoleArgs args)
         {

@@ -186,6 +186,26 @@ namespace Veldetro.Server
             }
         }
 
+        /// <summary>Sends an unconfirmed account a new code.</summary>
+        public async Task<TuneUser> ResendConfirmCode(IZContext context, string userId)
+        {
+            await _gate.WaitAsync();
+            try
+            {
+                TuneUser user = await DataModelLoader.LoadModelId<TuneUser>(context, userId);
+                if (user?.Role != ZUserRole.Unconfirmed || !_credentials.TryGetValue(userId, out Credentials credentials))
+                {
+                    throw new ParameterZException(context, VerificationRefusal.InvalidCode);
+                }
+                SendConfirmCode(user, credentials);
+                return user;
+            }
+            finally
+            {
+                _gate.Release();
+            }
+        }
+
         /// <summary>
         /// A still valid access token keeps its session; an expired one is renewed by its
         /// session's refresh token. Anything else is refused.

@@ -149,6 +149,23 @@ namespace Program.Tests.Server
         }
 
         [Fact]
+        public async Task TheEmailedCodeConfirmsTheAccountAndAWrongOneIsRefusedAsTheConfirmPageReadsIt()
+        {
+            TuneSession signedUp = await Client("install-c").BeginRequest<AuthMutation>()
+                .SignUp(new SignUpArgs { Username = "cem", Email = "cem@example.com", Password = "pw" }).Execute();
+            IZContext client = Client("install-c", signedUp.Token);
+            string code = _server.Sessions.Outbox.Last(m => m.UserId == signedUp.User.Id).Code;
+
+            var e = await Assert.ThrowsAsync<GraphException>(() => client.BeginRequest<AuthMutation>()
+                .UserVerify(new VerifyUserCodeArgs { UserId = signedUp.User.Id, Code = code == "000000" ? "111111" : "000000" }).Execute().AsTask());
+            await client.BeginRequest<AuthMutation>().UserVerify(new VerifyUserCodeArgs { UserId = signedUp.User.Id, Code = code }).Execute();
+            TuneSession confirmed = await client.BeginRequest<AuthQuery>().CurrentSession().Execute("Me");
+
+            Assert.Equal(VerificationRefusal.InvalidCodeMessage, VerificationRefusal.MessageFor(e.Errors[0].Message));
+            Assert.Equal(ZUserRole.User, confirmed.User.Role);
+        }
+
+        [Fact]
         public async Task AnUnknownTokenIsRefusedAsAnIdentityRejection()
         {
             var e = await Assert.ThrowsAsync<GraphException>(() => Client("install-d", "no-such-token").BeginRequest<AuthQuery>().CurrentSession().Execute("Me").AsTask());
