@@ -22,6 +22,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Veldetro.Core.Analytics;
 using Veldetro.Core.Api;
 using Veldetro.Core.Auth;
+using Veldetro.Core.Jams;
 using Veldetro.Core.Notifications;
 using Veldetro.Core.Payments;
 
@@ -70,6 +71,7 @@ namespace Veldetro.Server
                 .AddSingleton(Sessions)
                 .AddSingleton(settings)
                 .AddSingleton<IBrowserPushSubscriptions, PushSubscriptions>()
+                .AddSingleton<IJamMessageDispatcher, JamMessages>()
                 .AddSingleton<AnalyticsIntake>()
                 .AddSingleton<IAnalyticsIntake>(sp => sp.GetRequiredService<AnalyticsIntake>())
                 .AddSingleton<IAnalyticsPermissionIntake>(sp => sp.GetRequiredService<AnalyticsIntake>())
