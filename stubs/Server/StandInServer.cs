@@ -22,6 +22,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Veldetro.Core.Analytics;
 using Veldetro.Core.Api;
 using Veldetro.Core.Auth;
+using Veldetro.Core.Engagement;
 using Veldetro.Core.Jams;
 using Veldetro.Core.Notifications;
 using Veldetro.Core.Payments;
@@ -72,6 +73,7 @@ namespace Veldetro.Server
                 .AddSingleton(settings)
                 .AddSingleton<IBrowserPushSubscriptions, PushSubscriptions>()
                 .AddSingleton<IJamMessageDispatcher, JamMessages>()
+                .AddSingleton<IEngagementSource, EngagementSource>()
                 .AddSingleton<AnalyticsIntake>()
                 .AddSingleton<IAnalyticsIntake>(sp => sp.GetRequiredService<AnalyticsIntake>())
                 .AddSingleton<IAnalyticsPermissionIntake>(sp => sp.GetRequiredService<AnalyticsIntake>())
