@@ -10,7 +10,6 @@ using Veldetro.Core.Auth;
 using Veldetro.Core.Engraving;
 using Veldetro.Core.Notifications;
 using Veldetro.Core.Users;
-using Veldetro.Core.Users.Installs;
 
 namespace Veldetro.Server
 {

@@ -11,7 +11,6 @@ using IZ.Core.Auth;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Exceptions;
-using IZ.Core.Utils;
 using Veldetro.Core.Auth;
 using Veldetro.Core.Users;
 

@@ -9,7 +9,6 @@ using System.Security.Authentication;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using IZ.Core;
 using IZ.Core.Api;
 using IZ.Core.Auth;
 using IZ.Core.Contexts;
