@@ -25,6 +25,7 @@ using Veldetro.Core.Engagement;
 using Veldetro.Core.Jams;
 using Veldetro.Core.Notifications;
 using Veldetro.Core.Payments;
+using Veldetro.Core.Songs.Scores;
 
 namespace Veldetro.Server
 {
@@ -73,6 +74,7 @@ namespace Veldetro.Server
                 .AddSingleton<IBrowserPushSubscriptions, PushSubscriptions>()
                 .AddSingleton<IJamMessageDispatcher, JamMessages>()
                 .AddSingleton<IEngagementSource, EngagementSource>()
+                .AddSingleton<ICompositionStore>(sp => new CompositionStore(RootContext))
                 .AddSingleton<AnalyticsIntake>()
                 .AddSingleton<IAnalyticsIntake>(sp => sp.GetRequiredService<AnalyticsIntake>())
                 .AddSingleton<IAnalyticsPermissionIntake>(sp => sp.GetRequiredService<AnalyticsIntake>())
