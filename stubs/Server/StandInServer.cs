@@ -250,10 +250,13 @@ namespace Veldetro.Server
                 ZContext context = CreateContext(null);
                 context.CurrentIdentity = await Identify(authorization, clientId);
                 ExecutionRequest request = Prepare(context, graph);
-                return await request.Execute();
+                string answer = await request.Execute();
+                ZContexts.Debug(RootContext, "[GQL] {field} for {user}", graph.Field, context.CurrentIdentity?.IZUser?.Id);
+                return answer;
             }
             catch (Exception e)
             {
+                ZContexts.Information(RootContext, "[GQL] {field} refused: {message}", graph.Field, e.Message);
                 return ExecutionRequest.WriteError(e, graph.Field);
             }
         }
