@@ -39,7 +39,14 @@ namespace Program.Tests.Server
         public void Dispose() => Server.Dispose();
     }
 
-    public class ServerTests : IClassFixture<SeededServer>
+    /// <summary>The program's seeds are shared statics: the seeded server's tests run apart from the rest.</summary>
+    [CollectionDefinition(nameof(SeededServer), DisableParallelization = true)]
+    public class SeededServerCollection : ICollectionFixture<SeededServer>
+    {
+    }
+
+    [Collection(nameof(SeededServer))]
+    public class ServerTests
     {
         /// <summary>Posts an operation as the client's transport does: a form with its operations and map parts.</summary>
         private class FormConnection : IHttpConnection
