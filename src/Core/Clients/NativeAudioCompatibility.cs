@@ -21,6 +21,7 @@ namespace Veldetro.Core.Clients
             return new CompatibilityNotice
             {
                 Key = NoticeKey,
+                Title = "Limited audio on this system",
                 Reason = reason,
                 UnavailableFeatures = { "Microphone input through the native audio engine", "FM, modal, macro-oscillator and resonator synth sounds" }
             };
