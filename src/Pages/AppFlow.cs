@@ -997,6 +997,13 @@ namespace Pages {
             this.ContactAsync().Forget();
         }
 
+        // Sends the recent log files to support, so a contact request arrives with what happened.
+        private async UniTask ContactAsync() {
+            var sent = await this.Tune.Me.SubmitLogFiles(tag: "[CONTACT]");
+            Log.Information("[CONTACT] {count} log file(s) sent", sent);
+            this.Toasts.ShowInfo("Contact", sent > 0 ? "Your recent logs were sent to support." : "There were no recent logs to send.");
+        }
+
         private static string ContactDevices(string name, IEnumerable<InstrumentDevice> devices) {
             var names = string.Join(", ", devices.Select(d => d.Instrument.DisplayName).Where(n => !string.IsNullOrEmpty(n)));
             if (names.Length == 0) return "";
@@ -1064,7 +1071,7 @@ namespace Pages {
 
             var prompt = this.SelectInstrumentPromptTemplate.Instantiate();
             var controller = new SelectInstrumentController(this.Context, prompt);
-            var popup = this.Popups.ShowPopup("sound-check", controller, title: "Sound check");
+            var popup = this.Popups.ShowPopup("sound-check", controller, heading: "Sound check");
             var device = await controller.SelectInstrument(allowVirtual, current?.MidiInputDevice);
             // The just-listen callback runs before the popup closes, whichever device comes back.
             if (controller.JustListenRequested) onJustListen?.Invoke();
