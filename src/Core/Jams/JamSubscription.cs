@@ -3,7 +3,6 @@ using IZ.Core.Api;
 using IZ.Core.Auth;
 using IZ.Core.Contexts;
 using IZ.Core.Data.Attributes;
-using IZ.Core.Exceptions;
 using Veldetro.Core.Jams.Data;
 
 namespace Veldetro.Core.Jams
@@ -15,8 +14,9 @@ namespace Veldetro.Core.Jams
         }
 
         /// <summary>
-        /// The messages of an open session the caller is a member of: each resolve gives the message
-        /// after messageId (none given: after the latest), or null when there is none yet.
+        /// The messages of an open session, to anyone with its key (a guest subscribes before it
+        /// joins): each resolve gives the message after messageId (none given: after the latest),
+        /// or null when there is none yet.
         /// </summary>
         [ApiAuthorize(ZPolicy.VirtualUser)]
         public IZResult<JamMessage> JamSession(string key, string messageId = null)
@@ -24,10 +24,6 @@ namespace Veldetro.Core.Jams
             return Result(nameof(JamSession), async p =>
             {
                 Data.JamSession session = await Context.QueryFor<Data.JamSession>().LoadAsGuest(key);
-                if (!session.IsMember(ZContexts.CurrentUserId(Context)))
-                {
-                    throw new NotFoundZException(Context, JamQuery.NotFoundMessage);
-                }
                 JamMessage[] messages = (await session.GetMessages())
                     .OrderBy(m => m.CreatedAt).ThenBy(m => m.Id, System.StringComparer.Ordinal).ToArray();
                 int seen = messageId == null ? messages.Length - 1 : System.Array.FindIndex(messages, m => m.Id == messageId);

@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Text.Json;
+using System.Threading.Tasks;
+using IZ.Client;
+using IZ.Client.Queries;
+using IZ.Core.Api;
+using IZ.Core.Api.GraphQLWebSockets;
+using IZ.Core.Auth;
+using IZ.Core.Contexts;
+using IZ.Core.Utils;
+using IZ.P2P.Packets;
+using IZ.P2P.Shared;
+using Lib.LiteNetLib.Guest;
+using Lib.Networking.WebSockets;
+using Microsoft.Extensions.DependencyInjection;
+using StrawberryShake;
+using Veldetro.Core.Jams;
+using Veldetro.Core.Jams.Data;
+using Veldetro.Core.Jams.Packets;
+using Veldetro.Core.Types;
+using Veldetro.Server;
+using Xunit;
+
+namespace Program.Tests.Jams
+{
+    public sealed class JamServer : IDisposable
+    {
+        public StandInServer Server { get; } = new StandInServer(new ServerSettings { Port = 0 }, new TuneTypeMap());
+
+        public JamServer()
+        {
+            Server.Start();
+            ZQueries.SetSocketBuilder(UnityWebSocket.Create);
+        }
+
+        public void Dispose() => Server.Dispose();
+    }
+
+    /// <summary>A side joins through the server stand-in's jam operations and jamSession subscription.</summary>
+    public class ServerJamTests : IClassFixture<JamServer>
+    {
+        private class FormConnection : IHttpConnection
+        {
+            private static readonly HttpClient Http = new HttpClient();
+            private readonly string _gql;
+            private readonly string _clientId;
+
+            public FormConnection(string gql, string clientId)
+            {
+                _gql = gql;
+                _clientId = clientId;
+            }
+
+            public async IAsyncEnumerable<Response<JsonDocument>> ExecuteAsync(OperationRequest request)
+            {
+                using var form = new MultipartFormDataContent("----jam" + Guid.NewGuid().ToString("N"));
+                form.Add(new ByteArrayContent(Encoding.UTF8.GetBytes(request.ToGraphRequest().Item1.ToPayload())), "operations");
+                form.Add(new ByteArrayContent(Encoding.ASCII.GetBytes("{}")), "map");
+                using var message = new HttpRequestMessage(HttpMethod.Post, _gql) { Content = form };
+                message.Headers.Add(StandInServer.ClientIdHeader, _clientId);
+                using HttpResponseMessage answer = await Http.SendAsync(message);
+                yield return new Response<JsonDocument>(JsonDocument.Parse(await answer.Content.ReadAsStringAsync()), null);
+            }
+        }
+
+        /// <summary>What the jam screen's controller and its session API do for one side, less the screen.</summary>
+        private class Side : IZP2PConnectionDelegate<JamMessage, JamPacket, JamSession, JamMember>,
+            IZP2PSessionApi<JamSession, JamMessage, JamMember>
+        {
+            private readonly Installation _install;
+
+            public Side(StandInServer server, string clientId)
+            {
+                IZContext context = null;
+                var app = new ServerApp(server.Origin, null) { ClientId = clientId };
+                context = new ZContext(new ServiceCollection()
+                    .AddSingleton<ZApp>(app)
+                    .AddSingleton<IZTypeMap>(server.TypeMap)
+                    .AddSingleton<IZPacketSerializer, MessagePacketSerializer>()
+                    .AddSingleton<IServerConnection>(_ => new GraphServerConnection(context, new FormConnection(server.App.Gql, clientId)))
+                    .BuildServiceProvider(), null);
+                Context = context;
+                _install = new Installation { ClientId = clientId, Name = clientId, Version = "1.0.0" };
+            }
+
+            public IZContext Context { get; }
+            public IZP2PSessionApi<JamSession, JamMessage, JamMember> SessionApi => this;
+            public Dictionary<string, JamMember> Members { get; } = new();
+            public JamSession Session { get; private set; }
+            public JamMember Self { get; private set; }
+
+            public Task<ZNetworkInterface> ChooseNetworkInterface() => Task.FromResult(
+                new ZNetworkInterface(Context, "lo", ZNetworkInterfaceType.Loopback, IPAddress.Loopback, Array.Empty<IPAddress>()));
+
+            public async ZTask<JamSession> CreateSession(List<string> connectionStrings)
+            {
+                JamSession session = await Context.BeginRequest<JamMutation>().CreateJamSession("LnlSession", _install, connectionStrings).Execute();
+                Self = session.Host;
+                return session;
+            }
+
+            public async ZTask<JamSession> JoinSession(string key, List<string> connectionStrings)
+            {
+                JoinedJamSession joined = await Context.BeginRequest<JamMutation>().JoinJamSession(key, _install, connectionStrings).Execute();
+                Self = joined.Member;
+                return joined.Session;
+            }
+
+            public ZTask<JamSession> LoadSessionByKey(string key) => Context.BeginRequest<JamQuery>().GetJamSession(key).Execute();
+
+            public ZTask<JamSession> UpdateGuest(string memberId, bool connected, ushort? ping) =>
+                Context.BeginRequest<JamMutation>().UpdateJamSessionMember(Session.Key, memberId,
+                    connected ? JamMemberState.GuestConnected : JamMemberState.GuestDisconnected, ping ?? -1).Execute();
+
+            public ZTask<IGraphQlWebSocket<JamMessage>> SubscribeToSession(string key, IGraphQLWebSocketDelegate<JamMessage> webSocketDelegate) =>
+                Context.BeginRequest<JamSubscription>().JamSession(key).Subscribe(webSocketDelegate);
+
+            public void Reset()
+            {
+                Self = null;
+                Session = null;
+                Members.Clear();
+            }
+
+            public Task OnSessionUpdated(JamSession session)
+            {
+                Session = session;
+                Self = session.Members.FirstOrDefault(m => m.Id == Self?.Id) ?? Self;
+                foreach (JamMember member in session.Members)
+                {
+                    Members[member.Id] = member;
+                }
+                return Task.CompletedTask;
+            }
+
+            public void OnPacket(JamMember sender, JamPacket packet) { }
+            public void OnConnectionState(ZP2PConnectionState state) { }
+            public void OnMemberUpdated(JamMember member) { }
+            public void OnMemberConnected(JamMember member) { }
+            public void OnMemberDisconnected(JamMember member) { }
+            public void OnMemberPing(JamMember member, ushort ping) { }
+            public void OnRemoteClosed(P2PCloseReason reason) { }
+        }
+
+        private readonly StandInServer _server;
+
+        public ServerJamTests(JamServer server)
+        {
+            _server = server.Server;
+        }
+
+        [Fact]
+        public async Task AWrongJoinCodeFailsTheJoinWithTheMessageTheScreenShows()
+        {
+            var guestSide = new Side(_server, "jam-lost");
+            using var guest = new LnlGuest<JamMessage, JamPacket, JamSession, JamMember>(guestSide);
+
+            var error = await Assert.ThrowsAnyAsync<Exception>(() => guest.Connect("zzzz"));
+            Assert.Equal("JamSession not found", error.Message);
+            Assert.Equal(ZP2PConnectionState.Closed, guest.ConnectionState);
+        }
+    }
+}
