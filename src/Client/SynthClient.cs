@@ -123,7 +123,7 @@ namespace Veldetro.Client
         }
 
         /// Emits one engine event for each distinct engine that is known.
-        public static void RecordEngine(IEnumerable<SynthEngineKind?> engines, string outcome, string surface)
+        public static void RecordEngine(IEnumerable<SynthEngineKind?> engines, string outcome, string surface = "app")
         {
             // Unknown (null) engines are dropped, and each remaining kind gives at most one event.
             // Kinds with no descriptor are skipped without an error.

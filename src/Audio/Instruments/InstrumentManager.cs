@@ -125,7 +125,7 @@ namespace Audio.Instruments
             if (device != null) OnDeviceVolumeChanged.Invoke(device);
             try
             {
-                await new AccountInstrumentClient(TuneUnity.Singleton).Volume(instrument.Id, instrument.Volume.Value);
+                await new AccountInstrumentClient(TuneUnity.Singleton).Volume(instrument.Id, instrument.Volume);
             }
             catch (Exception e)
             {

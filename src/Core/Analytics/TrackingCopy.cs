@@ -61,6 +61,7 @@ public enum TrackingSurface
 {
     Browser = 0,
     Native = 1,
+    EmbeddedStatCounter = 2,
 }
 /// <summary>The user's recorded value for a single purpose.</summary>
 public enum TrackingChoice

@@ -67,6 +67,28 @@ namespace Veldetro.Core.Sitemap
         public static bool IsAbsolute(string url) =>
             Uri.TryCreate(url, UriKind.Absolute, out var uri) && !string.IsNullOrEmpty(uri.Host);
 
+        /// <summary>
+        /// Where an absolute or non-web action url opens: a page of the app's own origin is
+        /// re-rooted on the web host (its path taken after the app's mount point, if any); other
+        /// hosts and non-web addresses open as they stand.
+        /// </summary>
+        public static string ToDestination(IZContext context, string url, string webHost)
+        {
+            if (string.IsNullOrWhiteSpace(webHost) || IsExternalOrNonWebScheme(url) || !IsAbsolute(url)) return url;
+            var uri = new Uri(url);
+            var appUrl = context?.App?.Url?.TrimEnd('/');
+            string rest = null;
+            if (!string.IsNullOrEmpty(appUrl) && url.StartsWith(appUrl + "/", StringComparison.OrdinalIgnoreCase))
+                rest = url.Substring(appUrl.Length);
+            else if (SameHost(uri, appUrl) || SameHost(uri, webHost))
+                rest = uri.PathAndQuery + uri.Fragment;
+            return rest == null ? url : webHost.TrimEnd('/') + rest;
+        }
+
+        private static bool SameHost(Uri uri, string other) =>
+            Uri.TryCreate(other, UriKind.Absolute, out var o) &&
+            string.Equals(uri.Host, o.Host, StringComparison.OrdinalIgnoreCase) && uri.Port == o.Port;
+
         /// <summary>True for mailto:, tel: and other addresses that are not http(s) pages.</summary>
         public static bool IsExternalOrNonWebScheme(string url)
         {

@@ -51,6 +51,15 @@ namespace Veldetro.Core.Synths
                 ? i - 1
                 : -1;
 
+        /// <summary>Whether changing parameter <paramref name="index"/> of an engine's patch changes
+        /// how the sound is wired (a DX7 algorithm routes the operators anew), so a running voice
+        /// cannot take it in place and is rebuilt.</summary>
+        public static bool Rewires(SynthEngineKind? engine, int index)
+        {
+            var parameters = SynthEngineDescriptor.For(engine)?.Parameters;
+            return parameters != null && index >= 0 && index < parameters.Count && parameters[index].Id == "algorithm";
+        }
+
         private static SynthEngineKind Engine(InstrumentSynthFile file) => file?.EngineKind ?? SynthEngineKind.SoundFont;
     }
 }

@@ -20,6 +20,9 @@ public class SynthPatchPackage : TransientObject
 
 	public const string FileAccept = ".chordzypatch";
 
+	/// The extension a patch file is saved and opened with.
+	public const string Extension = FileAccept;
+
 	public const string ContentType = "application/json";
 
 	public const string TooLargeProblem = "This file is too large to be a Chordzy patch.";

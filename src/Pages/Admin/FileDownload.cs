@@ -25,6 +25,8 @@ namespace Pages.Admin
             return SaveBytes(fileName, contentType, Convert.ToBase64String(bytes));
         }
 
+        public static bool SaveBytes(string fileName, byte[] bytes) => SaveBytes(fileName, bytes, "application/octet-stream");
+
         public static bool SaveBytes(string fileName, string contentType, string bodyBase64)
         {
             var filePath = SmokeFolder != null

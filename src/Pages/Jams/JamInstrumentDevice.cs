@@ -129,7 +129,7 @@ namespace Pages.Jams
         {
             // Only the Synthesizer category gets a synth; every other category becomes a wave
             // device.
-            var synth = instrument.Category != UserInstrumentCategory.Synthesizer ? null : await tune.AudioVideo.CreateSynthesizer(instrument);
+            var synth = instrument.Category != DeviceCategory.Midi ? null : await tune.AudioVideo.CreateSynthesizer(instrument);
             return new JamInstrumentDevice(instrument, synth);
         }
 

@@ -8,5 +8,6 @@ namespace Veldetro.Core.Analytics.Events {
     public string Source { get; set; }
     public int Slot { get; set; }
     public string PolicyVersion { get; set; }
+    public string RevisionId { get; set; }
   }
 }

@@ -43,7 +43,7 @@ namespace Veldetro.Core.Users.Instruments
 
         public bool AutoConnect { get; set; }
 
-        public short? Volume { get; set; }
+        public short Volume { get; set; }
 
         public uint NumPlaySessions { get; set; }
 
@@ -57,10 +57,10 @@ namespace Veldetro.Core.Users.Instruments
         }
 
         /// <summary>
-        /// The volume (0 to 100) as a gain factor; full gain when no volume is set.
+        /// The volume (0 to 100) as a gain factor.
         /// </summary>
         [InputIgnore, OutputIgnore]
-        public float Gain => Volume.HasValue ? Volume.Value / 100f : 1f;
+        public float Gain => Volume / 100f;
 
         public uint? SampleRate { get; set; }
 
@@ -121,6 +121,7 @@ namespace Veldetro.Core.Users.Instruments
                     InstallId = installId,
                     DeviceKey = deviceKey,
                     DisplayName = reg.Name,
+                    Volume = reg.Volume ?? 100,
                     Index = (ushort)(count + 1),
                     CreatedAt = ZEnv.Now,
                 });

@@ -26,5 +26,16 @@ namespace Veldetro.Core.WebPages.Videos
         /// </summary>
         [InputIgnore, OutputIgnore]
         public string IsoDuration => XmlConvert.ToString(TimeSpan.FromSeconds(Math.Round(DurationSeconds)));
+
+        /// <summary>
+        /// The length as a clock reads it, rounded to the second: "0:45", "3:07", "1:02:05".
+        /// </summary>
+        public string DurationText()
+        {
+            var length = TimeSpan.FromSeconds(Math.Max(0, Math.Round(DurationSeconds)));
+            return length.TotalHours >= 1
+                ? $"{(int)length.TotalHours}:{length.Minutes:00}:{length.Seconds:00}"
+                : $"{length.Minutes}:{length.Seconds:00}";
+        }
     }
 }

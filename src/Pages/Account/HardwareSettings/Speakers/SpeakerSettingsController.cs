@@ -110,7 +110,7 @@ namespace Pages.Account.HardwareSettings.Speakers
             _lightsChannel.RegisterValueChangedCallback(evt =>
                 EditLights(KeyLightChoices.Edit(_lightsDraft, channel: _lightsChannel.choices.IndexOf(evt.newValue) + 1)));
             _lightsRange.RegisterValueChangedCallback(evt =>
-                EditLights(KeyLightChoices.Edit(_lightsDraft, range: _lightsRange.choices.IndexOf(evt.newValue))));
+                EditLights(KeyLightChoices.Edit(_lightsDraft, rangeIndex: _lightsRange.choices.IndexOf(evt.newValue))));
             _lightsTest.clicked += () =>
             {
                 var lights = Tune.AudioVideo.Midi.Output.Lights;
