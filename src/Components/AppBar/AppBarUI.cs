@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using Cysharp.Threading.Tasks;
+using IZ.Core.Auth;
 using IZ.Core.Contexts;
 using Lib.UI;
 using Lib.Behaviours;

@@ -6,6 +6,7 @@ namespace Veldetro.Core.Clients
     public class CompatibilityNotice
     {
         public string Key { get; set; }
+        public string Title { get; set; }
         public string Reason { get; set; }
         public List<string> UnavailableFeatures { get; set; } = new();
     }

@@ -21,6 +21,7 @@ namespace Veldetro.Core.Clients
             return new CompatibilityNotice
             {
                 Key = NoticeKey,
+                Title = "Sound engine not supported",
                 Reason = reason,
                 UnavailableFeatures = { "Microphone input through the native audio engine", "FM, modal, macro-oscillator and resonator synth sounds" }
             };
