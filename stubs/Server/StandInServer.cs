@@ -9,7 +9,6 @@ using System.Security.Authentication;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using IZ.Core;
 using IZ.Core.Api;
 using IZ.Core.Auth;
 using IZ.Core.Contexts;
@@ -19,10 +18,14 @@ using IZ.Core.Data.Seeds;
 using IZ.Core.Exceptions;
 using IZ.Core.Utils;
 using Microsoft.Extensions.DependencyInjection;
+using Veldetro.Core.Analytics;
 using Veldetro.Core.Api;
 using Veldetro.Core.Auth;
+using Veldetro.Core.Engagement;
+using Veldetro.Core.Jams;
 using Veldetro.Core.Notifications;
 using Veldetro.Core.Payments;
+using Veldetro.Core.Songs.Scores;
 
 namespace Veldetro.Server
 {
@@ -69,6 +72,12 @@ namespace Veldetro.Server
                 .AddSingleton(Sessions)
                 .AddSingleton(settings)
                 .AddSingleton<IBrowserPushSubscriptions, PushSubscriptions>()
+                .AddSingleton<IJamMessageDispatcher, JamMessages>()
+                .AddSingleton<IEngagementSource, EngagementSource>()
+                .AddSingleton<ICompositionStore>(sp => new CompositionStore(RootContext))
+                .AddSingleton<AnalyticsIntake>()
+                .AddSingleton<IAnalyticsIntake>(sp => sp.GetRequiredService<AnalyticsIntake>())
+                .AddSingleton<IAnalyticsPermissionIntake>(sp => sp.GetRequiredService<AnalyticsIntake>())
                 .AddSingleton<IPaymentManager>(sp => new UnpaidPayments(RootContext, Origin))
                 .AddSingleton<ZApp>(sp => App);
             configure?.Invoke(services);
@@ -241,10 +250,13 @@ namespace Veldetro.Server
                 ZContext context = CreateContext(null);
                 context.CurrentIdentity = await Identify(authorization, clientId);
                 ExecutionRequest request = Prepare(context, graph);
-                return await request.Execute();
+                string answer = await request.Execute();
+                ZContexts.Debug(RootContext, "[GQL] {field} for {user}", graph.Field, context.CurrentIdentity?.IZUser?.Id);
+                return answer;
             }
             catch (Exception e)
             {
+                ZContexts.Information(RootContext, "[GQL] {field} refused: {message}", graph.Field, e.Message);
                 return ExecutionRequest.WriteError(e, graph.Field);
             }
         }
