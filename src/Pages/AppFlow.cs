@@ -1100,6 +1100,9 @@ namespace Pages {
         }
 
         public TuneDeepLink GetFallbackStartupLink() => TuneDeepLink.FromPath(this.Context, "");
+
+        /// <summary>The origin of the app's url, without the mount point a mobile build serves it under.</summary>
+        public string WebApiHost => Uri.TryCreate(this.Context.App.Url, UriKind.Absolute, out var url) ? url.GetLeftPart(UriPartial.Authority) : this.Context.App.Url;
         public UniTask Ready() => UniTask.CompletedTask;
 
         private TuneDeepLink GetForcedStartupLink()
