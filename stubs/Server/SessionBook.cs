@@ -11,7 +11,6 @@ using IZ.Core.Auth;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Exceptions;
-using IZ.Core.Utils;
 using Veldetro.Core.Auth;
 using Veldetro.Core.Users;
 
@@ -178,6 +177,26 @@ namespace Veldetro.Server
                 {
                     user.Role = ZUserRole.User;
                 }
+                return user;
+            }
+            finally
+            {
+                _gate.Release();
+            }
+        }
+
+        /// <summary>Sends an unconfirmed account a new code.</summary>
+        public async Task<TuneUser> ResendConfirmCode(IZContext context, string userId)
+        {
+            await _gate.WaitAsync();
+            try
+            {
+                TuneUser user = await DataModelLoader.LoadModelId<TuneUser>(context, userId);
+                if (user?.Role != ZUserRole.Unconfirmed || !_credentials.TryGetValue(userId, out Credentials credentials))
+                {
+                    throw new ParameterZException(context, VerificationRefusal.InvalidCode);
+                }
+                SendConfirmCode(user, credentials);
                 return user;
             }
             finally

@@ -39,7 +39,14 @@ namespace Program.Tests.Server
         public void Dispose() => Server.Dispose();
     }
 
-    public class ServerTests : IClassFixture<SeededServer>
+    /// <summary>The program's seeds are shared statics: the seeded server's tests run apart from the rest.</summary>
+    [CollectionDefinition(nameof(SeededServer), DisableParallelization = true)]
+    public class SeededServerCollection : ICollectionFixture<SeededServer>
+    {
+    }
+
+    [Collection(nameof(SeededServer))]
+    public class ServerTests
     {
         /// <summary>Posts an operation as the client's transport does: a form with its operations and map parts.</summary>
         private class FormConnection : IHttpConnection
@@ -146,6 +153,23 @@ namespace Program.Tests.Server
             Assert.Equal(SessionBook.WrongCredentials, e.Errors[0].Message);
             Assert.Equal("ParameterZException", e.Errors[0].Extensions.Exception);
             Assert.False(GraphErrors.IsIdentityRejection(e));
+        }
+
+        [Fact]
+        public async Task TheEmailedCodeConfirmsTheAccountAndAWrongOneIsRefusedAsTheConfirmPageReadsIt()
+        {
+            TuneSession signedUp = await Client("install-c").BeginRequest<AuthMutation>()
+                .SignUp(new SignUpArgs { Username = "cem", Email = "cem@example.com", Password = "pw" }).Execute();
+            IZContext client = Client("install-c", signedUp.Token);
+            string code = _server.Sessions.Outbox.Last(m => m.UserId == signedUp.User.Id).Code;
+
+            var e = await Assert.ThrowsAsync<GraphException>(() => client.BeginRequest<AuthMutation>()
+                .UserVerify(new VerifyUserCodeArgs { UserId = signedUp.User.Id, Code = code == "000000" ? "111111" : "000000" }).Execute().AsTask());
+            await client.BeginRequest<AuthMutation>().UserVerify(new VerifyUserCodeArgs { UserId = signedUp.User.Id, Code = code }).Execute();
+            TuneSession confirmed = await client.BeginRequest<AuthQuery>().CurrentSession().Execute("Me");
+
+            Assert.Equal(VerificationRefusal.InvalidCodeMessage, VerificationRefusal.MessageFor(e.Errors[0].Message));
+            Assert.Equal(ZUserRole.User, confirmed.User.Role);
         }
 
         [Fact]
