@@ -171,6 +171,7 @@ namespace Lib {
       // resolves anything.
       await BuildAsync();
       await PrepareAsync();
+      TuneLib.StubClientLibrary(_tuneUnity);
 
       ZContexts.Information(Log, "[GAME] begin startup");
 
