@@ -8,6 +8,7 @@ using IZ.Core.Utils;
 using StrawberryShake;
 using Veldetro.Client;
 using Veldetro.Core.Clients;
+using Veldetro.Core.Sitemap;
 using Veldetro.Core.Types;
 
 namespace Microsoft.Extensions.DependencyInjection
@@ -29,6 +30,8 @@ namespace Microsoft.Extensions.DependencyInjection
             services.AddSingleton<ClientContext>(context);
             services.AddSingleton<IZRootContext>(context);
             services.AddSingleton<IZContext>(context);
+            services.AddSingleton<TuneSitemap>();
+            services.AddSingleton<IZ.Core.Navigation.Sitemap>(sp => sp.GetRequiredService<TuneSitemap>());
             services.AddSingleton(_ => (TNavigator)context.ClientNavigator);
             services.AddSingleton(_ => context.ClientNavigator);
             services.AddSingleton(_ => app.Settings);
