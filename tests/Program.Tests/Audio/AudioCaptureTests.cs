@@ -16,6 +16,7 @@ namespace Program.Tests.Audio
     /// The started program's speaker capture: a note from the smoke keyboard, played through the
     /// instrument's synth into the mixer, lands in the capture file its report describes.
     /// </summary>
+    [Collection(nameof(Start.StartTests))]
     public class AudioCaptureTests
     {
         private const string Token = "audio-test-token-0123456789abcdefghijklmnop";
@@ -24,7 +25,7 @@ namespace Program.Tests.Audio
         {
             var dir = new DirectoryInfo(AppContext.BaseDirectory);
             while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Program.sln"))) dir = dir.Parent;
-            var configuration = new DirectoryInfo(AppContext.BaseDirectory).Parent!.Parent!.Name;
+            var configuration = new DirectoryInfo(AppContext.BaseDirectory).Parent!.Name;
             return Path.Combine(dir!.FullName, project, "bin", configuration, "net10.0", assembly);
         }
 
@@ -74,6 +75,7 @@ namespace Program.Tests.Audio
             var data = Directory.CreateTempSubdirectory("audio-test-").FullName;
             var log = Path.Combine(data, "program.log");
             using var server = Run(Built("stubs/Server", "Server.dll"));
+            await Start.StartTests.ServerAnswers();
             using var program = Run(Built("example", "Example.dll"),
                 "-remoteControlPort", port.ToString(), "-remoteControlToken", Token, "-remoteControlEnvironment", "production",
                 "-remoteControlStateDirectory", Path.Combine(data, "state"), "-dataFolder", data,

@@ -16,6 +16,7 @@ namespace Program.Tests.Start
     /// The program started as the README starts it: the server stand-in, then the example's scene
     /// with a remote-control launch on a free port.
     /// </summary>
+    [Collection(nameof(StartTests))]
     public class StartTests
     {
         private const string Token = "start-test-token-0123456789abcdefghijklmnop";
@@ -29,7 +30,7 @@ namespace Program.Tests.Start
 
         private static string Built(string project, string assembly)
         {
-            var configuration = new DirectoryInfo(AppContext.BaseDirectory).Parent!.Parent!.Name;
+            var configuration = new DirectoryInfo(AppContext.BaseDirectory).Parent!.Name;
             return Path.Combine(Repo(), project, "bin", configuration, "net10.0", assembly);
         }
 
@@ -56,12 +57,32 @@ namespace Program.Tests.Start
             return process;
         }
 
+        /// <summary>Waits until the server stand-in answers at the address the program's settings name.</summary>
+        internal static async Task ServerAnswers()
+        {
+            using var settings = JsonDocument.Parse(File.ReadAllText(Path.Combine(Repo(), "src", "Resources", "appsettings.game.json")));
+            using var http = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
+            var deadline = DateTime.UtcNow.AddMinutes(1);
+            while (DateTime.UtcNow < deadline)
+            {
+                try
+                {
+                    if ((await http.GetAsync(settings.RootElement.GetProperty("url").GetString() + "/appsettings")).IsSuccessStatusCode) return;
+                }
+                catch (Exception e) when (e is HttpRequestException or TaskCanceledException)
+                {
+                }
+                await Task.Delay(250);
+            }
+        }
+
         [Fact]
         public async Task TheStartedProgramAnswersATreeOfItsStartPageAndRefusesRequestsWithoutTheToken()
         {
             int port = FreePort();
             var data = Directory.CreateTempSubdirectory("start-test-").FullName;
             using var server = Run(Built("stubs/Server", "Server.dll"));
+            await ServerAnswers();
             using var program = Run(Built("example", "Example.dll"),
                 "-remoteControlPort", port.ToString(), "-remoteControlToken", Token, "-remoteControlEnvironment", "production",
                 "-remoteControlStateDirectory", Path.Combine(data, "state"), "-dataFolder", data);
