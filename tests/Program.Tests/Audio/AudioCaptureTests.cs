@@ -53,8 +53,7 @@ namespace Program.Tests.Audio
                 {
                     var request = new HttpRequestMessage(HttpMethod.Get, "remote-control/" + route);
                     request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", Token);
-                    using var json = JsonDocument.Parse(await (await http.SendAsync(request)).Content.ReadAsStringAsync());
-                    answer = json.RootElement.GetProperty("answer").GetString();
+                    answer = await (await http.SendAsync(request)).Content.ReadAsStringAsync();
                     if (answer?.Contains(expected) == true) break;
                 }
                 catch (HttpRequestException)
