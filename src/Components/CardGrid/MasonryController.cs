@@ -37,9 +37,9 @@ namespace Components.CardGrid
         /// Shown when there are no rows:
         /// a <see cref="Spinner"/> while loading, otherwise the empty message.
         /// </summary>
-        private readonly VisualElement _none;
-        private readonly Spinner _spinner;
-        private readonly Label _empty;
+        private readonly VisualElement _none = new();
+        private readonly Spinner _spinner = new();
+        private readonly Label _empty = new();
 
         /// <summary>
         /// Horizontal envelope of the painted cards, relative to <see cref="Root"/>.

@@ -23,6 +23,7 @@ namespace IZ.Core.Api
         private static readonly JsonSerializerOptions Options = new JsonSerializerOptions
         {
             NumberHandling = JsonNumberHandling.AllowNamedFloatingPointLiterals,
+            TypeInfoResolver = new System.Text.Json.Serialization.Metadata.DefaultJsonTypeInfoResolver { Modifiers = { IZ.Core.Json.ZJson.LeaveDiscriminatorToMetadata } },
         };
 
         /// <summary>A value sent as an argument: every property not ignored on input.</summary>
