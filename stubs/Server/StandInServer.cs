@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using System.Security.Authentication;
 using System.Text;
 using System.Threading;
@@ -155,7 +156,12 @@ namespace Veldetro.Server
                 if (path == "/graphql" && request.HttpMethod == "POST")
                 {
                     byte[] body = await ReadBody(request);
+                    StrongBox<bool> jamMessages = JamMessages.HoldWhileAnswering();
                     await Reply(http, 200, "application/json", await Execute(request.ContentType, body, request.Headers[AuthorizationHeader], request.Headers[ClientIdHeader]));
+                    if (jamMessages.Value && Services.GetService(typeof(IJamMessageDispatcher)) is JamMessages jams)
+                    {
+                        await jams.Send();
+                    }
                     return;
                 }
                 if (path == "/appsettings" && request.HttpMethod == "GET")

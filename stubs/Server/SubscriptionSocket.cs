@@ -11,12 +11,14 @@ using System.Threading.Tasks;
 using IZ.Core.Api;
 using IZ.Core.Auth;
 using IZ.Core.Data;
+using Veldetro.Core.Jams;
 
 namespace Veldetro.Server
 {
     /// <summary>
     /// One client's socket: connection_init names the caller by its headers, each subscribe
-    /// runs its field's resolver again and again, resuming after the last message sent, and
+    /// runs its field's resolver again and again (and at once when a jam message is stored,
+    /// once the call that stored it has answered), resuming after the last message sent, and
     /// sends each new message as "next" until the client completes it or leaves.
     /// </summary>
     public class SubscriptionSocket
@@ -123,29 +125,49 @@ namespace Veldetro.Server
                 graph = GraphRequest.FromJson(payload);
                 ExecutionRequest request = _server.Prepare(_server.CreateContext(_identity), graph);
                 int cursor = request.Plan.Method.Parameters.FindIndex(p => p.IsTopicCursor);
-                while (!stop.IsCancellationRequested)
+                if (cursor >= 0)
                 {
-                    object value = await request.Resolve();
-                    if (value == null)
+                    request.Args[cursor] ??= "";
+                }
+                var flushing = new SemaphoreSlim(1, 1);
+                async Task<bool> Flush()
+                {
+                    await flushing.WaitAsync(stop);
+                    try
+                    {
+                        object value;
+                        while ((value = await request.Resolve()) != null)
+                        {
+                            await Send(new Dictionary<string, object>
+                            {
+                                ["id"] = id,
+                                ["type"] = "next",
+                                ["payload"] = new Dictionary<string, object>
+                                {
+                                    ["data"] = new Dictionary<string, object> { [request.Plan.FieldName] = ZApiJson.ToOutput(request.Plan.TypeMap, value, request.Plan.Selection) },
+                                },
+                            });
+                            object seen = ZDataModels.IdOf(value);
+                            if (cursor < 0 || seen == null)
+                            {
+                                return false;
+                            }
+                            request.Args[cursor] = seen;
+                        }
+                        return true;
+                    }
+                    finally
+                    {
+                        flushing.Release();
+                    }
+                }
+                var jams = _server.Services.GetService(typeof(IJamMessageDispatcher)) as JamMessages;
+                using (cursor >= 0 ? jams?.Listen(Flush) : null)
+                {
+                    while (!stop.IsCancellationRequested && await Flush())
                     {
                         await Task.Delay(PollInterval, stop);
-                        continue;
                     }
-                    await Send(new Dictionary<string, object>
-                    {
-                        ["id"] = id,
-                        ["type"] = "next",
-                        ["payload"] = new Dictionary<string, object>
-                        {
-                            ["data"] = new Dictionary<string, object> { [request.Plan.FieldName] = ZApiJson.ToOutput(request.Plan.TypeMap, value, request.Plan.Selection) },
-                        },
-                    });
-                    object seen = ZDataModels.IdOf(value);
-                    if (cursor < 0 || seen == null)
-                    {
-                        break;
-                    }
-                    request.Args[cursor] = seen;
                 }
                 if (!stop.IsCancellationRequested)
                 {

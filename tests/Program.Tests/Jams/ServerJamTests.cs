@@ -16,12 +16,14 @@ using IZ.Core.Utils;
 using IZ.P2P.Packets;
 using IZ.P2P.Shared;
 using Lib.LiteNetLib.Guest;
+using Lib.LiteNetLib.Host;
 using Lib.Networking.WebSockets;
 using Microsoft.Extensions.DependencyInjection;
 using StrawberryShake;
 using Veldetro.Core.Jams;
 using Veldetro.Core.Jams.Data;
 using Veldetro.Core.Jams.Packets;
+using Veldetro.Core.Jams.Packets.Audio;
 using Veldetro.Core.Types;
 using Veldetro.Server;
 using Xunit;
@@ -138,7 +140,13 @@ namespace Program.Tests.Jams
                 return Task.CompletedTask;
             }
 
-            public void OnPacket(JamMember sender, JamPacket packet) { }
+            public readonly List<(JamMember, JamPacket)> Received = new();
+
+            public void OnPacket(JamMember sender, JamPacket packet)
+            {
+                lock (Received) Received.Add((sender, packet));
+            }
+
             public void OnConnectionState(ZP2PConnectionState state) { }
             public void OnMemberUpdated(JamMember member) { }
             public void OnMemberConnected(JamMember member) { }
@@ -152,6 +160,47 @@ namespace Program.Tests.Jams
         public ServerJamTests(JamServer server)
         {
             _server = server.Server;
+        }
+
+        /// <summary>Each side's frames run on their own, as two apps do, until done.</summary>
+        private static async Task Run(Func<bool> done, params Action[] sides)
+        {
+            var frames = sides.Select(update => Task.Run(async () =>
+            {
+                for (var i = 0; i < 5000 && !done(); i++)
+                {
+                    update();
+                    await Task.Delay(1);
+                }
+            }));
+            await Task.WhenAll(frames);
+        }
+
+        [Fact]
+        public async Task AGuestJoinsAHostThroughTheServerAndReceivesItsNote()
+        {
+            var hostSide = new Side(_server, "jam-host");
+            var guestSide = new Side(_server, "jam-guest");
+            using var host = new LnlHost<JamMessage, JamPacket, JamSession, JamMember>(hostSide);
+            using var guest = new LnlGuest<JamMessage, JamPacket, JamSession, JamMember>(guestSide);
+
+            await host.StartHosting();
+            var joining = guest.Connect(hostSide.Session.Key);
+            await Run(() => joining.IsCompleted, host.Update, guest.Update);
+            await joining;
+            await Run(() => host.IsMemberConnected(guestSide.Self.Id), host.Update, guest.Update);
+            Assert.True(host.IsMemberConnected(guestSide.Self.Id));
+
+            await host.SendPacket(new MidiPacket
+            {
+                Context = hostSide.Context, InstrumentIndex = 2, Command = MidiCommand.NoteOn, Data1 = 64, Data2 = 90,
+            });
+            await Run(() => guestSide.Received.Count > 0, host.Update, guest.Update);
+
+            var (sender, packet) = Assert.Single(guestSide.Received);
+            Assert.Equal(hostSide.Self.Id, sender.Id);
+            var midi = Assert.IsType<MidiPacket>(packet);
+            Assert.Equal((MidiCommand.NoteOn, (byte)64, (byte)90, (ushort)2), (midi.Command, midi.Data1, midi.Data2, midi.InstrumentIndex));
         }
 
         [Fact]

@@ -12,8 +12,8 @@ namespace IZ.Client.Queries
 {
     /// <summary>
     /// One subscription over the graphql-transport-ws protocol: init with the request headers,
-    /// subscribe, then each "next" read into T. A dropped socket is opened again up to
-    /// MaxAttempts times. Messages and states reach the delegate from Update.
+    /// subscribe once acknowledged, then each "next" read into T. A dropped socket is opened again
+    /// up to MaxAttempts times. Messages and states reach the delegate from Update.
     /// </summary>
     public class GraphQlWebSocket<T> : LogicBase, IGraphQlWebSocket<T>
     {
@@ -42,7 +42,8 @@ namespace IZ.Client.Queries
 
         public string Url => ZQueries.GetSocketUrl(Context);
 
-        public void Start() => Open().Forget();
+        /// <summary>Completes once the subscription is sent (or the socket could not open).</summary>
+        public ZTask Start() => Open();
 
         private async ZTask Open()
         {
@@ -59,6 +60,14 @@ namespace IZ.Client.Queries
                     ["type"] = "connection_init",
                     ["payload"] = ZQueries.GetHeaders(Context),
                 }));
+                await ZTask.WaitUntil(() =>
+                {
+                    while (!_acknowledged && _socket.TryReceive(out string text))
+                    {
+                        Receive(text);
+                    }
+                    return _acknowledged || !_socket.IsOpen;
+                }, _stop.Token);
             }
             catch (Exception e) when (!_stop.IsCancellationRequested)
             {

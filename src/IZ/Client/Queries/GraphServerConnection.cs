@@ -44,12 +44,12 @@ namespace IZ.Client.Queries
             throw new RemoteZException(request.Context, $"[GQL] {operation.Name}: no answer");
         }
 
-        public ZTask<IGraphQlWebSocket<T>> Subscribe<T>(ExecutionResult request, Func<JsonElement, T> read,
+        public async ZTask<IGraphQlWebSocket<T>> Subscribe<T>(ExecutionResult request, Func<JsonElement, T> read,
             IGraphQLWebSocketDelegate<T> receiver)
         {
             var socket = new GraphQlWebSocket<T>(request, read, receiver);
-            socket.Start();
-            return ZTask.FromResult<IGraphQlWebSocket<T>>(socket);
+            await socket.Start();
+            return socket;
         }
     }
 }

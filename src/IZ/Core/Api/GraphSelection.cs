@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using IZ.Core.Api.Types;
+using IZ.Core.Data;
 
 namespace IZ.Core.Api
 {
@@ -66,7 +67,8 @@ namespace IZ.Core.Api
             foreach (ZPropertyDescriptor p in o.OrderedProperties)
             {
                 ZObjectDescriptor child = map.GetObjectOf(p.ValueType);
-                if (p.IsOutputIgnored || !p.IsSelectedBy(resultSet, child != null)
+                bool unmappedModel = child == null && IsModel(p.ValueType);
+                if (p.IsOutputIgnored || unmappedModel || !p.IsSelectedBy(resultSet, child != null)
                     || baseSelection != null && baseSelection.Fields.Any(f => f.Property.SelectionName == p.SelectionName))
                 {
                     continue;
@@ -82,6 +84,13 @@ namespace IZ.Core.Api
                     Fields.Add(new GraphField(p, childSelection));
                 }
             }
+        }
+
+        /// <summary>A stored model (or a list of them): an object with fields, never one JSON value.</summary>
+        private static bool IsModel(Type type)
+        {
+            Type t = ZTypeMaps.GetElementType(type) ?? type;
+            return typeof(ModelId).IsAssignableFrom(Nullable.GetUnderlyingType(t) ?? t);
         }
 
         public GraphField GetField(string selectionName) => Fields.FirstOrDefault(f => f.Property.SelectionName == selectionName);

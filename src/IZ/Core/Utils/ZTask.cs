@@ -60,12 +60,17 @@ namespace IZ.Core.Utils
             await Task.Yield();
         }
 
+        /// <summary>
+        /// Completes once the condition holds, checked from the next frame on, so that what the
+        /// frame's updates deliver is seen by the first check.
+        /// </summary>
         public static async ZTask WaitUntil(Func<bool> condition, CancellationToken cancellationToken = default)
         {
-            while (!condition())
+            do
             {
                 await Task.Delay(PollIntervalMs, cancellationToken);
             }
+            while (!condition());
         }
 
         public static ZTask WhenAll(IEnumerable<ZTask> tasks) => new(Task.WhenAll(tasks.Select(t => t.AsTask())));
