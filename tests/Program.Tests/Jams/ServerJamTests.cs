@@ -43,8 +43,15 @@ namespace Program.Tests.Jams
         public void Dispose() => Server.Dispose();
     }
 
+    /// <summary>A guest's connect waits about a frame for its own join message: these tests run apart from the rest.</summary>
+    [CollectionDefinition(nameof(JamServer), DisableParallelization = true)]
+    public class JamServerCollection : ICollectionFixture<JamServer>
+    {
+    }
+
     /// <summary>A side joins through the server stand-in's jam operations and jamSession subscription.</summary>
-    public class ServerJamTests : IClassFixture<JamServer>
+    [Collection(nameof(JamServer))]
+    public class ServerJamTests
     {
         private class FormConnection : IHttpConnection
         {
