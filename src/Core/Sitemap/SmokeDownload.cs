@@ -1,15 +1,18 @@
 namespace Veldetro.Core.Sitemap;
 
 using System.IO;
-using Veldetro.Core.Analytics;
 
-/// <summary>Downloads in test runs: saved with no file dialog into a downloads folder beside the smoke
-/// state, or in the app's data folder for any other test install, so the run can read them back.</summary>
+/// <summary>Saves in a remote-control launch: nobody is there to answer a save dialog, so files go
+/// straight into the launch's downloads folder.</summary>
 public static class SmokeDownload {
-	public static string FolderPath(string applicationIdentifier, bool isEditor, string[] arguments, string environment,
-		string persistentDataPath, string smokeStateDirectory) {
-		if (smokeStateDirectory != null) { return Path.Combine(smokeStateDirectory, "downloads"); }
-		if (!TrackingDecision.IsTestInstall(applicationIdentifier, isEditor, false, arguments, environment)) { return null; }
-		return Path.Combine(persistentDataPath, "downloads");
+	/// <summary>The folder for a player (not the editor) of a known application on a remote-control
+	/// launch of the running environment: "downloads" under the launch's state directory, else under
+	/// the app's data path. Null everywhere else.</summary>
+	public static string FolderPath(string applicationId, bool editor, string[] arguments, string environment, string persistentDataPath, string stateDirectory) {
+		if (editor || string.IsNullOrWhiteSpace(applicationId) || !RemoteControlLaunch.IsSmokeLaunch(arguments, environment)) {
+			return null;
+		}
+		var root = stateDirectory ?? persistentDataPath;
+		return string.IsNullOrEmpty(root) ? null : Path.Combine(root, "downloads");
 	}
 }
