@@ -63,6 +63,13 @@ namespace Lib.Behaviours
 	{
 		protected abstract TC CreateControllerForItem(T item);
 
+		public override void SetItems(params T[] items)
+		{
+			RemoveAllControllers<TC>(true);
+			_items.Clear();
+			AddItems(items);
+		}
+
 		protected List<TC> GetCurrentItemControllers()
 		{
 			return GetControllers<TC>();

@@ -28,13 +28,13 @@ namespace Program.Tests.Start
             return dir?.FullName ?? throw new InvalidOperationException("Program.sln not found above the tests");
         }
 
-        private static string Built(string project, string assembly)
+        internal static string Built(string project, string assembly)
         {
             var configuration = new DirectoryInfo(AppContext.BaseDirectory).Parent!.Name;
             return Path.Combine(Repo(), project, "bin", configuration, "net10.0", assembly);
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -43,7 +43,7 @@ namespace Program.Tests.Start
             return port;
         }
 
-        private static Process Run(string dll, params string[] args)
+        internal static Process Run(string dll, params string[] args)
         {
             var info = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
             info.ArgumentList.Add("exec");
