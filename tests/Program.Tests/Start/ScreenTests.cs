@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text.Json;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Program.Tests.Start
+{
+    /// <summary>
+    /// The started program opens its screens by route, each showing its own elements.
+    /// </summary>
+    [Collection(nameof(StartTests))]
+    public class ScreenTests
+    {
+        private const string Token = "screen-test-token-0123456789abcdefghijklmnop";
+
+        private static async Task<string> Send(HttpClient http, string path)
+        {
+            var request = new HttpRequestMessage(HttpMethod.Get, path);
+            request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", Token);
+            return await (await http.SendAsync(request)).Content.ReadAsStringAsync();
+        }
+
+        /// <summary>The (name, text) pairs the tree report shows for one document, once it shows one matching the wait.</summary>
+        private static async Task<(string Name, string Text)[]> Shown(HttpClient http, string doc, Func<(string Name, string Text)[], bool> wait)
+        {
+            var shown = Array.Empty<(string, string)>();
+            var deadline = DateTime.UtcNow.AddMinutes(2);
+            while (DateTime.UtcNow < deadline)
+            {
+                try
+                {
+                    using var json = JsonDocument.Parse(await Send(http, "remote-control/tree?max=2000&doc=" + doc));
+                    using var tree = JsonDocument.Parse(json.RootElement.GetProperty("tree").GetString());
+                    shown = tree.RootElement.GetProperty("elements").EnumerateArray()
+                        .Select(e => (e.GetProperty("name").GetString(), e.GetProperty("text").GetString())).ToArray();
+                    if (wait(shown)) break;
+                }
+                catch (HttpRequestException)
+                {
+                }
+                await Task.Delay(500);
+            }
+            return shown;
+        }
+
+        [Fact]
+        public async Task TheLessonsRouteListsTheSeededLessonsAndTheSheetMusicRouteOpensItsSearch()
+        {
+            int port = StartTests.FreePort();
+            var data = Directory.CreateTempSubdirectory("screen-test-").FullName;
+            using var server = StartTests.Run(StartTests.Built("stubs/Server", "Server.dll"));
+            await StartTests.ServerAnswers();
+            using var program = StartTests.Run(StartTests.Built("example", "Example.dll"),
+                "-remoteControlPort", port.ToString(), "-remoteControlToken", Token, "-remoteControlEnvironment", "production",
+                "-remoteControlStateDirectory", Path.Combine(data, "state"), "-dataFolder", data);
+            try
+            {
+                using var http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + port + "/"), Timeout = TimeSpan.FromSeconds(30) };
+                await Shown(http, "Home", shown => shown.Length > 0);
+
+                Assert.Equal("[NAV] dispatched lessons", await Send(http, "lessons"));
+                var lessons = await Shown(http, "Lessons", shown => shown.Count(e => e.Name == "selectBtn") >= 2);
+                Assert.Contains(("title", "Beginner Piano Lessons"), lessons);
+                Assert.Contains(("selectBtn", "First Notes"), lessons);
+                Assert.Contains(("selectBtn", "Steady Beat"), lessons);
+
+                Assert.Equal("[NAV] dispatched sheet-music", await Send(http, "sheet-music"));
+                var sheetMusic = await Shown(http, "SheetMusic", shown => shown.Any(e => e.Name == "query"));
+                Assert.Contains(("title", "Sheet Music"), sheetMusic);
+                Assert.Contains(sheetMusic, e => e.Name == "query");
+                Assert.DoesNotContain(sheetMusic, e => e.Name == "selectBtn" && e.Text == "First Notes");
+            }
+            finally
+            {
+                if (!program.HasExited) program.Kill(true);
+                if (!server.HasExited) server.Kill(true);
+                Directory.Delete(data, true);
+            }
+        }
+    }
+}
