@@ -64,8 +64,21 @@ namespace Program.Tests.Audio
             return answer;
         }
 
-        [Fact]
-        public async Task ANotePlayedWhileCapturingIsWrittenAsNonSilentSamplesWithItsReport()
+        private static async Task Logged(string path, string line)
+        {
+            var deadline = DateTime.UtcNow.AddMinutes(1);
+            while (DateTime.UtcNow < deadline)
+            {
+                if (File.Exists(path))
+                {
+                    using var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete));
+                    if ((await reader.ReadToEndAsync()).Contains(line)) return;
+                }
+                await Task.Delay(200);
+            }
+        }
+
+        private static async Task<(string[] Replies, JsonElement Report, float[] Samples)> Capture(string play, int waitMs)
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -83,19 +96,15 @@ namespace Program.Tests.Audio
             {
                 using var http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + port + "/"), Timeout = TimeSpan.FromSeconds(30) };
                 var started = await Until(http, "audio?start=true", "capture started");
-                var played = await Until(http, "midi?key=C4&hold=400&velocity=100", "played");
-                await Task.Delay(1000);
+                await Logged(Path.Combine(data, "Player.log"), "[INSTRUMENT] ready");
+                var played = await Until(http, play, "played");
+                await Task.Delay(waitMs);
                 var stopped = await Until(http, "audio?start=false", "capture completed");
-
-                Assert.Contains("capture started", started);
-                Assert.Contains("played", played);
-                Assert.Contains("capture completed", stopped);
                 using var report = JsonDocument.Parse(File.ReadAllText(log + ".audio.f32.json"));
-                Assert.True(report.RootElement.GetProperty("Complete").GetBoolean());
                 var bytes = File.ReadAllBytes(log + ".audio.f32");
                 Assert.Equal(report.RootElement.GetProperty("Bytes").GetInt64(), bytes.LongLength);
-                var peak = Enumerable.Range(0, bytes.Length / 4).Max(i => Math.Abs(BitConverter.ToSingle(bytes, i * 4)));
-                Assert.True(peak > 0.01f, "the captured output is silent");
+                var samples = Enumerable.Range(0, bytes.Length / 4).Select(i => BitConverter.ToSingle(bytes, i * 4)).ToArray();
+                return (new[] { started, played, stopped }, report.RootElement.Clone(), samples);
             }
             finally
             {
@@ -103,6 +112,31 @@ namespace Program.Tests.Audio
                 if (!server.HasExited) server.Kill(true);
                 Directory.Delete(data, true);
             }
+        }
+
+        [Fact]
+        public async Task ANotePlayedWhileCapturingIsWrittenAsNonSilentSamplesWithItsReport()
+        {
+            var (replies, report, samples) = await Capture("midi?key=C4&hold=400&velocity=100", 1000);
+
+            Assert.Contains("capture started", replies[0]);
+            Assert.Contains("played", replies[1]);
+            Assert.Contains("capture completed", replies[2]);
+            Assert.True(report.GetProperty("Complete").GetBoolean());
+            Assert.True(samples.Max(Math.Abs) > 0.01f, "the captured output is silent");
+        }
+
+        [Fact]
+        public async Task ANoteSoundsForItsLengthAndFallsSilentAfterItsRelease()
+        {
+            var (_, report, samples) = await Capture("midi?key=C4&hold=300&velocity=100", 3000);
+
+            var perSecond = report.GetProperty("SampleRate").GetInt32() * report.GetProperty("Channels").GetInt32();
+            var first = Array.FindIndex(samples, s => Math.Abs(s) > 0.01f);
+            var last = Array.FindLastIndex(samples, s => Math.Abs(s) > 0.001f);
+            Assert.True(first >= 0, "the captured output is silent");
+            Assert.True(last - first >= perSecond * 0.25, $"the note sounded {(last - first) / (double)perSecond:0.000} s");
+            Assert.True(samples.Length - last > perSecond / 2, $"the output still sounds {(samples.Length - last) / (double)perSecond:0.000} s before the end");
         }
     }
 }

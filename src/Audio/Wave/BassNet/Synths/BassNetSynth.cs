@@ -244,16 +244,17 @@ namespace Audio.Wave.BassNet.Synths
                         if (v.Done) continue;
                         var env = Envelope(v, dt);
                         var at = (int)v.Position;
-                        if (at >= v.Pcm.Length - 1)
+                        var looping = (v.LoopMode == 1 || (v.LoopMode == 3 && v.ReleaseTime < 0)) && v.LoopEnd > v.LoopStart;
+                        var next = looping && at + 1 >= v.LoopEnd ? v.LoopStart : at + 1;
+                        if (at >= v.Pcm.Length || next >= v.Pcm.Length)
                         {
                             v.Done = true;
                             continue;
                         }
                         var frac = v.Position - at;
-                        sum += (v.Pcm[at] + (v.Pcm[at + 1] - v.Pcm[at]) * frac) * env * v.Gain;
+                        sum += (v.Pcm[at] + (v.Pcm[next] - v.Pcm[at]) * frac) * env * v.Gain;
                         v.Position += v.Step * _bend;
-                        var looping = v.LoopMode == 1 || (v.LoopMode == 3 && v.ReleaseTime < 0);
-                        if (looping && v.LoopEnd > v.LoopStart && v.Position >= v.LoopEnd)
+                        if (looping && v.Position >= v.LoopEnd)
                             v.Position -= v.LoopEnd - v.LoopStart;
                         v.Time += dt;
                     }
