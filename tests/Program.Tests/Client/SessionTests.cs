@@ -1,0 +1,94 @@
+using System;
+using System.Threading.Tasks;
+using IZ.Client.Queries;
+using IZ.Core.Auth;
+using IZ.Core.Auth.Args;
+using IZ.Core;
+using Lib;
+using Program.Tests.Server;
+using Veldetro.Core.Auth;
+using Veldetro.Core.Types;
+using Veldetro.Server;
+using Xunit;
+
+namespace Program.Tests.Client
+{
+    /// <summary>The client's session, from its start through sign-in and renewal, against the server stand-in.</summary>
+    [Collection(nameof(SeededServer))]
+    public class SessionTests
+    {
+        private readonly StandInServer _server;
+        private readonly TuneUnity _tune;
+
+        public SessionTests(SeededServer seeded)
+        {
+            _server = seeded.Server;
+            _tune = ClientApp.Start(_server.Origin);
+        }
+
+        [Fact]
+        public async Task TheStartIsTheInstallsOwnVisitorAndReadsTheRenewalContract()
+        {
+            TuneSession visitor = await _server.Sessions.VisitorFor(_server.RootContext, ClientApp.StartedClientId);
+
+            Assert.Equal(ZUserRole.Virtual, ClientApp.Started.User.Role);
+            Assert.Equal(visitor.User.Id, ClientApp.Started.User.Id);
+            Assert.Equal(1, _tune.Me.GetSessionRenewalContract());
+        }
+
+        [Fact]
+        public async Task ALoginStoresTheAccountsSessionWithItsRenewalProof()
+        {
+            await _server.Sessions.SignUp(_server.RootContext, "dana", "dana@example.com", "pass1234", "elsewhere", null);
+
+            await ClientApp.Pump(_tune.Login(new LoginArgs { Username = "dana", Password = "pass1234" }).AsTask());
+
+            StoredSession stored = _tune.Me.StoredSession;
+            Assert.Equal("dana", _tune.Me.CurrentUser.Username);
+            Assert.Equal(_tune.Me.CurrentUser.Id, stored.UserId);
+            Assert.Equal(ZUserRole.Unconfirmed, stored.UserRole);
+            Assert.NotNull(stored.RefreshToken);
+            Assert.True(stored.AccessTokenExpiresAt > ZEnv.Now);
+            Assert.True(_tune.Me.LastLogin.IsLoggedIn);
+        }
+
+        [Fact]
+        public async Task ARefusedLoginLeavesTheVisitorAndGivesTheMessageTheFormShows()
+        {
+            await _server.Sessions.SignUp(_server.RootContext, "eve", "eve@example.com", "right-one", "elsewhere", null);
+            await ClientApp.Pump(_tune.RefreshSession().AsTask());
+            StoredSession visitor = _tune.Me.StoredSession;
+
+            var e = await Assert.ThrowsAsync<GraphException>(() => ClientApp.Pump(_tune.Login(new LoginArgs { Username = "eve", Password = "wrong-one" }).AsTask()));
+
+            Assert.Equal(SessionBook.WrongCredentials, e.Message);
+            Assert.Equal(visitor.AccessToken, _tune.Me.StoredSession.AccessToken);
+            Assert.Equal(ZUserRole.Virtual, _tune.Me.CurrentUser.Role);
+            Assert.False(_tune.Me.LastLogin?.IsLoggedIn ?? false);
+        }
+
+        [Fact]
+        public async Task AnExpiredAccessTokenIsRenewedByItsRefreshTokenBeforeTheNextRequest()
+        {
+            using var shortLived = new StandInServer(new ServerSettings { Port = 0, AccessTokenMinutes = 0.02 }, new TuneTypeMap());
+            shortLived.Start();
+            TuneUnity tune = ClientApp.Start(shortLived.Origin);
+            await ClientApp.Pump(tune.Signup(new SignUpArgs { Username = "finn", Email = "finn@example.com", Password = "pass1234" }).AsTask());
+            StoredSession before = tune.Me.StoredSession;
+            var deadline = DateTime.UtcNow.AddSeconds(20);
+            while (shortLived.Sessions.FindByAccessToken(before.AccessToken) != null && DateTime.UtcNow < deadline)
+            {
+                await Task.Delay(50);
+            }
+
+            await ClientApp.Pump(tune.RefreshSession().AsTask());
+
+            StoredSession after = tune.Me.StoredSession;
+            Assert.Equal(before.UserId, after.UserId);
+            Assert.NotEqual(before.AccessToken, after.AccessToken);
+            Assert.NotEqual(before.RefreshToken, after.RefreshToken);
+            Assert.Equal("finn", tune.Me.CurrentUser.Username);
+            Assert.Equal(ZUserRole.Unconfirmed, after.UserRole);
+        }
+    }
+}
