@@ -204,6 +204,10 @@ namespace UnityEngine.UIElements
     {
         public new static readonly string ussClassName = "unity-integer-field";
 
+        public IntegerField() : this(null)
+        {
+        }
+
         public IntegerField(string label, int maxLength = 1000) : base(label, maxLength, '*')
         {
             AddToClassList(ussClassName);
