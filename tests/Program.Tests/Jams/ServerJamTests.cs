@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Text.Json;
+using System.Threading;
 using System.Threading.Tasks;
 using IZ.Client;
 using IZ.Client.Queries;
@@ -43,8 +45,7 @@ namespace Program.Tests.Jams
         public void Dispose() => Server.Dispose();
     }
 
-    /// <summary>A guest's connect waits about a frame for its own join message: these tests run apart from the rest.</summary>
-    [CollectionDefinition(nameof(JamServer), DisableParallelization = true)]
+    [CollectionDefinition(nameof(JamServer))]
     public class JamServerCollection : ICollectionFixture<JamServer>
     {
     }
@@ -169,40 +170,61 @@ namespace Program.Tests.Jams
             _server = server.Server;
         }
 
-        /// <summary>Each side's frames run on their own, as two apps do, until done.</summary>
-        private static async Task Run(Func<bool> done, params Action[] sides)
+        /// <summary>
+        /// The app's main thread: the work's continuations and each side's frame run here in turn,
+        /// as a jam screen updates its sides, until the work is done.
+        /// </summary>
+        private sealed class MainThread : SynchronizationContext
         {
-            var frames = sides.Select(update => Task.Run(async () =>
+            private readonly ConcurrentQueue<(SendOrPostCallback, object)> _posted = new();
+            private readonly Action[] _frames;
+
+            public MainThread(params Action[] frames) => _frames = frames;
+
+            public override void Post(SendOrPostCallback d, object state) => _posted.Enqueue((d, state));
+
+            public void Run(Func<Task> work)
             {
-                for (var i = 0; i < 5000 && !done(); i++)
+                SynchronizationContext previous = Current;
+                SetSynchronizationContext(this);
+                try
                 {
-                    update();
-                    await Task.Delay(1);
+                    Task done = work();
+                    for (DateTime deadline = DateTime.UtcNow.AddSeconds(30); !done.IsCompleted && DateTime.UtcNow < deadline; Thread.Sleep(1))
+                    {
+                        while (_posted.TryDequeue(out var posted)) posted.Item1(posted.Item2);
+                        foreach (Action frame in _frames) frame();
+                    }
+                    Assert.True(done.IsCompleted, "timed out");
+                    done.GetAwaiter().GetResult();
                 }
-            }));
-            await Task.WhenAll(frames);
+                finally
+                {
+                    SetSynchronizationContext(previous);
+                }
+            }
+
+            public void Until(Func<bool> condition) => Run(() => ZTask.WaitUntil(condition).AsTask());
         }
 
-        [Fact(Skip = "Fails about one run in three under load: the guest must handle its own join message, pushed after the join's answer, within one frame of JoinSession returning.")]
-        public async Task AGuestJoinsAHostThroughTheServerAndReceivesItsNote()
+        [Fact]
+        public void AGuestJoinsAHostThroughTheServerAndReceivesItsNote()
         {
             var hostSide = new Side(_server, "jam-host");
             var guestSide = new Side(_server, "jam-guest");
             using var host = new LnlHost<JamMessage, JamPacket, JamSession, JamMember>(hostSide);
             using var guest = new LnlGuest<JamMessage, JamPacket, JamSession, JamMember>(guestSide);
+            var main = new MainThread(host.Update, guest.Update);
 
-            await host.StartHosting();
-            var joining = guest.Connect(hostSide.Session.Key);
-            await Run(() => joining.IsCompleted, host.Update, guest.Update);
-            await joining;
-            await Run(() => host.IsMemberConnected(guestSide.Self.Id), host.Update, guest.Update);
-            Assert.True(host.IsMemberConnected(guestSide.Self.Id));
+            main.Run(() => host.StartHosting());
+            main.Run(() => guest.Connect(hostSide.Session.Key));
+            main.Until(() => host.IsMemberConnected(guestSide.Self.Id));
 
-            await host.SendPacket(new MidiPacket
+            main.Run(() => host.SendPacket(new MidiPacket
             {
                 Context = hostSide.Context, InstrumentIndex = 2, Command = MidiCommand.NoteOn, Data1 = 64, Data2 = 90,
-            });
-            await Run(() => guestSide.Received.Count > 0, host.Update, guest.Update);
+            }));
+            main.Until(() => guestSide.Received.Count > 0);
 
             var (sender, packet) = Assert.Single(guestSide.Received);
             Assert.Equal(hostSide.Self.Id, sender.Id);

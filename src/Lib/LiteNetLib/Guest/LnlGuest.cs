@@ -42,6 +42,7 @@ public class LnlGuest<TMsg, TPacket, TSession, TMember>
             await OpenSocket(key);
             var session = await Api.JoinSession(key, connectionStrings);
             await LoadSession(session);
+            ConnectToMember(Session.Host);
             // Throws when WaitForConnection returns false, so a false result is treated as failure
             // to reach the host.
             if (!await WaitForConnection(Session.Host.Id))
