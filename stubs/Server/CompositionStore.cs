@@ -1,7 +1,6 @@
 // Stand-in for the program's server: the store of users' compositions, in memory.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using IZ.Core.Auth;
@@ -131,6 +130,15 @@ namespace Veldetro.Server
         }
 
         public Task<int> PruneExpired(DateTime now) => Task.FromResult(0);
+
+        /// <summary>Drops one of the user's compositions; false when the user has none of that id.</summary>
+        public bool Delete(TuneUser user, string scoreId)
+        {
+            lock (_entries)
+            {
+                return scoreId != null && _entries.TryGetValue(scoreId, out Entry entry) && entry.OwnerId == user?.Id && _entries.Remove(scoreId);
+            }
+        }
 
         private Entry Owned(TuneUser user, string scoreId) =>
             scoreId != null && _entries.TryGetValue(scoreId, out Entry entry) && entry.OwnerId == user?.Id

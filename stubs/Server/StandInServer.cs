@@ -17,6 +17,7 @@ using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
 using IZ.Core.Data.Seeds;
 using IZ.Core.Exceptions;
+using IZ.Core.Json;
 using IZ.Core.Utils;
 using Microsoft.Extensions.DependencyInjection;
 using Veldetro.Core.Analytics;
@@ -27,6 +28,7 @@ using Veldetro.Core.Jams;
 using Veldetro.Core.Notifications;
 using Veldetro.Core.Payments;
 using Veldetro.Core.Songs.Scores;
+using Veldetro.Core.Synths;
 
 namespace Veldetro.Server
 {
@@ -42,7 +44,6 @@ namespace Veldetro.Server
 
         private readonly HttpListener _listener = new HttpListener();
         private readonly CancellationTokenSource _stop = new CancellationTokenSource();
-        private readonly Dictionary<string, (string ContentType, byte[] Bytes)> _files = new Dictionary<string, (string, byte[])>();
 
         public ServerSettings Settings { get; }
 
@@ -60,6 +61,8 @@ namespace Veldetro.Server
 
         public ServerAssets Assets { get; }
 
+        public UploadedFiles Files { get; } = new UploadedFiles();
+
         public StandInServer(ServerSettings settings, IZTypeMap typeMap, Action<IServiceCollection> configure = null)
         {
             Settings = settings;
@@ -72,10 +75,17 @@ namespace Veldetro.Server
                 .AddSingleton(typeMap)
                 .AddSingleton(Sessions)
                 .AddSingleton(settings)
+                .AddSingleton(Files)
                 .AddSingleton<IBrowserPushSubscriptions, PushSubscriptions>()
                 .AddSingleton<IJamMessageDispatcher, JamMessages>()
                 .AddSingleton<IEngagementSource, EngagementSource>()
-                .AddSingleton<ICompositionStore>(sp => new CompositionStore(RootContext))
+                .AddSingleton(sp => new CompositionStore(RootContext))
+                .AddSingleton<ICompositionStore>(sp => sp.GetRequiredService<CompositionStore>())
+                .AddSingleton<IScoreProcessor>(sp => new ScoreProcessor(RootContext, sp.GetRequiredService<CompositionStore>()))
+                .AddSingleton<IScoreVersionEditor, ScoreVersions>()
+                .AddSingleton<SoundStorage>()
+                .AddSingleton<ISoundFontEditor>(sp => sp.GetRequiredService<SoundStorage>())
+                .AddSingleton<ISoundFontSamples>(sp => sp.GetRequiredService<SoundStorage>())
                 .AddSingleton<AnalyticsIntake>()
                 .AddSingleton<IAnalyticsIntake>(sp => sp.GetRequiredService<AnalyticsIntake>())
                 .AddSingleton<IAnalyticsPermissionIntake>(sp => sp.GetRequiredService<AnalyticsIntake>())
@@ -171,20 +181,21 @@ namespace Veldetro.Server
                 }
                 if (path == "/api/traffic" && request.HttpMethod == "GET")
                 {
-                    await Reply(http, 200, "application/json", ZApiJson.Serialize(new Dictionary<string, object>
+                    TrackingPolicy policy = TrackingPolicyEvaluator.Evaluate(null, null, TrackingSurface.Native);
+                    await Reply(http, 200, "application/json", new TrackingVerdict
                     {
-                        ["trafficType"] = Settings.TrafficType,
-                        ["reason"] = IPAddress.IsLoopback(request.RemoteEndPoint.Address) ? "loopback" : "remote",
-                    }));
+                        TrafficType = Settings.TrafficType,
+                        Reason = IPAddress.IsLoopback(request.RemoteEndPoint.Address) ? "loopback" : "remote",
+                        Policy = policy.Kind,
+                        PolicyVersion = policy.Version,
+                        Purposes = policy.Purposes,
+                    }.SerializeObject());
                     return;
                 }
                 if (request.HttpMethod == "PUT" && path.StartsWith("/uploads/"))
                 {
                     byte[] body = await ReadBody(request);
-                    lock (_files)
-                    {
-                        _files[path] = (request.ContentType ?? "application/octet-stream", body);
-                    }
+                    Files.Put(path, request.ContentType, body);
                     await Reply(http, 200, "text/plain", "");
                     return;
                 }
@@ -196,13 +207,7 @@ namespace Veldetro.Server
                         return;
                     }
                     string key = path.StartsWith("/uploads/") ? path : "/uploads/synths/" + path.Substring("/api/synths/files/".Length);
-                    (string ContentType, byte[] Bytes) file;
-                    bool found;
-                    lock (_files)
-                    {
-                        found = _files.TryGetValue(key, out file);
-                    }
-                    if (!found)
+                    if (!Files.TryGet(key, out (string ContentType, byte[] Bytes) file))
                     {
                         await Reply(http, 404, "text/plain", "No such file");
                         return;
@@ -348,13 +353,7 @@ namespace Veldetro.Server
                 return;
             }
             string key = "/uploads/purchases/" + route;
-            (string ContentType, byte[] Bytes) file;
-            bool found;
-            lock (_files)
-            {
-                found = _files.TryGetValue(key, out file);
-            }
-            await (found ? Reply(http, 200, file.ContentType, file.Bytes) : Reply(http, 404, "text/plain", "No such file"));
+            await (Files.TryGet(key, out (string ContentType, byte[] Bytes) file) ? Reply(http, 200, file.ContentType, file.Bytes) : Reply(http, 404, "text/plain", "No such file"));
         }
 
         private static string ContentType(string file) => Path.GetExtension(file).ToLowerInvariant() switch

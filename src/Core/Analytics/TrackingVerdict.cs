@@ -45,9 +45,10 @@ namespace Veldetro.Core.Analytics {
     /// <summary>The contract origin for a backend environment: no env, no endpoint. Development uses
     /// the application origin, and only when it names a branch.</summary>
     public static string OriginFor(ZEnvironment environment,string applicationOrigin) {
-      // Production and staging have fixed origins; Development returns the application origin only
-      // when it names a branch, and any other environment returns null.
-      if(environment==ZEnvironment.Production) return "https://musicapp.example";
+      // Production asks the application origin from the settings, staging has a fixed origin;
+      // Development returns the application origin only when it names a branch, and any other
+      // environment returns null.
+      if(environment==ZEnvironment.Production) return applicationOrigin;
       if(environment==ZEnvironment.Staging) return "https://staging.musicapp.example";
       if(environment!=ZEnvironment.Development||DeploymentTarget.BranchFromAppOrigin(applicationOrigin)==null) return null;
       return applicationOrigin;

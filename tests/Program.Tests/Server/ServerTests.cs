@@ -11,6 +11,7 @@ using IZ.Core.Api;
 using IZ.Core.Auth;
 using IZ.Core.Auth.Args;
 using IZ.Core.Contexts;
+using IZ.Core.Utils;
 using Microsoft.Extensions.DependencyInjection;
 using StrawberryShake;
 using Veldetro.Core;
@@ -86,12 +87,16 @@ namespace Program.Tests.Server
             _server = seeded.Server;
         }
 
-        private IZContext Client(string clientId, string token = null)
+        private IZContext Client(string clientId, string token = null) => Client(_server, clientId, token);
+
+        /// <summary>A context whose requests go to the server as an install's (or a session's) client.</summary>
+        internal static IZContext Client(StandInServer server, string clientId, string token = null)
         {
             IZContext context = null;
             context = new ZContext(new ServiceCollection()
-                .AddSingleton<IZTypeMap>(_server.TypeMap)
-                .AddSingleton<IServerConnection>(_ => new GraphServerConnection(context, new FormConnection(_server.App.Gql, clientId, token)))
+                .AddSingleton<IZTypeMap>(server.TypeMap)
+                .AddSingleton<ZApp>(server.App)
+                .AddSingleton<IServerConnection>(_ => new GraphServerConnection(context, new FormConnection(server.App.Gql, clientId, token)))
                 .BuildServiceProvider(), null);
             return context;
         }

@@ -60,7 +60,27 @@ namespace IZ.Core.Api
                     fields[p.SelectionName] = ToInput(map, v);
                 }
             }
+            if (HasBaseOutsideMap(map, type))
+            {
+                fields[TypeNameField] = o.Name;
+            }
             return fields;
+        }
+
+        /// <summary>
+        /// Whether a type of the map belongs to a polymorphic family whose base is not in the map
+        /// (a part's tempo and key changes): its objects carry their type name, read back by it.
+        /// </summary>
+        private static bool HasBaseOutsideMap(IZTypeMap map, Type type)
+        {
+            for (Type t = type.BaseType; t != null; t = t.BaseType)
+            {
+                if (t.GetCustomAttribute<JsonPolymorphicAttribute>(false) != null)
+                {
+                    return map.GetObject(t) == null;
+                }
+            }
+            return false;
         }
 
         /// <summary>A result as a plain tree holding the fields of the selection.</summary>
@@ -140,6 +160,12 @@ namespace IZ.Core.Api
                 return ReadList(map, json, type, element, context, input);
             }
             ZObjectDescriptor o = map.GetObject(type);
+            if (o == null && json.ValueKind == JsonValueKind.Object && json.TryGetProperty(TypeNameField, out JsonElement named)
+                && named.ValueKind == JsonValueKind.String && map.ApiObjects.TryGetValue(named.GetString(), out ZObjectDescriptor subtype)
+                && subtype.Type != null && type.IsAssignableFrom(subtype.Type))
+            {
+                o = subtype;
+            }
             if (o == null)
             {
                 return ReadOutside(map, json, type, context, input);

@@ -1,0 +1,125 @@
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using IZ.Client.Queries;
+using IZ.Core;
+using IZ.Core.Auth.Args;
+using IZ.Core.Contexts;
+using IZ.Core.Data;
+using IZ.Core.Utils.Http;
+using Lib.Networking;
+using UnityEngine.Networking;
+using Veldetro.Client;
+using Veldetro.Core.Analytics;
+using Veldetro.Core.Auth;
+using Veldetro.Core.Payments;
+using Veldetro.Core.Songs;
+using Veldetro.Core.Songs.Scores;
+using Veldetro.Core.Synths;
+using Veldetro.Server;
+using Xunit;
+
+namespace Program.Tests.Server
+{
+    [Collection(nameof(SeededServer))]
+    public class ServerServicesTests
+    {
+        /// <summary>The seeded twinkle score without its DOCTYPE, which the program's reader refuses in an upload.</summary>
+        private static byte[] Twinkle() => Encoding.UTF8.GetBytes(string.Join("\n", File.ReadAllLines(Path.Combine(System.AppContext.BaseDirectory,
+            "Resources", "web_pages", "sheet-music", "traditional", "twinkle-twinkle", "twinkle-twinkle.xml")).Where(l => !l.StartsWith("<!DOCTYPE"))));
+
+        private readonly StandInServer _server;
+
+        public ServerServicesTests(SeededServer seeded)
+        {
+            _server = seeded.Server;
+        }
+
+        /// <summary>A signed-up account that confirmed its email, as its own client.</summary>
+        private async Task<(IZContext Client, string UserId)> Confirmed(string name)
+        {
+            TuneSession session = await ServerTests.Client(_server, "install-" + name).BeginRequest<AuthMutation>()
+                .SignUp(new SignUpArgs { Username = name, Email = name + "@example.com", Password = "pw" }).Execute();
+            IZContext client = ServerTests.Client(_server, "install-" + name, session.Token);
+            string code = _server.Sessions.Outbox.Last(m => m.UserId == session.User.Id).Code;
+            await client.BeginRequest<AuthMutation>().UserVerify(new VerifyUserCodeArgs { UserId = session.User.Id, Code = code }).Execute();
+            return (client, session.User.Id);
+        }
+
+        private async Task<ScoreVersion> UploadAsSubscriber(IZContext client, string userId)
+        {
+            await _server.RootContext.Data.AddAsync(new PaymentSubscription
+            {
+                Context = _server.RootContext, Id = ModelId.GenerateId(), UserId = userId, Status = "active", StartDate = ZEnv.Now,
+            });
+            await _server.RootContext.Data.SaveAsync();
+            return await ScoreUploads.UploadNewAsync(client, "", "twinkle.musicxml", Twinkle(), ScoreUploads.ContentTypeFor("twinkle.musicxml"));
+        }
+
+        [Fact]
+        public async Task ASubscribersUploadIsReleasedAsTheirOwnPlayableScore()
+        {
+            (IZContext client, string userId) = await Confirmed("dora");
+
+            ScoreVersion version = await UploadAsSubscriber(client, userId);
+            Score mine = Assert.Single(await client.BeginRequest<SongsQuery>().MyScores().Execute());
+            Score score = await client.BeginRequest<SongsQuery>().GetScore(mine.Id).Execute("Score");
+
+            Assert.Equal(ScoreVersionState.Released, version.State);
+            Assert.Equal(1u, score.ReleasedVersionNumber);
+            Assert.NotEmpty(score.Parts);
+        }
+
+        [Fact]
+        public async Task AnUploadWithoutASubscriptionIsRefusedWithThePlansMessageAndLeavesNoScore()
+        {
+            (IZContext client, _) = await Confirmed("ezra");
+
+            var e = await Assert.ThrowsAsync<GraphException>(() => ScoreUploads.UploadNewAsync(client, "", "twinkle.musicxml",
+                Twinkle(), ScoreUploads.ContentTypeFor("twinkle.musicxml")).AsTask());
+
+            Assert.Equal(SongsMutation.SubscriberRequired, e.Errors[0].Message);
+            Assert.Empty(await client.BeginRequest<SongsQuery>().MyScores().Execute());
+        }
+
+        [Fact]
+        public async Task ADeletedScoreLeavesItsOwnersList()
+        {
+            (IZContext client, string userId) = await Confirmed("fay");
+            await UploadAsSubscriber(client, userId);
+            string scoreId = Assert.Single(await client.BeginRequest<SongsQuery>().MyScores().Execute()).Id;
+
+            Score tombstone = await client.BeginRequest<SongsMutation>().ScoreDelete(scoreId).Execute();
+
+            Assert.NotNull(tombstone.DeletedAt);
+            Assert.Empty(await client.BeginRequest<SongsQuery>().MyScores().Execute());
+        }
+
+        [Fact]
+        public async Task TheTrafficVerdictComesFromTheOriginInTheSettingsAndAsksConsentForAnUnknownCountry()
+        {
+            IZContext client = ServerTests.Client(_server, "install-v");
+            string origin = TrackingVerdict.OriginFor(ZEnvironment.Production, _server.App.Url);
+
+            TrackingVerdict verdict = await TrackingVerdict.FetchAsync(client, async attempt =>
+            {
+                using UnityWebRequest request = UnityWebRequest.Get($"{origin}/api/traffic");
+                TransferFailure failure = await UnityTransfer.SendAsync(request, TransferPolicy.Default, null, TrackingVerdict.FetchOperation, attempt);
+                return failure == null ? TransferAttempt<string>.Ok(request.downloadHandler.text) : TransferAttempt<string>.Failed(failure);
+            });
+
+            Assert.Equal(_server.Settings.TrafficType, verdict.TrafficType);
+            Assert.Equal(TrackingPolicyKind.ConsentRequired, verdict.ToPolicy().Kind);
+            Assert.True(verdict.MarketingCountryFree);
+        }
+
+        [Fact]
+        public async Task TheSynthBuilderIsToldThatSoundStorageIsUnavailable()
+        {
+            string status = await ServerTests.Client(_server, "install-w").BeginRequest<SynthQuery>().GetStorageStatus().Execute();
+
+            Assert.Equal(SoundFontRules.StorageUnavailable, status);
+        }
+    }
+}
