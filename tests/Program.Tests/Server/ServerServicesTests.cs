@@ -17,6 +17,8 @@ using Veldetro.Core.Payments;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Synths;
+using Veldetro.Core.Synths.Dx7;
+using Veldetro.Core.WebPages.Editing;
 using Veldetro.Server;
 using Xunit;
 
@@ -112,6 +114,38 @@ namespace Program.Tests.Server
             Assert.Equal(_server.Settings.TrafficType, verdict.TrafficType);
             Assert.Equal(TrackingPolicyKind.ConsentRequired, verdict.ToPolicy().Kind);
             Assert.True(verdict.MarketingCountryFree);
+        }
+
+        /// <summary>The steps of the synthesizer screen's cartridge import: grant, PUT unless none is needed, completion.</summary>
+        private async Task<SoundFontUpload> UploadDx7(IZContext client, byte[] cartridge)
+        {
+            string sha256 = ScoreUploads.Sha256Hex(cartridge);
+            ScoreVersionGrant grant = await client.BeginRequest<SynthMutation>()
+                .RequestSoundFontUpload(WebPageMediaKind.Dx7, SoundStorage.Dx7ContentType, sha256, cartridge.Length, "dx7-" + sha256).Execute();
+            if (grant.UploadMethod != "NONE")
+            {
+                using UnityWebRequest put = UnityWebRequest.Put(_server.App.ApiUrl + grant.Url, cartridge);
+                put.SetRequestHeader("Content-Type", grant.UploadContentType);
+                Assert.Null(await UnityTransfer.SendAsync(put, TransferPolicy.Default, null, ScoreUploads.PutOperation, 1));
+            }
+            return await client.BeginRequest<SynthMutation>().CompleteSoundFontUpload(grant.UploadId, "starters.syx").Execute();
+        }
+
+        [Fact]
+        public async Task ADx7CartridgeBecomesOneSynthAVoiceSharedByEveryoneWhoUploadsIt()
+        {
+            byte[] cartridge = Dx7Sysex.WriteBank(Dx7Voices.Starters);
+            (IZContext gus, _) = await Confirmed("gus");
+            (IZContext hal, _) = await Confirmed("hal");
+
+            SoundFontUpload first = await UploadDx7(gus, cartridge);
+            SoundFontUpload again = await UploadDx7(hal, cartridge);
+            InstrumentSynthesizer bass = await hal.BeginRequest<SynthQuery>().GetSynth(again.SynthIds[1]).Execute("Me");
+
+            Assert.Equal(32, first.SynthIds.Count);
+            Assert.Equal(first.SynthIds, again.SynthIds);
+            Assert.Equal(Dx7Voices.PluckBass.Name.Trim(), bass.Name.Trim());
+            Assert.Equal(SynthEngineKind.Dx7, bass.Sections.Single().SynthFile.EngineKind);
         }
 
         [Fact]
