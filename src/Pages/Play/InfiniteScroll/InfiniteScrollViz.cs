@@ -1,12 +1,20 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using IZ.Core.Contexts;
 using IZ.Core.Utils.Drawing;
 using Lib.Behaviours;
 using Lib.Utils;
 using Pages.Play.Engraving;
 using Veldetro.Core.Engraving;
+using Veldetro.Core.Engraving.Engravings;
+using Veldetro.Core.Grading.Graded;
+using Veldetro.Core.Grading.Gradings;
+using Veldetro.Core.Recording;
 using Veldetro.Core.Songs.Scores;
+using Veldetro.Core.Sounds.Notes;
 using Veldetro.Core.Time;
+using static Veldetro.Core.Sitemap.RemoteControlLink;
 using UnityEngine;
 using Zenject;
 
@@ -36,6 +44,7 @@ namespace Pages.Play.InfiniteScroll
         private ScorePart _reviewPart;
         private float _scale = 1f;
         private LineRenderer _playhead;
+        private GradePass _pass;
 
         public IReadOnlyList<StripWindow> PreviewWindows => _windows;
 
@@ -168,13 +177,158 @@ namespace Pages.Play.InfiniteScroll
         }
 
         /// <summary>
-        /// The scripted grading pass (GradeMarkCheck's steps played into the attempt) is not wired
-        /// to this strip yet, so it is always refused, saying why.
+        /// The scripted grading pass: GradeMarkCheck's steps played on the on-screen keyboard into
+        /// the attempt, one chord of the score a step, frame by frame. The first call starts it,
+        /// later calls say how far it got, and the call after it ended gives the verdict (a failing
+        /// verdict is the refusal), each receipt having gone to the log as it was taken.
         /// </summary>
         public (string stage, string refusal) PerformGradeScript()
         {
-            if (Grader?.CurrentAttempt == null) return (null, "no attempt is being graded");
-            return (null, "the scripted grading pass is not wired to the play strip");
+            if (_pass != null && !_pass.Ended)
+                return ($"step {_pass.Receipts.Count}/{_pass.Script.Count}", null);
+            if (_pass != null)
+            {
+                var ended = _pass;
+                _pass = null;
+                return ended.Verdict == null ? ($"passed {ended.Receipts.Count} receipts", null) : (null, ended.Verdict);
+            }
+            var attempt = Grader?.CurrentAttempt;
+            if (attempt == null) return (null, "no attempt is being graded");
+            _pass = new GradePass(attempt);
+            var from = attempt.WaitForMe ? attempt.Timer.CurrentBeat : attempt.Options.BeatStart;
+            var chords = attempt.AllMarks.SelectMany(m => m.GradedNotes)
+                .Where(n => n.ExpectedNote.Pitch != null && !n.IsGradingSkipped && !n.IsComplete
+                            && n.ExpectedNote.BeatNumber >= from
+                            && (attempt.WaitForMe || n.ExpectedAttackTime > attempt.Timer.CurrentTime + 0.25m))
+                .GroupBy(n => n.ExpectedNote.BeatNumber).OrderBy(g => g.Key).Select(g => g.ToArray()).ToList();
+            foreach (var step in _pass.Script)
+            {
+                if (step == GradeMarkCheck.Step.Right) _pass.Chords.Add(_pass.Chords.LastOrDefault());
+                else if (chords.Count > 0) _pass.Chords.Add(chords[0]);
+                else break;
+                if (step != GradeMarkCheck.Step.Right) chords.RemoveAt(0);
+            }
+            return ($"playing {string.Join(", ", _pass.Script.Take(_pass.Chords.Count).Select(s => s.ToString().ToLowerInvariant()))} from beat {_pass.Chords.FirstOrDefault()?[0].ExpectedNote.BeatNumber}", null);
+        }
+
+        public override bool OnNotePressRelease(PlayedNote note, bool pressed, params PlayedNote[] pressedNotes)
+        {
+            if (pressed && _pass != null && !_pass.Ended)
+            {
+                _pass.LandedAt = Time.realtimeSinceStartupAsDouble;
+                if (_pass.Lag == null && _pass.Played == 1) _pass.Lag = note.TimeStart - _pass.Chords[0][0].ExpectedAttackTime;
+            }
+            return base.OnNotePressRelease(note, pressed, pressedNotes);
+        }
+
+        protected override void Update()
+        {
+            base.Update();
+            var pass = _pass;
+            if (pass == null || pass.Ended) return;
+            var attempt = Grader?.CurrentAttempt;
+            if (attempt != pass.Attempt)
+            {
+                EndPass("the attempt ended");
+                return;
+            }
+
+            var k = pass.Receipts.Count;
+            if (k < pass.Played && pass.Chords[k][0].IsComplete && ++pass.Settled >= SettleFrames)
+            {
+                pass.Settled = 0;
+                TakeReceipt(pass, attempt, k);
+                if (pass.Receipts.Count == pass.Chords.Count) EndPass(null);
+                return;
+            }
+            if (pass.Played == pass.Chords.Count) return;
+
+            var step = pass.Script[pass.Played];
+            var chord = pass.Chords[pass.Played];
+            if (attempt.WaitForMe)
+            {
+                if (pass.Receipts.Count < pass.Played) return;
+                var wait = (double)((attempt.GetMaxThinkTime() + GradeMarkCheck.WaitForMeLateMarginSeconds)
+                                    / (attempt.Options.TempoMultiplier * attempt.Options.TempoMultiplier));
+                if (step == GradeMarkCheck.Step.Late && Time.realtimeSinceStartupAsDouble - pass.LandedAt < wait) return;
+            }
+            else
+            {
+                var due = chord[0].ExpectedAttackTime - (pass.Lag ?? 0m) + (step == GradeMarkCheck.Step.Late ? GradeMarkCheck.TimedLateSeconds : 0m);
+                if (attempt.Timer.CurrentTime < due) return;
+            }
+            pass.Played++;
+            var refusal = step == GradeMarkCheck.Step.Skip ? null
+                : step == GradeMarkCheck.Step.Wrong ? Tap(pass.WrongPitch = WrongPitch(chord))
+                : chord.Select(n => Tap(n.ExpectedNote.Pitch)).FirstOrDefault(r => r != null);
+            if (refusal != null) EndPass(refusal);
+        }
+
+        private const int SettleFrames = 10;
+
+        private string Tap(NotePitch pitch) => Flow.VirtualKeyboard.TapKey(KeyChoices.Pitch, pitch).Refusal;
+
+        private NotePitch WrongPitch(GradedNote[] chord)
+        {
+            var semitone = chord[0].ExpectedNote.Pitch.ToSemitoneNumber();
+            var wrong = chord.Any(n => n.ExpectedNote.Pitch.ToSemitoneNumber() == semitone + 1) ? semitone - 1 : semitone + 1;
+            return NotePitch.FromSemitoneNumber(Context, (short)wrong);
+        }
+
+        private void TakeReceipt(GradePass pass, GradedAttempt attempt, int index)
+        {
+            var note = pass.Chords[index][0];
+            var step = pass.Script[index];
+            var glyph = MusicContainer.GetComponentsInChildren<MusicRenderer>()
+                .Where(c => c.Grade is GradedNote g && g.Id == note.Id)
+                .SelectMany(c => c.GetComponentsInChildren<GlyphRenderer>())
+                .FirstOrDefault(g => g.TryGetSpriteRenderer(out var s) && s.sortingOrder == (int)EngravingStyle.Note);
+            Color32? drawn = glyph != null && glyph.TryGetSpriteRenderer(out var sprite) ? (Color32)sprite.color : null;
+            var x = glyph != null ? glyph.transform.position.x : -1f;
+            var think = attempt.WaitForMe ? attempt.LastThinkTime : null;
+            var receipt = new GradeMarkCheck.Receipt
+            {
+                Step = step,
+                Pitch = (step == GradeMarkCheck.Step.Wrong ? pass.WrongPitch : note.ExpectedNote.Pitch).ToString(),
+                Beat = note.ExpectedNote.BeatNumber,
+                Hit = note.IsHit,
+                Timing = GradeMarkCheck.TimingClass(note),
+                Drawn = drawn is { } c ? new ZColor(c.r, c.g, c.b, c.a) : null,
+                OnScreen = x >= 0f && x <= Screen.width,
+                ThinkElapsed = think?.Beats,
+                ThinkMax = think?.Max,
+            };
+            pass.Receipts.Add(receipt);
+            ZContexts.Information(Log, "{receipt:l}", receipt.Line());
+        }
+
+        private void EndPass(string why)
+        {
+            var verdict = GradeMarkCheck.Verdict(_pass.Script, _pass.Receipts);
+            _pass.Ended = true;
+            _pass.Verdict = why == null ? verdict : why + (verdict == null ? "" : "; " + verdict);
+            ZContexts.Information(Log, "[GRADE-MARK] verdict: {verdict:l}", _pass.Verdict ?? "passed");
+        }
+
+        private sealed class GradePass
+        {
+            public GradePass(GradedAttempt attempt)
+            {
+                Attempt = attempt;
+                Script = GradeMarkCheck.Script(attempt.WaitForMe);
+            }
+
+            public GradedAttempt Attempt { get; }
+            public IReadOnlyList<GradeMarkCheck.Step> Script { get; }
+            public List<GradedNote[]> Chords { get; } = new();
+            public List<GradeMarkCheck.Receipt> Receipts { get; } = new();
+            public int Played;
+            public int Settled;
+            public decimal? Lag;
+            public double LandedAt;
+            public NotePitch WrongPitch;
+            public bool Ended;
+            public string Verdict;
         }
 
         // MARK: Placement
