@@ -15,9 +15,9 @@ namespace Program.Tests.Start
     [Collection(nameof(StartTests))]
     public class ScreenTests
     {
-        private const string Token = "screen-test-token-0123456789abcdefghijklmnop";
+        internal const string Token = "screen-test-token-0123456789abcdefghijklmnop";
 
-        private static async Task<string> Send(HttpClient http, string path)
+        internal static async Task<string> Send(HttpClient http, string path)
         {
             var request = new HttpRequestMessage(HttpMethod.Get, path);
             request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", Token);
@@ -25,7 +25,7 @@ namespace Program.Tests.Start
         }
 
         /// <summary>The (name, text) pairs the tree report shows for one document, once it shows one matching the wait.</summary>
-        private static async Task<(string Name, string Text)[]> Shown(HttpClient http, string doc, Func<(string Name, string Text)[], bool> wait)
+        internal static async Task<(string Name, string Text)[]> Shown(HttpClient http, string doc, Func<(string Name, string Text)[], bool> wait)
         {
             var shown = Array.Empty<(string, string)>();
             var deadline = DateTime.UtcNow.AddMinutes(2);

@@ -238,7 +238,10 @@ namespace Pages.Play.InfiniteScroll
             {
                 pass.Settled = 0;
                 TakeReceipt(pass, attempt, k);
-                if (pass.Receipts.Count == pass.Chords.Count) EndPass(null);
+            }
+            if (pass.Receipts.Count == pass.Chords.Count)
+            {
+                EndPass(null);
                 return;
             }
             if (pass.Played == pass.Chords.Count) return;
@@ -259,7 +262,7 @@ namespace Pages.Play.InfiniteScroll
             }
             pass.Played++;
             var refusal = step == GradeMarkCheck.Step.Skip ? null
-                : step == GradeMarkCheck.Step.Wrong ? Tap(pass.WrongPitch = WrongPitch(chord))
+                : step == GradeMarkCheck.Step.Wrong ? Tap(pass.WrongPitch = WrongPitch(pass.Chords.Skip(pass.Played - 1).Take(2).SelectMany(c => c).ToArray()))
                 : chord.Select(n => Tap(n.ExpectedNote.Pitch)).FirstOrDefault(r => r != null);
             if (refusal != null) EndPass(refusal);
         }
@@ -268,10 +271,15 @@ namespace Pages.Play.InfiniteScroll
 
         private string Tap(NotePitch pitch) => Flow.VirtualKeyboard.TapKey(KeyChoices.Pitch, pitch).Refusal;
 
-        private NotePitch WrongPitch(GradedNote[] chord)
+        /// <summary>
+        /// A neighbour of the step's note that no note of this or the next chord asks for,
+        /// so the wrong press cannot land on one of them.
+        /// </summary>
+        private NotePitch WrongPitch(GradedNote[] ahead)
         {
-            var semitone = chord[0].ExpectedNote.Pitch.ToSemitoneNumber();
-            var wrong = chord.Any(n => n.ExpectedNote.Pitch.ToSemitoneNumber() == semitone + 1) ? semitone - 1 : semitone + 1;
+            var semitone = ahead[0].ExpectedNote.Pitch.ToSemitoneNumber();
+            var wrong = new[] { 1, -1, 2, -2, 3, -3 }.Select(d => semitone + d)
+                .First(p => ahead.All(n => n.ExpectedNote.Pitch.ToSemitoneNumber() != p));
             return NotePitch.FromSemitoneNumber(Context, (short)wrong);
         }
 
