@@ -1,0 +1,83 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Program.Tests.Start
+{
+    /// <summary>The server stand-in and the program, started once for the form tests.</summary>
+    public sealed class StartedProgram : IAsyncLifetime
+    {
+        private readonly string _data = Directory.CreateTempSubdirectory("form-test-").FullName;
+        private Process _server;
+        private Process _program;
+
+        public HttpClient Http { get; private set; }
+
+        public async Task InitializeAsync()
+        {
+            int port = StartTests.FreePort();
+            _server = StartTests.Run(StartTests.Built("stubs/Server", "Server.dll"));
+            await StartTests.ServerAnswers();
+            _program = StartTests.Run(StartTests.Built("example", "Example.dll"),
+                "-remoteControlPort", port.ToString(), "-remoteControlToken", ScreenTests.Token, "-remoteControlEnvironment", "production",
+                "-remoteControlStateDirectory", Path.Combine(_data, "state"), "-dataFolder", _data);
+            Http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + port + "/"), Timeout = TimeSpan.FromSeconds(30) };
+            await ScreenTests.Shown(Http, "Home", shown => shown.Length > 0);
+        }
+
+        public Task DisposeAsync()
+        {
+            Http?.Dispose();
+            foreach (Process process in new[] { _program, _server })
+            {
+                if (process != null && !process.HasExited) process.Kill(true);
+                process?.Dispose();
+            }
+            Directory.Delete(_data, true);
+            return Task.CompletedTask;
+        }
+    }
+
+    /// <summary>
+    /// Fields of the started program filled and submitted through remote control: each must be
+    /// on screen and the first thing hit at its centre.
+    /// </summary>
+    [Collection(nameof(StartTests))]
+    public class FormTests : IClassFixture<StartedProgram>
+    {
+        private readonly HttpClient _http;
+
+        public FormTests(StartedProgram program)
+        {
+            _http = program.Http;
+        }
+
+        [Fact]
+        public async Task ASheetMusicSearchListsTheSeededScoreItFinds()
+        {
+            Assert.Equal("[NAV] dispatched sheet-music", await ScreenTests.Send(_http, "sheet-music"));
+            await ScreenTests.Shown(_http, "SheetMusic", shown => shown.Any(e => e.Name == "query"));
+
+            Assert.Equal("[REMOTE] sheetmusicsearch q=joy → submitted visible sheet-music query through Return",
+                await ScreenTests.Send(_http, "remote-control/sheet-music-search?q=joy"));
+            var results = await ScreenTests.Shown(_http, "SheetMusic", shown => shown.Any(e => e.Name == "selectBtn"));
+            Assert.Equal("Ode to Joy", Assert.Single(results, e => e.Name == "selectBtn").Text);
+        }
+
+        [Fact]
+        public async Task SigningUpWithoutAPasswordAsksForOne()
+        {
+            Assert.Equal("[NAV] dispatched auth/signup", await ScreenTests.Send(_http, "auth/signup"));
+            await ScreenTests.Shown(_http, "Auth", shown => shown.Any(e => e.Name == "submit" && e.Text == "Sign up"));
+
+            Assert.StartsWith("[REMOTE] press button=termsAccepted → ", await ScreenTests.Send(_http, "remote-control/press?button=termsAccepted"));
+            Assert.StartsWith("[REMOTE] press button=submit → ", await ScreenTests.Send(_http, "remote-control/press?button=submit"));
+            var signUp = await ScreenTests.Shown(_http, "Auth", shown => shown.Any(e => e.Name == "lblError"));
+            Assert.Contains(("lblError", "Enter a password."), signUp);
+        }
+    }
+}
