@@ -21,8 +21,8 @@ namespace Veldetro.Server
         public string TrafficType { get; set; } = "internal";
 
         /// <summary>
-        /// Whether only released score versions are shown (ScoreVersionGate); the seeded
-        /// catalogue has no released versions.
+        /// Whether only released score versions are shown (ScoreVersionGate); of the seeds only
+        /// the sheet-music catalogue starts released.
         /// </summary>
         public bool ScoreVersioning { get; set; }
 
