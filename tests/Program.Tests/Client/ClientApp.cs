@@ -8,6 +8,7 @@ using Lib;
 using Pages;
 using UnityEngine;
 using Veldetro.Core.Auth;
+using Veldetro.Server;
 using Zenject;
 
 namespace Program.Tests.Client
@@ -28,18 +29,18 @@ namespace Program.Tests.Client
         public static string StartedClientId { get; private set; }
 
         /// <summary>
-        /// The client on the given origin; after the first start (left as it ended) it is a new
-        /// install there, without a session.
+        /// The client, first started on the seeded server (and left as its start ended), then on
+        /// the given origin (else the seeded server's) as a new install without a session.
         /// </summary>
-        public static TuneUnity Start(string origin)
+        public static TuneUnity Start(StandInServer seeded, string origin = null)
         {
             lock (Gate)
             {
                 TuneUnityApp app = TuneUnityApp.Singleton;
-                app.ConfigureDevelopmentOrigins(origin, null);
                 if (_tune == null)
                 {
                     Application.Configure(Directory.CreateTempSubdirectory("client-tests-").FullName, "client.tests", "1.0.0");
+                    app.ConfigureDevelopmentOrigins(seeded.Origin, null);
                     app.ClientId = NewClientId();
                     var holder = new GameObject("AppFlow");
                     holder.SetActive(false);
@@ -49,8 +50,12 @@ namespace Program.Tests.Client
                     _tune = app.TuneUnity;
                     Started = _tune.Me.CurrentSession as TuneSession;
                     StartedClientId = app.ClientId;
-                    return _tune;
+                    if (origin == null)
+                    {
+                        return _tune;
+                    }
                 }
+                app.ConfigureDevelopmentOrigins(origin ?? seeded.Origin, null);
                 app.ClientId = _tune.Install.ClientId = NewClientId();
                 _tune.Me.UpdateUserSession(null);
                 return _tune;

@@ -23,7 +23,7 @@ namespace Program.Tests.Client
         public SessionTests(SeededServer seeded)
         {
             _server = seeded.Server;
-            _tune = ClientApp.Start(_server.Origin);
+            _tune = ClientApp.Start(_server);
         }
 
         [Fact]
@@ -72,7 +72,7 @@ namespace Program.Tests.Client
         {
             using var shortLived = new StandInServer(new ServerSettings { Port = 0, AccessTokenMinutes = 0.02 }, new TuneTypeMap());
             shortLived.Start();
-            TuneUnity tune = ClientApp.Start(shortLived.Origin);
+            TuneUnity tune = ClientApp.Start(_server, shortLived.Origin);
             await ClientApp.Pump(tune.Signup(new SignUpArgs { Username = "finn", Email = "finn@example.com", Password = "pass1234" }).AsTask());
             StoredSession before = tune.Me.StoredSession;
             var deadline = DateTime.UtcNow.AddSeconds(20);
