@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using IZ.Core.Contexts;
@@ -21,7 +22,8 @@ namespace Program.Tests.Client
 {
     /// <summary>
     /// The client's GraphQL connection (UnityHttpConnection on the UnityWebRequest stand-in) through
-    /// a front that answers 503 before passing requests on to the server stand-in.
+    /// a front that answers the operation under test 503 once and passes the rest on to the server
+    /// stand-in.
     /// </summary>
     [Collection(nameof(SeededServer))]
     public class ConnectionTests : IDisposable
@@ -30,6 +32,7 @@ namespace Program.Tests.Client
         private readonly HttpListener _front = new HttpListener();
         private readonly string _server;
         private readonly TuneUnity _tune;
+        private string _operation;
         private int _hits;
 
         public ConnectionTests(SeededServer seeded)
@@ -55,45 +58,33 @@ namespace Program.Tests.Client
                 {
                     return;
                 }
-                if (Interlocked.Increment(ref _hits) == 1)
+                using var body = new MemoryStream();
+                await c.Request.InputStream.CopyToAsync(body);
+                if (Encoding.UTF8.GetString(body.ToArray()).Contains("\"operationName\":\"" + _operation + "\"") && Interlocked.Increment(ref _hits) == 1)
                 {
                     c.Response.StatusCode = 503;
                     c.Response.Close();
                     continue;
                 }
-                try
+                var content = new ByteArrayContent(body.ToArray());
+                content.Headers.ContentType = MediaTypeHeaderValue.Parse(c.Request.ContentType);
+                var request = new HttpRequestMessage(HttpMethod.Post, _server + c.Request.Url.AbsolutePath) { Content = content };
+                foreach (string name in new[] { "Authorization", StandInServer.ClientIdHeader }.Where(n => c.Request.Headers[n] != null))
                 {
-                    await Pass(c);
+                    request.Headers.TryAddWithoutValidation(name, c.Request.Headers[name]);
                 }
-                catch (Exception)
-                {
-                    c.Response.StatusCode = 502;
-                    c.Response.Close();
-                }
+                using HttpResponseMessage answer = await Http.SendAsync(request);
+                c.Response.StatusCode = (int)answer.StatusCode;
+                await c.Response.OutputStream.WriteAsync(await answer.Content.ReadAsByteArrayAsync());
+                c.Response.Close();
             }
-        }
-
-        private async Task Pass(HttpListenerContext c)
-        {
-            using var body = new MemoryStream();
-            await c.Request.InputStream.CopyToAsync(body);
-            var content = new ByteArrayContent(body.ToArray());
-            content.Headers.ContentType = MediaTypeHeaderValue.Parse(c.Request.ContentType);
-            var request = new HttpRequestMessage(HttpMethod.Post, _server + c.Request.Url.AbsolutePath) { Content = content };
-            foreach (string name in new[] { "Authorization", StandInServer.ClientIdHeader }.Where(n => c.Request.Headers[n] != null))
-            {
-                request.Headers.TryAddWithoutValidation(name, c.Request.Headers[name]);
-            }
-            using HttpResponseMessage answer = await Http.SendAsync(request);
-            c.Response.StatusCode = (int)answer.StatusCode;
-            byte[] bytes = await answer.Content.ReadAsByteArrayAsync();
-            await c.Response.OutputStream.WriteAsync(bytes);
-            c.Response.Close();
         }
 
         [Fact]
         public async Task AQueryIsSentAgainAfterABusyAnswer()
         {
+            _operation = "GetLessons";
+
             List<Lesson> lessons = await ClientApp.Pump(ZContexts.BeginRequest<LessonQuery>(_tune).GetLessons().Execute().AsTask());
 
             Assert.Equal(new[] { "first-notes", "steady-beat" }, lessons.Select(l => l.Id).OrderBy(id => id));
@@ -103,6 +94,8 @@ namespace Program.Tests.Client
         [Fact]
         public async Task AMutationIsNotSentAgainAndFailsAsTransient()
         {
+            _operation = "SetPracticeTargets";
+
             Exception e = await Assert.ThrowsAnyAsync<Exception>(() => ClientApp.Pump(new AccountCardClient(_tune).SetTargets(30, 5).AsTask()));
 
             Assert.Equal(1, _hits);

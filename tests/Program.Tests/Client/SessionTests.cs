@@ -70,7 +70,7 @@ namespace Program.Tests.Client
         [Fact]
         public async Task AnExpiredAccessTokenIsRenewedByItsRefreshTokenBeforeTheNextRequest()
         {
-            using var shortLived = new StandInServer(new ServerSettings { Port = 0, AccessTokenMinutes = 0.02 }, new TuneTypeMap());
+            using var shortLived = new StandInServer(new ServerSettings { Port = 0, AccessTokenMinutes = 0.05 }, new TuneTypeMap());
             shortLived.Start();
             TuneUnity tune = ClientApp.Start(_server, shortLived.Origin);
             await ClientApp.Pump(tune.Signup(new SignUpArgs { Username = "finn", Email = "finn@example.com", Password = "pass1234" }).AsTask());
