@@ -16,7 +16,9 @@ namespace Program.Tests.Client
     /// <summary>
     /// The program's client as TuneUnityApp builds it (its settings, services and transport), started
     /// once in this process against a server stand-in. Unity's scene stays out but for the flow the
-    /// client hands over to after a sign-in (bound as the scene's installer binds it) and its toasts.
+    /// client hands over to after a sign-in (bound as the scene's installer binds it) and its toasts,
+    /// so the start runs its startup tasks (the session's among them) and then stops at the scene's
+    /// missing theme.
     /// </summary>
     internal static class ClientApp
     {
