@@ -233,11 +233,24 @@ namespace Veldetro.Server
         public Task<AdminScoreList> AdminScores(IZContext context, AdminScoreFilter filter, string search, string after, int first) =>
             throw new ParameterZException(context, NoAdminEditing);
 
-        public Task<ScoreVersionList> ListVersions(IZContext context, string scoreId, int first) =>
-            throw new ParameterZException(context, NoAdminEditing);
+        public async Task<ScoreVersionList> ListVersions(IZContext context, string scoreId, int first)
+        {
+            Score score = await Owned(context, scoreId);
+            return new ScoreVersionList
+            {
+                Context = context,
+                Score = score,
+                ReleasedVersionNumber = score.ReleasedVersionNumber,
+                Entries = (await Versions(context, scoreId)).OrderByDescending(v => v.VersionNumber).Take(Math.Max(0, first)).ToList(),
+            };
+        }
 
-        public Task<byte[]> LoadSource(IZContext context, string scoreId, uint versionNumber) =>
-            throw new ParameterZException(context, NoAdminEditing);
+        public async Task<byte[]> LoadSource(IZContext context, string scoreId, uint versionNumber)
+        {
+            await Owned(context, scoreId);
+            return (await Versions(context, scoreId)).FirstOrDefault(v => v.VersionNumber == versionNumber)?.FileVersion?.Data
+                ?? throw new NotFoundZException(context, $"No version {versionNumber} of this score");
+        }
 
         public Task<Score> CreateScore(IZContext context, string songId, string title, ScoreArrangementKind arrangementKind, SkillLevel? skillLevel) =>
             throw new ParameterZException(context, NoAdminEditing);
