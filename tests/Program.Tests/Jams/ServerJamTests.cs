@@ -207,8 +207,21 @@ namespace Program.Tests.Jams
             public void Until(Func<bool> condition) => Run(() => ZTask.WaitUntil(condition).AsTask());
         }
 
+        private static MidiPacket Note(Side from, byte note) => new MidiPacket
+        {
+            Context = from.Context, InstrumentIndex = 2, Command = MidiCommand.NoteOn, Data1 = note, Data2 = 90,
+        };
+
+        private static void AssertHeard(Side receiver, Side sender, byte note)
+        {
+            var (from, packet) = Assert.Single(receiver.Received);
+            Assert.Equal(sender.Self.Id, from.Id);
+            var midi = Assert.IsType<MidiPacket>(packet);
+            Assert.Equal((MidiCommand.NoteOn, note, (byte)90, (ushort)2), (midi.Command, midi.Data1, midi.Data2, midi.InstrumentIndex));
+        }
+
         [Fact]
-        public void AGuestJoinsAHostThroughTheServerAndReceivesItsNote()
+        public void AGuestJoinsAHostThroughTheServerAndEachHearsTheOthersNote()
         {
             var hostSide = new Side(_server, "jam-host");
             var guestSide = new Side(_server, "jam-guest");
@@ -220,16 +233,12 @@ namespace Program.Tests.Jams
             main.Run(() => guest.Connect(hostSide.Session.Key));
             main.Until(() => host.IsMemberConnected(guestSide.Self.Id));
 
-            main.Run(() => host.SendPacket(new MidiPacket
-            {
-                Context = hostSide.Context, InstrumentIndex = 2, Command = MidiCommand.NoteOn, Data1 = 64, Data2 = 90,
-            }));
-            main.Until(() => guestSide.Received.Count > 0);
+            main.Run(() => host.SendPacket(Note(hostSide, 64)));
+            main.Run(() => guest.SendPacket(Note(guestSide, 67)));
+            main.Until(() => guestSide.Received.Count > 0 && hostSide.Received.Count > 0);
 
-            var (sender, packet) = Assert.Single(guestSide.Received);
-            Assert.Equal(hostSide.Self.Id, sender.Id);
-            var midi = Assert.IsType<MidiPacket>(packet);
-            Assert.Equal((MidiCommand.NoteOn, (byte)64, (byte)90, (ushort)2), (midi.Command, midi.Data1, midi.Data2, midi.InstrumentIndex));
+            AssertHeard(guestSide, hostSide, 64);
+            AssertHeard(hostSide, guestSide, 67);
         }
 
         [Fact]
