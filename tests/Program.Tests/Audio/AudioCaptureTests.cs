@@ -64,7 +64,7 @@ namespace Program.Tests.Audio
             return answer;
         }
 
-        private static async Task Logged(string path, string line)
+        internal static async Task Logged(string path, string line)
         {
             var deadline = DateTime.UtcNow.AddMinutes(1);
             while (DateTime.UtcNow < deadline)

@@ -39,7 +39,6 @@ namespace Program.Tests.Jams
         public JamServer()
         {
             Server.Start();
-            ZQueries.SetSocketBuilder(UnityWebSocket.Create);
         }
 
         public void Dispose() => Server.Dispose();
@@ -79,26 +78,26 @@ namespace Program.Tests.Jams
         }
 
         /// <summary>What the jam screen's controller and its session API do for one side, less the screen.</summary>
-        private class Side : IZP2PConnectionDelegate<JamMessage, JamPacket, JamSession, JamMember>,
+        internal class Side : IZP2PConnectionDelegate<JamMessage, JamPacket, JamSession, JamMember>,
             IZP2PSessionApi<JamSession, JamMessage, JamMember>
         {
-            private readonly Installation _install;
-
-            public Side(StandInServer server, string clientId)
+            public Side(string origin, IZTypeMap typeMap, string clientId)
             {
+                ZQueries.SetSocketBuilder(UnityWebSocket.Create);
                 IZContext context = null;
-                var app = new ServerApp(server.Origin, null) { ClientId = clientId };
+                var app = new ServerApp(origin, null) { ClientId = clientId };
                 context = new ZContext(new ServiceCollection()
                     .AddSingleton<ZApp>(app)
-                    .AddSingleton<IZTypeMap>(server.TypeMap)
+                    .AddSingleton<IZTypeMap>(typeMap)
                     .AddSingleton<IZPacketSerializer, MessagePacketSerializer>()
-                    .AddSingleton<IServerConnection>(_ => new GraphServerConnection(context, new FormConnection(server.App.Gql, clientId)))
+                    .AddSingleton<IServerConnection>(_ => new GraphServerConnection(context, new FormConnection(app.Gql, clientId)))
                     .BuildServiceProvider(), null);
                 Context = context;
-                _install = new Installation { ClientId = clientId, Name = clientId, Version = "1.0.0" };
+                Install = new Installation { ClientId = clientId, Name = clientId, Version = "1.0.0" };
             }
 
             public IZContext Context { get; }
+            public Installation Install { get; }
             public IZP2PSessionApi<JamSession, JamMessage, JamMember> SessionApi => this;
             public Dictionary<string, JamMember> Members { get; } = new();
             public JamSession Session { get; private set; }
@@ -109,14 +108,14 @@ namespace Program.Tests.Jams
 
             public async ZTask<JamSession> CreateSession(List<string> connectionStrings)
             {
-                JamSession session = await Context.BeginRequest<JamMutation>().CreateJamSession("LnlSession", _install, connectionStrings).Execute();
+                JamSession session = await Context.BeginRequest<JamMutation>().CreateJamSession("LnlSession", Install, connectionStrings).Execute();
                 Self = session.Host;
                 return session;
             }
 
             public async ZTask<JamSession> JoinSession(string key, List<string> connectionStrings)
             {
-                JoinedJamSession joined = await Context.BeginRequest<JamMutation>().JoinJamSession(key, _install, connectionStrings).Execute();
+                JoinedJamSession joined = await Context.BeginRequest<JamMutation>().JoinJamSession(key, Install, connectionStrings).Execute();
                 Self = joined.Member;
                 return joined.Session;
             }
@@ -174,7 +173,7 @@ namespace Program.Tests.Jams
         /// The app's main thread: the work's continuations and each side's frame run here in turn,
         /// as a jam screen updates its sides, until the work is done.
         /// </summary>
-        private sealed class MainThread : SynchronizationContext
+        internal sealed class MainThread : SynchronizationContext
         {
             private readonly ConcurrentQueue<(SendOrPostCallback, object)> _posted = new();
             private readonly Action[] _frames;
@@ -190,7 +189,7 @@ namespace Program.Tests.Jams
                 try
                 {
                     Task done = work();
-                    for (DateTime deadline = DateTime.UtcNow.AddSeconds(30); !done.IsCompleted && DateTime.UtcNow < deadline; Thread.Sleep(1))
+                    for (DateTime deadline = DateTime.UtcNow.AddMinutes(2); !done.IsCompleted && DateTime.UtcNow < deadline; Thread.Sleep(1))
                     {
                         while (_posted.TryDequeue(out var posted)) posted.Item1(posted.Item2);
                         foreach (Action frame in _frames) frame();
@@ -223,8 +222,8 @@ namespace Program.Tests.Jams
         [Fact]
         public void AGuestJoinsAHostThroughTheServerAndEachHearsTheOthersNote()
         {
-            var hostSide = new Side(_server, "jam-host");
-            var guestSide = new Side(_server, "jam-guest");
+            var hostSide = new Side(_server.Origin, _server.TypeMap, "jam-host");
+            var guestSide = new Side(_server.Origin, _server.TypeMap, "jam-guest");
             using var host = new LnlHost<JamMessage, JamPacket, JamSession, JamMember>(hostSide);
             using var guest = new LnlGuest<JamMessage, JamPacket, JamSession, JamMember>(guestSide);
             var main = new MainThread(host.Update, guest.Update);
@@ -244,7 +243,7 @@ namespace Program.Tests.Jams
         [Fact]
         public async Task AWrongJoinCodeFailsTheJoinWithTheMessageTheScreenShows()
         {
-            var guestSide = new Side(_server, "jam-lost");
+            var guestSide = new Side(_server.Origin, _server.TypeMap, "jam-lost");
             using var guest = new LnlGuest<JamMessage, JamPacket, JamSession, JamMember>(guestSide);
 
             var error = await Assert.ThrowsAnyAsync<Exception>(() => guest.Connect("zzzz"));

@@ -15,9 +15,9 @@ namespace Program.Tests.Start
     [Collection(nameof(StartTests))]
     public class ScreenTests
     {
-        private const string Token = "screen-test-token-0123456789abcdefghijklmnop";
+        internal const string Token = "screen-test-token-0123456789abcdefghijklmnop";
 
-        private static async Task<string> Send(HttpClient http, string path)
+        internal static async Task<string> Send(HttpClient http, string path)
         {
             var request = new HttpRequestMessage(HttpMethod.Get, path);
             request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", Token);

@@ -72,7 +72,7 @@ public class LnlGuest<TMsg, TPacket, TSession, TMember>
     {
         // The guest's own join event starts the connection to the host rather than being passed to
         // the base.
-        if (member.Id == Self?.Id)
+        if (Self == null || member.Id == Self.Id)
         {
             ZContexts.Information(Log, "[GUEST] self-joined; connecting to host...");
             ConnectToMember(Session.Host);
