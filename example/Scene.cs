@@ -82,7 +82,7 @@ namespace Example
             var play = Child("Play").AddComponent<PlayBehaviour>();
             play.LoadingScreen = loading;
             Child("InfiniteScrollViz").AddComponent<InfiniteScrollViz>();
-            Ui<InfiniteScrollUI>("InfiniteScroll", "Pages/Play/InfiniteScroll/InfiniteScrollUI.uxml", 30);
+            Ui<InfiniteScrollUI>("InfiniteScroll", "Pages/Play/InfiniteScroll/InfiniteScrollUI.uxml", 30).transform.SetParent(play.transform, false);
             Ui<VirtualKeyboardUI>("VirtualKeyboard", "Audio/Midi/VirtualKeyboard/VirtualKeyboard.uxml", 35);
 
             var admin = Ui<AdminScreen>("Admin", "Pages/Admin/AdminScreen.uxml", 1);

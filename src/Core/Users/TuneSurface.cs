@@ -3,9 +3,10 @@ namespace Veldetro.Core.Users
     /// <summary>
     /// Where the program runs: the installed app or the web build.
     /// </summary>
+    [System.Flags]
     public enum TuneSurface
     {
-        App = 0,
-        Web
+        App = 1,
+        Web = 2
     }
 }
