@@ -1,9 +1,11 @@
+using System;
+
 namespace Veldetro.Core.Users
 {
     /// <summary>
     /// Where the program runs: the installed app or the web build.
     /// </summary>
-    [System.Flags]
+    [Flags]
     public enum TuneSurface
     {
         App = 1,
