@@ -1,4 +1,4 @@
-// Stands in for Unity UI Toolkit's ListView: one element per item of itemsSource made by makeItem (or itemTemplate) and bound by bindItem, inside a ScrollView, with single/multiple selection.
+// Stands in for Unity UI Toolkit's ListView: at the panel's next update, one element per item of itemsSource made by makeItem (or itemTemplate) and bound by bindItem, inside a ScrollView, with single/multiple selection.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -36,6 +36,7 @@ namespace UnityEngine.UIElements
         private float _fixedItemHeight = 22;
         private CollectionVirtualizationMethod _virtualizationMethod;
         private SelectionType _selectionType = SelectionType.Single;
+        private bool _buildPending;
 
         public ListView()
         {
@@ -159,6 +160,15 @@ namespace UnityEngine.UIElements
 
         public void Rebuild()
         {
+            if (_buildPending)
+                return;
+            _buildPending = true;
+            schedule.Execute(BuildItems);
+        }
+
+        private void BuildItems()
+        {
+            _buildPending = false;
             foreach (VisualElement item in _items)
                 item.RemoveFromHierarchy();
             _items.Clear();
@@ -189,7 +199,7 @@ namespace UnityEngine.UIElements
 
         public void RefreshItems()
         {
-            if (_itemsSource == null || _items.Count != _itemsSource.Count)
+            if (_buildPending || _itemsSource == null || _items.Count != _itemsSource.Count)
             {
                 Rebuild();
                 return;

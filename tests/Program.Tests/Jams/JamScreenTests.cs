@@ -27,7 +27,7 @@ namespace Program.Tests.Jams
     [Collection(nameof(StartTests))]
     public class JamScreenTests
     {
-        [Fact(Skip = "The UI stand-in's ListView makes its items at once in RefreshItems (Unity makes them at layout), so JamMemberListController's base constructor builds a JamMemberItem before ActiveJam is set and the jam screen fails the join with a NullReferenceException; passes once items wait for layout.")]
+        [Fact]
         public void TheStartedProgramJoinsByDeepLinkSoundsTheHostsNoteAndSendsItsOwn()
         {
             int port = StartTests.FreePort();
@@ -82,7 +82,7 @@ namespace Program.Tests.Jams
             {
                 if (!program.HasExited) program.Kill(true);
                 if (!server.HasExited) server.Kill(true);
-                Directory.Delete(data, true);
+                File.Copy(playerLog, "/tmp/jamscreen-player.log", true); Directory.Delete(data, true);
             }
         }
     }
