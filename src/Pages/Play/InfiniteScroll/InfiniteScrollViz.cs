@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IZ.Core.Contexts;
+using IZ.Core.Utils;
 using IZ.Core.Utils.Drawing;
 using Lib.Behaviours;
 using Lib.Utils;
@@ -29,7 +30,8 @@ namespace Pages.Play.InfiniteScroll
     public class InfiniteScrollViz : PlayVisualization
     {
         /// <summary>
-        /// Where the playhead stands while grading, as a share of the screen's width.
+        /// Where the playhead may stand while grading, at the least, as a share of the screen's
+        /// width; the narrow layout moves it right and scales the strip so a measure fits before it.
         /// </summary>
         private const float PlayheadShare = 0.25f;
 
@@ -43,6 +45,7 @@ namespace Pages.Play.InfiniteScroll
         private StripWindow _shown;
         private ScorePart _reviewPart;
         private float _scale = 1f;
+        private float _playheadX;
         private LineRenderer _playhead;
         private GradePass _pass;
 
@@ -88,11 +91,19 @@ namespace Pages.Play.InfiniteScroll
             note.AppearAt(MusicContainer.GetRectTransform(), new Vector2(pos.X, pos.Y));
         }
 
+        public override ZTask OnAttemptBeginning(Grader grader, GradedAttempt attempt)
+        {
+            var measures = grader.Engraver?.Outline?.MeasureSlices;
+            var widest = measures == null || measures.Count == 0 ? 0f : measures.Max(m => m.Size.Width);
+            (_scale, _playheadX) = StripFrame.NarrowPlay(Screen.width, Screen.width * PlayheadShare, widest);
+            return base.OnAttemptBeginning(grader, attempt);
+        }
+
         protected override void ScrollToBeat(long beat)
         {
             if (Grader == null) return;
             var x = Grader.GetPositionOfBeat(beat);
-            PlaceStrip(Screen.width * PlayheadShare - x * _scale, MusicContainer.transform.localPosition.y);
+            PlaceStrip(_playheadX - x * _scale, MusicContainer.transform.localPosition.y);
             ShowPlayhead(x);
         }
 
