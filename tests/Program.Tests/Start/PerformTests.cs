@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Xunit;
@@ -8,13 +9,12 @@ namespace Program.Tests.Start
 {
     /// <summary>
     /// The remote-control perform action of the started program: the scripted grading pass plays
-    /// into a live attempt, so outside one it is refused with the reason.
+    /// GradeMarkCheck's steps on the on-screen keyboard into the live attempt and answers its verdict.
     /// </summary>
     [Collection(nameof(StartTests))]
     public class PerformTests
     {
-        [Fact]
-        public async Task PerformOutsideAPlayedAttemptIsRefusedWithTheReason()
+        private static async Task<T> Started<T>(Func<HttpClient, Task<T>> run)
         {
             int port = StartTests.FreePort();
             var data = Directory.CreateTempSubdirectory("perform-test-").FullName;
@@ -27,9 +27,7 @@ namespace Program.Tests.Start
             {
                 using var http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + port + "/"), Timeout = TimeSpan.FromSeconds(30) };
                 await ScreenTests.Shown(http, "Home", shown => shown.Length > 0);
-
-                Assert.Equal("[REMOTE] rejected remote-control/perform: no attempt is being graded",
-                    await ScreenTests.Send(http, "remote-control/perform"));
+                return await run(http);
             }
             finally
             {
@@ -37,6 +35,48 @@ namespace Program.Tests.Start
                 if (!server.HasExited) server.Kill(true);
                 Directory.Delete(data, true);
             }
+        }
+
+        /// <summary>Sends the path until the reply satisfies the wait, or a minute has gone.</summary>
+        private static async Task<string> Until(HttpClient http, string path, Func<string, bool> wait)
+        {
+            var reply = "";
+            var deadline = DateTime.UtcNow.AddMinutes(1);
+            while (DateTime.UtcNow < deadline && !wait(reply = await ScreenTests.Send(http, path)))
+            {
+                await Task.Delay(500);
+            }
+            return reply;
+        }
+
+        private static Task<string> Verdict(HttpClient http) =>
+            Until(http, "remote-control/perform", r => r.Contains("passed") || r.Contains("rejected"));
+
+        [Fact]
+        public async Task PerformOutsideAPlayedAttemptIsRefusedWithTheReason()
+        {
+            Assert.Equal("[REMOTE] rejected remote-control/perform: no attempt is being graded",
+                await Started(http => ScreenTests.Send(http, "remote-control/perform")));
+        }
+
+        [Fact(Skip = "the started program cannot play a seeded score yet: ScorePart.Changes is not read back from the server (ZApiJson), the loaded score's chunks have no segment, the sound check opens under the loading screen, the play strip has no shape prefabs in the example scene, and a graded note's log destructures the whole grade without limit")]
+        public async Task TheScriptPlayedIntoTheAttemptPassesAndOneLongerThanWhatIsLeftFails()
+        {
+            var verdicts = await Started(async http =>
+            {
+                Assert.Equal("[NAV] dispatched sheet-music/traditional/twinkle-twinkle", await ScreenTests.Send(http, "sheet-music/traditional/twinkle-twinkle"));
+                await ScreenTests.Shown(http, "Popups", shown => shown.Any(e => e.Name == "virtualBtn"));
+                await Until(http, "remote-control/press?key=C5", r => r.EndsWith("pressed C5"));
+                await Until(http, "remote-control/perform", r => r.Contains("playing lead"));
+                var first = await Verdict(http);
+                await Until(http, "remote-control/perform", r => r.Contains("playing lead"));
+                await Verdict(http);
+                await Until(http, "remote-control/perform", r => r.Contains("playing lead"));
+                return (first, last: await Verdict(http));
+            });
+
+            Assert.Equal("[REMOTE] perform  → passed 6 receipts", verdicts.first);
+            Assert.Equal("[REMOTE] rejected remote-control/perform: the attempt ended; no receipt for late", verdicts.last);
         }
     }
 }
