@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Text.Json;
+using System.Threading;
 using System.Threading.Tasks;
 using IZ.Client;
 using IZ.Client.Queries;
@@ -37,14 +39,12 @@ namespace Program.Tests.Jams
         public JamServer()
         {
             Server.Start();
-            ZQueries.SetSocketBuilder(UnityWebSocket.Create);
         }
 
         public void Dispose() => Server.Dispose();
     }
 
-    /// <summary>A guest's connect waits about a frame for its own join message: these tests run apart from the rest.</summary>
-    [CollectionDefinition(nameof(JamServer), DisableParallelization = true)]
+    [CollectionDefinition(nameof(JamServer))]
     public class JamServerCollection : ICollectionFixture<JamServer>
     {
     }
@@ -78,26 +78,26 @@ namespace Program.Tests.Jams
         }
 
         /// <summary>What the jam screen's controller and its session API do for one side, less the screen.</summary>
-        private class Side : IZP2PConnectionDelegate<JamMessage, JamPacket, JamSession, JamMember>,
+        internal class Side : IZP2PConnectionDelegate<JamMessage, JamPacket, JamSession, JamMember>,
             IZP2PSessionApi<JamSession, JamMessage, JamMember>
         {
-            private readonly Installation _install;
-
-            public Side(StandInServer server, string clientId)
+            public Side(string origin, IZTypeMap typeMap, string clientId)
             {
+                ZQueries.SetSocketBuilder(UnityWebSocket.Create);
                 IZContext context = null;
-                var app = new ServerApp(server.Origin, null) { ClientId = clientId };
+                var app = new ServerApp(origin, null) { ClientId = clientId };
                 context = new ZContext(new ServiceCollection()
                     .AddSingleton<ZApp>(app)
-                    .AddSingleton<IZTypeMap>(server.TypeMap)
+                    .AddSingleton<IZTypeMap>(typeMap)
                     .AddSingleton<IZPacketSerializer, MessagePacketSerializer>()
-                    .AddSingleton<IServerConnection>(_ => new GraphServerConnection(context, new FormConnection(server.App.Gql, clientId)))
+                    .AddSingleton<IServerConnection>(_ => new GraphServerConnection(context, new FormConnection(app.Gql, clientId)))
                     .BuildServiceProvider(), null);
                 Context = context;
-                _install = new Installation { ClientId = clientId, Name = clientId, Version = "1.0.0" };
+                Install = new Installation { ClientId = clientId, Name = clientId, Version = "1.0.0" };
             }
 
             public IZContext Context { get; }
+            public Installation Install { get; }
             public IZP2PSessionApi<JamSession, JamMessage, JamMember> SessionApi => this;
             public Dictionary<string, JamMember> Members { get; } = new();
             public JamSession Session { get; private set; }
@@ -108,14 +108,14 @@ namespace Program.Tests.Jams
 
             public async ZTask<JamSession> CreateSession(List<string> connectionStrings)
             {
-                JamSession session = await Context.BeginRequest<JamMutation>().CreateJamSession("LnlSession", _install, connectionStrings).Execute();
+                JamSession session = await Context.BeginRequest<JamMutation>().CreateJamSession("LnlSession", Install, connectionStrings).Execute();
                 Self = session.Host;
                 return session;
             }
 
             public async ZTask<JamSession> JoinSession(string key, List<string> connectionStrings)
             {
-                JoinedJamSession joined = await Context.BeginRequest<JamMutation>().JoinJamSession(key, _install, connectionStrings).Execute();
+                JoinedJamSession joined = await Context.BeginRequest<JamMutation>().JoinJamSession(key, Install, connectionStrings).Execute();
                 Self = joined.Member;
                 return joined.Session;
             }
@@ -169,51 +169,81 @@ namespace Program.Tests.Jams
             _server = server.Server;
         }
 
-        /// <summary>Each side's frames run on their own, as two apps do, until done.</summary>
-        private static async Task Run(Func<bool> done, params Action[] sides)
+        /// <summary>
+        /// The app's main thread: the work's continuations and each side's frame run here in turn,
+        /// as a jam screen updates its sides, until the work is done.
+        /// </summary>
+        internal sealed class MainThread : SynchronizationContext
         {
-            var frames = sides.Select(update => Task.Run(async () =>
+            private readonly ConcurrentQueue<(SendOrPostCallback, object)> _posted = new();
+            private readonly Action[] _frames;
+
+            public MainThread(params Action[] frames) => _frames = frames;
+
+            public override void Post(SendOrPostCallback d, object state) => _posted.Enqueue((d, state));
+
+            public void Run(Func<Task> work)
             {
-                for (var i = 0; i < 5000 && !done(); i++)
+                SynchronizationContext previous = Current;
+                SetSynchronizationContext(this);
+                try
                 {
-                    update();
-                    await Task.Delay(1);
+                    Task done = work();
+                    for (DateTime deadline = DateTime.UtcNow.AddMinutes(2); !done.IsCompleted && DateTime.UtcNow < deadline; Thread.Sleep(1))
+                    {
+                        while (_posted.TryDequeue(out var posted)) posted.Item1(posted.Item2);
+                        foreach (Action frame in _frames) frame();
+                    }
+                    Assert.True(done.IsCompleted, "timed out");
+                    done.GetAwaiter().GetResult();
                 }
-            }));
-            await Task.WhenAll(frames);
+                finally
+                {
+                    SetSynchronizationContext(previous);
+                }
+            }
+
+            public void Until(Func<bool> condition) => Run(() => ZTask.WaitUntil(condition).AsTask());
         }
 
-        [Fact(Skip = "Fails about one run in three under load: the guest must handle its own join message, pushed after the join's answer, within one frame of JoinSession returning.")]
-        public async Task AGuestJoinsAHostThroughTheServerAndReceivesItsNote()
+        private static MidiPacket Note(Side from, byte note) => new MidiPacket
         {
-            var hostSide = new Side(_server, "jam-host");
-            var guestSide = new Side(_server, "jam-guest");
+            Context = from.Context, InstrumentIndex = 2, Command = MidiCommand.NoteOn, Data1 = note, Data2 = 90,
+        };
+
+        private static void AssertHeard(Side receiver, Side sender, byte note)
+        {
+            var (from, packet) = Assert.Single(receiver.Received);
+            Assert.Equal(sender.Self.Id, from.Id);
+            var midi = Assert.IsType<MidiPacket>(packet);
+            Assert.Equal((MidiCommand.NoteOn, note, (byte)90, (ushort)2), (midi.Command, midi.Data1, midi.Data2, midi.InstrumentIndex));
+        }
+
+        [Fact]
+        public void AGuestJoinsAHostThroughTheServerAndEachHearsTheOthersNote()
+        {
+            var hostSide = new Side(_server.Origin, _server.TypeMap, "jam-host");
+            var guestSide = new Side(_server.Origin, _server.TypeMap, "jam-guest");
             using var host = new LnlHost<JamMessage, JamPacket, JamSession, JamMember>(hostSide);
             using var guest = new LnlGuest<JamMessage, JamPacket, JamSession, JamMember>(guestSide);
+            var main = new MainThread(host.Update, guest.Update);
 
-            await host.StartHosting();
-            var joining = guest.Connect(hostSide.Session.Key);
-            await Run(() => joining.IsCompleted, host.Update, guest.Update);
-            await joining;
-            await Run(() => host.IsMemberConnected(guestSide.Self.Id), host.Update, guest.Update);
-            Assert.True(host.IsMemberConnected(guestSide.Self.Id));
+            main.Run(() => host.StartHosting());
+            main.Run(() => guest.Connect(hostSide.Session.Key));
+            main.Until(() => host.IsMemberConnected(guestSide.Self.Id));
 
-            await host.SendPacket(new MidiPacket
-            {
-                Context = hostSide.Context, InstrumentIndex = 2, Command = MidiCommand.NoteOn, Data1 = 64, Data2 = 90,
-            });
-            await Run(() => guestSide.Received.Count > 0, host.Update, guest.Update);
+            main.Run(() => host.SendPacket(Note(hostSide, 64)));
+            main.Run(() => guest.SendPacket(Note(guestSide, 67)));
+            main.Until(() => guestSide.Received.Count > 0 && hostSide.Received.Count > 0);
 
-            var (sender, packet) = Assert.Single(guestSide.Received);
-            Assert.Equal(hostSide.Self.Id, sender.Id);
-            var midi = Assert.IsType<MidiPacket>(packet);
-            Assert.Equal((MidiCommand.NoteOn, (byte)64, (byte)90, (ushort)2), (midi.Command, midi.Data1, midi.Data2, midi.InstrumentIndex));
+            AssertHeard(guestSide, hostSide, 64);
+            AssertHeard(hostSide, guestSide, 67);
         }
 
         [Fact]
         public async Task AWrongJoinCodeFailsTheJoinWithTheMessageTheScreenShows()
         {
-            var guestSide = new Side(_server, "jam-lost");
+            var guestSide = new Side(_server.Origin, _server.TypeMap, "jam-lost");
             using var guest = new LnlGuest<JamMessage, JamPacket, JamSession, JamMember>(guestSide);
 
             var error = await Assert.ThrowsAnyAsync<Exception>(() => guest.Connect("zzzz"));
