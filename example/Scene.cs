@@ -26,6 +26,7 @@ using Pages.Jams;
 using Pages.Lessons;
 using Pages.Play;
 using Pages.Play.InfiniteScroll;
+using Pages.Play.Engraving;
 using Pages.SheetMusic;
 using Pages.Synthesizers;
 using Pages.Tools;
@@ -72,7 +73,7 @@ namespace Example
             Ui<ScreenManager>("Screens", "Components/Screens/ScreenManager.uxml", 0);
             Ui<AppBarUI>("AppBar", "Components/AppBar/AppBarUI.uxml", 10);
             var sideMenu = Ui<SideMenuController>("SideMenu", "Components/SideMenu/SideMenuController.uxml", 20);
-            var popups = Ui<PopupManager>("Popups", "Components/Popups/PopupManager.uxml", 50);
+            var popups = Ui<PopupManager>("Popups", "Components/Popups/PopupManager.uxml", 95);
             popups.PopupTemplate = View("Components/Popups/Popup.uxml");
             popups.YesNoFooterTemplate = View("Components/Popups/YesNoFooter.uxml");
             var toasts = Ui<ToastManager>("Toasts", "Components/Toasts/ToastManager.uxml", 60);
@@ -81,7 +82,17 @@ namespace Example
 
             var play = Child("Play").AddComponent<PlayBehaviour>();
             play.LoadingScreen = loading;
-            Child("InfiniteScrollViz").AddComponent<InfiniteScrollViz>();
+            var viz = Child("InfiniteScrollViz").AddComponent<InfiniteScrollViz>();
+            var strip = Rect(new GameObject("MusicContainer"));
+            strip.transform.SetParent(viz.transform, false);
+            viz.MusicContainer = strip.AddComponent<InfiniteScrollContainer>();
+            var renderer = Rect(PrefabAsset.Create("MusicRenderer")).AddComponent<MusicRenderer>();
+            renderer.containerPrefab = renderer;
+            renderer.glyphPrefab = Rect(PrefabAsset.Create("Glyph")).AddComponent<Pages.Play.Engraving.GlyphRenderer>();
+            renderer.linePrefab = Rect(PrefabAsset.Create("Line")).AddComponent<EngravedLineRenderer>();
+            renderer.pathPrefab = Rect(PrefabAsset.Create("Path")).AddComponent<Pages.Play.Engraving.EngravedPathRenderer>();
+            renderer.textPrefab = Rect(PrefabAsset.Create("Text")).AddComponent<Pages.Play.Engraving.EngravedTextRenderer>();
+            viz.MusicContainer.containerPrefab = renderer;
             Ui<InfiniteScrollUI>("InfiniteScroll", "Pages/Play/InfiniteScroll/InfiniteScrollUI.uxml", 30).transform.SetParent(play.transform, false);
             Ui<VirtualKeyboardUI>("VirtualKeyboard", "Audio/Midi/VirtualKeyboard/VirtualKeyboard.uxml", 35);
 
@@ -120,6 +131,12 @@ namespace Example
             // the injected methods switch off stays off.
             context.SetActive(true);
             _scene.SetActive(true);
+        }
+
+        private static GameObject Rect(GameObject go)
+        {
+            go.AddComponent<RectTransform>();
+            return go;
         }
 
         private static GameObject Child(string name)

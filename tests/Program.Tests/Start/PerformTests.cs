@@ -59,7 +59,7 @@ namespace Program.Tests.Start
                 await Started(http => ScreenTests.Send(http, "remote-control/perform")));
         }
 
-        [Fact(Skip = "the started program cannot play a seeded score yet: the loaded score's chunks have no segment (its parents are not assigned), the sound check opens under the loading screen, the play strip has no shape prefabs in the example scene, and a graded note's log destructures the whole grade without limit")]
+        [Fact]
         public async Task TheScriptPlayedIntoTheAttemptPassesAndOneLongerThanWhatIsLeftFails()
         {
             var verdicts = await Started(async http =>

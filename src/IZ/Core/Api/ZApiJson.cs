@@ -8,6 +8,7 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using IZ.Core.Api.Types;
 using IZ.Core.Contexts;
+using IZ.Core.Data;
 
 namespace IZ.Core.Api
 {
@@ -229,6 +230,7 @@ namespace IZ.Core.Api
                 }
                 p.SetValue(instance, FromJson(map, field.Value, p.ValueType, context, input));
             }
+            (instance as TransientObject)?.OnDeserialized(context);
             return instance;
         }
 

@@ -22,7 +22,7 @@ namespace LORVOTIA.Logging.SerilogLogging
         /// Every level, with properties from the log context.
         /// </summary>
         public static SerilogZLogBuilder GetDefault() =>
-            new(new LoggerConfiguration().MinimumLevel.Verbose().Enrich.FromLogContext());
+            new(new LoggerConfiguration().MinimumLevel.Verbose().Enrich.FromLogContext().Destructure.ToMaximumDepth(4).Destructure.ToMaximumCollectionCount(16));
 
         public SerilogZLogBuilder WriteTo(Func<LoggerSinkConfiguration, LoggerConfiguration> sink)
         {
