@@ -88,7 +88,7 @@ public class ExercisesScreen
         _browseExercisesController.IsVisible = false;
       }
     }
-    else if (SubPage == null)
+    else if (SubPage is null or BrowseExercisesPage)
     {
       _songExercisesController.IsVisible = false;
       _sightReadingController.IsVisible = false;

@@ -60,7 +60,7 @@ namespace Pages.Lessons
         {
             // Parts[0] names this screen, so a link with no further part has no sub page and shows
             // the browse list.
-            if (link.Parts.Length < 2)
+            if (link.Parts.Length < 2 || link.Parts[1] == LessonsPage.GetSubPage<BrowseLessonsPage>().PathComponent)
             {
                 return null;
             }
