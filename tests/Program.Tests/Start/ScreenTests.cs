@@ -15,17 +15,20 @@ namespace Program.Tests.Start
     [Collection(nameof(StartTests))]
     public class ScreenTests
     {
-        private const string Token = "screen-test-token-0123456789abcdefghijklmnop";
+        internal const string Token = "screen-test-token-0123456789abcdefghijklmnop";
 
-        private static async Task<string> Send(HttpClient http, string path)
+        internal static async Task<string> Send(HttpClient http, string path)
         {
             var request = new HttpRequestMessage(HttpMethod.Get, path);
             request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", Token);
             return await (await http.SendAsync(request)).Content.ReadAsStringAsync();
         }
 
-        /// <summary>The (name, text) pairs the tree report shows for one document, once it shows one matching the wait.</summary>
-        private static async Task<(string Name, string Text)[]> Shown(HttpClient http, string doc, Func<(string Name, string Text)[], bool> wait)
+        /// <summary>
+        /// The (name, text) pairs the tree report shows for one document, once it shows one matching the wait;
+        /// with named, every named element that is not hidden as well.
+        /// </summary>
+        internal static async Task<(string Name, string Text)[]> Shown(HttpClient http, string doc, Func<(string Name, string Text)[], bool> wait, bool named = false)
         {
             var shown = Array.Empty<(string, string)>();
             var deadline = DateTime.UtcNow.AddMinutes(2);
@@ -33,13 +36,14 @@ namespace Program.Tests.Start
             {
                 try
                 {
-                    using var json = JsonDocument.Parse(await Send(http, "remote-control/tree?max=2000&doc=" + doc));
+                    using var json = JsonDocument.Parse(await Send(http, "remote-control/tree?max=2000&doc=" + doc + (named ? "&hidden=true" : "")));
                     using var tree = JsonDocument.Parse(json.RootElement.GetProperty("tree").GetString());
                     shown = tree.RootElement.GetProperty("elements").EnumerateArray()
+                        .Where(e => !named || e.GetProperty("state").GetString() is "visible" or "clipped")
                         .Select(e => (e.GetProperty("name").GetString(), e.GetProperty("text").GetString())).ToArray();
                     if (wait(shown)) break;
                 }
-                catch (HttpRequestException)
+                catch (Exception e) when (e is HttpRequestException or TaskCanceledException)
                 {
                 }
                 await Task.Delay(500);
