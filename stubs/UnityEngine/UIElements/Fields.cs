@@ -286,6 +286,7 @@ namespace UnityEngine.UIElements
             this.direction = direction;
             _dragContainer = new VisualElement { name = "unity-drag-container" };
             _dragContainer.style.flexGrow = 1;
+            _dragContainer.style.minHeight = 18;
             visualInput.Add(_dragContainer);
             RegisterCallback<PointerDownEvent>(OnPointerDown);
             RegisterCallback<PointerMoveEvent>(OnPointerMove);
