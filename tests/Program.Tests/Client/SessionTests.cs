@@ -53,6 +53,21 @@ namespace Program.Tests.Client
         }
 
         [Fact]
+        public async Task OnAnInstallAVisitorUsedALoginGivesTheAccountAndALogoutANewVisitor()
+        {
+            TuneSession account = await _server.Sessions.SignUp(_server.RootContext, "gil", "gil@example.com", "pass1234", "elsewhere", null);
+            await ClientApp.Pump(_tune.RefreshSession().AsTask());
+            Assert.Equal(ZUserRole.Virtual, _tune.Me.CurrentUser.Role);
+
+            await ClientApp.Pump(_tune.Login(new LoginArgs { Username = "gil", Password = "pass1234" }).AsTask());
+            Assert.Equal(account.User.Id, _tune.Me.StoredSession.UserId);
+
+            await ClientApp.Pump(_tune.Logout().AsTask());
+            Assert.Equal(ZUserRole.Virtual, _tune.Me.CurrentUser.Role);
+            Assert.NotEqual(account.User.Id, _tune.Me.CurrentUser.Id);
+        }
+
+        [Fact]
         public async Task ARefusedLoginLeavesTheVisitorAndGivesTheMessageTheFormShows()
         {
             await _server.Sessions.SignUp(_server.RootContext, "eve", "eve@example.com", "right-one", "elsewhere", null);

@@ -10,7 +10,7 @@ using Veldetro.Core.Auth;
 namespace Veldetro.Core.Users.Installs
 {
     /// <summary>
-    /// One install of the app, keyed by the install's client id and owned by the user who first
+    /// One install of the app, keyed by the install's client id and owned by the user who last
     /// registered it, with the device facts it last reported.
     /// </summary>
     public partial class UserInstall : UserModelId, ICreatedAt, IUpdatedAt
@@ -73,7 +73,13 @@ namespace Veldetro.Core.Users.Installs
                     user.Installs.Add(existing);
             }
 
-            existing.User ??= existing.UserId == user.Id ? user : await existing.GetUser();
+            if (existing.UserId != user.Id)
+            {
+                (await existing.ResolveLocalId<TuneUser>(nameof(User)).Optional())?.Installs.Remove(existing);
+                existing.UserId = user.Id;
+                existing.User = user;
+            }
+            existing.User ??= user;
             existing.Name = install.Name;
             existing.Os = install.Os;
             existing.Model = install.Model;
