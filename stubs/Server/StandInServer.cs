@@ -286,7 +286,8 @@ namespace Veldetro.Server
 
         /// <summary>
         /// The session a bearer token names (refused when it names none that is live), else the
-        /// visitor session of the install the client id names, else nobody.
+        /// visitor session of the install the client id names, else nobody. Its user's stats are
+        /// computed again for each request, as the program's server loads the user per request.
         /// </summary>
         public async Task<IZIdentity> Identify(string authorization, string clientId)
         {
@@ -295,6 +296,10 @@ namespace Veldetro.Server
             TuneSession session = !string.IsNullOrEmpty(token)
                 ? Sessions.FindByAccessToken(token) ?? throw new AuthenticationException("The session has expired or was ended")
                 : string.IsNullOrEmpty(clientId) ? null : await Sessions.VisitorFor(RootContext, clientId);
+            if (session?.User != null)
+            {
+                session.User.Stats = null;
+            }
             return session == null ? null : new TuneUserIdentity(RootContext, session, "127.0.0.1");
         }
 

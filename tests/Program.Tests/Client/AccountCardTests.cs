@@ -37,6 +37,7 @@ namespace Program.Tests.Client
             UserPracticePlan plan = Assert.Single(_tune.Me.CurrentUser.ActivePracticePlans);
             Assert.Equal(120u, plan.TargetPerDayMinutes);
             Assert.Equal(7u, plan.TargetPerWeekDays);
+            Assert.Equal((120u, 7u), (_tune.Me.CurrentUser.Stats?.TargetPerDayMinutes, _tune.Me.CurrentUser.Stats?.TargetPerWeekDays));
             Assert.False(_edit.Pending);
         }
 

@@ -84,6 +84,7 @@ namespace Veldetro.Core.Users.Stats
         /// </summary>
         [IZ.Core.Data.Attributes.OutputIgnore]
         [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        [System.Text.Json.Serialization.JsonIgnore]
         public double? MaxWeeklyMinutes
         {
             get

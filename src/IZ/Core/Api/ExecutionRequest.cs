@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -102,6 +104,7 @@ namespace IZ.Core.Api
             try
             {
                 object value = await Resolve();
+                await Compute(value, Plan.Selection);
                 return ZApiJson.Serialize(new Dictionary<string, object>
                 {
                     ["data"] = new Dictionary<string, object> { [Plan.FieldName] = ZApiJson.ToOutput(Plan.TypeMap, value, Plan.Selection) },
@@ -110,6 +113,53 @@ namespace IZ.Core.Api
             catch (Exception e)
             {
                 return WriteError(e, Plan.FieldName);
+            }
+        }
+
+        /// <summary>
+        /// Runs the resolvers of the selected fields not computed yet (null), through the whole
+        /// answer, so that it is written with their values; a resolver that fails leaves null.
+        /// </summary>
+        private async Task Compute(object value, GraphSelection selection)
+        {
+            if (value == null || selection == null || value is IDictionary || ZTypeMaps.IsScalar(value.GetType()))
+            {
+                return;
+            }
+            if (value is IEnumerable list)
+            {
+                foreach (object item in list.Cast<object>().ToList())
+                {
+                    await Compute(item, selection);
+                }
+                return;
+            }
+            GraphSelection subtype = selection.For(value.GetType());
+            foreach (GraphField f in subtype == null ? selection.Fields : selection.Fields.Concat(subtype.Fields))
+            {
+                object v;
+                try
+                {
+                    v = f.Property.GetValue(value);
+                    if (v == null && f.Resolver != null)
+                    {
+                        v = f.Resolver.Invoke(Context, value);
+                        if (v is Task task)
+                        {
+                            await task;
+                            v = task.GetType().GetProperty("Result")?.GetValue(task);
+                        }
+                        if (f.Property.IsSettable)
+                        {
+                            f.Property.SetValue(value, v);
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                    continue;
+                }
+                await Compute(v, f.Selection);
             }
         }
 

@@ -10,10 +10,14 @@ namespace IZ.Core.Api
         /// <summary>The nested selection of an object field; null for a scalar.</summary>
         public GraphSelection Selection { get; }
 
-        public GraphField(ZPropertyDescriptor property, GraphSelection selection)
+        /// <summary>The method that computes the property when the object does not hold it (ZObjectDescriptor.GetResolver).</summary>
+        public ZMethodDescriptor Resolver { get; }
+
+        public GraphField(ZPropertyDescriptor property, GraphSelection selection, ZMethodDescriptor resolver = null)
         {
             Property = property;
             Selection = selection;
+            Resolver = resolver;
         }
     }
 }

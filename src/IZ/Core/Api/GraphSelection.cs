@@ -75,13 +75,13 @@ namespace IZ.Core.Api
                 }
                 if (child == null)
                 {
-                    Fields.Add(new GraphField(p, null));
+                    Fields.Add(new GraphField(p, null, o.GetResolver(p)));
                     continue;
                 }
                 GraphSelection childSelection = Build(map, child, resultSet, path);
                 if (childSelection != null && childSelection.Fields.Count > 0)
                 {
-                    Fields.Add(new GraphField(p, childSelection));
+                    Fields.Add(new GraphField(p, childSelection, o.GetResolver(p)));
                 }
             }
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 
 namespace IZ.Core.Api.Types
@@ -75,6 +76,15 @@ namespace IZ.Core.Api.Types
         /// <summary>The property sent on the wire under the given field name.</summary>
         public ZPropertyDescriptor GetPropertyBySelectionName(string selectionName) =>
             _loaded.FirstOrDefault(p => p.SelectionName == selectionName);
+
+        /// <summary>
+        /// The field method that computes a property the store does not hold ([NotMapped]): its
+        /// Get method without parameters (GetStats for Stats), else null.
+        /// </summary>
+        public ZMethodDescriptor GetResolver(ZPropertyDescriptor property) =>
+            Methods.TryGetValue("Get" + property.Name, out ZMethodDescriptor method) && method.Parameters.Count == 0
+            && Type?.GetProperties().FirstOrDefault(p => p.Name == property.Name)?.IsDefined(typeof(NotMappedAttribute), true) == true
+                ? method : null;
 
         public virtual bool ObjectsEqual(object o1, object o2) => Equals(o1, o2);
 
