@@ -126,9 +126,9 @@ namespace IZ.Core.Api
             {
                 return;
             }
-            if (value is IEnumerable list)
+            if (ZTypeMaps.GetElementType(value.GetType()) != null)
             {
-                foreach (object item in list.Cast<object>().ToList())
+                foreach (object item in ((IEnumerable)value).Cast<object>().ToList())
                 {
                     await Compute(item, selection);
                 }
