@@ -1,7 +1,8 @@
-// Stand-in for the program's server: its sound storage (ISoundFontEditor, ISoundFontSamples): DX7 cartridges only.
+// Stand-in for the program's server: its sound storage (ISoundFontEditor, ISoundFontSamples): built SoundFonts and DX7 cartridges.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
@@ -14,17 +15,19 @@ using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Synths;
 using Veldetro.Core.Synths.Dx7;
+using Veldetro.Core.Synths.Sf2;
 using Veldetro.Core.Users;
 using Veldetro.Core.WebPages.Editing;
 
 namespace Veldetro.Server
 {
     /// <summary>
-    /// A server without storage for sound files, as the program's rules describe one: the status
-    /// reads Unavailable, so the builder saves only voices that need no new sound file, and
-    /// SoundFonts and samples are refused with the rules' own message. A DX7 cartridge needs no
-    /// sound file: its upload becomes one read-only synthesizer a voice, each playing the voice's
-    /// patch, shared by everyone who uploads the same bytes.
+    /// Sound storage in memory. A saved SoundFont is composed by the program's own composer from
+    /// the catalogue presets its zones name, and its .sf2 is kept at the user file key it plays
+    /// from. Samples are not taken (their uploads are refused with the rules' own message), so
+    /// only zones of library presets can be saved. A DX7 cartridge needs no sound file: its
+    /// upload becomes one read-only synthesizer a voice, each playing the voice's patch, shared
+    /// by everyone who uploads the same bytes.
     /// </summary>
     public class SoundStorage : ISoundFontEditor, ISoundFontSamples
     {
@@ -41,11 +44,110 @@ namespace Veldetro.Server
             _files = files;
         }
 
-        public Task<string> StorageStatus(IZContext context) => Task.FromResult(SoundFontRules.StorageUnavailable);
+        public Task<string> StorageStatus(IZContext context) => Task.FromResult(SoundFontRules.StorageAvailable);
 
-        public Task<SoundFont> Save(IZContext context, SoundFontInput input) => Refuse<SoundFont>(context);
+        /// <summary>
+        /// Creates (or, given an id, rewrites) the caller's SoundFont, its zones and the file it
+        /// plays from; a repeated operation with the same zones answers the row it wrote.
+        /// </summary>
+        public async Task<SoundFont> Save(IZContext context, SoundFontInput input)
+        {
+            string userId = ZContexts.CurrentUserId(context);
+            try
+            {
+                SoundFontRules.Validate(input);
+                SoundFontRules.ValidateSamples(input.Zones, new Dictionary<string, SoundFontSample>(), userId);
+            }
+            catch (ArgumentException e)
+            {
+                throw new ParameterZException(context, e.Message, e);
+            }
+            string digest = SoundFontRules.Digest(input.Zones);
+            SoundFont font = input.Id != null
+                ? await Own(context, input.Id)
+                : (await context.QueryFor<SoundFont>().Filter(f => f.UserId == userId && f.OperationId == input.OperationId).LoadDataModelsAsync()).FirstOrDefault();
+            if (font != null && input.Id == null)
+            {
+                return font.ContentDigest == digest ? font : throw new ParameterZException(context, "This operation id already saved another sound");
+            }
+            var parts = new List<Sf2ComposerPart>();
+            foreach (SoundFontZoneInput zone in input.Zones)
+            {
+                InstrumentSynthFile source = await DataModelLoader.LoadModelId<InstrumentSynthFile>(context, zone.SourceFileId, false);
+                byte[] bank = source == null || source.DeletedAt != null || (source.UserId != null && source.UserId != userId)
+                    ? null : context.App.Storage.Assets.GetResourceContents(WebSoundFont.PlayedKey(source));
+                if (bank == null)
+                {
+                    throw new ParameterZException(context, $"Preset '{zone.SourceFileId}' is not available.");
+                }
+                Sf2File file = Sf2File.Read(new MemoryStream(bank));
+                Sf2Preset preset = file.Presets.FirstOrDefault(p => p.Bank == source.Bank && p.Preset == source.Preset)
+                    ?? throw new ParameterZException(context, $"Preset '{zone.SourceFileId}' is not in its bank.");
+                parts.Add(new Sf2ComposerPart { File = file, Preset = preset, Zone = zone });
+            }
+            byte[] bytes;
+            try
+            {
+                bytes = Sf2Composer.Write(Sf2Composer.Compose(input.Name, parts), new Dictionary<string, string>
+                {
+                    ["INAM"] = input.Name,
+                    ["ICOP"] = SoundFontRules.Copyright(TuneEnv.GetTuneUser(context.CurrentIdentity)?.Username ?? userId, Array.Empty<string>()),
+                });
+            }
+            catch (ArgumentException e)
+            {
+                throw new ParameterZException(context, e.Message, e);
+            }
+            string sha256 = SoundFontRules.Hex(SHA256.HashData(bytes));
+            (string fileId, string key, string fileName) = SoundFontRules.UserFileNames(userId, sha256);
+            _files.Put("/synths/" + key + ".sf2", "audio/x-soundfont", bytes);
+            bool created = font == null;
+            font ??= new SoundFont { Context = context, Id = ModelId.GenerateId(), UserId = userId, OperationId = input.OperationId, CreatedAt = ZEnv.Now };
+            if (!created)
+            {
+                await context.Data.RemoveAsync((await context.QueryFor<SoundFontZone>().Filter(z => z.SoundFontId == font.Id).LoadDataModelsAsync()).ToArray());
+            }
+            font.Name = input.Name;
+            font.InstrumentCategory = input.InstrumentCategory;
+            font.Visibility = input.Visibility;
+            font.License = input.License;
+            font.DerivedFromFileId = input.DerivedFromFileId;
+            font.ContentDigest = digest;
+            font.FileId = fileId;
+            font.UpdatedAt = ZEnv.Now;
+            font.PublishedAt = ZEnv.Now;
+            var models = new List<DataObject>();
+            if (created)
+            {
+                models.Add(font);
+            }
+            if (await DataModelLoader.LoadModelId<InstrumentSynthFile>(context, fileId, false) == null)
+            {
+                models.Add(new InstrumentSynthFile
+                {
+                    Context = context, Id = fileId, UserId = userId, Name = input.Name, FileName = fileName, Extension = "sf2", WebId = fileName,
+                    InstrumentCategory = input.InstrumentCategory, Visibility = input.Visibility, License = input.License, SoundFontId = font.Id,
+                    Sha256 = sha256, ByteLength = bytes.LongLength, CreatedAt = ZEnv.Now, UpdatedAt = ZEnv.Now,
+                });
+            }
+            for (int i = 0; i < input.Zones.Count; i++)
+            {
+                var zone = new SoundFontZone { Context = context, Id = SoundFontLibrary.ZoneId(font.Id, i) };
+                input.Zones[i].CopyTo(zone, font.Id, i);
+                models.Add(zone);
+            }
+            await context.Data.AddAsync(models.ToArray());
+            await context.Data.SaveAsync();
+            return font;
+        }
 
-        public Task<SoundFont> Delete(IZContext context, string id) => Refuse<SoundFont>(context);
+        public async Task<SoundFont> Delete(IZContext context, string id)
+        {
+            SoundFont font = await Own(context, id);
+            font.DeletedAt = ZEnv.Now;
+            await context.Data.SaveAsync();
+            return font;
+        }
 
         public Task<List<SoundFontSample>> Mine(IZContext context)
         {
@@ -199,6 +301,13 @@ namespace Veldetro.Server
                 count++;
             }
             return count;
+        }
+
+        private static async Task<SoundFont> Own(IZContext context, string id)
+        {
+            SoundFont font = await DataModelLoader.LoadModelId<SoundFont>(context, id, true);
+            return font != null && font.DeletedAt == null && font.UserId == ZContexts.CurrentUserId(context)
+                ? font : throw new NotFoundZException(context, "Sound not found");
         }
 
         private static Task<T> Refuse<T>(IZContext context) => throw new ParameterZException(context, SoundFontRules.StorageNotConfigured);

@@ -220,6 +220,11 @@ namespace Veldetro.Server
                     await Purchase(http, path.Substring("/downloads/purchases/".Length));
                     return;
                 }
+                if (request.HttpMethod == "GET" && SoundFontRules.IsUserFileKey(path.TrimStart('/')) && Files.TryGet(path, out (string ContentType, byte[] Bytes) saved))
+                {
+                    await Reply(http, 200, saved.ContentType, saved.Bytes);
+                    return;
+                }
                 string asset = request.HttpMethod == "GET" ? Assets.Find(Uri.UnescapeDataString(path)) : null;
                 if (asset != null)
                 {

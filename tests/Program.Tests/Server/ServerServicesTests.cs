@@ -18,6 +18,7 @@ using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Synths;
 using Veldetro.Core.Synths.Dx7;
+using Veldetro.Core.Synths.Sf2;
 using Veldetro.Core.WebPages.Editing;
 using Veldetro.Server;
 using Xunit;
@@ -149,11 +150,26 @@ namespace Program.Tests.Server
         }
 
         [Fact]
-        public async Task TheSynthBuilderIsToldThatSoundStorageIsUnavailable()
+        public async Task ASoundFontSavedByTheBuilderIsServedAtTheKeyItPlaysFrom()
         {
-            string status = await ServerTests.Client(_server, "install-w").BeginRequest<SynthQuery>().GetStorageStatus().Execute();
+            (IZContext ivy, _) = await Confirmed("ivy");
+            var input = new SoundFontInput
+            {
+                Name = "Soft Grand", InstrumentCategory = InstrumentCategory.Piano, Visibility = SynthVisibility.Private, OperationId = "build-1",
+                Zones = { new SoundFontZoneInput { SourceFileId = "GeneralUserGS-000-000-Stereo_Grand", KeyLow = 21, KeyHigh = 108, VelocityHigh = 127, Transpose = 12 } },
+            };
 
-            Assert.Equal(SoundFontRules.StorageUnavailable, status);
+            string status = await ivy.BeginRequest<SynthQuery>().GetStorageStatus().Execute();
+            SoundFont font = await ivy.BeginRequest<SynthMutation>().SaveSoundFont(input).Execute();
+            InstrumentSynthFile file = await DataModelLoader.LoadModelId<InstrumentSynthFile>(_server.RootContext, font.FileId, false);
+            using UnityWebRequest get = UnityWebRequest.Get(_server.App.ApiUrl + "/" + WebSoundFont.PlayedKey(file));
+            Assert.Null(await UnityTransfer.SendAsync(get, TransferPolicy.Default, null, "SoundFontGet", 1));
+            Sf2Preset preset = Assert.Single(Sf2File.Read(new MemoryStream(get.downloadHandler.data)).Presets);
+
+            Assert.Equal(SoundFontRules.StorageAvailable, status);
+            Assert.Equal("Soft Grand", preset.Name);
+            Assert.NotEmpty(preset.Zones);
+            Assert.All(preset.Zones, z => Assert.True(z.KeyLow >= 21 && z.KeyHigh <= 108));
         }
     }
 }
