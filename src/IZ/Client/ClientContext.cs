@@ -163,30 +163,34 @@ namespace IZ.Client
         /// </summary>
         protected async ZTask RestoreSession(bool refresh)
         {
-            IZSession session;
             try
             {
-                session = await RestoreUserSession();
-            }
-            catch (Exception e) when (!refresh && !GraphErrors.IsIdentityRejection(e))
-            {
-                ZContexts.Warning(Log, e, "[SESSION] restore failed; keeping the stored session: {message}", e.Message);
-                IsSessionRestored = true;
-                return;
-            }
-            catch (Exception e) when (GraphErrors.IsIdentityRejection(e))
-            {
-                ZContexts.Warning(Log, "[SESSION] the stored session was refused; continuing as a visitor");
-                IdentityStore.UpdateUserSession(null);
-                IsSessionRestored = true;
-                if (refresh)
+                IZSession session;
+                try
                 {
-                    throw;
+                    session = await RestoreUserSession();
                 }
-                return;
+                catch (Exception e) when (!refresh && !GraphErrors.IsIdentityRejection(e))
+                {
+                    ZContexts.Warning(Log, e, "[SESSION] restore failed; keeping the stored session: {message}", e.Message);
+                    return;
+                }
+                catch (Exception e) when (GraphErrors.IsIdentityRejection(e))
+                {
+                    ZContexts.Warning(Log, "[SESSION] the stored session was refused; continuing as a visitor");
+                    IdentityStore.UpdateUserSession(null);
+                    if (refresh)
+                    {
+                        throw;
+                    }
+                    return;
+                }
+                IdentityStore.UpdateUserSession(session);
             }
-            IdentityStore.UpdateUserSession(session);
-            IsSessionRestored = true;
+            finally
+            {
+                IsSessionRestored = true;
+            }
         }
 
         /// <summary>The server's current session for this install (the API's currentSession query).</summary>
