@@ -3,9 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using System.Net.Http;
-using System.Text;
-using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using IZ.Client;
@@ -21,7 +18,6 @@ using Lib.LiteNetLib.Guest;
 using Lib.LiteNetLib.Host;
 using Lib.Networking.WebSockets;
 using Microsoft.Extensions.DependencyInjection;
-using StrawberryShake;
 using Veldetro.Core.Jams;
 using Veldetro.Core.Jams.Data;
 using Veldetro.Core.Jams.Packets;
@@ -53,30 +49,6 @@ namespace Program.Tests.Jams
     [Collection(nameof(JamServer))]
     public class ServerJamTests
     {
-        private class FormConnection : IHttpConnection
-        {
-            private static readonly HttpClient Http = new HttpClient();
-            private readonly string _gql;
-            private readonly string _clientId;
-
-            public FormConnection(string gql, string clientId)
-            {
-                _gql = gql;
-                _clientId = clientId;
-            }
-
-            public async IAsyncEnumerable<Response<JsonDocument>> ExecuteAsync(OperationRequest request)
-            {
-                using var form = new MultipartFormDataContent("----jam" + Guid.NewGuid().ToString("N"));
-                form.Add(new ByteArrayContent(Encoding.UTF8.GetBytes(request.ToGraphRequest().Item1.ToPayload())), "operations");
-                form.Add(new ByteArrayContent(Encoding.ASCII.GetBytes("{}")), "map");
-                using var message = new HttpRequestMessage(HttpMethod.Post, _gql) { Content = form };
-                message.Headers.Add(StandInServer.ClientIdHeader, _clientId);
-                using HttpResponseMessage answer = await Http.SendAsync(message);
-                yield return new Response<JsonDocument>(JsonDocument.Parse(await answer.Content.ReadAsStringAsync()), null);
-            }
-        }
-
         /// <summary>What the jam screen's controller and its session API do for one side, less the screen.</summary>
         internal class Side : IZP2PConnectionDelegate<JamMessage, JamPacket, JamSession, JamMember>,
             IZP2PSessionApi<JamSession, JamMessage, JamMember>
@@ -90,7 +62,7 @@ namespace Program.Tests.Jams
                     .AddSingleton<ZApp>(app)
                     .AddSingleton<IZTypeMap>(typeMap)
                     .AddSingleton<IZPacketSerializer, MessagePacketSerializer>()
-                    .AddSingleton<IServerConnection>(_ => new GraphServerConnection(context, new FormConnection(app.Gql, clientId)))
+                    .AddSingleton<IServerConnection>(_ => new GraphServerConnection(context, new Server.ServerTests.FormConnection(app.Gql, clientId, null)))
                     .BuildServiceProvider(), null);
                 Context = context;
                 Install = new Installation { ClientId = clientId, Name = clientId, Version = "1.0.0" };

@@ -50,7 +50,7 @@ namespace Program.Tests.Server
     public class ServerTests
     {
         /// <summary>Posts an operation as the client's transport does: a form with its operations and map parts.</summary>
-        private class FormConnection : IHttpConnection
+        internal class FormConnection : IHttpConnection
         {
             private static readonly HttpClient Http = new HttpClient();
             private readonly string _gql;
@@ -67,7 +67,7 @@ namespace Program.Tests.Server
             public async IAsyncEnumerable<Response<JsonDocument>> ExecuteAsync(OperationRequest request)
             {
                 using var form = new MultipartFormDataContent("----test" + Guid.NewGuid().ToString("N"));
-                form.Add(new ByteArrayContent(Encoding.ASCII.GetBytes(request.ToGraphRequest().Item1.ToPayload())), "operations");
+                form.Add(new ByteArrayContent(Encoding.UTF8.GetBytes(request.ToGraphRequest().Item1.ToPayload())), "operations");
                 form.Add(new ByteArrayContent(Encoding.ASCII.GetBytes("{}")), "map");
                 using var message = new HttpRequestMessage(HttpMethod.Post, _gql) { Content = form };
                 message.Headers.Add(StandInServer.ClientIdHeader, _clientId);

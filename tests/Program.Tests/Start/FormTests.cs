@@ -8,14 +8,35 @@ using Xunit;
 
 namespace Program.Tests.Start
 {
-    /// <summary>The server stand-in and the program, started once for the form tests.</summary>
+    /// <summary>The server stand-in and the program, started once for the form tests or one run.</summary>
     public sealed class StartedProgram : IAsyncLifetime
     {
-        private readonly string _data = Directory.CreateTempSubdirectory("form-test-").FullName;
+        private readonly string _data = Directory.CreateTempSubdirectory("program-test-").FullName;
         private Process _server;
         private Process _program;
 
         public HttpClient Http { get; private set; }
+
+        /// <summary>Starts the server stand-in and the program for one run, then stops them.</summary>
+        public static Task Run(Func<HttpClient, Task> run) => Run(async http =>
+        {
+            await run(http);
+            return true;
+        });
+
+        public static async Task<T> Run<T>(Func<HttpClient, Task<T>> run)
+        {
+            var started = new StartedProgram();
+            try
+            {
+                await started.InitializeAsync();
+                return await run(started.Http);
+            }
+            finally
+            {
+                await started.DisposeAsync();
+            }
+        }
 
         public async Task InitializeAsync()
         {

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -14,29 +13,6 @@ namespace Program.Tests.Start
     [Collection(nameof(StartTests))]
     public class PerformTests
     {
-        private static async Task<T> Started<T>(Func<HttpClient, Task<T>> run)
-        {
-            int port = StartTests.FreePort();
-            var data = Directory.CreateTempSubdirectory("perform-test-").FullName;
-            using var server = StartTests.Run(StartTests.Built("stubs/Server", "Server.dll"));
-            await StartTests.ServerAnswers();
-            using var program = StartTests.Run(StartTests.Built("example", "Example.dll"),
-                "-remoteControlPort", port.ToString(), "-remoteControlToken", ScreenTests.Token, "-remoteControlEnvironment", "production",
-                "-remoteControlStateDirectory", Path.Combine(data, "state"), "-dataFolder", data);
-            try
-            {
-                using var http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + port + "/"), Timeout = TimeSpan.FromSeconds(30) };
-                await ScreenTests.Shown(http, "Home", shown => shown.Length > 0);
-                return await run(http);
-            }
-            finally
-            {
-                if (!program.HasExited) program.Kill(true);
-                if (!server.HasExited) server.Kill(true);
-                Directory.Delete(data, true);
-            }
-        }
-
         /// <summary>Sends the path until the reply satisfies the wait, or a minute has gone.</summary>
         private static async Task<string> Until(HttpClient http, string path, Func<string, bool> wait)
         {
@@ -56,13 +32,13 @@ namespace Program.Tests.Start
         public async Task PerformOutsideAPlayedAttemptIsRefusedWithTheReason()
         {
             Assert.Equal("[REMOTE] rejected remote-control/perform: no attempt is being graded",
-                await Started(http => ScreenTests.Send(http, "remote-control/perform")));
+                await StartedProgram.Run(http => ScreenTests.Send(http, "remote-control/perform")));
         }
 
         [Fact]
         public async Task TheScriptPlayedIntoTheAttemptPassesAndOneLongerThanWhatIsLeftFails()
         {
-            var verdicts = await Started(async http =>
+            var verdicts = await StartedProgram.Run(async http =>
             {
                 Assert.Equal("[NAV] dispatched sheet-music/traditional/twinkle-twinkle", await ScreenTests.Send(http, "sheet-music/traditional/twinkle-twinkle"));
                 await ScreenTests.Shown(http, "Popups", shown => shown.Any(e => e.Name == "virtualBtn"));

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -88,18 +87,8 @@ namespace Program.Tests.Start
                 .OrderBy(route => route == "contact")
                 .ToList();
 
-            int port = StartTests.FreePort();
-            var data = Directory.CreateTempSubdirectory("route-test-").FullName;
-            using var server = StartTests.Run(StartTests.Built("stubs/Server", "Server.dll"));
-            await StartTests.ServerAnswers();
-            using var program = StartTests.Run(StartTests.Built("example", "Example.dll"),
-                "-remoteControlPort", port.ToString(), "-remoteControlToken", ScreenTests.Token, "-remoteControlEnvironment", "production",
-                "-remoteControlStateDirectory", Path.Combine(data, "state"), "-dataFolder", data);
-            try
+            await StartedProgram.Run(async http =>
             {
-                using var http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + port + "/"), Timeout = TimeSpan.FromSeconds(30) };
-                await ScreenTests.Shown(http, "Home", shown => shown.Length > 0);
-
                 var missing = new List<string>();
                 foreach (var route in routes)
                 {
@@ -111,13 +100,7 @@ namespace Program.Tests.Start
                 Assert.Empty(missing);
                 Assert.Contains("account/web-cams", routes);
                 Assert.Contains("synthesizers", routes);
-            }
-            finally
-            {
-                if (!program.HasExited) program.Kill(true);
-                if (!server.HasExited) server.Kill(true);
-                Directory.Delete(data, true);
-            }
+            });
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -54,18 +53,8 @@ namespace Program.Tests.Start
         [Fact]
         public async Task TheLessonsRouteListsTheSeededLessonsAndTheSheetMusicRouteOpensItsSearch()
         {
-            int port = StartTests.FreePort();
-            var data = Directory.CreateTempSubdirectory("screen-test-").FullName;
-            using var server = StartTests.Run(StartTests.Built("stubs/Server", "Server.dll"));
-            await StartTests.ServerAnswers();
-            using var program = StartTests.Run(StartTests.Built("example", "Example.dll"),
-                "-remoteControlPort", port.ToString(), "-remoteControlToken", Token, "-remoteControlEnvironment", "production",
-                "-remoteControlStateDirectory", Path.Combine(data, "state"), "-dataFolder", data);
-            try
+            await StartedProgram.Run(async http =>
             {
-                using var http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + port + "/"), Timeout = TimeSpan.FromSeconds(30) };
-                await Shown(http, "Home", shown => shown.Length > 0);
-
                 Assert.Equal("[NAV] dispatched lessons", await Send(http, "lessons"));
                 var lessons = await Shown(http, "Lessons", shown => shown.Count(e => e.Name == "selectBtn") >= 2);
                 Assert.Contains(("title", "Beginner Piano Lessons"), lessons);
@@ -77,13 +66,7 @@ namespace Program.Tests.Start
                 Assert.Contains(("title", "Sheet Music"), sheetMusic);
                 Assert.Contains(sheetMusic, e => e.Name == "query");
                 Assert.DoesNotContain(sheetMusic, e => e.Name == "selectBtn" && e.Text == "First Notes");
-            }
-            finally
-            {
-                if (!program.HasExited) program.Kill(true);
-                if (!server.HasExited) server.Kill(true);
-                Directory.Delete(data, true);
-            }
+            });
         }
     }
 }
