@@ -84,7 +84,7 @@ namespace Program.Tests.Start
             await ScreenTests.Shown(_http, "SheetMusic", shown => shown.Any(e => e.Name == "query"));
 
             Assert.Equal("[REMOTE] sheetmusicsearch q=joy → submitted visible sheet-music query through Return",
-                await ScreenTests.Send(_http, "remote-control/sheet-music-search?q=joy"));
+                await ScreenTests.Until(_http, "remote-control/sheet-music-search?q=joy", r => !r.Contains("rejected")));
             var results = await ScreenTests.Shown(_http, "SheetMusic", shown => shown.Any(e => e.Name == "selectBtn"));
             Assert.Equal("Ode to Joy", Assert.Single(results, e => e.Name == "selectBtn").Text);
         }
@@ -95,8 +95,8 @@ namespace Program.Tests.Start
             Assert.Equal("[NAV] dispatched auth/signup", await ScreenTests.Send(_http, "auth/signup"));
             await ScreenTests.Shown(_http, "Auth", shown => shown.Any(e => e.Name == "submit" && e.Text == "Sign up"));
 
-            Assert.StartsWith("[REMOTE] press button=termsAccepted → ", await ScreenTests.Send(_http, "remote-control/press?button=termsAccepted"));
-            Assert.StartsWith("[REMOTE] press button=submit → ", await ScreenTests.Send(_http, "remote-control/press?button=submit"));
+            Assert.StartsWith("[REMOTE] press button=termsAccepted → ", await ScreenTests.Until(_http, "remote-control/press?button=termsAccepted", r => !r.Contains("rejected")));
+            Assert.StartsWith("[REMOTE] press button=submit → ", await ScreenTests.Until(_http, "remote-control/press?button=submit", r => !r.Contains("rejected")));
             var signUp = await ScreenTests.Shown(_http, "Auth", shown => shown.Any(e => e.Name == "lblError"));
             Assert.Contains(("lblError", "Enter a password."), signUp);
         }

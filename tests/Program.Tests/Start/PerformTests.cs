@@ -13,20 +13,8 @@ namespace Program.Tests.Start
     [Collection(nameof(StartTests))]
     public class PerformTests
     {
-        /// <summary>Sends the path until the reply satisfies the wait, or a minute has gone.</summary>
-        private static async Task<string> Until(HttpClient http, string path, Func<string, bool> wait)
-        {
-            var reply = "";
-            var deadline = DateTime.UtcNow.AddMinutes(1);
-            while (DateTime.UtcNow < deadline && !wait(reply = await ScreenTests.Send(http, path)))
-            {
-                await Task.Delay(500);
-            }
-            return reply;
-        }
-
         private static Task<string> Verdict(HttpClient http) =>
-            Until(http, "remote-control/perform", r => r.Contains("passed") || r.Contains("rejected"));
+            ScreenTests.Until(http, "remote-control/perform", r => r.Contains("passed") || r.Contains("rejected"));
 
         [Fact]
         public async Task PerformOutsideAPlayedAttemptIsRefusedWithTheReason()
@@ -42,12 +30,12 @@ namespace Program.Tests.Start
             {
                 Assert.Equal("[NAV] dispatched sheet-music/traditional/twinkle-twinkle", await ScreenTests.Send(http, "sheet-music/traditional/twinkle-twinkle"));
                 await ScreenTests.Shown(http, "Popups", shown => shown.Any(e => e.Name == "virtualBtn"));
-                await Until(http, "remote-control/press?key=C5", r => r.EndsWith("pressed C5"));
-                await Until(http, "remote-control/perform", r => r.Contains("playing lead"));
+                await ScreenTests.Until(http, "remote-control/press?key=C5", r => r.EndsWith("pressed C5"));
+                await ScreenTests.Until(http, "remote-control/perform", r => r.Contains("playing lead"));
                 var first = await Verdict(http);
-                await Until(http, "remote-control/perform", r => r.Contains("playing lead"));
+                await ScreenTests.Until(http, "remote-control/perform", r => r.Contains("playing lead"));
                 await Verdict(http);
-                await Until(http, "remote-control/perform", r => r.Contains("playing lead"));
+                await ScreenTests.Until(http, "remote-control/perform", r => r.Contains("playing lead"));
                 return (first, last: await Verdict(http));
             });
 

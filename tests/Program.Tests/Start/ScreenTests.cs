@@ -50,6 +50,18 @@ namespace Program.Tests.Start
             return shown;
         }
 
+        /// <summary>Sends the path until the reply satisfies the wait, or a minute has gone.</summary>
+        internal static async Task<string> Until(HttpClient http, string path, Func<string, bool> wait)
+        {
+            var reply = "";
+            var deadline = DateTime.UtcNow.AddMinutes(1);
+            while (DateTime.UtcNow < deadline && !wait(reply = await Send(http, path)))
+            {
+                await Task.Delay(500);
+            }
+            return reply;
+        }
+
         [Fact]
         public async Task TheLessonsRouteListsTheSeededLessonsAndTheSheetMusicRouteOpensItsSearch()
         {
