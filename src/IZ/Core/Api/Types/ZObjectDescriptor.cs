@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 
 namespace IZ.Core.Api.Types
@@ -78,13 +77,11 @@ namespace IZ.Core.Api.Types
             _loaded.FirstOrDefault(p => p.SelectionName == selectionName);
 
         /// <summary>
-        /// The field method that computes a property the store does not hold ([NotMapped]): its
-        /// Get method without parameters (GetStats for Stats), else null.
+        /// The field method that computes a property: its Get method without parameters (GetStats
+        /// for Stats), else null.
         /// </summary>
         public ZMethodDescriptor GetResolver(ZPropertyDescriptor property) =>
-            Methods.TryGetValue("Get" + property.Name, out ZMethodDescriptor method) && method.Parameters.Count == 0
-            && Type?.GetProperties().FirstOrDefault(p => p.Name == property.Name)?.IsDefined(typeof(NotMappedAttribute), true) == true
-                ? method : null;
+            Methods.TryGetValue("Get" + property.Name, out ZMethodDescriptor method) && method.Parameters.Count == 0 ? method : null;
 
         public virtual bool ObjectsEqual(object o1, object o2) => Equals(o1, o2);
 
