@@ -19,6 +19,7 @@ using IZ.Core.Observability.Analytics;
 using IZ.Core.Observability.Logging;
 using IZ.Core.Utils;
 using IZ.Core.Utils.Http;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace IZ.Client
 {
@@ -27,7 +28,7 @@ namespace IZ.Client
     /// session, else the install as a visitor) and its start: startup tasks (the first of which
     /// restores the session from the server), then ready tasks.
     /// </summary>
-    public abstract class ClientContext : IZRootContext, IDisposable
+    public abstract class ClientContext : IZRootContext, IServiceScope
     {
         /// <summary>The API query that answers the current session for an install.</summary>
         public const string CurrentSessionField = "currentSession";

@@ -5,6 +5,7 @@ using IZ.Core.Auth;
 using IZ.Core.Data;
 using IZ.Core.Observability.Logging;
 using IZ.Core.Utils;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace IZ.Core.Contexts
 {
@@ -12,7 +13,7 @@ namespace IZ.Core.Contexts
     /// A plain context over a service provider and a logger. Data, app, identity and root are
     /// taken from the services when registered there.
     /// </summary>
-    public partial class ZContext : IZContext
+    public partial class ZContext : IZContext, IServiceScope
     {
         public ZContext(IServiceProvider serviceProvider, IZLogger log, CancellationToken cancellationToken = default)
         {
@@ -36,5 +37,9 @@ namespace IZ.Core.Contexts
         public virtual IZIdentity CurrentIdentity { get; set; }
 
         public virtual IZRootContext Root => this as IZRootContext ?? ((IZContext)this).GetService<IZRootContext>();
+
+        public virtual void Dispose()
+        {
+        }
     }
 }
