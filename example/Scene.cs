@@ -27,6 +27,7 @@ using Pages.Lessons;
 using Pages.Play;
 using Pages.Play.InfiniteScroll;
 using Pages.Play.Engraving;
+using Pages.Play.Prompts;
 using Pages.SheetMusic;
 using Pages.Synthesizers;
 using Pages.Tools;
@@ -95,6 +96,7 @@ namespace Example
             viz.MusicContainer.containerPrefab = renderer;
             Ui<InfiniteScrollUI>("InfiniteScroll", "Pages/Play/InfiniteScroll/InfiniteScrollUI.uxml", 30).transform.SetParent(play.transform, false);
             Ui<VirtualKeyboardUI>("VirtualKeyboard", "Audio/Midi/VirtualKeyboard/VirtualKeyboard.uxml", 35);
+            Ui<BeginPlayPrompt>("BeginPlayPrompt", "Pages/Play/Prompts/BeginPlayPrompt.uxml", 33).gameObject.SetActive(false);
 
             var admin = Ui<AdminScreen>("Admin", "Pages/Admin/AdminScreen.uxml", 1);
             var home = Ui<HomeScreen>("Home", "Pages/Home/HomeScreen.uxml", 1);

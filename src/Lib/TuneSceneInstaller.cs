@@ -19,6 +19,7 @@ using Pages.Jams;
 using Pages.Lessons;
 using Pages.Play;
 using Pages.Play.InfiniteScroll;
+using Pages.Play.Prompts;
 using Pages.SheetMusic;
 using Pages.Synthesizers;
 using Pages.Tools;
@@ -45,6 +46,7 @@ namespace Lib {
       BindScene<VirtualKeyboardUI>();
       BindScene<InfiniteScrollViz>();
       BindScene<InfiniteScrollUI>();
+      BindScene<BeginPlayPrompt>();
 
       BindScene<AdminScreen>();
       BindScene<HomeScreen>();

@@ -5,6 +5,7 @@ using IZ.Core.Utils;
 using IZ.Core.Utils.Drawing;
 using Lib.Behaviours;
 using Pages.Play.Engraving;
+using Pages.Play.Prompts;
 using Veldetro.Core.Engraving;
 using Veldetro.Core.Engraving.Engravings;
 using Veldetro.Core.Grading.Graded;
@@ -25,9 +26,15 @@ namespace Pages.Play
     {
         protected Grader Grader { get; private set; }
 
+        /// <summary>The music display the session draws in, as the account chose it.</summary>
+        protected EngravingVisualization Display { get; private set; }
+
+        private GradedAttempt _prompted;
+
         protected abstract MonoBehaviour Stage { get; }
         protected abstract PlayUI Controls { get; }
         protected abstract AppFlow Flow { get; }
+        protected abstract BeginPlayPrompt Prompt { get; }
 
         protected abstract void ScrollToBeat(long beat);
 
@@ -65,7 +72,12 @@ namespace Pages.Play
 
         // MARK: IGradedEngraver
         public virtual EngravingOptions PlayLayout(InstrumentType instrument, List<ushort> voices, long beatStart) =>
-            EngravingOptions.ForPlay(Context, instrument, voices, beatStart);
+            Display switch
+            {
+                EngravingVisualization.SheetMusic => EngravingOptions.ForContinuousPlay(Context, instrument, voices, beatStart, Screen.width),
+                EngravingVisualization.FallingKeys => null,
+                _ => EngravingOptions.ForPlay(Context, instrument, voices, beatStart),
+            };
 
         public abstract void EngraveExtraNote(ZPoint pos);
 
@@ -76,14 +88,47 @@ namespace Pages.Play
             Controls.UpdateGrade(grader);
             Controls.OnPauseState(Flow.PauseState, PauseSource.None, Flow.PauseState);
             grader.SetPaused(Flow.PauseState.IsPaused(), "app pause state");
+            Display = Tune.MusicDisplay.Current;
+            grader.NoteMusicDisplay(Display);
+            Tune.MusicDisplay.Changed += OnMusicDisplayChanged;
             return ZTask.CompletedTask;
         }
 
-        public virtual ZTask OnAttemptBeginning(Grader grader, GradedAttempt attempt)
+        /// <summary>
+        /// A display chosen during play: the grader notes it and draws the attempt again in it.
+        /// </summary>
+        private void OnMusicDisplayChanged()
+        {
+            var grader = Grader;
+            if (grader == null || Display == Tune.MusicDisplay.Current) return;
+            Display = Tune.MusicDisplay.Current;
+            grader.NoteMusicDisplay(Display);
+            ClearDrawing();
+            grader.Relayout(() => grader.CurrentAttempt.Options.BeatStart);
+        }
+
+        public virtual async ZTask OnAttemptBeginning(Grader grader, GradedAttempt attempt)
         {
             ClearDrawing();
             Controls.UpdateGrade(grader);
-            return ZTask.CompletedTask;
+            await ShowResults(grader, attempt);
+        }
+
+        /// <summary>
+        /// The prompt shows the finished attempt's results and the next step, once an attempt,
+        /// and play goes on when it is passed.
+        /// </summary>
+        private async ZTask ShowResults(Grader grader, GradedAttempt next)
+        {
+            var finished = grader.LastAttempt;
+            if (finished == null || finished == _prompted) return;
+            if (!await Prompt.LoadPrompt(grader, next))
+            {
+                Prompt.IsHidden = true;
+                return;
+            }
+            _prompted = finished;
+            await Prompt.ShowPrompt(grader);
         }
 
         public virtual void OnGradeUpdated(Grader grader, IncrementalGrade grade, bool graded) => Controls.UpdateGrade(grader);
@@ -94,14 +139,15 @@ namespace Pages.Play
 
         public virtual void OnAttemptGraded(Grader grader, GradingResult result) => Controls.UpdateGrade(grader);
 
-        public virtual ZTask OnGoalComplete(Grader grader, GradedAttempt attempt)
+        public virtual async ZTask OnGoalComplete(Grader grader, GradedAttempt attempt)
         {
             Controls.UpdateGrade(grader);
-            return ZTask.CompletedTask;
+            await ShowResults(grader, attempt);
         }
 
         public virtual ZTask OnSessionEnded(Grader grader)
         {
+            Tune.MusicDisplay.Changed -= OnMusicDisplayChanged;
             if (Grader == grader) Grader = null;
             ClearDrawing();
             return ZTask.CompletedTask;

@@ -8,13 +8,27 @@ namespace Program.Tests.Start
 {
     /// <summary>
     /// The remote-control perform action of the started program: the scripted grading pass plays
-    /// GradeMarkCheck's steps on the on-screen keyboard into the live attempt and answers its verdict.
+    /// GradeMarkCheck's steps on the on-screen keyboard into the live attempt and answers its verdict;
+    /// the graded attempt's results and the next step follow in the begin-play prompt.
     /// </summary>
     [Collection(nameof(StartTests))]
     public class PerformTests
     {
         private static Task<string> Verdict(HttpClient http) =>
             ScreenTests.Until(http, "remote-control/perform", r => r.Contains("passed") || r.Contains("rejected"));
+
+        private static async Task OpenTwinkleAndPassTheSoundCheck(HttpClient http)
+        {
+            Assert.Equal("[NAV] dispatched sheet-music/traditional/twinkle-twinkle", await ScreenTests.Send(http, "sheet-music/traditional/twinkle-twinkle"));
+            await ScreenTests.Shown(http, "Popups", shown => shown.Any(e => e.Name == "virtualBtn"));
+            await ScreenTests.Until(http, "remote-control/press?key=C5", r => r.EndsWith("pressed C5"));
+        }
+
+        /// <summary>The results the prompt shows once their count-up has ended and the next step is on screen.</summary>
+        private static async Task<(string Name, string Text)[]> Results(HttpClient http) =>
+            await ScreenTests.Shown(http, "BeginPlayPrompt", shown => shown.Any(e => e.Name == "nextText"));
+
+        private static string Text((string Name, string Text)[] shown, string name) => shown.FirstOrDefault(e => e.Name == name).Text;
 
         [Fact]
         public async Task PerformOutsideAPlayedAttemptIsRefusedWithTheReason()
@@ -24,23 +38,52 @@ namespace Program.Tests.Start
         }
 
         [Fact]
-        public async Task TheScriptPlayedIntoTheAttemptPassesAndOneLongerThanWhatIsLeftFails()
+        public async Task TheScriptPlayedIntoTheAttemptPassesAndOneLongerThanWhatIsLeftFailsThenARightPlayScoresOtherResults()
         {
-            var verdicts = await StartedProgram.Run(async http =>
+            var run = await StartedProgram.Run(async http =>
             {
-                Assert.Equal("[NAV] dispatched sheet-music/traditional/twinkle-twinkle", await ScreenTests.Send(http, "sheet-music/traditional/twinkle-twinkle"));
-                await ScreenTests.Shown(http, "Popups", shown => shown.Any(e => e.Name == "virtualBtn"));
-                await ScreenTests.Until(http, "remote-control/press?key=C5", r => r.EndsWith("pressed C5"));
+                await OpenTwinkleAndPassTheSoundCheck(http);
                 await ScreenTests.Until(http, "remote-control/perform", r => r.Contains("playing lead"));
                 var first = await Verdict(http);
                 await ScreenTests.Until(http, "remote-control/perform", r => r.Contains("playing lead"));
                 await Verdict(http);
                 await ScreenTests.Until(http, "remote-control/perform", r => r.Contains("playing lead"));
-                return (first, last: await Verdict(http));
+                var last = await Verdict(http);
+                var scripted = await Results(http);
+                await ScreenTests.Until(http, "remote-control/press?button=continueBtn", r => r.EndsWith("continueBtn"));
+                foreach (var key in new[] { "C5", "C5", "G5", "G5", "A5", "A5", "G5", "F5", "F5", "E5", "E5", "D5", "D5", "C5" })
+                {
+                    await ScreenTests.Until(http, "remote-control/press?key=" + key, r => r.EndsWith("pressed " + key));
+                    await Task.Delay(300);
+                }
+                return (first, last, scripted, right: await Results(http));
             });
 
-            Assert.Equal("[REMOTE] perform  → passed 6 receipts", verdicts.first);
-            Assert.Equal("[REMOTE] rejected remote-control/perform: the attempt ended; no receipt for late", verdicts.last);
+            Assert.Equal("[REMOTE] perform  → passed 6 receipts", run.first);
+            Assert.Equal("[REMOTE] rejected remote-control/perform: the attempt ended; no receipt for late", run.last);
+            foreach (var results in new[] { run.scripted, run.right })
+            {
+                Assert.Matches("^[0-9]+%$", Text(results, "scoreHeadline"));
+                Assert.Equal(Text(results, "percent") + "%", Text(results, "scoreHeadline"));
+                Assert.Contains(results, e => e.Name == "continueBtn");
+            }
+            Assert.Equal("Re-Play: Melody", Text(run.scripted, "nextText"));
+            Assert.True(int.Parse(Text(run.right, "percent")) > int.Parse(Text(run.scripted, "percent")));
+        }
+
+        [Fact]
+        public async Task WithTheAccountsDisplaySetToSheetTheScriptIsPlayedIntoTheSheetView()
+        {
+            var (started, verdict) = await StartedProgram.Run(async http =>
+            {
+                Assert.Equal("[NAV] dispatched account", await ScreenTests.Send(http, "account"));
+                await ScreenTests.Until(http, "remote-control/music-display?display=sheet", r => r.EndsWith("Music display sheet"));
+                await OpenTwinkleAndPassTheSoundCheck(http);
+                return (await ScreenTests.Until(http, "remote-control/perform", r => r.Contains("playing lead")), await Verdict(http));
+            });
+
+            Assert.EndsWith("from beat 0 into the sheet view", started);
+            Assert.Equal("[REMOTE] perform  → passed 6 receipts", verdict);
         }
     }
 }

@@ -7,6 +7,8 @@ using IZ.Core.Utils.Drawing;
 using Lib.Behaviours;
 using Lib.Utils;
 using Pages.Play.Engraving;
+using Pages.Play.FallingKeys;
+using Pages.Play.Prompts;
 using Veldetro.Core.Engraving;
 using Veldetro.Core.Engraving.Engravings;
 using Veldetro.Core.Grading.Graded;
@@ -40,6 +42,8 @@ namespace Pages.Play.InfiniteScroll
 
         private AppFlow _appFlow;
         private InfiniteScrollUI _ui;
+        private BeginPlayPrompt _prompt;
+        private readonly FallingKeysView _fallingKeys = new();
         private ScoreEngraver _strip;
         private List<StripWindow> _windows = new();
         private StripWindow _shown;
@@ -54,12 +58,14 @@ namespace Pages.Play.InfiniteScroll
         protected override MonoBehaviour Stage => MusicContainer;
         protected override PlayUI Controls => _ui;
         protected override AppFlow Flow => _appFlow;
+        protected override BeginPlayPrompt Prompt => _prompt;
 
         [Inject]
-        public void Construct(AppFlow appFlow, InfiniteScrollUI ui)
+        public void Construct(AppFlow appFlow, InfiniteScrollUI ui, BeginPlayPrompt prompt)
         {
             _appFlow = appFlow;
             _ui = ui;
+            _prompt = prompt;
             appFlow.PauseStateUpdate.AddListener(OnPauseState);
         }
 
@@ -102,9 +108,42 @@ namespace Pages.Play.InfiniteScroll
         protected override void ScrollToBeat(long beat)
         {
             if (Grader == null) return;
+            _fallingKeys.Show(Flow.VirtualKeyboard, Display == EngravingVisualization.FallingKeys);
+            if (Display == EngravingVisualization.FallingKeys)
+            {
+                _playhead.enabled = false;
+                if (Grader.CurrentAttempt != null && _ui.TitleBottomPanel() is { } top)
+                    _fallingKeys.Draw(Grader.CurrentAttempt, Flow.VirtualKeyboard, top);
+                return;
+            }
+            if (Grader.Engraver.Options.IsContinuous)
+            {
+                ShowSystem(Grader.Engraver.GetSystemPositionOfBeat(beat));
+                return;
+            }
             var x = Grader.GetPositionOfBeat(beat);
             PlaceStrip(_playheadX - x * _scale, MusicContainer.transform.localPosition.y);
             ShowPlayhead(x);
+        }
+
+        /// <summary>
+        /// The sheet view: the page fills the screen's width and moves only to bring the system
+        /// being played between the title and the keys, where the playhead follows the beat.
+        /// </summary>
+        private void ShowSystem(SystemPosition at)
+        {
+            _scale = Screen.width / Grader.Engraver.Options.PageSize.Width;
+            var y = MusicContainer.transform.localPosition.y;
+            var bottom = _ui.KeysTopPixels() ?? 0f;
+            var top = Screen.height - (_ui.TitleBottomPixels() ?? 0f);
+            PlaceStrip(0f, y + StripFrame.PreviewShift(y + at.StavesBottom * _scale, y + at.StavesTop * _scale, bottom, top));
+            ShowPlayhead(at.X, (at.StavesBottom, at.StavesTop));
+        }
+
+        public override ZTask OnSessionEnded(Grader grader)
+        {
+            _fallingKeys.Show(Flow.VirtualKeyboard, false);
+            return base.OnSessionEnded(grader);
         }
 
         // MARK: Preview and Listen pages
@@ -172,7 +211,7 @@ namespace Pages.Play.InfiniteScroll
         /// </summary>
         public void BeginReviewPresentation(ScorePart part, List<ushort> voices, long startBeat, long endBeat)
         {
-            var engraver = new ScoreEngraver(Context, part.Score, PlayLayout(part.Instrument, voices, startBeat));
+            var engraver = new ScoreEngraver(Context, part.Score, EngravingOptions.ForPlay(Context, part.Instrument, voices, startBeat));
             BeginPreview(engraver, _ui.PreviewBand());
             _reviewPart = part;
         }
@@ -219,7 +258,7 @@ namespace Pages.Play.InfiniteScroll
                 else break;
                 if (step != GradeMarkCheck.Step.Right) chords.RemoveAt(0);
             }
-            return ($"playing {string.Join(", ", _pass.Script.Take(_pass.Chords.Count).Select(s => s.ToString().ToLowerInvariant()))} from beat {_pass.Chords.FirstOrDefault()?[0].ExpectedNote.BeatNumber}", null);
+            return ($"playing {string.Join(", ", _pass.Script.Take(_pass.Chords.Count).Select(s => s.ToString().ToLowerInvariant()))} from beat {_pass.Chords.FirstOrDefault()?[0].ExpectedNote.BeatNumber} into the {MusicDisplay.Slug(Grader.DrawsNotation ? Grader.Engraver.Options.Visualization : EngravingVisualization.FallingKeys)} view", null);
         }
 
         public override bool OnNotePressRelease(PlayedNote note, bool pressed, params PlayedNote[] pressedNotes)
@@ -359,9 +398,9 @@ namespace Pages.Play.InfiniteScroll
             t.localPosition = new Vector3(x, y, 0f);
         }
 
-        private void ShowPlayhead(float x)
+        private void ShowPlayhead(float x, (float Bottom, float Top)? staves = null)
         {
-            var staves = _strip != null ? StripFrame.StavesBand(_strip) : null;
+            staves ??= _strip != null ? StripFrame.StavesBand(_strip) : null;
             var bottom = staves?.Bottom ?? 0f;
             var top = staves?.Top ?? 100f;
             _playhead.SetPosition(0, new Vector3(x, bottom, 0f));
