@@ -669,5 +669,19 @@ namespace Veldetro.Core.Synths
         {
             get; set;
         } = new List<InstrumentSynthSection>();
+
+        /// <summary>
+        /// Sections and their files read from JSON (the public catalogue) take this synthesizer's
+        /// context, since their files are cached and played through it.
+        /// </summary>
+        public override void OnDeserialized(IZContext context)
+        {
+            base.OnDeserialized(context);
+            foreach (var section in this.Sections)
+            {
+                section.OnDeserialized(this.Context);
+                section.SynthFile?.OnDeserialized(this.Context);
+            }
+        }
     }
 }

@@ -41,6 +41,7 @@ public class SynthDefinitionCache : LogicBase, IDefineSynths
 	async UniTask LoadPublicSynths()
 	{
 		PublicSynthesizers = await Context.App.Storage.Assets.GetResourceFromServer<List<InstrumentSynthesizer>>(SynthSeed.SynthPublicCatalogJsonResourcePath);
+		PublicSynthesizers.ForEach(s => s.OnDeserialized(Context));
 		// Set only after the server fetch succeeds; the result then also replaces the local cache.
 		_synthsLoaded = true;
 		_userManager.Cache.PublicSynths = PublicSynthesizers;
