@@ -1,7 +1,9 @@
 // Stand-in for the program's server: its settings, from appsettings.json and the command line.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
+using IZ.Core.Auth.Args;
 
 namespace Veldetro.Server
 {
@@ -28,6 +30,9 @@ namespace Veldetro.Server
 
         /// <summary>The version of the terms a sign-up accepts.</summary>
         public string TermsVersion { get; set; } = "2024-01-01";
+
+        /// <summary>The administrators' accounts (user name, email, password), made at the start with role Admin.</summary>
+        public List<SignUpArgs> Administrators { get; set; } = new List<SignUpArgs>();
 
         /// <summary>appsettings.json beside the server, then "-port N" (0: any free port).</summary>
         public static ServerSettings Load(string[] args)

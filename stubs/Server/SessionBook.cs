@@ -1,13 +1,16 @@
 // Stand-in for the program's server: the sign-in service's accounts and sessions, in memory.
 using System;
+using System.Buffers.Text;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using IZ.Core;
 using IZ.Core.Auth;
+using IZ.Core.Auth.Args;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Exceptions;
@@ -18,12 +21,15 @@ namespace Veldetro.Server
 {
     /// <summary>
     /// Visitors, accounts with a hashed password and an email confirm code, and their sessions
-    /// (an access token that expires and a refresh token that renews it). Users and sessions are
-    /// the program's own models, written to the store the resolvers read.
+    /// (an access token in the JWT form that expires and a refresh token that renews it). Users
+    /// and sessions are the program's own models, written to the store the resolvers read. The
+    /// mails it sends are written to the log, with a link to this server's page for them.
     /// </summary>
     public class SessionBook
     {
         public const string WrongCredentials = "Wrong user name or password";
+
+        public const string ResetRefused = "The reset link has expired: ask for a new one";
 
         public const int MaxConfirmAttempts = 5;
 
@@ -43,15 +49,18 @@ namespace Veldetro.Server
         private readonly List<TuneSession> _sessions = new List<TuneSession>();
         private readonly TimeSpan _accessLifetime;
         private readonly TimeSpan _refreshLifetime;
+        private readonly string _origin;
+        private readonly byte[] _signingKey = RandomNumberGenerator.GetBytes(32);
 
-        public SessionBook(TimeSpan accessLifetime, TimeSpan refreshLifetime)
+        public SessionBook(TimeSpan accessLifetime, TimeSpan refreshLifetime, string origin)
         {
             _accessLifetime = accessLifetime;
             _refreshLifetime = refreshLifetime;
+            _origin = origin;
         }
 
-        /// <summary>The emails sent: to whom, and the confirm code in each.</summary>
-        public List<(string To, string UserId, string Code)> Outbox { get; } = new List<(string, string, string)>();
+        /// <summary>The emails sent: to whom, the code or token in each and its link.</summary>
+        public List<(string To, string UserId, string Code, string Link)> Outbox { get; } = new List<(string, string, string, string)>();
 
         /// <summary>The live visitor session of an install, opened on its first request.</summary>
         public async Task<TuneSession> VisitorFor(IZContext context, string installId)
@@ -103,15 +112,7 @@ namespace Veldetro.Server
                     throw new ParameterZException(context, "This user name or email address is already taken");
                 }
                 TuneUser user = visitor?.User is { Role: ZUserRole.Virtual or ZUserRole.Visitor } v ? v : NewUser(context);
-                user.Username = username;
-                user.UsernameLower = username.ToLowerInvariant();
-                user.Email = email;
-                user.Role = ZUserRole.Unconfirmed;
-                await context.Data.InsertIfAbsentAsync(user);
-                var credentials = new Credentials { Salt = RandomNumberGenerator.GetBytes(16) };
-                credentials.PasswordHash = Hash(password, credentials.Salt);
-                _credentials[user.Id] = credentials;
-                SendConfirmCode(user, credentials);
+                SendConfirmCode(context, user, await Enroll(context, user, username, email, password, ZUserRole.Unconfirmed));
                 if (visitor != null)
                 {
                     Close(visitor);
@@ -131,8 +132,7 @@ namespace Veldetro.Server
             await _gate.WaitAsync();
             try
             {
-                TuneUser user = (await context.QueryFor<TuneUser>().LoadDataModelsAsync())
-                    .FirstOrDefault(u => _credentials.ContainsKey(u.Id) && (Same(u.Username, username) || Same(u.Email, username)));
+                TuneUser user = await Account(context, username, false);
                 if (user == null || password == null || !CryptographicOperations.FixedTimeEquals(Hash(password, _credentials[user.Id].Salt), _credentials[user.Id].PasswordHash))
                 {
                     throw new ParameterZException(context, WrongCredentials);
@@ -196,7 +196,7 @@ namespace Veldetro.Server
                 {
                     throw new ParameterZException(context, VerificationRefusal.InvalidCode);
                 }
-                SendConfirmCode(user, credentials);
+                SendConfirmCode(context, user, credentials);
                 return user;
             }
             finally
@@ -220,7 +220,7 @@ namespace Veldetro.Server
             {
                 TuneSession session = _sessions.FirstOrDefault(s => s.RefreshToken != null && s.RefreshToken == refreshToken && Live(s) && s.ExpiresAt > ZEnv.Now)
                     ?? throw new ParameterZException(context, "The session cannot be renewed: log in again");
-                session.Token = ModelId.GenerateId(32);
+                session.Token = AccessToken(session.User);
                 session.RefreshToken = ModelId.GenerateId(32);
                 session.AccessTokenExpiresAt = ZEnv.Now + _accessLifetime;
                 session.ExpiresAt = ZEnv.Now + _refreshLifetime;
@@ -276,29 +276,27 @@ namespace Veldetro.Server
         }
 
         /// <summary>
-        /// A forgotten password: without a token, a reset token is emailed (to the outbox); with
-        /// the token sent, the new password is set.
+        /// A forgotten password of the account an id, user name or email names: without a token,
+        /// a reset token is emailed; with the token sent, the new password is set.
         /// </summary>
         public async Task<TuneUser> ResetPassword(IZContext context, string userId, string token, string password)
         {
             await _gate.WaitAsync();
             try
             {
-                TuneUser user = await DataModelLoader.LoadModelId<TuneUser>(context, userId);
-                if (user == null || !_credentials.TryGetValue(userId, out Credentials credentials))
-                {
-                    throw new NotFoundZException(context, "No such account");
-                }
+                TuneUser user = await Account(context, userId?.Trim(), true)
+                    ?? throw new NotFoundZException(context, "No such account");
+                Credentials credentials = _credentials[user.Id];
                 if (string.IsNullOrEmpty(token))
                 {
                     credentials.ResetToken = ModelId.GenerateId(32);
                     credentials.ResetTokenExpiresAt = ZEnv.Now.AddHours(1);
-                    Outbox.Add((user.Email, user.Id, credentials.ResetToken));
+                    Mail(context, user, "Reset your password", credentials.ResetToken, LinkPages.ResetPath);
                     return user;
                 }
                 if (credentials.ResetToken == null || credentials.ResetTokenExpiresAt < ZEnv.Now || !string.Equals(credentials.ResetToken, token, StringComparison.Ordinal))
                 {
-                    throw new ParameterZException(context, "The reset link has expired: ask for a new one");
+                    throw new ParameterZException(context, ResetRefused);
                 }
                 if (string.IsNullOrEmpty(password))
                 {
@@ -314,6 +312,31 @@ namespace Veldetro.Server
                 _gate.Release();
             }
         }
+
+        /// <summary>An administrator's account as the settings name it, confirmed, with role Admin.</summary>
+        public async Task<TuneUser> AddAdministrator(IZContext context, SignUpArgs admin)
+        {
+            TuneUser user = NewUser(context);
+            await Enroll(context, user, admin.Username, admin.Email, admin.Password, ZUserRole.Admin);
+            return user;
+        }
+
+        private async Task<Credentials> Enroll(IZContext context, TuneUser user, string username, string email, string password, ZUserRole role)
+        {
+            user.Username = username;
+            user.UsernameLower = username.ToLowerInvariant();
+            user.Email = email;
+            user.Role = role;
+            await context.Data.InsertIfAbsentAsync(user);
+            var credentials = new Credentials { Salt = RandomNumberGenerator.GetBytes(16) };
+            credentials.PasswordHash = Hash(password, credentials.Salt);
+            return _credentials[user.Id] = credentials;
+        }
+
+        /// <summary>The account a user name or email (or, byId, its id) names.</summary>
+        private async Task<TuneUser> Account(IZContext context, string name, bool byId) =>
+            (await context.QueryFor<TuneUser>().LoadDataModelsAsync())
+                .FirstOrDefault(u => _credentials.ContainsKey(u.Id) && (Same(u.Username, name) || Same(u.Email, name) || byId && u.Id == name));
 
         private async Task<TuneSession> Visit(IZContext context, string installId)
         {
@@ -335,7 +358,7 @@ namespace Veldetro.Server
                 InstallId = installId,
                 User = user,
                 UserId = user.Id,
-                Token = ModelId.GenerateId(32),
+                Token = AccessToken(user),
                 RefreshToken = ModelId.GenerateId(32),
                 CreatedAt = ZEnv.Now,
                 AccessTokenExpiresAt = ZEnv.Now + _accessLifetime,
@@ -358,12 +381,37 @@ namespace Veldetro.Server
             session.ExpiresAt = ZEnv.Now;
         }
 
-        private void SendConfirmCode(TuneUser user, Credentials credentials)
+        /// <summary>
+        /// A signed JWT (HS256) naming the user (sub) and the role TuneEditorAccess.TokenRole
+        /// reads, new at each issue (jti) and expiring with its access.
+        /// </summary>
+        private string AccessToken(TuneUser user)
+        {
+            string unsigned = Base64Url.EncodeToString(JsonSerializer.SerializeToUtf8Bytes(new { alg = "HS256", typ = "JWT" })) + "."
+                + Base64Url.EncodeToString(JsonSerializer.SerializeToUtf8Bytes(new
+                {
+                    sub = user.Id,
+                    role = user.Role.ToString(),
+                    jti = ModelId.GenerateId(16),
+                    exp = DateTimeOffset.UtcNow.Add(_accessLifetime).ToUnixTimeSeconds(),
+                }));
+            return unsigned + "." + Base64Url.EncodeToString(HMACSHA256.HashData(_signingKey, Encoding.ASCII.GetBytes(unsigned)));
+        }
+
+        private void SendConfirmCode(IZContext context, TuneUser user, Credentials credentials)
         {
             credentials.ConfirmCode = RandomNumberGenerator.GetInt32(1000000).ToString("D6");
             credentials.ConfirmCodeExpiresAt = ZEnv.Now.AddDays(1);
             credentials.ConfirmAttempts = 0;
-            Outbox.Add((user.Email, user.Id, credentials.ConfirmCode));
+            Mail(context, user, "Confirm your email address", credentials.ConfirmCode, LinkPages.ConfirmPath);
+        }
+
+        /// <summary>A mail, to the log: whom to, what for, its code and its link to this server's page.</summary>
+        private void Mail(IZContext context, TuneUser user, string subject, string code, string path)
+        {
+            string link = $"{_origin}{path}?user={Uri.EscapeDataString(user.Id)}&code={Uri.EscapeDataString(code)}";
+            Outbox.Add((user.Email, user.Id, code, link));
+            ZContexts.Information(context, "[MAIL] to {to} ({user}): {subject}, code {code}: {link}", user.Email, user.Username, subject, code, link);
         }
 
         private static bool Same(string a, string b) => a != null && b != null && string.Equals(a, b, StringComparison.OrdinalIgnoreCase);

@@ -12,6 +12,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using IZ.Core.Api;
 using IZ.Core.Auth;
+using IZ.Core.Auth.Args;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
 using IZ.Core.Data.Attributes;
@@ -63,13 +64,16 @@ namespace Veldetro.Server
 
         public UploadedFiles Files { get; } = new UploadedFiles();
 
+        public LinkPages Pages { get; }
+
         public StandInServer(ServerSettings settings, IZTypeMap typeMap, Action<IServiceCollection> configure = null)
         {
             Settings = settings;
             TypeMap = typeMap;
             int port = settings.Port == 0 ? FreePort() : settings.Port;
             Origin = $"http://127.0.0.1:{port}";
-            Sessions = new SessionBook(TimeSpan.FromMinutes(settings.AccessTokenMinutes), TimeSpan.FromDays(settings.RefreshTokenDays));
+            Sessions = new SessionBook(TimeSpan.FromMinutes(settings.AccessTokenMinutes), TimeSpan.FromDays(settings.RefreshTokenDays), Origin);
+            Pages = new LinkPages(this);
             var services = new ServiceCollection()
                 .AddSingleton<IZDataRepository, ZMemoryDataRepository>()
                 .AddSingleton(typeMap)
@@ -128,8 +132,14 @@ namespace Veldetro.Server
             }
         }
 
+        /// <summary>Makes the settings' administrators, then listens.</summary>
         public void Start()
         {
+            foreach (SignUpArgs admin in Settings.Administrators)
+            {
+                Sessions.AddAdministrator(RootContext, admin).GetAwaiter().GetResult();
+                ZContexts.Information(RootContext, "[SERVER] administrator {username} <{email}>", admin.Username, admin.Email);
+            }
             _listener.Start();
             ZContexts.Information(RootContext, "[SERVER] listening on {origin}", Origin);
             Task.Run(Listen);
@@ -213,6 +223,12 @@ namespace Veldetro.Server
                         return;
                     }
                     await Reply(http, 200, file.ContentType, file.Bytes);
+                    return;
+                }
+                if (await Pages.Answer(request.HttpMethod, path, request.QueryString,
+                        request.HttpMethod == "POST" && path == LinkPages.ResetPath ? System.Web.HttpUtility.ParseQueryString(Encoding.UTF8.GetString(await ReadBody(request))) : null) is { } page)
+                {
+                    await Reply(http, page.Status, "text/html", page.Html);
                     return;
                 }
                 if (request.HttpMethod == "POST" && path.StartsWith("/downloads/purchases/"))

@@ -40,6 +40,15 @@ namespace Veldetro.Server
             }
         }
 
+        /// <summary>Whether a checkout was opened for the plan.</summary>
+        public bool Opened(string plan)
+        {
+            lock (Checkouts)
+            {
+                return Checkouts.Exists(c => c.Plan == plan);
+            }
+        }
+
         public bool IsPaid(string userId, string plan)
         {
             lock (_paid)

@@ -1,13 +1,19 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
 using System.Threading.Tasks;
 using IZ.Client.Queries;
 using IZ.Core.Auth;
 using IZ.Core.Auth.Args;
+using IZ.Core.Contexts;
 using IZ.Core;
 using Lib;
 using Program.Tests.Server;
 using Veldetro.Core.Auth;
 using Veldetro.Core.Types;
+using Veldetro.Core.Users;
+using Veldetro.Core.WebPages;
 using Veldetro.Server;
 using Xunit;
 
@@ -104,6 +110,58 @@ namespace Program.Tests.Client
             Assert.NotEqual(before.RefreshToken, after.RefreshToken);
             Assert.Equal("finn", tune.Me.CurrentUser.Username);
             Assert.Equal(ZUserRole.Unconfirmed, after.UserRole);
+        }
+
+        private static readonly HttpClient Http = new HttpClient();
+
+        private string MailedLink(string to) => _server.Sessions.Outbox.Last(m => m.To == to).Link;
+
+        [Fact]
+        public async Task TheMailedLinkConfirmsTheAccountAndTheSessionIsThenConfirmed()
+        {
+            await ClientApp.Pump(_tune.Signup(new SignUpArgs { Username = "hana", Email = "hana@example.com", Password = "pass1234" }).AsTask());
+            Assert.Equal(ZUserRole.Unconfirmed, _tune.Me.CurrentUser.Role);
+
+            (await Http.GetAsync(MailedLink("hana@example.com"))).EnsureSuccessStatusCode();
+            await ClientApp.Pump(_tune.RefreshSession().AsTask());
+
+            Assert.Equal(ZUserRole.User, _tune.Me.CurrentUser.Role);
+        }
+
+        [Fact]
+        public async Task AResetByUserNameSetsTheMailedLinksPasswordForTheNextLogin()
+        {
+            await _server.Sessions.SignUp(_server.RootContext, "iris", "iris@example.com", "old-pass", "elsewhere", null);
+
+            await ClientApp.Pump(_tune.BeginRequest<AuthMutation>().UserChangePassword(new ChangePasswordArgs { UserId = "iris" }).Execute().AsTask());
+            Uri link = new Uri(MailedLink("iris@example.com"));
+            System.Collections.Specialized.NameValueCollection mailed = System.Web.HttpUtility.ParseQueryString(link.Query);
+            (await Http.PostAsync(link.GetLeftPart(UriPartial.Path), new FormUrlEncodedContent(new Dictionary<string, string>
+            {
+                ["user"] = mailed["user"], ["code"] = mailed["code"], ["password"] = "new-pass",
+            }))).EnsureSuccessStatusCode();
+
+            await Assert.ThrowsAsync<GraphException>(() => ClientApp.Pump(_tune.Login(new LoginArgs { Username = "iris", Password = "old-pass" }).AsTask()));
+            await ClientApp.Pump(_tune.Login(new LoginArgs { Username = "iris", Password = "new-pass" }).AsTask());
+            Assert.Equal("iris", _tune.Me.CurrentUser.Username);
+        }
+
+        [Fact]
+        public async Task AnAdministratorsLoginGetsTheAdminRouteAndAVisitorIsSentHome()
+        {
+            var settings = new ServerSettings { Port = 0 };
+            settings.Administrators.Add(new SignUpArgs { Username = "root", Email = "root@example.com", Password = "root-pass" });
+            using var withAdmin = new StandInServer(settings, new TuneTypeMap());
+            withAdmin.Start();
+            TuneUnity tune = ClientApp.Start(_server, withAdmin.Origin);
+            Task<string> Route() => TuneEditorAccess.ResolveAdminRouteAsync("admin/mascot", tune.Me.Prefs.Session,
+                async () => await tune.BeginRequest<WebPageQuery>().WebPageEditorAccess().Execute(), () => true);
+
+            await ClientApp.Pump(tune.RefreshSession().AsTask());
+            Assert.Equal("/", await ClientApp.Pump(Route()));
+
+            await ClientApp.Pump(tune.Login(new LoginArgs { Username = "root", Password = "root-pass" }).AsTask());
+            Assert.Equal("admin/mascot", await ClientApp.Pump(Route()));
         }
     }
 }
