@@ -112,7 +112,7 @@ namespace IZ.Core.Api
             }
             catch (Exception e)
             {
-                return WriteError(e, Plan.FieldName);
+                return WriteError(e, Plan.FieldName, Context);
             }
         }
 
@@ -165,15 +165,17 @@ namespace IZ.Core.Api
 
         /// <summary>
         /// An answer carrying one error, with the exception's type name, its reason and a new
-        /// operation id (for looking the failure up in the log) as extensions.
+        /// operation id (for looking the failure up in the log) as extensions; the exception is
+        /// logged with its stack and that id in the context's log.
         /// </summary>
-        public static string WriteError(Exception e, string field)
+        public static string WriteError(Exception e, string field, IZContext context = null)
         {
             if (e is System.Reflection.TargetInvocationException { InnerException: not null } t)
             {
                 e = t.InnerException;
             }
             var extensions = new Dictionary<string, object> { ["exception"] = e.GetType().Name, ["operationId"] = ModelId.GenerateId() };
+            ZContexts.Warning(context, e, "[API] {field} failed, operation {operationId}: {message}", field, extensions["operationId"], e.Message);
             if (e is ParameterZException { Reason: not null } refusal)
             {
                 extensions["reason"] = refusal.Reason;
