@@ -234,15 +234,16 @@ public partial class TuneUser : ModelId, IZUser {
 	[ApiAuthorize(ZPolicy.CurrentUser)]
 	public async Task<TuneUserStats> GetStats() {
 		// The stats are computed once per instance and then cached. Setting Stats replaces the
-		// cache, and setting it to null forces the next call to compute them again.
+		// cache, and setting it to null forces the next call to compute them again; a call
+		// already computing still returns the stats it computed.
 		if (_stats is not null)
 			return _stats;
 
 		// Context and User are set before Compute because the computation runs against this
 		// account.
-		_stats = new() { Context = Context, User = this };
-		await _stats.Compute();
-		return _stats;
+		TuneUserStats stats = _stats = new() { Context = Context, User = this };
+		await stats.Compute();
+		return stats;
 	}
 
 	/// <summary>
