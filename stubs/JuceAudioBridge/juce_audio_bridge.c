@@ -1,8 +1,11 @@
-/* Stand-in for the native JUCE audio bridge: no audio devices, and FM / modal / macro-oscillator / resonator voice banks that render mono float samples. */
+/* Stand-in for the native JUCE audio bridge: no output device, one input recording a 440 Hz tone under -virtualInput, and FM / modal / macro-oscillator / resonator voice banks that render mono float samples. */
 #include <math.h>
+#include <pthread.h>
+#include <stdio.h>
 #include <stdint.h>
 #include <stdlib.h>
 #include <string.h>
+#include <time.h>
 
 #define EXPORT __attribute__((visibility("default")))
 #define MAX_VOICES 32
@@ -210,15 +213,84 @@ EXPORT void ResonatorInput(engine *e, const float *input, int frames, int channe
 }
 
 static const char *no_device = "no audio device is available here";
+static const char *input_name = "Virtual input";
+static pthread_t input_thread;
+static volatile int input_running;
+static mic_callback input_callback;
 
-EXPORT void JuceInit(log_callback cb) { if (cb) cb("audio bridge stand-in: no audio devices"); }
+static int virtual_input(void)
+{
+    static int known = -1;
+    if (known >= 0) return known;
+    char args[65536];
+    FILE *f = fopen("/proc/self/cmdline", "rb");
+    size_t n = f ? fread(args, 1, sizeof(args) - 1, f) : 0;
+    if (f) fclose(f);
+    args[n] = 0;
+    known = 0;
+    for (size_t i = 0; i < n; i += strlen(args + i) + 1)
+        if (strcmp(args + i, "-virtualInput") == 0) known = 1;
+    return known;
+}
+
+static double seconds(void)
+{
+    struct timespec t;
+    clock_gettime(CLOCK_MONOTONIC, &t);
+    return t.tv_sec + t.tv_nsec / 1e9;
+}
+
+static void *run_input(void *unused)
+{
+    (void)unused;
+    enum { RATE = 48000, CHANNELS = 2, FRAMES = RATE / 100 };
+    static float block[FRAMES * CHANNELS];
+    double start = seconds();
+    long sent = 0;
+    while (input_running) {
+        struct timespec pause = { 0, 10000000 };
+        nanosleep(&pause, NULL);
+        while (input_running && sent + FRAMES <= (long)((seconds() - start) * RATE)) {
+            for (int i = 0; i < FRAMES; i++)
+                for (int c = 0; c < CHANNELS; c++)
+                    block[i * CHANNELS + c] = (float)(0.2 * sin(TWO_PI * 440.0 * (double)(sent + i) / RATE));
+            sent += FRAMES;
+            input_callback(block, FRAMES, CHANNELS);
+        }
+    }
+    return NULL;
+}
+
+EXPORT void JuceInit(log_callback cb) { if (cb) cb(virtual_input() ? "audio bridge stand-in: no output device, one virtual input" : "audio bridge stand-in: no audio devices"); }
 EXPORT int JuceHaveInputDevicesChanged(void) { return 0; }
-EXPORT void JuceGetInputDevices(devices_callback cb) { if (cb) cb("[]"); }
+EXPORT void JuceGetInputDevices(devices_callback cb)
+{
+    if (cb) cb(virtual_input() ? "[{\"Name\":\"Virtual input\",\"IsDefault\":true,\"Type\":\"Virtual\",\"Driver\":\"Virtual\",\"DefaultSampleRate\":48000,\"AvailableSampleRates\":[48000],\"InputChannels\":[\"Left\",\"Right\"]}]" : "[]");
+}
 EXPORT void JuceGetOutputDevices(devices_callback cb) { if (cb) cb("[]"); }
 EXPORT const char *JuceStartAudioOutput(const char *name) { (void)name; return no_device; }
 EXPORT const char *JuceStopAudioOutput(void) { return NULL; }
-EXPORT const char *JuceStartAudioInput(const char *name, mic_callback cb) { (void)name; (void)cb; return no_device; }
-EXPORT const char *JuceStopAudioInput(void) { return NULL; }
+EXPORT const char *JuceStopAudioInput(void)
+{
+    if (input_running) {
+        input_running = 0;
+        pthread_join(input_thread, NULL);
+    }
+    return NULL;
+}
+EXPORT const char *JuceStartAudioInput(const char *name, mic_callback cb)
+{
+    if (!virtual_input() || !name || strcmp(name, input_name) != 0) return no_device;
+    if (!cb) return "no input callback";
+    JuceStopAudioInput();
+    input_callback = cb;
+    input_running = 1;
+    if (pthread_create(&input_thread, NULL, run_input, NULL) != 0) {
+        input_running = 0;
+        return "the input thread did not start";
+    }
+    return NULL;
+}
 EXPORT const char *JucePushAudioToOutput(const float *buffer, int frames, int channels) { (void)buffer; (void)frames; (void)channels; return no_device; }
 EXPORT uint64_t GetAudioOutputRemainingSize(void) { return 0; }
 EXPORT void FlushAudioOutput(void) { }

@@ -42,7 +42,7 @@ namespace Program.Tests.Audio
             return answer;
         }
 
-        internal static async Task Logged(string path, string line)
+        internal static async Task<bool> Logged(string path, string line)
         {
             var deadline = DateTime.UtcNow.AddMinutes(1);
             while (DateTime.UtcNow < deadline)
@@ -50,10 +50,11 @@ namespace Program.Tests.Audio
                 if (File.Exists(path))
                 {
                     using var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete));
-                    if ((await reader.ReadToEndAsync()).Contains(line)) return;
+                    if ((await reader.ReadToEndAsync()).Contains(line)) return true;
                 }
                 await Task.Delay(200);
             }
+            return false;
         }
 
         /// <summary>

@@ -14,23 +14,30 @@ namespace Program.Tests.Start
         private readonly string _data = Directory.CreateTempSubdirectory("program-test-").FullName;
         private Process _server;
         private Process _program;
+        private string[] _launch = Array.Empty<string>();
 
         public HttpClient Http { get; private set; }
 
+        public string PlayerLog => Path.Combine(_data, "Player.log");
+
         /// <summary>Starts the server stand-in and the program for one run, then stops them.</summary>
-        public static Task Run(Func<HttpClient, Task> run) => Run(async http =>
-        {
-            await run(http);
-            return true;
-        });
+        public static Task Run(Func<HttpClient, Task> run) => Run(Array.Empty<string>(), started => run(started.Http));
 
         public static async Task<T> Run<T>(Func<HttpClient, Task<T>> run)
         {
-            var started = new StartedProgram();
+            T result = default;
+            await Run(Array.Empty<string>(), async started => result = await run(started.Http));
+            return result;
+        }
+
+        /// <summary>The same with more launch arguments for the program.</summary>
+        public static async Task Run(string[] launch, Func<StartedProgram, Task> run)
+        {
+            var started = new StartedProgram { _launch = launch };
             try
             {
                 await started.InitializeAsync();
-                return await run(started.Http);
+                await run(started);
             }
             finally
             {
@@ -43,9 +50,9 @@ namespace Program.Tests.Start
             int port = StartTests.FreePort();
             _server = StartTests.Run(StartTests.Built("stubs/Server", "Server.dll"));
             await StartTests.ServerAnswers();
-            _program = StartTests.Run(StartTests.Built("example", "Example.dll"),
+            _program = StartTests.Run(StartTests.Built("example", "Example.dll"), new[] {
                 "-remoteControlPort", port.ToString(), "-remoteControlToken", ScreenTests.Token, "-remoteControlEnvironment", "production",
-                "-remoteControlStateDirectory", Path.Combine(_data, "state"), "-dataFolder", _data);
+                "-remoteControlStateDirectory", Path.Combine(_data, "state"), "-dataFolder", _data }.Concat(_launch).ToArray());
             Http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + port + "/"), Timeout = TimeSpan.FromSeconds(30) };
             await ScreenTests.Shown(Http, "Home", shown => shown.Length > 0);
         }

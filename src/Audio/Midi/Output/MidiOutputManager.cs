@@ -99,7 +99,7 @@ namespace Audio.Midi.Output
             /// No virtual port is opened.
             /// </summary>
             private static bool CanOpenVirtualPort => false;
-            private static IMidiOutputBridge CreateOutputBridge() => new MidiOUTDeviceSTANDALONE();
+            private IMidiOutputBridge CreateOutputBridge() => new MidiOUTDeviceSTANDALONE(Log);
             public UniTask Startup()
             {
                 try

@@ -19,6 +19,7 @@ namespace Audio.Wave.Juce
         private delegate void MicCallbackDelegate(IntPtr samples, int numSamples, int numChannels);
 
         private static Action<float[], int> _micCallback = null;
+        private static readonly MicCallbackDelegate MicCallback = HandleMicData;
 
         public delegate void LogCallbackDelegate(string message);
         [DllImport(PluginName)]
@@ -142,7 +143,7 @@ namespace Audio.Wave.Juce
         public static void StartAudioInput(string name, Action<float[], int> micCallback)
         {
             _micCallback = micCallback;
-            HandleException(JuceStartAudioInput(EncodeString(name), HandleMicData));
+            HandleException(JuceStartAudioInput(EncodeString(name), MicCallback));
         }
 
 
