@@ -1,4 +1,4 @@
-// Stand-in for Crosstales.FB.FileBrowser: native open/save file dialogs, shown with zenity where the desktop has it.
+// Stand-in for Crosstales.FB.FileBrowser: open/save file dialogs shown with zenity where the desktop has it; elsewhere a file to open is asked for on standard input.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -18,7 +18,7 @@ namespace Crosstales.FB
 
         public OpenFilesCompleteEvent OnOpenFilesCompleted { get; } = new OpenFilesCompleteEvent();
 
-        public bool canOpenFile => _dialog.Value != null;
+        public bool canOpenFile => true;
 
         public bool canSaveFile => _dialog.Value != null;
 
@@ -28,15 +28,14 @@ namespace Crosstales.FB
 
         public string OpenSingleFile(string title, string directory, string defaultName, params string[] extensions)
         {
-            var path = Run(Arguments(title, directory, defaultName, extensions, false));
+            var path = Open(title, directory, defaultName, extensions);
             Remember(path);
             return path ?? "";
         }
 
         public void OpenSingleFileAsync(string title, string directory, string defaultName, params string[] extensions)
         {
-            var args = Arguments(title, directory, defaultName, extensions, false);
-            Task.Run(() => Run(args)).ContinueWith(t =>
+            Task.Run(() => Open(title, directory, defaultName, extensions)).ContinueWith(t =>
             {
                 var path = t.IsCompletedSuccessfully ? t.Result : null;
                 PlayerLoopRunner.Post(() =>
@@ -49,6 +48,17 @@ namespace Crosstales.FB
 
         public string SaveFile(string title, string directory, string defaultName, params string[] extensions) =>
             Run(Arguments(title, directory, defaultName, extensions, true)) ?? "";
+
+        private string Open(string title, string directory, string defaultName, string[] extensions)
+        {
+            if (_dialog.Value != null)
+            {
+                return Run(Arguments(title, directory, defaultName, extensions, false));
+            }
+            Console.WriteLine($"{title} ({string.Join(", ", extensions ?? Array.Empty<string>())}): type the file's path and Enter; an empty line cancels");
+            var line = Console.In.ReadLine()?.Trim();
+            return string.IsNullOrEmpty(line) ? null : line;
+        }
 
         private void Remember(string path)
         {

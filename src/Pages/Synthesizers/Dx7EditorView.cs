@@ -92,7 +92,9 @@ namespace Pages.Synthesizers
             if (_allowReplace)
             {
                 bar.Add(Action("Init", () => Replace(Dx7EditorState.Create(0))));
-                bar.Add(Action("Open .syx", OpenFile));
+                var openSyx = Action("Open .syx", OpenFile);
+                openSyx.name = "dx7-open-syx";
+                bar.Add(openSyx);
             }
             var exportVoice = Action("Export voice", () => Export(false));
             exportVoice.name = "dx7-export-voice";
