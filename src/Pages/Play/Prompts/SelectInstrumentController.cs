@@ -100,6 +100,7 @@ namespace Pages.Play.Prompts
             if (_instrumentListener.SelectedDevice != null)
             {
                 Tune.AudioVideo.Instruments.CurrentInstrument = _instrumentListener.SelectedDevice;
+                Tune.AppFlow.VirtualKeyboard.SelectedDevice = _instrumentListener.SelectedDevice;
                 return _instrumentListener.SelectedDevice.MidiInputDevice;
             }
             if (!allowVirtual)
