@@ -107,7 +107,7 @@ namespace IZ.P2P.Shared
         /// <summary>
         /// The interfaces that are up, those with an IPv4 address first and loopback last, each made
         /// by <paramref name="create"/> from the interface, its IPv4 address and its routable IPv6
-        /// addresses, and bound to the default port plus the offset.
+        /// addresses, and bound to the first free port from the default port plus the offset.
         /// </summary>
         public static Task<List<ZNetworkInterface>> Discover(IZContext context, int portOffset,
             Func<NetworkInterface, IPAddress, List<IPAddress>, ZNetworkInterface> create)
@@ -123,7 +123,7 @@ namespace IZ.P2P.Shared
                 var ipv6 = addresses.Where(a => a.AddressFamily == AddressFamily.InterNetworkV6 && !a.IsIPv6LinkLocal).ToList();
                 if (ipv4 == null && ipv6.Count == 0) continue;
                 var networkInterface = create(ni, ipv4, ipv6);
-                networkInterface.BindPort = (ushort)(DefaultPort + portOffset);
+                networkInterface.BindPort = FreePort(networkInterface.ListenIPv4, DefaultPort + portOffset);
                 found.Add(networkInterface);
             }
             ZContexts.Debug(context?.Log, "[P2P] discovered {count} network interfaces", found.Count);
@@ -131,6 +131,23 @@ namespace IZ.P2P.Shared
                 .OrderBy(n => n.InterfaceType == ZNetworkInterfaceType.Loopback)
                 .ThenBy(n => n.IPv4 == null)
                 .ToList());
+        }
+
+        private static ushort FreePort(IPAddress address, int from)
+        {
+            for (var port = from; port <= ushort.MaxValue; port++)
+            {
+                try
+                {
+                    using var socket = new Socket(address.AddressFamily, SocketType.Dgram, ProtocolType.Udp);
+                    socket.Bind(new IPEndPoint(address, port));
+                    return (ushort)port;
+                }
+                catch (SocketException)
+                {
+                }
+            }
+            return 0;
         }
 
         public static ZNetworkInterfaceType GuessInterfaceType(NetworkInterface ni) => ni.NetworkInterfaceType switch
