@@ -20,6 +20,7 @@ namespace Audio.Wave.BassNet.Synths
         private readonly STREAMPROC _mixProc;
         private float[] _mix = Array.Empty<float>();
         private float[] _source = Array.Empty<float>();
+        private int _updatePeriod;
 
         public int StreamId { get; private set; }
         public int Channels => 2;
@@ -31,6 +32,7 @@ namespace Audio.Wave.BassNet.Synths
             _audioVideo = audioVideo;
             _mixProc = Mix;
             SampleRate = audioVideo.Prefs.SampleRate;
+            _updatePeriod = audioVideo.Prefs.AudioUpdatePeriod;
         }
 
         public UniTask Startup()
@@ -43,6 +45,7 @@ namespace Audio.Wave.BassNet.Synths
         {
             if (StreamId != 0) return;
             SampleRate = _audioVideo.Prefs.SampleRate;
+            _updatePeriod = _audioVideo.Prefs.AudioUpdatePeriod;
             var handle = Bass.BASS_StreamCreate(SampleRate, Channels, BASSFlag.BASS_SAMPLE_FLOAT, _mixProc, IntPtr.Zero);
             if (handle == 0)
                 throw new SystemException($"BASS_StreamCreate({SampleRate}, {Channels}, float) for the mixer failed: {Bass.BASS_ErrorGetCode()}");
@@ -81,7 +84,7 @@ namespace Audio.Wave.BassNet.Synths
                 await stream.Update();
         }
 
-        public int BackgroundUpdate(double elapsedMs) => Math.Max(1, (int)_audioVideo.Prefs.AudioUpdatePeriod);
+        public int BackgroundUpdate(double elapsedMs) => Math.Max(1, _updatePeriod);
 
         private int Mix(int handle, IntPtr buffer, int length, IntPtr user)
         {
