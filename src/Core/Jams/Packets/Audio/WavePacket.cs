@@ -15,7 +15,7 @@ namespace Veldetro.Core.Jams.Packets.Audio
         /// <summary>
         /// The most audio bytes one packet carries, so that it fits in one unfragmented datagram.
         /// </summary>
-        public const int MaxDataLength = 1024;
+        public const int MaxDataLength = 960;
 
         public WavePacket()
         {
