@@ -1,11 +1,15 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Melanchall.DryWetMidi.Core;
 using Melanchall.DryWetMidi.Interaction;
 using Veldetro.Core.Sounds.Notes;
 using Veldetro.Core.Recording;
+using Veldetro.Core.Songs.Composition;
 using Veldetro.Core.Songs.Scores;
+using Veldetro.Core.Songs.Scores.Segmentation;
+using IZ.Core.Exceptions;
 using Veldetro.Core.Time;
 
 namespace Veldetro.Midi.Songs;
@@ -20,12 +24,22 @@ public class MidiRecordingStream : MidiEventStream, IRecordingStream
 	private decimal _currentTime;
 	private readonly TempoMap _tempoMap;
 	private readonly TrackChunk[] _trackChunks;
+	private readonly CompositionSettings _settings = new();
 
 	public MidiRecordingStream(IZ.Core.Contexts.IZContext context, ScorePart scorePart, MidiFile file, params TrackChunk[] trackChunk) : base(context)
 	{
 		_trackChunks = trackChunk;
 		_tempoMap = file.GetTempoMap();
 		ScorePart = scorePart;
+		// The staves are written on the file's opening tempo and meter; without them MIDI's own
+		// defaults, 120 bpm in 4/4, are the settings' defaults too.
+		var opening = file.Chunks.OfType<TrackChunk>().SelectMany(t => t.GetTimedEvents()).Where(e => e.Time == 0).Select(e => e.Event).ToList();
+		if (opening.OfType<SetTempoEvent>().FirstOrDefault() is { } tempo) _settings.Bpm = 60000000d / tempo.MicrosecondsPerQuarterNote;
+		if (opening.OfType<TimeSignatureEvent>().FirstOrDefault() is { } meter)
+		{
+			_settings.Numerator = meter.Numerator;
+			_settings.Denominator = meter.Denominator;
+		}
 	}
 
 	public ScorePart ScorePart { get; }
@@ -101,6 +115,29 @@ public class MidiRecordingStream : MidiEventStream, IRecordingStream
 		// Replay ends by stopping the recording, which also makes IsActive false.
 		StopRecording();
 		return ScorePart;
+	}
+
+	/// <summary>
+	/// Writes the replayed notes into the part's staves and measures, as a composition take is
+	/// written; a take the builder refuses refuses the file.
+	/// </summary>
+	public override void StopRecording()
+	{
+		base.StopRecording();
+		var events = Notes.SelectMany(n => new[]
+		{
+			new CompositionEvent { Kind = CompositionEventKind.NoteOn, Semitone = n.Semitone, Velocity = (byte)n.Velocity, Seconds = (double)n.TimeStart },
+			new CompositionEvent { Kind = CompositionEventKind.NoteOff, Semitone = n.Semitone, Seconds = (double)n.TimeEnd.Value },
+		}).ToList();
+		var built = CompositionScoreBuilder.Build(Context, events, _settings);
+		if (built.Refused != null) throw new ParameterZException(Context, built.Refused, null);
+		var written = built.Score.Parts[0];
+		ScorePart.Staves = written.Staves;
+		ScorePart.Changes = written.Changes;
+		ScorePart.Spans = written.Spans;
+		ScorePart.Segments.Clear();
+		ScorePart.Segments.Add(ScoreSegment.ForScorePart(ScorePart));
+		ScorePart.FinalizeCreation();
 	}
 
 	protected override void Clear()

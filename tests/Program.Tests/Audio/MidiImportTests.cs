@@ -6,6 +6,7 @@ using IZ.Core.Exceptions;
 using Melanchall.DryWetMidi.Core;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores;
+using Veldetro.Core.Time;
 using Veldetro.Midi.Songs;
 using Xunit;
 
@@ -21,7 +22,40 @@ namespace Program.Tests.Audio
             return bytes.ToArray();
         }
 
-        private static byte[] File(params byte[][] tracks)
+        /// <summary>A named track at 120 bpm in 4/4 playing the notes (pitch, start tick, ticks), 480 ticks a quarter.</summary>
+        internal static byte[] Notes(string name, params (int Pitch, int Start, int Ticks)[] notes)
+        {
+            var bytes = new List<byte> { 0x00, 0xFF, 0x03, (byte)name.Length };
+            bytes.AddRange(Encoding.ASCII.GetBytes(name));
+            bytes.AddRange(new byte[] { 0x00, 0xFF, 0x51, 0x03, 0x07, 0xA1, 0x20, 0x00, 0xFF, 0x58, 0x04, 0x04, 0x02, 0x18, 0x08 });
+            var tick = 0;
+            foreach (var (at, status, pitch) in notes.SelectMany(n => new[] { (n.Start + n.Ticks, 0x80, n.Pitch), (n.Start, 0x90, n.Pitch) }).OrderBy(e => e.Item1).ThenBy(e => e.Item2))
+            {
+                var delta = at - tick;
+                tick = at;
+                bytes.AddRange(delta >= 0x80 ? new[] { (byte)(0x80 | (delta >> 7)), (byte)(delta & 0x7F) } : new[] { (byte)delta });
+                bytes.AddRange(new[] { (byte)status, (byte)pitch, (byte)0x50 });
+            }
+            bytes.AddRange(new byte[] { 0x00, 0xFF, 0x2F, 0x00 });
+            return bytes.ToArray();
+        }
+
+        internal static readonly int[] Scale = { 60, 62, 64, 65, 67, 69, 71, 72 };
+
+        /// <summary>One track playing the scale in quarter notes.</summary>
+        internal static byte[] ScaleFile() => File(Notes("Scale", Scale.Select((p, i) => (p, i * 480, 480)).ToArray()));
+
+        /// <summary>The pitch and the time in seconds of each note written into the part's staves.</summary>
+        private static (int, decimal)[] Written(ScorePart part) => part.Staves
+            .SelectMany(s => s.Measures).SelectMany(m => m.Marks).SelectMany(m => m.Notes)
+            .Where(n => !n.Flags.HasFlag(NoteFlag.Rest))
+            .Select(n => ((int)n.Pitch.ToSemitoneNumber(), part.GetTimeOfBeatNumber(n.BeatNumber)))
+            .OrderBy(n => n.Item2).ThenBy(n => n.Item1).ToArray();
+
+        private static Score Import(byte[] bytes) =>
+            new ZContext(null, null).SongVariantFromMidiFile(MidiFile.Read(new System.IO.MemoryStream(bytes)));
+
+        internal static byte[] File(params byte[][] tracks)
         {
             var bytes = new List<byte> { (byte)'M', (byte)'T', (byte)'h', (byte)'d', 0, 0, 0, 6, 0, 1, 0, (byte)tracks.Length, 0x01, 0xE0 };
             foreach (var track in tracks)
@@ -39,6 +73,27 @@ namespace Program.Tests.Audio
             var score = MidiLocalImport.Read(new ZContext(null, null), File(Track("Piano"), Track("Bass")));
 
             Assert.Equal(new[] { "Piano", "Bass" }, score.Parts.Select(p => p.Name));
+        }
+
+        [Fact]
+        public void AScaleIsWrittenIntoThePartsStavesAtItsTimes()
+        {
+            var part = Assert.Single(Import(ScaleFile()).Parts);
+
+            Assert.Equal(Scale.Select((p, i) => (p, i * 0.5m)), Written(part));
+            Assert.Equal(2, part.PrimaryStaff.Measures.Count);
+        }
+
+        [Fact]
+        public void TwoTracksBecomeTwoPartsEachWithItsOwnNotes()
+        {
+            var score = Import(File(
+                Notes("Melody", (72, 0, 960), (76, 960, 480), (79, 1440, 480)),
+                Notes("Bass", (48, 0, 1920), (43, 1920, 1920))));
+
+            Assert.Equal(new[] { "Melody", "Bass" }, score.Parts.Select(p => p.Name));
+            Assert.Equal(new[] { (72, 0m), (76, 1m), (79, 1.5m) }, Written(score.Parts[0]));
+            Assert.Equal(new[] { (48, 0m), (43, 2m) }, Written(score.Parts[1]));
         }
 
         [Fact]
