@@ -40,12 +40,14 @@ namespace Program.Tests.Server
         }
 
         /// <summary>A signed-up account that confirmed its email, as its own client.</summary>
-        private async Task<(IZContext Client, string UserId)> Confirmed(string name)
+        private Task<(IZContext Client, string UserId)> Confirmed(string name) => Confirmed(_server, name);
+
+        internal static async Task<(IZContext Client, string UserId)> Confirmed(StandInServer server, string name, string password = "pw")
         {
-            TuneSession session = await ServerTests.Client(_server, "install-" + name).BeginRequest<AuthMutation>()
-                .SignUp(new SignUpArgs { Username = name, Email = name + "@example.com", Password = "pw" }).Execute();
-            IZContext client = ServerTests.Client(_server, "install-" + name, session.Token);
-            string code = _server.Sessions.Outbox.Last(m => m.UserId == session.User.Id).Code;
+            TuneSession session = await ServerTests.Client(server, "install-" + name).BeginRequest<AuthMutation>()
+                .SignUp(new SignUpArgs { Username = name, Email = name + "@example.com", Password = password }).Execute();
+            IZContext client = ServerTests.Client(server, "install-" + name, session.Token);
+            string code = server.Sessions.Outbox.Last(m => m.UserId == session.User.Id).Code;
             await client.BeginRequest<AuthMutation>().UserVerify(new VerifyUserCodeArgs { UserId = session.User.Id, Code = code }).Execute();
             return (client, session.User.Id);
         }

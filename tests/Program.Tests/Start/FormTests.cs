@@ -12,6 +12,8 @@ namespace Program.Tests.Start
     public sealed class StartedProgram : IAsyncLifetime
     {
         private readonly string _data = Directory.CreateTempSubdirectory("program-test-").FullName;
+        private readonly bool _startServer = true;
+        private readonly string[] _arguments = Array.Empty<string>();
         private Process _server;
         private Process _program;
 
@@ -24,9 +26,12 @@ namespace Program.Tests.Start
             return true;
         });
 
-        public static async Task<T> Run<T>(Func<HttpClient, Task<T>> run)
+        public static Task<T> Run<T>(Func<HttpClient, Task<T>> run) => Run(run, true);
+
+        /// <summary>Starts the program with more launch arguments, and the server stand-in unless the caller serves its address.</summary>
+        public static async Task<T> Run<T>(Func<HttpClient, Task<T>> run, bool startServer, params string[] arguments)
         {
-            var started = new StartedProgram();
+            var started = new StartedProgram(startServer, arguments);
             try
             {
                 await started.InitializeAsync();
@@ -38,14 +43,24 @@ namespace Program.Tests.Start
             }
         }
 
+        public StartedProgram()
+        {
+        }
+
+        private StartedProgram(bool startServer, string[] arguments)
+        {
+            _startServer = startServer;
+            _arguments = arguments;
+        }
+
         public async Task InitializeAsync()
         {
             int port = StartTests.FreePort();
-            _server = StartTests.Run(StartTests.Built("stubs/Server", "Server.dll"));
+            if (_startServer) _server = StartTests.Run(StartTests.Built("stubs/Server", "Server.dll"));
             await StartTests.ServerAnswers();
-            _program = StartTests.Run(StartTests.Built("example", "Example.dll"),
+            _program = StartTests.Run(StartTests.Built("example", "Example.dll"), new[] {
                 "-remoteControlPort", port.ToString(), "-remoteControlToken", ScreenTests.Token, "-remoteControlEnvironment", "production",
-                "-remoteControlStateDirectory", Path.Combine(_data, "state"), "-dataFolder", _data);
+                "-remoteControlStateDirectory", Path.Combine(_data, "state"), "-dataFolder", _data }.Concat(_arguments).ToArray());
             Http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + port + "/"), Timeout = TimeSpan.FromSeconds(30) };
             await ScreenTests.Shown(Http, "Home", shown => shown.Length > 0);
         }

@@ -57,17 +57,23 @@ namespace Program.Tests.Start
             return process;
         }
 
+        /// <summary>The server address the program's settings name.</summary>
+        internal static string ServerUrl()
+        {
+            using var settings = JsonDocument.Parse(File.ReadAllText(Path.Combine(Repo(), "src", "Resources", "appsettings.game.json")));
+            return settings.RootElement.GetProperty("url").GetString();
+        }
+
         /// <summary>Waits until the server stand-in answers at the address the program's settings name.</summary>
         internal static async Task ServerAnswers()
         {
-            using var settings = JsonDocument.Parse(File.ReadAllText(Path.Combine(Repo(), "src", "Resources", "appsettings.game.json")));
             using var http = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
             var deadline = DateTime.UtcNow.AddMinutes(1);
             while (DateTime.UtcNow < deadline)
             {
                 try
                 {
-                    if ((await http.GetAsync(settings.RootElement.GetProperty("url").GetString() + "/appsettings")).IsSuccessStatusCode) return;
+                    if ((await http.GetAsync(ServerUrl() + "/appsettings")).IsSuccessStatusCode) return;
                 }
                 catch (Exception e) when (e is HttpRequestException or TaskCanceledException)
                 {

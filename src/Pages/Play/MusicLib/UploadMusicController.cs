@@ -185,9 +185,10 @@ namespace Pages.Play.MusicLib
         private void ShowSaveError(Exception ex)
         {
             string message = ex.Message;
-            // The plans button is offered only when the message contains this exact subscription
-            // sentence, matched ordinally. Any other wording shows the message alone.
-            bool plans = message.IndexOf("Uploading your own sheet music is part of a Calrotec subscription.", StringComparison.Ordinal) >= 0;
+            // The plans button is offered only when the message contains the server's subscription
+            // sentence, SongsMutation.SubscriberRequired, matched ordinally. Any other wording shows
+            // the message alone.
+            bool plans = message.IndexOf(SongsMutation.SubscriberRequired, StringComparison.Ordinal) >= 0;
             _myMusicController.ShowStatus(message, plans);
             Tune.AppFlow.Toasts.ShowError("My music", message);
         }
