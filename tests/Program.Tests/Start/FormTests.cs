@@ -15,6 +15,7 @@ namespace Program.Tests.Start
         private Process _server;
         private Process _program;
         private string[] _launch = Array.Empty<string>();
+        private bool _startServer = true;
 
         public HttpClient Http { get; private set; }
 
@@ -23,17 +24,20 @@ namespace Program.Tests.Start
         /// <summary>Starts the server stand-in and the program for one run, then stops them.</summary>
         public static Task Run(Func<HttpClient, Task> run) => Run(Array.Empty<string>(), started => run(started.Http));
 
-        public static async Task<T> Run<T>(Func<HttpClient, Task<T>> run)
+        public static Task<T> Run<T>(Func<HttpClient, Task<T>> run) => Run(run, true);
+
+        /// <summary>Starts the program with more launch arguments, and the server stand-in unless the caller serves its address.</summary>
+        public static async Task<T> Run<T>(Func<HttpClient, Task<T>> run, bool startServer, params string[] launch)
         {
             T result = default;
-            await Run(Array.Empty<string>(), async started => result = await run(started.Http));
+            await Run(launch, async started => result = await run(started.Http), startServer);
             return result;
         }
 
         /// <summary>The same with more launch arguments for the program.</summary>
-        public static async Task Run(string[] launch, Func<StartedProgram, Task> run)
+        public static async Task Run(string[] launch, Func<StartedProgram, Task> run, bool startServer = true)
         {
-            var started = new StartedProgram { _launch = launch };
+            var started = new StartedProgram { _launch = launch, _startServer = startServer };
             try
             {
                 await started.InitializeAsync();
@@ -48,7 +52,7 @@ namespace Program.Tests.Start
         public async Task InitializeAsync()
         {
             int port = StartTests.FreePort();
-            _server = StartTests.Run(StartTests.Built("stubs/Server", "Server.dll"));
+            if (_startServer) _server = StartTests.Run(StartTests.Built("stubs/Server", "Server.dll"));
             await StartTests.ServerAnswers();
             _program = StartTests.Run(StartTests.Built("example", "Example.dll"), new[] {
                 "-remoteControlPort", port.ToString(), "-remoteControlToken", ScreenTests.Token, "-remoteControlEnvironment", "production",
