@@ -80,5 +80,17 @@ namespace Program.Tests.Start
                 Assert.DoesNotContain(sheetMusic, e => e.Name == "selectBtn" && e.Text == "First Notes");
             });
         }
+
+        [Fact]
+        public async Task ASeededLessonsStepRouteOpensItsStep()
+        {
+            await StartedProgram.Run(async http =>
+            {
+                Assert.Equal("[NAV] dispatched lessons/first-notes/find-middle-c", await Send(http, "lessons/first-notes/find-middle-c"));
+                var step = await Shown(http, "Lessons", shown => shown.Any(e => e.Name == "breadcrumb-current"));
+                Assert.Contains(("breadcrumb-current", "Find Middle C"), step);
+                Assert.Contains(("heading", "Middle C"), step);
+            });
+        }
     }
 }
