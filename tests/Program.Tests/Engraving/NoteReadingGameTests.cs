@@ -1,8 +1,11 @@
 using System.Linq;
 using System.Threading.Tasks;
+using IZ.Core.Contexts;
+using LORVOTIA.Logging.SerilogLogging;
 using Veldetro.Core.Grading.Exercises;
 using Veldetro.Core.Skills.Levels;
 using Veldetro.Core.Songs;
+using Veldetro.Core.Songs.Seeds;
 using Xunit;
 
 namespace Program.Tests.Engraving
@@ -45,6 +48,18 @@ namespace Program.Tests.Engraving
             Assert.Equal("That was C, on the first ledger line below the treble staff.", game.Answer("D").Explanation);
             Assert.True(game.RoundComplete);
             Assert.Equal("C#", game.Answers.Single().FirstSpelling);
+        }
+
+        [Fact]
+        public void TheMiddleCStageStartsOnMiddleCOnItsLedgerLine()
+        {
+            var seed = new ExercisesSeed();
+            seed.StubLibrary(new ZContext(null, SerilogZLogBuilder.GetDefault().Build()));
+            var part = seed.NoteReading.Songs.Single().Scores.First().Data.Parts[0];
+            var game = new NoteReadingGame(new ExercisePreparation { Kind = ExerciseKind.NoteReading }, NoteReadingRound.Collect(part).Take(1).ToList(), false);
+
+            game.Answer("D");
+            Assert.Equal("That was C, on the first ledger line below the treble staff.", game.Answer("E").Explanation);
         }
     }
 }

@@ -24,13 +24,13 @@ namespace Veldetro.Core.Songs.Seeds.Exercises
 
         private IEnumerable<ScoreStub> Stages()
         {
-            yield return Stage("middle-c-position", .1, Notes(4,
+            yield return Stage("middle-c-position", .1, Notes(5,
                 NoteProperName.C, NoteProperName.D, NoteProperName.E, NoteProperName.F, NoteProperName.G,
                 NoteProperName.E, NoteProperName.D, NoteProperName.C));
-            yield return Stage("treble-staff", .2, Notes(4,
+            yield return Stage("treble-staff", .2, Notes(5,
                     NoteProperName.E, NoteProperName.G, NoteProperName.B)
-                .Concat(Notes(5, NoteProperName.D, NoteProperName.F, NoteProperName.E, NoteProperName.C))
-                .Concat(Notes(4, NoteProperName.A, NoteProperName.F)).ToArray());
+                .Concat(Notes(6, NoteProperName.D, NoteProperName.F, NoteProperName.E, NoteProperName.C))
+                .Concat(Notes(5, NoteProperName.A, NoteProperName.F)).ToArray());
             yield return Stage("triads", .4,
                 Triad(NoteProperName.C, MusicInterval.ThirdMajor | MusicInterval.Fifth, SongKeyMode.Major,
                     (NoteProperName.C, 0), (NoteProperName.E, 0), (NoteProperName.G, 0)),
@@ -75,7 +75,7 @@ namespace Veldetro.Core.Songs.Seeds.Exercises
             params (NoteProperName Name, short Octave)[] tones)
         {
             var notes = tones.Select(t => new ScaleNote(t.Name, t.Octave)).ToArray();
-            var chunk = new ChunkStub(new[] { notes }, new[] { System.Array.Empty<ScaleNote>() }, null, 256L, 4)
+            var chunk = new ChunkStub(new[] { notes }, new[] { System.Array.Empty<ScaleNote>() }, null, 256L, 5)
                 .WithChords(new Chord(root, interval, mode), null);
             chunk.BeatDuration = 256L;
             return chunk;
