@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Resources: loads assets from the Resources folder beside the program (text, bytes, fonts, images).
+// Stand-in for UnityEngine.Resources: loads assets from the Resources folder beside the program (text, bytes, fonts, images, Spine skeletons).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -64,6 +64,10 @@ namespace UnityEngine
             if (type == typeof(TMPro.TMP_FontAsset))
             {
                 return ext == ".ttf" || ext == ".otf" ? TMPro.TMP_FontAsset.CreateFontAsset(new Font(Path.GetFileNameWithoutExtension(file), bytes)) : null;
+            }
+            if (type == typeof(Spine.Unity.SkeletonDataAsset))
+            {
+                return ext == ".json" ? Spine.Unity.SkeletonDataAsset.FromJson(new TextAsset(bytes)) : null;
             }
             if (type == typeof(Texture2D) || type == typeof(Texture) || (type == typeof(Object) && ext == ".png"))
             {

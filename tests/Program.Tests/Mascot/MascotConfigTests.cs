@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using Pages.Admin;
 using Veldetro.Core.Mascot;
 using Xunit;
 
@@ -18,6 +21,18 @@ namespace Program.Tests.Mascot
   ""parts"": [ { ""slot"": ""body"", ""skin"": ""round"" }, { ""slot"": ""hat"", ""skin"": ""None"" } ],
   ""framing"": [ { ""presentation"": ""Avatar"", ""x"": 0.2, ""y"": 0.5, ""w"": 0.6, ""h"": 0.5 } ]
 }";
+
+        [Fact]
+        public void TheShippedRigHasWhatTheShippedCatalogNamesAndTakesTheShippedConfig()
+        {
+            string dir = Path.Combine(AppContext.BaseDirectory, "Resources", MascotFiles.Dir);
+            var catalog = MascotJson.Read<MascotCatalog>(null, File.ReadAllText(Path.Combine(dir, MascotFiles.CatalogJsonFn)));
+            var config = MascotJson.Read<MascotConfig>(null, File.ReadAllText(Path.Combine(dir, MascotFiles.ConfigJsonFn)));
+            using var rig = MascotRig.Create(out string failure);
+            Assert.Null(failure);
+            Assert.Empty(rig.Verify(catalog));
+            Assert.Empty(rig.Apply(catalog, config));
+        }
 
         [Fact]
         public void ValidConfigHasNoProblemsAndPrintsStably()
