@@ -1,4 +1,4 @@
-// Stands in for Unity UI Toolkit's UIDocument (a MonoBehaviour whose root element, built from its visualTreeAsset, sits in its panel while enabled), PanelSettings (one panel per settings asset) and PanelTextSettings.
+// Stands in for Unity UI Toolkit's UIDocument (a MonoBehaviour whose root element, built anew from its visualTreeAsset each time it is enabled, sits in its panel while enabled), PanelSettings (one panel per settings asset) and PanelTextSettings.
 using System;
 using System.Collections.Generic;
 using UnityEngine.TextCore.Text;
@@ -133,6 +133,7 @@ namespace UnityEngine.UIElements
         {
             Attached.Remove(this);
             _root?.RemoveFromHierarchy();
+            _root = null;
         }
 
         private void OnDestroy()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -78,6 +79,30 @@ namespace Program.Tests.Start
                 Assert.Contains(("title", "Sheet Music"), sheetMusic);
                 Assert.Contains(sheetMusic, e => e.Name == "query");
                 Assert.DoesNotContain(sheetMusic, e => e.Name == "selectBtn" && e.Text == "First Notes");
+            });
+        }
+
+        [Fact]
+        public async Task ASecondScoreOpensPlayAgainAndEachIsLeftByItsExitButton()
+        {
+            var openings = await StartedProgram.Run(async http =>
+            {
+                var played = new List<((string Name, string Text)[] Play, string Exit)>();
+                foreach (var score in new[] { "sheet-music/traditional/twinkle-twinkle", "sheet-music/ludwig-van-beethoven/ode-to-joy" })
+                {
+                    Assert.Equal("[NAV] dispatched " + score, await Send(http, score));
+                    await Shown(http, "Popups", shown => shown.Any(e => e.Name == "virtualBtn"));
+                    await Until(http, "remote-control/press?key=C5", r => r.EndsWith("pressed C5"));
+                    var play = await Shown(http, "InfiniteScroll", shown => shown.Any(e => e.Name == "bpm" && e.Text != null));
+                    played.Add((play, await Until(http, "remote-control/press?button=exitButton", r => !r.Contains("rejected"))));
+                }
+                return played;
+            });
+
+            Assert.All(openings, opening =>
+            {
+                Assert.Contains(("title", "Melody"), opening.Play);
+                Assert.Equal("[REMOTE] press button=exitButton → submitted visible button exitButton", opening.Exit);
             });
         }
     }

@@ -474,6 +474,7 @@ namespace Pages.Play.InfiniteScroll
             _pauseContainer = this.Q<VisualElement>("pauseContainer");
             _pauseBtn = this.Q<Button>("pauseButton");
             _controls = this.Q<VisualElement>("controlsContainer");
+            _keysInset = float.NaN;
             _exitBtn = this.Q<Button>("exitButton");
             _titleContainer = this.Q<VisualElement>("titleContainer");
             _title = this.Q<Label>("title");
