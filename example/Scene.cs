@@ -91,7 +91,9 @@ namespace Example
             renderer.glyphPrefab = Rect(PrefabAsset.Create("Glyph")).AddComponent<Pages.Play.Engraving.GlyphRenderer>();
             renderer.linePrefab = Rect(PrefabAsset.Create("Line")).AddComponent<EngravedLineRenderer>();
             renderer.pathPrefab = Rect(PrefabAsset.Create("Path")).AddComponent<Pages.Play.Engraving.EngravedPathRenderer>();
-            renderer.textPrefab = Rect(PrefabAsset.Create("Text")).AddComponent<Pages.Play.Engraving.EngravedTextRenderer>();
+            var text = Rect(PrefabAsset.Create("Text"));
+            renderer.textPrefab = text.AddComponent<Pages.Play.Engraving.EngravedTextRenderer>();
+            renderer.textPrefab.TextMesh = text.AddComponent<TMPro.TextMeshPro>();
             viz.MusicContainer.containerPrefab = renderer;
             Ui<InfiniteScrollUI>("InfiniteScroll", "Pages/Play/InfiniteScroll/InfiniteScrollUI.uxml", 30).transform.SetParent(play.transform, false);
             Ui<VirtualKeyboardUI>("VirtualKeyboard", "Audio/Midi/VirtualKeyboard/VirtualKeyboard.uxml", 35);
