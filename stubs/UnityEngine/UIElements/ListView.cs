@@ -1,4 +1,4 @@
-// Stands in for Unity UI Toolkit's ListView: at the panel's next update, one element per item of itemsSource made by makeItem (or itemTemplate) and bound by bindItem, inside a ScrollView, with single/multiple selection.
+// Stands in for Unity UI Toolkit's ListView: at the panel's next update (and when its size changes while the count of itemsSource differs), one element per item of itemsSource made by makeItem (or itemTemplate) and bound by bindItem, inside a ScrollView, with single/multiple selection.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -44,6 +44,7 @@ namespace UnityEngine.UIElements
             focusable = true;
             _scrollView = new ScrollView { name = "unity-list-view__scroll-view" };
             _scrollView.style.flexGrow = 1;
+            _scrollView.RegisterCallback<GeometryChangedEvent>(OnSizeChanged);
             hierarchy.Add(_scrollView);
             RegisterCallback<PointerDownEvent>(OnPointerDown);
         }
@@ -206,6 +207,12 @@ namespace UnityEngine.UIElements
             }
             for (int i = 0; i < _items.Count; i++)
                 Bind(_items[i], i);
+        }
+
+        private void OnSizeChanged(GeometryChangedEvent evt)
+        {
+            if (evt.newRect.size != evt.oldRect.size && _itemsSource != null && _items.Count != _itemsSource.Count)
+                Rebuild();
         }
 
         private Func<VisualElement> MakeItem
