@@ -14,23 +14,34 @@ namespace Program.Tests.Start
         private readonly string _data = Directory.CreateTempSubdirectory("program-test-").FullName;
         private Process _server;
         private Process _program;
+        private string[] _launch = Array.Empty<string>();
+        private bool _startServer = true;
 
         public HttpClient Http { get; private set; }
 
-        /// <summary>Starts the server stand-in and the program for one run, then stops them.</summary>
-        public static Task Run(Func<HttpClient, Task> run) => Run(async http =>
-        {
-            await run(http);
-            return true;
-        });
+        public string PlayerLog => Path.Combine(_data, "Player.log");
 
-        public static async Task<T> Run<T>(Func<HttpClient, Task<T>> run)
+        /// <summary>Starts the server stand-in and the program for one run, then stops them.</summary>
+        public static Task Run(Func<HttpClient, Task> run) => Run(Array.Empty<string>(), started => run(started.Http));
+
+        public static Task<T> Run<T>(Func<HttpClient, Task<T>> run) => Run(run, true);
+
+        /// <summary>Starts the program with more launch arguments, and the server stand-in unless the caller serves its address.</summary>
+        public static async Task<T> Run<T>(Func<HttpClient, Task<T>> run, bool startServer, params string[] launch)
         {
-            var started = new StartedProgram();
+            T result = default;
+            await Run(launch, async started => result = await run(started.Http), startServer);
+            return result;
+        }
+
+        /// <summary>The same with more launch arguments for the program.</summary>
+        public static async Task Run(string[] launch, Func<StartedProgram, Task> run, bool startServer = true)
+        {
+            var started = new StartedProgram { _launch = launch, _startServer = startServer };
             try
             {
                 await started.InitializeAsync();
-                return await run(started.Http);
+                await run(started);
             }
             finally
             {
@@ -41,11 +52,11 @@ namespace Program.Tests.Start
         public async Task InitializeAsync()
         {
             int port = StartTests.FreePort();
-            _server = StartTests.Run(StartTests.Built("stubs/Server", "Server.dll"));
+            if (_startServer) _server = StartTests.Run(StartTests.Built("stubs/Server", "Server.dll"));
             await StartTests.ServerAnswers();
-            _program = StartTests.Run(StartTests.Built("example", "Example.dll"),
+            _program = StartTests.Run(StartTests.Built("example", "Example.dll"), new[] {
                 "-remoteControlPort", port.ToString(), "-remoteControlToken", ScreenTests.Token, "-remoteControlEnvironment", "production",
-                "-remoteControlStateDirectory", Path.Combine(_data, "state"), "-dataFolder", _data);
+                "-remoteControlStateDirectory", Path.Combine(_data, "state"), "-dataFolder", _data }.Concat(_launch).ToArray());
             Http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + port + "/"), Timeout = TimeSpan.FromSeconds(30) };
             await ScreenTests.Shown(Http, "Home", shown => shown.Length > 0);
         }
