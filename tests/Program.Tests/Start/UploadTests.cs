@@ -47,7 +47,7 @@ namespace Program.Tests.Start
                 return (first, await ScreenTests.Shown(http, "Account", shown => shown.Any(e => e.Name == "plansBtn"), named: true));
             }, startServer: false, "-pickScore", midi);
 
-            Assert.Equal("[REMOTE] page to=first → page 1/1", page);
+            Assert.Equal("[REMOTE] page to=first → page 1/2", page);
             Assert.Contains(("musicStatus", SongsMutation.SubscriberRequired), account);
             Assert.Contains(account, e => e.Name == "plansBtn");
         }
