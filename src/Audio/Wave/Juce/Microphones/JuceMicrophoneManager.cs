@@ -16,6 +16,7 @@ public class JuceMicrophoneManager : JuceDeviceManager<JuceMicrophone>, IMicroph
 {
     private readonly IAudioOutputPipe _pipeBack;
     private bool _pipeBackRegistered;
+    private bool _loopback;
 
     public override string CurrentDeviceKey
     {
@@ -33,9 +34,15 @@ public class JuceMicrophoneManager : JuceDeviceManager<JuceMicrophone>, IMicroph
     public JuceMicrophoneManager(AudioVideoManager context) : base(context)
     {
         _pipeBack = new BassNetPipe(AudioVideo);
+        _loopback = AudioVideo.Prefs.AudioFlags.HasFlag(AudioPrefFlag.LoopbackMicrophones);
+        AudioVideo.Prefs.OnValueChanged += OnPreferenceChanged;
     }
 
-    private bool Loopback => AudioVideo.Prefs.AudioFlags.HasFlag(AudioPrefFlag.LoopbackMicrophones);
+    private void OnPreferenceChanged(object sender, string key)
+    {
+        if (key == nameof(AudioVideo.Prefs.AudioFlags))
+            _loopback = AudioVideo.Prefs.AudioFlags.HasFlag(AudioPrefFlag.LoopbackMicrophones);
+    }
 
     // Called on the Juce audio input thread. Capture is queued, never written to
     // streams here, so the manager owns all stream mutation on the Unity thread.
@@ -117,7 +124,7 @@ public class JuceMicrophoneManager : JuceDeviceManager<JuceMicrophone>, IMicroph
         // Listeners get 8-bit PCM while loopback gets the float samples.
         OnDataReceived.Invoke(device, AudioBuffer.FloatToPcm8(data), numChannels);
 
-        if (Loopback)
+        if (_loopback)
         {
             // The pipe is registered lazily on the first batch with loopback on, and removed from
             // the mixer once loopback is turned off.
@@ -141,5 +148,11 @@ public class JuceMicrophoneManager : JuceDeviceManager<JuceMicrophone>, IMicroph
         // Queue processing follows the base update, so any device refresh is finished before
         // capture is handed on.
         ProcessQueue();
+    }
+
+    public override void Dispose()
+    {
+        AudioVideo.Prefs.OnValueChanged -= OnPreferenceChanged;
+        base.Dispose();
     }
 }
