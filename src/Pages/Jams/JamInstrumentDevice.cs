@@ -29,6 +29,7 @@ namespace Pages.Jams
         public readonly UnityEvent<byte[]> OnWaveData = new UnityEvent<byte[]>();
 
         private DateTime? _lastPipeWarn;
+        private DateTime? _lastWaveLog;
 
         public string ItemId => Instrument.ItemId;
 
@@ -90,11 +91,15 @@ namespace Pages.Jams
                 return;
             }
 
-            Log.Verbose("[JAM] got WAVE packet data {len}", packet.Data.Length);
+            if ((ZEnv.Now - (_lastWaveLog ?? DateTime.MinValue)).TotalSeconds > 10)
+            {
+                Log.Verbose("[JAM] got WAVE packet data {len}", packet.Data.Length);
+                _lastWaveLog = ZEnv.Now;
+            }
 
             // Missing channel count defaults to 2, and a missing sample rate falls back to the
-            // local user's preference.
-            Pipe?.PipeData(AudioBuffer.Pcm8ToFloat(packet.Data), Instrument.NumChannels ?? (ushort) 2, (int) (Instrument.SampleRate ?? Tune.Me.Prefs.SampleRate));
+            // local user's preference, as the mixer keeps it.
+            Pipe?.PipeData(AudioBuffer.Pcm8ToFloat(packet.Data), Instrument.NumChannels ?? (ushort) 2, (int) (Instrument.SampleRate ?? (uint) Tune.AudioVideo.Mixer.SampleRate));
             OnWaveData.Invoke(packet.Data);
         }
 

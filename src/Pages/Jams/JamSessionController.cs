@@ -61,6 +61,7 @@ namespace Pages.Jams
 
 		private JamSessionApi _api;
 		private bool _intentionallyQuit;
+		private DateTime? _lastMicrophoneLog;
 
 		private ZNetworkInterface _networkInterface;
 		private List<ZNetworkInterface> _allNetworkInterfaces = new();
@@ -344,7 +345,11 @@ namespace Pages.Jams
 				Data = data,
 			};
 
-			ZContexts.Verbose(Log, "[JAM] sending microphone data {len}", data.Length);
+			if ((ZEnv.Now - (_lastMicrophoneLog ?? DateTime.MinValue)).TotalSeconds > 10)
+			{
+				ZContexts.Verbose(Log, "[JAM] sending microphone data {len}", data.Length);
+				_lastMicrophoneLog = ZEnv.Now;
+			}
 			// Splits the buffer into several packets, each sent without waiting, so one large
 			// buffer becomes many sends.
 			foreach (var wavePacket in packet.SplitPackets())

@@ -318,8 +318,12 @@ public abstract class
     public override void OnNetworkReceive(NetPeer peer, NetPacketReader reader, byte channelNumber,
         DeliveryMethod deliveryMethod)
     {
-        ZContexts.Debug(Log, "[{tag}] {type} received data: {cnt} bytes",
-            Tag, GetType().Name, reader.AvailableBytes);
+        if ((ZEnv.Now - (_lastReceiveLog ?? DateTime.MinValue)).TotalSeconds > 10)
+        {
+            ZContexts.Debug(Log, "[{tag}] {type} received data: {cnt} bytes",
+                Tag, GetType().Name, reader.AvailableBytes);
+            _lastReceiveLog = ZEnv.Now;
+        }
         var con = GetConnectionForPeer(peer);
         // Data from peers not tied to a member is dropped without being read.
         if (con == null)
@@ -344,6 +348,8 @@ public abstract class
     /// logged once they are attached.
     /// </summary>
     private readonly Dictionary<NetPeer, DateTime> _unknownPeers = new Dictionary<NetPeer, DateTime>();
+
+    private DateTime? _lastReceiveLog;
 
     public override string ToString() =>
         $"<{Tag} {PortNumber} Connections={Connections.Count} >";
