@@ -74,18 +74,29 @@ namespace Program.Tests.Jams
         {
             public Session Session;
             public readonly List<IGraphQLWebSocketDelegate<Message>> Subscribers = new();
+            /// <summary>When set, join messages wait here, as a subscription's push can reach the host after the guest has dialled it.</summary>
+            public List<Message> Late;
+
+            public void Push(Message message)
+            {
+                foreach (var subscriber in Subscribers.ToList())
+                    subscriber.OnGraphQLWebSocketData(message);
+            }
         }
 
         private class Side : IZP2PConnectionDelegate<Message, JamPacket, Session, Member>, IZP2PSessionApi<Session, Message, Member>
         {
             private readonly Server _server;
             private readonly string _id;
+            private readonly IPAddress[] _ipv6;
             public readonly List<(Member, JamPacket)> Received = new();
+            public ushort Port;
 
-            public Side(Server server, string id)
+            public Side(Server server, string id, params IPAddress[] ipv6)
             {
                 _server = server;
                 _id = id;
+                _ipv6 = ipv6;
                 Context = new ZContext(new ServiceCollection().AddSingleton<IZPacketSerializer, MessagePacketSerializer>()
                     .BuildServiceProvider(), SerilogZLogBuilder.GetDefault().Build());
             }
@@ -97,7 +108,7 @@ namespace Program.Tests.Jams
             public Member Self { get; private set; }
 
             public Task<ZNetworkInterface> ChooseNetworkInterface() => Task.FromResult(
-                new ZNetworkInterface(Context, "lo", ZNetworkInterfaceType.Loopback, IPAddress.Loopback, Array.Empty<IPAddress>()));
+                new ZNetworkInterface(Context, "lo", ZNetworkInterfaceType.Loopback, IPAddress.Loopback, _ipv6) { BindPort = Port });
 
             public ZTask<Session> CreateSession(List<string> connectionStrings)
             {
@@ -110,8 +121,9 @@ namespace Program.Tests.Jams
             {
                 if (_server.Session?.Key != key) return ZTask.FromException<Session>(new ArgumentException("No jam with that code"));
                 Self = new Member(Context, _id, connectionStrings);
-                foreach (var subscriber in _server.Subscribers.ToList())
-                    subscriber.OnGraphQLWebSocketData(new Message { Session = _server.Session, Member = Self, IsNewMember = true });
+                var message = new Message { Session = _server.Session, Member = Self, IsNewMember = true };
+                if (_server.Late != null) _server.Late.Add(message);
+                else _server.Push(message);
                 return ZTask.FromResult(_server.Session);
             }
 
@@ -180,6 +192,43 @@ namespace Program.Tests.Jams
             var midi = Assert.IsType<MidiPacket>(packet);
             Assert.Equal((MidiCommand.NoteOn, (byte)60, (byte)100, (ushort)1), (midi.Command, midi.Data1, midi.Data2, midi.InstrumentIndex));
             Assert.Same(guestSide.Context, midi.Context);
+        }
+
+        [Fact]
+        public async Task AGuestThatLeavesAndJoinsAgainFromBothAddressesIsHeardByTheHost()
+        {
+            var server = new Server();
+            var hostSide = new Side(server, "host", IPAddress.IPv6Loopback);
+            var guestSide = new Side(server, "guest", IPAddress.IPv6Loopback);
+            using var host = new LnlHost<Message, JamPacket, Session, Member>(hostSide);
+            await host.StartHosting();
+            using (var first = new LnlGuest<Message, JamPacket, Session, Member>(guestSide))
+            {
+                var joining = first.Connect("JAM42");
+                await Pump(() => joining.IsCompleted && host.IsMemberConnected("guest"), host.Update, first.Update);
+                await joining;
+            }
+            await Pump(() => !host.IsMemberConnected("guest"), host.Update);
+            Assert.False(host.IsMemberConnected("guest"));
+
+            guestSide.Port = ((Option)guestSide.Self.P2PConnectionOptions[0]).PortNumber;
+            server.Late = new List<Message>();
+            using var again = new LnlGuest<Message, JamPacket, Session, Member>(guestSide);
+            var rejoining = again.Connect("JAM42");
+            await Pump(() => rejoining.IsCompleted && host.IsMemberConnected("guest"), host.Update, again.Update);
+            await rejoining;
+            var bothAddresses = DateTime.UtcNow.AddSeconds(1);
+            await Pump(() => DateTime.UtcNow > bothAddresses, host.Update, again.Update);
+            server.Late.ForEach(server.Push);
+            await again.SendPacket(new MidiPacket
+            {
+                Context = guestSide.Context, InstrumentIndex = 1, Command = MidiCommand.NoteOn, Data1 = 64, Data2 = 90,
+            });
+            await Pump(() => hostSide.Received.Count > 0, host.Update, again.Update);
+
+            var (sender, packet) = Assert.Single(hostSide.Received);
+            Assert.Equal("guest", sender.Id);
+            Assert.Equal((byte)64, Assert.IsType<MidiPacket>(packet).Data1);
         }
 
         [Fact]

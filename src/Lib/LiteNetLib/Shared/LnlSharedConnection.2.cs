@@ -199,8 +199,9 @@ public abstract class
             // If this is an unknown peer, try to match it to a member based on the IP
             if (P2P.Members.Values.FirstOrDefault(m => DoesMemberMatchPeer(m, peer)) is { } mem)
             {
-                // Replaces any existing entry for this member with a fresh connection.
-                con = (Connections[mem.Id] = CreateConnection(mem));
+                // Another address of a member that has a connection joins it; otherwise the member
+                // gets a fresh connection.
+                con = Connections.GetValueOrDefault(mem.Id) ?? (Connections[mem.Id] = CreateConnection(mem));
             }
             else
             {
