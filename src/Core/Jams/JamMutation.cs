@@ -44,14 +44,14 @@ namespace Veldetro.Core.Jams
             }, key, install, connectionOptions);
         }
 
-        /// <summary>The state and ping of one of the caller's members; connected time is counted on disconnect.</summary>
+        /// <summary>The state and ping of one of the caller's members, or of a guest of a session the caller hosts; connected time is counted on disconnect.</summary>
         [ApiAuthorize(ZPolicy.VirtualUser)]
         public IZResult<JamSession> UpdateJamSessionMember(string key, string memberId, JamMemberState state, int ping)
         {
             return Result(nameof(UpdateJamSessionMember), async p =>
             {
                 JamSession session = await Context.QueryFor<JamSession>().LoadAsGuest(key);
-                JamMember member = OwnMember(session, memberId);
+                JamMember member = OwnMember(session, memberId, true);
                 SetState(member, state);
                 member.Ping = ToPing(ping);
                 await Dispatch(session, member, JamMessageType.Update);
@@ -127,11 +127,12 @@ namespace Veldetro.Core.Jams
             Context.CurrentIdentity?.UserSession as TuneSession
             ?? throw new System.Security.Authentication.AuthenticationException("A jam needs a signed-in session");
 
-        private JamMember OwnMember(JamSession session, string memberId)
+        private JamMember OwnMember(JamSession session, string memberId, bool orHostedGuest = false)
         {
             JamMember member = session.Members.FirstOrDefault(m => m.Id == memberId)
                 ?? throw new NotFoundZException(Context, "Jam member not found");
-            Context.CheckCurrentUserId(member.UserId);
+            if (!orHostedGuest || session.Host?.UserId != ZContexts.CurrentUserId(Context))
+                Context.CheckCurrentUserId(member.UserId);
             return member;
         }
 
