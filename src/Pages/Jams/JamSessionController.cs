@@ -136,9 +136,9 @@ namespace Pages.Jams
 
 		public async Task<ZNetworkInterface> ChooseNetworkInterface()
 		{
-			// Waits for the first CheckConnection in Update to finish, which can only start while
-			// neither host nor guest exists.
-			await Tasks.WaitUntil(() => _hasCheckedConnection);
+			// Discovers afresh, so the port bound is one free now: another program may have taken
+			// the one found when the screen opened.
+			await CheckConnection();
 
 			// Throws rather than returning null so a caller cannot start networking without an
 			// interface.
