@@ -61,6 +61,7 @@ namespace Pages.Jams
 
 		private JamSessionApi _api;
 		private bool _intentionallyQuit;
+		private DateTime? _lastMicrophoneLog;
 
 		private ZNetworkInterface _networkInterface;
 		private List<ZNetworkInterface> _allNetworkInterfaces = new();
@@ -135,9 +136,9 @@ namespace Pages.Jams
 
 		public async Task<ZNetworkInterface> ChooseNetworkInterface()
 		{
-			// Waits for the first CheckConnection in Update to finish, which can only start while
-			// neither host nor guest exists.
-			await Tasks.WaitUntil(() => _hasCheckedConnection);
+			// Discovers afresh, so the port bound is one free now: another program may have taken
+			// the one found when the screen opened.
+			await CheckConnection();
 
 			// Throws rather than returning null so a caller cannot start networking without an
 			// interface.
@@ -344,7 +345,11 @@ namespace Pages.Jams
 				Data = data,
 			};
 
-			ZContexts.Verbose(Log, "[JAM] sending microphone data {len}", data.Length);
+			if ((ZEnv.Now - (_lastMicrophoneLog ?? DateTime.MinValue)).TotalSeconds > 10)
+			{
+				ZContexts.Verbose(Log, "[JAM] sending microphone data {len}", data.Length);
+				_lastMicrophoneLog = ZEnv.Now;
+			}
 			// Splits the buffer into several packets, each sent without waiting, so one large
 			// buffer becomes many sends.
 			foreach (var wavePacket in packet.SplitPackets())

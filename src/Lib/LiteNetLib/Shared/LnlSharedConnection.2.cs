@@ -199,8 +199,9 @@ public abstract class
             // If this is an unknown peer, try to match it to a member based on the IP
             if (P2P.Members.Values.FirstOrDefault(m => DoesMemberMatchPeer(m, peer)) is { } mem)
             {
-                // Replaces any existing entry for this member with a fresh connection.
-                con = (Connections[mem.Id] = CreateConnection(mem));
+                // Another address of a member that has a connection joins it; otherwise the member
+                // gets a fresh connection.
+                con = Connections.GetValueOrDefault(mem.Id) ?? (Connections[mem.Id] = CreateConnection(mem));
             }
             else
             {
@@ -318,8 +319,12 @@ public abstract class
     public override void OnNetworkReceive(NetPeer peer, NetPacketReader reader, byte channelNumber,
         DeliveryMethod deliveryMethod)
     {
-        ZContexts.Debug(Log, "[{tag}] {type} received data: {cnt} bytes",
-            Tag, GetType().Name, reader.AvailableBytes);
+        if ((ZEnv.Now - (_lastReceiveLog ?? DateTime.MinValue)).TotalSeconds > 10)
+        {
+            ZContexts.Debug(Log, "[{tag}] {type} received data: {cnt} bytes",
+                Tag, GetType().Name, reader.AvailableBytes);
+            _lastReceiveLog = ZEnv.Now;
+        }
         var con = GetConnectionForPeer(peer);
         // Data from peers not tied to a member is dropped without being read.
         if (con == null)
@@ -344,6 +349,8 @@ public abstract class
     /// logged once they are attached.
     /// </summary>
     private readonly Dictionary<NetPeer, DateTime> _unknownPeers = new Dictionary<NetPeer, DateTime>();
+
+    private DateTime? _lastReceiveLog;
 
     public override string ToString() =>
         $"<{Tag} {PortNumber} Connections={Connections.Count} >";
