@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Components.Pausing;
 using IZ.Core.Utils;
 using IZ.Core.Utils.Drawing;
@@ -112,6 +113,9 @@ namespace Pages.Play
             ClearDrawing();
             Controls.UpdateGrade(grader);
             await ShowResults(grader, attempt);
+            Flow.VirtualKeyboard.ShowPieceRange("attempt", attempt.AllMarks.SelectMany(m => m.GradedNotes)
+                .Where(n => n.ExpectedNote.Pitch != null && !n.IsGradingSkipped).Select(n => n.ExpectedNote.Pitch).ToArray());
+            Flow.VirtualKeyboard.ShowUpcomingRange("attempt");
         }
 
         /// <summary>

@@ -85,5 +85,23 @@ namespace Program.Tests.Start
             Assert.EndsWith("from beat 0 into the sheet view", started);
             Assert.Equal("[REMOTE] perform  → passed 6 receipts", verdict);
         }
+
+        [Fact]
+        public async Task TheGMajorScaleIsPlayedOnTheKeysItsAttemptNeedsAcrossTheOctave()
+        {
+            var verdict = await StartedProgram.Run(async http =>
+            {
+                Assert.Equal("[NAV] dispatched exercises/scales", await ScreenTests.Send(http, "exercises/scales"));
+                await ScreenTests.Until(http, "remote-control/choose?control=keyDropdown&index=2", r => r.EndsWith("row 2"));
+                await ScreenTests.Shown(http, "Exercises", shown => shown.Count(e => e.Name == "selectBtn") == 1 && shown.Any(e => e.Text == "G Major Scale"));
+                await ScreenTests.Until(http, "remote-control/press?button=selectBtn", r => r.EndsWith("selectBtn"));
+                await ScreenTests.Shown(http, "Popups", shown => shown.Any(e => e.Name == "virtualBtn"));
+                await ScreenTests.Until(http, "remote-control/press?key=G5", r => r.EndsWith("pressed G5"));
+                await ScreenTests.Until(http, "remote-control/perform", r => r.Contains("playing lead"));
+                return await Verdict(http);
+            });
+
+            Assert.Equal("[REMOTE] perform  → passed 6 receipts", verdict);
+        }
     }
 }
