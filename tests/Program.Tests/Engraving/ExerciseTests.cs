@@ -1,7 +1,12 @@
 using System.Linq;
+using IZ.Core.Contexts;
+using LORVOTIA.Logging.SerilogLogging;
 using Veldetro.Core.Grading.Exercises;
 using Veldetro.Core.Skills.Chords;
+using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Signatures;
+using Veldetro.Core.Songs.Seeds;
+using Veldetro.Core.Songs.Seeds.Exercises;
 using Veldetro.Core.Sounds.Notes;
 using Xunit;
 
@@ -28,6 +33,22 @@ namespace Program.Tests.Engraving
             Assert.Equal("miss", wrong.Quality);
             Assert.Equal(1.0 - 2.0 / 5, wrong.Score, 6);
             Assert.False(wrong.ClearsStage);
+        }
+
+        [Fact]
+        public void EveryRhythmStageIsWrittenOnMiddleCsLedgerLine()
+        {
+            var seed = new ExercisesSeed();
+            seed.StubLibrary(new ZContext(null, SerilogZLogBuilder.GetDefault().Build()));
+            var song = seed.RhythmTraining.Songs.Single();
+            foreach (var stage in RhythmTrainingSeed.StageIds)
+            {
+                var staff = RhythmTrainingRound.StageScore(song, stage).Data.Parts[0].PrimaryStaff;
+                var notes = staff.Measures.SelectMany(m => m.Marks).SelectMany(m => m.Notes).Where(n => !n.Flags.HasFlag(NoteFlag.Rest)).ToList();
+                Assert.NotEmpty(notes);
+                Assert.All(notes, n => Assert.Equal("first ledger line below the treble staff",
+                    NoteReadingStaff.Describe(staff.GetClefAtBeat(n.BeatNumber).Sign, n.NoteLetter.ToNoteProperName(n.NoteAlter), n.NoteOctave)));
+            }
         }
 
         [Fact]

@@ -154,7 +154,7 @@ namespace Veldetro.Core.Songs.Seeds.Exercises
                 beams[i] = Array.Empty<ScaleNote>();
             }
 
-            return new ChunkStub(measures, beams, null, duration, 4)
+            return new ChunkStub(measures, beams, null, duration, 5)
                 .WithChords(new Veldetro.Core.Skills.Chords.Chord(
                     NoteProperName.C,
                     Veldetro.Core.Sounds.Intervals.MusicInterval.Unison,
