@@ -85,13 +85,14 @@ namespace Program.Tests.Audio
         }
 
         [Fact]
-        public void TwoTracksBecomeTwoPartsEachWithItsOwnNotes()
+        public void TwoTracksBecomeTwoPartsEachWithItsOwnIdAndNotes()
         {
             var score = Import(File(
                 Notes("Melody", (72, 0, 960), (76, 960, 480), (79, 1440, 480)),
                 Notes("Bass", (48, 0, 1920), (43, 1920, 1920))));
 
             Assert.Equal(new[] { "Melody", "Bass" }, score.Parts.Select(p => p.Name));
+            Assert.Equal(new[] { "unknown", "unknown1" }, score.Parts.Select(p => p.Id));
             Assert.Equal(new[] { (72, 0m), (76, 1m), (79, 1.5m) }, Written(score.Parts[0]));
             Assert.Equal(new[] { (48, 0m), (43, 2m) }, Written(score.Parts[1]));
         }

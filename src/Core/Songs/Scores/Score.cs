@@ -285,8 +285,8 @@ namespace Veldetro.Core.Songs.Scores
         }
 
         /// <summary>
-        /// The name and slug take a numeric suffix, counting up until the name is unused, so a
-        /// second piano part becomes "Piano1".
+        /// The name and slug take a numeric suffix, counting up until neither is in use (a part
+        /// renamed since keeps its slug), so a second piano part becomes "Piano1".
         /// </summary>
         public ScorePart CreatePart(InstrumentType it)
         {
@@ -296,7 +296,7 @@ namespace Veldetro.Core.Songs.Scores
             string name = title;
 
             int ndx = 0;
-            while (Parts.Any(p => p.Name == name))
+            while (Parts.Any(p => p.Name == name || p.Id == partSlug))
             {
                 ndx++;
                 partSlug = slug + ndx;
