@@ -24,6 +24,15 @@ namespace Program.Tests.Start
             await ScreenTests.Until(http, "remote-control/press?key=C5", r => r.EndsWith("pressed C5"));
         }
 
+        /// <summary>The script's start in twinkle, played with the account's music display set to the given one.</summary>
+        private static async Task<string> StartedInTheAccountsDisplay(HttpClient http, string display)
+        {
+            Assert.Equal("[NAV] dispatched account", await ScreenTests.Send(http, "account"));
+            await ScreenTests.Until(http, "remote-control/music-display?display=" + display, r => r.EndsWith("Music display " + display));
+            await OpenTwinkleAndPassTheSoundCheck(http);
+            return await ScreenTests.Until(http, "remote-control/perform", r => r.Contains("playing lead"));
+        }
+
         /// <summary>The results the prompt shows once their count-up has ended and the next step is on screen.</summary>
         private static async Task<(string Name, string Text)[]> Results(HttpClient http) =>
             await ScreenTests.Shown(http, "BeginPlayPrompt", shown => shown.Any(e => e.Name == "nextText"));
@@ -74,16 +83,36 @@ namespace Program.Tests.Start
         [Fact]
         public async Task WithTheAccountsDisplaySetToSheetTheScriptIsPlayedIntoTheSheetView()
         {
-            var (started, verdict) = await StartedProgram.Run(async http =>
-            {
-                Assert.Equal("[NAV] dispatched account", await ScreenTests.Send(http, "account"));
-                await ScreenTests.Until(http, "remote-control/music-display?display=sheet", r => r.EndsWith("Music display sheet"));
-                await OpenTwinkleAndPassTheSoundCheck(http);
-                return (await ScreenTests.Until(http, "remote-control/perform", r => r.Contains("playing lead")), await Verdict(http));
-            });
+            var (started, verdict) = await StartedProgram.Run(async http => (await StartedInTheAccountsDisplay(http, "sheet"), await Verdict(http)));
 
             Assert.EndsWith("from beat 0 into the sheet view", started);
             Assert.Equal("[REMOTE] perform  → passed 6 receipts", verdict);
+        }
+
+        [Fact]
+        public async Task WithTheAccountsDisplaySetToFallingKeysTheNotesFallOntoTheKeys()
+        {
+            var (started, keyboard) = await StartedProgram.Run(async http =>
+                (await StartedInTheAccountsDisplay(http, "falling"), await ScreenTests.Shown(http, "VirtualKeyboard", shown => shown.Any(e => e.Text == "R G5"))));
+
+            Assert.EndsWith("from beat 0 into the falling view", started);
+            Assert.Contains(keyboard, e => e.Text == "R G5");
+        }
+
+        [Fact]
+        public async Task TheDisplayChosenInThePausePanelRedrawsTheAttemptInIt()
+        {
+            var (chosen, started) = await StartedProgram.Run(async http =>
+            {
+                await OpenTwinkleAndPassTheSoundCheck(http);
+                await ScreenTests.Until(http, "remote-control/press?button=pauseButton", r => r.EndsWith("pauseButton"));
+                var chosen = await ScreenTests.Until(http, "remote-control/music-display?display=sheet", r => r.EndsWith("Music display sheet"));
+                await ScreenTests.Until(http, "remote-control/press?button=playButton", r => r.EndsWith("playButton"));
+                return (chosen, await ScreenTests.Until(http, "remote-control/perform", r => r.Contains("playing lead")));
+            });
+
+            Assert.Equal("[REMOTE] musicdisplay display=sheet → selected visible Music display sheet", chosen);
+            Assert.EndsWith("into the sheet view", started);
         }
     }
 }
