@@ -252,7 +252,7 @@ namespace UnityEngine
                 catch (Exception e)
                 {
                     Debug.LogException(e);
-                    keep = false;
+                    keep = true;
                 }
                 if (!keep)
                 {

@@ -71,7 +71,7 @@ namespace UnityEngine.UIElements
             {
                 if (!item.isActive || item.element.panel == null)
                     continue;
-                item.Tick(now);
+                PlayerLoopRunner.Guard(() => item.Tick(now));
             }
         }
 
