@@ -107,6 +107,8 @@ namespace Audio.Instruments
             catch (Exception e)
             {
                 ZContexts.Error(Log, e, "[INSTRUMENT] {instrument} could not load synth {synth}", DisplayName, synth?.Id);
+                Synth?.Dispose();
+                Synth = null;
             }
             finally
             {

@@ -117,6 +117,31 @@ namespace Program.Tests.Audio
         }
 
         [Fact]
+        public async Task EachPresetOfThePublicCatalogLoadsOnTheKeyboardAndSounds()
+        {
+            using var catalog = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "synths", "public-catalog.json")));
+            var ids = catalog.RootElement.EnumerateArray().Select(s => s.GetProperty("Id").GetString()).ToList();
+            var (replies, _, samples) = await Capture("[INSTRUMENT] ready", async (http, replies) =>
+            {
+                foreach (var id in ids)
+                {
+                    replies.Add(await Until(http, "remote-control/synth?id=" + id, "loaded synth"));
+                    replies.Add(await Until(http, "remote-control/midi?key=C4&hold=300&velocity=100", "played"));
+                }
+                await Task.Delay(500);
+            }, async (http, replies) =>
+            {
+                replies.Add(await Until(http, "sheet-music/traditional/twinkle-twinkle", "dispatched"));
+                await Until(http, "remote-control/tree?max=2000&doc=Popups", "virtualBtn");
+                replies.Add(await Until(http, "remote-control/midi?key=C4&hold=100", "played"));
+            }, smokeKeyboard: true);
+
+            Assert.Equal(6, ids.Count);
+            Assert.All(ids, id => Assert.Contains(replies, reply => reply.Contains("loaded synth " + id)));
+            Assert.True(samples.Max(Math.Abs) > 0.01f, "the presets are silent");
+        }
+
+        [Fact]
         public async Task ANoteSoundsForItsLengthAndFallsSilentAfterItsRelease()
         {
             var (_, report, samples) = await Capture("[INSTRUMENT] ready", Play("remote-control/midi?key=C4&hold=300&velocity=100", "played", 3000), smokeKeyboard: true);
