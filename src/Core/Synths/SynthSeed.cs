@@ -269,6 +269,7 @@ public class SynthSeed : DataSeed<InstrumentSynthesizer, SynthStub>, IDefineSynt
         // Base seeding must finish first so that Models and the stored public synthesizers exist
         // before the catalogue is adopted.
         await base.Exec();
+        await RestoreSynths();
         await AssumePublicSynths();
     }
 
