@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
@@ -35,7 +36,11 @@ namespace Veldetro.Server
                 e.Cancel = true;
                 stopped.TrySetResult();
             };
-            AppDomain.CurrentDomain.ProcessExit += (_, _) => stopped.TrySetResult();
+            using var terminated = PosixSignalRegistration.Create(PosixSignal.SIGTERM, signal =>
+            {
+                signal.Cancel = true;
+                stopped.TrySetResult();
+            });
             await stopped.Task;
             return 0;
         }

@@ -8,8 +8,8 @@ using IZ.Core.Utils;
 namespace Veldetro.Server
 {
     /// <summary>
-    /// Resources and assets read from one folder (the program's Resources, copied beside the
-    /// server): the seeds' web pages, scores and synth catalogue.
+    /// Resources read from the program's Resources, copied beside the server: the seeds' web pages,
+    /// scores and synth catalogue; the assets the seeds write are the storage's own folder.
     /// </summary>
     public class ServerAssets : BaseAssetProvider
     {
@@ -19,7 +19,6 @@ namespace Veldetro.Server
         {
             Context = context;
             ResourceDirectory = directory;
-            AssetDirectory = directory;
         }
 
         public override string Name => "ServerAssets";

@@ -100,7 +100,8 @@ namespace Veldetro.Server
             App = new ServerApp(Origin, () => Services);
             RootContext = new ZContext(Services, App.Log);
             Assets = new ServerAssets(RootContext, Path.Combine(AppContext.BaseDirectory, "Resources")) { Origin = Origin };
-            App.Storage = new ApplicationStorage("Veldetro", Path.Combine(Path.GetTempPath(), "veldetro-server", port.ToString()), Assets, null);
+            App.Storage = new ApplicationStorage("Veldetro", Directory.CreateTempSubdirectory($"veldetro-server-{port}-").FullName, Assets, null);
+            CopyFolder(Assets.ResourceDirectory, Assets.AssetDirectory);
             _listener.Prefixes.Add(Origin + "/");
         }
 
@@ -412,6 +413,17 @@ namespace Veldetro.Server
             http.Response.Close();
         }
 
+        /// <summary>Copies a folder's files, so that the seeds write into this server's own assets.</summary>
+        private static void CopyFolder(string source, string target)
+        {
+            foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(target, Path.GetRelativePath(source, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+        }
+
         private static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -430,6 +442,7 @@ namespace Veldetro.Server
             }
             _listener.Close();
             App.Dispose();
+            Directory.Delete(App.Storage.UserDir, true);
         }
     }
 }
