@@ -20,6 +20,8 @@ using Veldetro.Core.Lessons;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Args;
 using Veldetro.Core.Types;
+using Veldetro.Core.WebPages;
+using Veldetro.Core.WebPages.Seed;
 using Veldetro.Server;
 using Xunit;
 
@@ -121,6 +123,22 @@ namespace Program.Tests.Server
 
             Assert.Equal(new[] { "first-notes", "steady-beat" }, lessons.Select(l => l.Id).OrderBy(id => id));
             Assert.Equal("First Notes", lessons.Single(l => l.Id == "first-notes").Title);
+        }
+
+        [Fact]
+        public async Task ALessonAndTheMusicItPlaysAnswerTheRowsTheLessonsSeedLinksThemBy()
+        {
+            WebPageContentStub music = TuneLib.WebPageSeed.FindPage("sheet-music/traditional/twinkle-twinkle");
+            await music.SetBothRelated(_server.RootContext, "Used in These Lessons...", "Music in This Lesson...", TuneLib.WebPageSeed.FindPage("lessons/steady-beat"));
+            await _server.RootContext.Data.SaveAsync();
+
+            WebPageContent lesson = await Client("install-w").BeginRequest<WebPageQuery>().GetWebPage("lessons/steady-beat").Execute();
+            WebPageContent score = await Client("install-w").BeginRequest<WebPageQuery>().GetWebPage("sheet-music/traditional/twinkle-twinkle").Execute();
+
+            WebPageRelated toMusic = Assert.Single(lesson.Relationships);
+            Assert.Equal(("Music in This Lesson...", "sheet-music/traditional/twinkle-twinkle"), (toMusic.Heading, toMusic.OtherId));
+            WebPageRelated toLesson = Assert.Single(score.Relationships);
+            Assert.Equal(("Used in These Lessons...", "lessons/steady-beat", "Steady Beat"), (toLesson.Heading, toLesson.OtherId, toLesson.Title));
         }
 
         [Fact]

@@ -117,8 +117,9 @@ namespace IZ.Core.Api
         }
 
         /// <summary>
-        /// Runs the resolvers of the selected fields not computed yet (null), through the whole
-        /// answer, so that it is written with their values; a resolver that fails leaves null.
+        /// Runs the resolvers of the selected fields not computed or loaded yet (null, or an empty
+        /// list), through the whole answer, so that it is written with their values; a resolver
+        /// that fails leaves the field as it was.
         /// </summary>
         private async Task Compute(object value, GraphSelection selection)
         {
@@ -141,7 +142,7 @@ namespace IZ.Core.Api
                 try
                 {
                     v = f.Property.GetValue(value);
-                    if (v == null && f.Resolver != null)
+                    if ((v == null || v is IList { Count: 0 }) && f.Resolver != null)
                     {
                         v = f.Resolver.Invoke(Context, value);
                         if (v is Task task)
