@@ -76,7 +76,6 @@ namespace Pages.SheetMusic
             if (SubPage is PlaySheetMusicPage play)
             {
                 PlaySheetMusic(play.ArtistPage.PathComponent, play.PathComponent).Forget();
-                return;
             }
 
             await CurrentWebPageController.LoadWebPage(link.Path, true, true);

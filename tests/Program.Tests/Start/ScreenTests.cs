@@ -95,27 +95,31 @@ namespace Program.Tests.Start
         }
 
         [Fact]
-        public async Task ASecondScoreOpensPlayAgainAndEachIsLeftByItsExitButton()
+        public async Task ASecondScoreOpensPlayAgainOnWhiteAndBlackKeysAndEachIsLeftByItsExitButtonForItsPage()
         {
-            var openings = await StartedProgram.Run(async http =>
+            var played = new List<((string Name, string Text)[] Play, string Exit, (string Name, string Text)[] Page)>();
+            var keys = false;
+            await StartedProgram.Run(Array.Empty<string>(), async program =>
             {
-                var played = new List<((string Name, string Text)[] Play, string Exit)>();
                 foreach (var score in new[] { "sheet-music/traditional/twinkle-twinkle", "sheet-music/ludwig-van-beethoven/ode-to-joy" })
                 {
-                    Assert.Equal("[NAV] dispatched " + score, await Send(http, score));
-                    await Shown(http, "Popups", shown => shown.Any(e => e.Name == "virtualBtn"));
-                    await Until(http, "remote-control/press?key=C5", r => r.EndsWith("pressed C5"));
-                    var play = await Shown(http, "InfiniteScroll", shown => shown.Any(e => e.Name == "bpm" && e.Text != null));
-                    played.Add((play, await Until(http, "remote-control/press?button=exitButton", r => !r.Contains("rejected"))));
+                    Assert.Equal("[NAV] dispatched " + score, await Send(program.Http, score));
+                    await Shown(program.Http, "Popups", shown => shown.Any(e => e.Name == "virtualBtn"));
+                    await Until(program.Http, "remote-control/press?key=C5", r => r.EndsWith("pressed C5"));
+                    var play = await Shown(program.Http, "InfiniteScroll", shown => shown.Any(e => e.Name == "bpm" && e.Text != null));
+                    keys = await Audio.AudioCaptureTests.Logged(program.PlayerLog, "[KEYS] complete");
+                    var exit = await Until(program.Http, "remote-control/press?button=exitButton", r => !r.Contains("rejected"));
+                    played.Add((play, exit, await Shown(program.Http, "SheetMusic", shown => shown.Any(e => e.Name == "title"))));
                 }
-                return played;
             });
 
-            Assert.All(openings, opening =>
+            Assert.True(keys, "the keys were not drawn white and black");
+            Assert.All(played, opening =>
             {
                 Assert.Contains(("title", "Melody"), opening.Play);
                 Assert.Equal("[REMOTE] press button=exitButton → submitted visible button exitButton", opening.Exit);
             });
+            Assert.Equal(new[] { "Twinkle, Twinkle, Little Star", "Ode to Joy" }, played.Select(p => p.Page.First(e => e.Name == "title").Text));
         }
     }
 }
