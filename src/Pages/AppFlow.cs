@@ -1269,7 +1269,7 @@ namespace Pages {
                     () => !cancellation.IsCancellationRequested
                           && requestedUrl == this._lastOpenedUrl
                           && requestedAt == this._lastOpenedAt
-                          && ReferenceEquals(navigationPage, this.Tune.Navigator.CurrentPage));
+                          && navigationPage?.Path == this.Tune.Navigator.CurrentPage?.Path);
                 if (routed is null) return;
                 // When the route resolves to a different path, navigation recurses with the same
                 // cancellation token, so a newer open still stops the rerouted one.

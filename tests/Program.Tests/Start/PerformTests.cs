@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Net.Http;
+using System.Text;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -95,6 +96,29 @@ namespace Program.Tests.Start
             Assert.Equal("[REMOTE] perform  → passed 6 receipts", run.verdict);
             Assert.EndsWith("from beat 0 into the falling view", run.falling);
             Assert.Contains(run.keyboard, e => e.Text == "R G5");
+        }
+
+        [Fact]
+        public async Task TheAdministratorLeavesAPlayedAttemptByTheAdminRouteForItsPage()
+        {
+            var admin = await StartedProgram.Run(async http =>
+            {
+                Assert.Equal("[NAV] dispatched auth/login", await ScreenTests.Send(http, "auth/login"));
+                await ScreenTests.Shown(http, "Auth", shown => shown.Any(e => e.Name == "submit"));
+                var login = await http.SendAsync(new HttpRequestMessage(HttpMethod.Post, "remote-control/login-submit")
+                {
+                    Content = new ByteArrayContent(Encoding.UTF8.GetBytes("admin\0admin-pass")),
+                    Headers = { Authorization = new("Bearer", ScreenTests.Token) },
+                });
+                Assert.Equal("[REMOTE] login-submit submitted", await login.Content.ReadAsStringAsync());
+                await ScreenTests.Shown(http, "Account", shown => shown.Any(e => e.Name == "welcomeLbl" && e.Text != "Welcome, stranger..."));
+                await OpenTwinkleAndPassTheSoundCheck(http);
+                await ScreenTests.Until(http, "remote-control/perform", r => r.Contains("playing lead"));
+                Assert.Equal("[NAV] dispatched admin/mascot", await ScreenTests.Send(http, "admin/mascot"));
+                return await ScreenTests.Shown(http, "Admin", shown => shown.Any(e => e.Name == "mascot-stop"));
+            });
+
+            Assert.Contains(admin, e => e.Name == "mascot-stop");
         }
 
         [Fact]
