@@ -295,6 +295,9 @@ public class Grader : LogicBase, IActivate
         var stopBeat = attempt.Options.BeatStop;
 
         await CaptureNotePresses(g => g.OnAttemptBeginning(this, attempt));
+        // The beginning hook can wait (the results of the last attempt are shown in it), and the
+        // session may end meanwhile: the attempt then never becomes current.
+        if (_isEnded) return attempt;
 
         // The count-in is applied again because the engraving's beginning hook may have changed
         // the attempt's options. A preference-driven count-in must still win after that.
