@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Net.Http;
-using System.Text;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -103,15 +102,7 @@ namespace Program.Tests.Start
         {
             var admin = await StartedProgram.Run(async http =>
             {
-                Assert.Equal("[NAV] dispatched auth/login", await ScreenTests.Send(http, "auth/login"));
-                await ScreenTests.Shown(http, "Auth", shown => shown.Any(e => e.Name == "submit"));
-                var login = await http.SendAsync(new HttpRequestMessage(HttpMethod.Post, "remote-control/login-submit")
-                {
-                    Content = new ByteArrayContent(Encoding.UTF8.GetBytes("admin\0admin-pass")),
-                    Headers = { Authorization = new("Bearer", ScreenTests.Token) },
-                });
-                Assert.Equal("[REMOTE] login-submit submitted", await login.Content.ReadAsStringAsync());
-                await ScreenTests.Shown(http, "Account", shown => shown.Any(e => e.Name == "welcomeLbl" && e.Text != "Welcome, stranger..."));
+                await ScreenTests.LogIn(http, "admin", "admin-pass");
                 await OpenTwinkleAndPassTheSoundCheck(http);
                 await ScreenTests.Until(http, "remote-control/perform", r => r.Contains("playing lead"));
                 Assert.Equal("[NAV] dispatched admin/mascot", await ScreenTests.Send(http, "admin/mascot"));

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
+using System.Text;
 using System.Text.Json;
 using System.Threading.Tasks;
 using Xunit;
@@ -61,6 +62,21 @@ namespace Program.Tests.Start
                 await Task.Delay(500);
             }
             return reply;
+        }
+
+        /// <summary>Logs in through the login page's launch login, then waits for the account's welcome.</summary>
+        internal static async Task LogIn(HttpClient http, string user, string password)
+        {
+            Assert.Equal("[NAV] dispatched auth/login", await Send(http, "auth/login"));
+            await Shown(http, "Auth", shown => shown.Any(e => e.Name == "submit"));
+            var login = await http.SendAsync(new HttpRequestMessage(HttpMethod.Post, "remote-control/login-submit")
+            {
+                Content = new ByteArrayContent(Encoding.UTF8.GetBytes(user + "\0" + password)),
+                Headers = { Authorization = new("Bearer", Token) },
+            });
+            Assert.Equal("[REMOTE] login-submit submitted", await login.Content.ReadAsStringAsync());
+            Assert.Equal("[NAV] dispatched account/me", await Send(http, "account/me"));
+            await Shown(http, "Account", shown => shown.Any(e => e.Name == "welcomeLbl" && e.Text != "Welcome, stranger..."));
         }
 
         [Fact]

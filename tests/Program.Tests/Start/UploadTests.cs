@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Text;
 using System.Threading.Tasks;
 using Program.Tests.Audio;
 using Program.Tests.Server;
@@ -30,17 +29,7 @@ namespace Program.Tests.Start
 
             var (page, account) = await StartedProgram.Run(async http =>
             {
-                Assert.Equal("[NAV] dispatched auth/login", await ScreenTests.Send(http, "auth/login"));
-                await ScreenTests.Shown(http, "Auth", shown => shown.Any(e => e.Name == "submit"));
-                var login = await http.SendAsync(new HttpRequestMessage(HttpMethod.Post, "remote-control/login-submit")
-                {
-                    Content = new ByteArrayContent(Encoding.UTF8.GetBytes("umberto\0pass1234")),
-                    Headers = { Authorization = new("Bearer", ScreenTests.Token) },
-                });
-                Assert.Equal("[REMOTE] login-submit submitted", await login.Content.ReadAsStringAsync());
-
-                Assert.Equal("[NAV] dispatched account/me", await ScreenTests.Send(http, "account/me"));
-                await ScreenTests.Shown(http, "Account", shown => shown.Any(e => e.Name == "welcomeLbl" && e.Text != "Welcome, stranger..."));
+                await ScreenTests.LogIn(http, "umberto", "pass1234");
                 await ScreenTests.Until(http, "remote-control/press?button=uploadStartBtn", r => !r.Contains("rejected"));
                 var first = await ScreenTests.Until(http, "remote-control/page?to=first", r => !r.Contains("rejected"));
                 await ScreenTests.Until(http, "remote-control/press?button=previewSaveButton", r => !r.Contains("rejected"));
