@@ -47,6 +47,7 @@ public class UnityIdentityStore : TuneIdentityStore
         base.OnUserIdChanged();
 
         _playSessions = null;
+        _tuneUnity.AudioVideo.Instruments.Reset();
     }
 
     public async UniTask Startup()
