@@ -455,17 +455,19 @@ namespace UnityEngine.UIElements
 
         public PopupField(string label, List<T> choices, T defaultValue, Func<T, string> formatSelectedValueCallback = null, Func<T, string> formatListItemCallback = null) : this(label)
         {
-            _formatSelectedValueCallback = formatSelectedValueCallback;
             this.choices = choices;
             SetValueWithoutNotify(defaultValue);
+            _formatSelectedValueCallback = formatSelectedValueCallback;
+            UpdateDisplay();
         }
 
         public PopupField(string label, List<T> choices, int defaultIndex, Func<T, string> formatSelectedValueCallback = null, Func<T, string> formatListItemCallback = null) : this(label)
         {
-            _formatSelectedValueCallback = formatSelectedValueCallback;
             this.choices = choices;
             if (defaultIndex >= 0 && defaultIndex < choices.Count)
                 SetValueWithoutNotify(choices[defaultIndex]);
+            _formatSelectedValueCallback = formatSelectedValueCallback;
+            UpdateDisplay();
         }
 
         public virtual int index
