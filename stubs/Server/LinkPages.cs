@@ -12,7 +12,8 @@ namespace Veldetro.Server
 {
     /// <summary>
     /// Plain pages: a confirm link confirms through the sign-in service's Verify, a reset link
-    /// asks for a new password and sets it with the mail's token, a checkout opened for a plan
+    /// asks for a new password and sets it with the mail's token, the change-password page sets
+    /// an account's new password after its current one, a checkout opened for a plan
     /// says no payment is taken here. Each answers its status and its HTML, or null for a path that is none of them.
     /// </summary>
     public class LinkPages
@@ -22,6 +23,8 @@ namespace Veldetro.Server
         public const string ResetPath = "/mail/reset-password";
 
         public const string CheckoutPath = "/checkout/";
+
+        public const string ChangePasswordPath = "/auth/change-password";
 
         private readonly StandInServer _server;
 
@@ -48,6 +51,18 @@ namespace Veldetro.Server
             {
                 return await Run("Reset your password", form["code"], SessionBook.ResetRefused, async auth =>
                     $"The password of {(await auth.ChangePassword(new ChangePasswordArgs { UserId = form["user"], Token = form["code"], Password = form["password"] })).Username} is changed: log in with it in the app.",
+                    refusal => refusal);
+            }
+            if (method == "GET" && path == ChangePasswordPath)
+            {
+                return (200, Page("Change your password", "<form method=\"post\"><label>User name or email <input name=\"user\"></label>"
+                    + "<label>Current password <input type=\"password\" name=\"current\"></label><label>New password <input type=\"password\" name=\"password\"></label>"
+                    + "<button type=\"submit\">Change password</button></form>"));
+            }
+            if (method == "POST" && path == ChangePasswordPath)
+            {
+                return await Run("Change your password", form["current"], SessionBook.WrongCredentials, async _ =>
+                    $"The password of {(await _server.Sessions.ChangePassword(_server.CreateContext(null), form["user"], form["current"], form["password"])).Username} is changed: log in with it in the app.",
                     refusal => refusal);
             }
             string plan = path.StartsWith(CheckoutPath) ? WebUtility.UrlDecode(path.Substring(CheckoutPath.Length)) : null;

@@ -246,14 +246,14 @@ namespace Veldetro.Server
             }
         }
 
-        /// <summary>Sets a new password, after checking the current one when it is given.</summary>
+        /// <summary>Sets a new password of the account an id, user name or email names, after checking the current one when it is given.</summary>
         public async Task<TuneUser> ChangePassword(IZContext context, string userId, string currentPassword, string password)
         {
             await _gate.WaitAsync();
             try
             {
-                TuneUser user = await DataModelLoader.LoadModelId<TuneUser>(context, userId);
-                if (user == null || !_credentials.TryGetValue(userId, out Credentials credentials))
+                TuneUser user = await Account(context, userId?.Trim(), true);
+                if (user == null || !_credentials.TryGetValue(user.Id, out Credentials credentials))
                 {
                     throw new NotFoundZException(context, "No such account");
                 }

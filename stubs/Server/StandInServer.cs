@@ -227,7 +227,7 @@ namespace Veldetro.Server
                     return;
                 }
                 if (await Pages.Answer(request.HttpMethod, path, request.QueryString,
-                        request.HttpMethod == "POST" && path == LinkPages.ResetPath ? System.Web.HttpUtility.ParseQueryString(Encoding.UTF8.GetString(await ReadBody(request))) : null) is { } page)
+                        request.HttpMethod == "POST" && (path == LinkPages.ResetPath || path == LinkPages.ChangePasswordPath) ? System.Web.HttpUtility.ParseQueryString(Encoding.UTF8.GetString(await ReadBody(request))) : null) is { } page)
                 {
                     await Reply(http, page.Status, "text/html", page.Html);
                     return;
