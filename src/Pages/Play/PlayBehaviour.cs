@@ -659,6 +659,7 @@ namespace Pages.Play
                
                _loadingHandle = LoadingScreen.SetLoadingText("Saving...");
                scoreSession = await  CurrentTrainer.UserState.BeginScore( CurrentTrainer.ScorePart, CurrentTrainer.GradeOpts);
+               if (!_lifecycle.CanContinue(lifecycleId)) break;
 
                // The last phase's grader and stream are released before the new ones are made, so
                // only one grader ever listens to the instrument.

@@ -81,6 +81,25 @@ namespace Program.Tests.Start
         }
 
         [Fact]
+        public async Task ReturnHomeAfterACompletedGoalOpensHomeAndNoNewAttemptIsGraded()
+        {
+            var (results, home, perform) = await StartedProgram.Run(async http =>
+            {
+                await OpenTwinkleAndPassTheSoundCheck(http);
+                await ScreenTests.Shown(http, "InfiniteScroll", shown => shown.Any(e => e.Name == "bpm" && e.Text != null));
+                foreach (var key in new[] { "C5", "C5", "G5", "G5", "A5", "A5", "G5", "F5", "F5", "E5", "E5", "D5", "D5", "C5" })
+                    await ScreenTests.Until(http, "remote-control/midi?hold=250&key=" + key, r => r.EndsWith("played " + key));
+                var results = await Results(http);
+                await ScreenTests.Until(http, "remote-control/press?button=returnBtn", r => r.EndsWith("returnBtn"));
+                return (results, await ScreenTests.Shown(http, "Home", shown => shown.Any(e => e.Name == "title")), await ScreenTests.Send(http, "remote-control/perform"));
+            }, true, "-smokeKeyboard");
+
+            Assert.Equal("Next Up: Melody", Text(results, "nextText"));
+            Assert.Contains(("title", "Play with Passion"), home);
+            Assert.Equal("[REMOTE] rejected remote-control/perform: no attempt is being graded", perform);
+        }
+
+        [Fact]
         public async Task EachDisplayOfTheAccountIsTheViewTheScriptIsPlayedInto()
         {
             var run = await StartedProgram.Run(async http =>
