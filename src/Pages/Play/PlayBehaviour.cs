@@ -537,6 +537,7 @@ namespace Pages.Play
          _grader?.EndSessionNow();
          _grader?.Dispose();
          _grader = null;
+         _infiniteScrollUi.UpdateGrade(null);
          _recording?.Dispose();
          _recording = null;
       }
