@@ -76,6 +76,7 @@ namespace Pages.SheetMusic
             if (SubPage is PlaySheetMusicPage play)
             {
                 PlaySheetMusic(play.ArtistPage.PathComponent, play.PathComponent).Forget();
+                link = play.GetTuneDeepLink();
             }
 
             await CurrentWebPageController.LoadWebPage(link.Path, true, true);
