@@ -38,6 +38,7 @@ namespace Pages.Play.Prompts
             _virtualBtn = Q<Button>("virtualBtn");
             _instrumentListener = new ListenForAnyInstrument(Tune);
             this.AddButtonCallback(Q<Button>("missingBtn"), OnClickedMissing);
+            this.AddButtonCallback(_virtualBtn, () => Tune.AppFlow.VirtualKeyboard.PassNextPrompt());
             this.AddButtonCallback(Q<Button>("listenBtn"), () =>
             {
                 JustListenRequested = true;
