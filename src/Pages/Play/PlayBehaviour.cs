@@ -537,6 +537,7 @@ namespace Pages.Play
          _grader?.EndSessionNow();
          _grader?.Dispose();
          _grader = null;
+         _infiniteScrollUi.UpdateGrade(null);
          _recording?.Dispose();
          _recording = null;
       }
@@ -659,6 +660,7 @@ namespace Pages.Play
                
                _loadingHandle = LoadingScreen.SetLoadingText("Saving...");
                scoreSession = await  CurrentTrainer.UserState.BeginScore( CurrentTrainer.ScorePart, CurrentTrainer.GradeOpts);
+               if (!_lifecycle.CanContinue(lifecycleId)) break;
 
                // The last phase's grader and stream are released before the new ones are made, so
                // only one grader ever listens to the instrument.
