@@ -102,5 +102,21 @@ namespace Program.Tests.Start
                 Assert.Contains("synthesizers", routes);
             });
         }
+
+        [Fact]
+        public async Task ALessonStepRouteOpensItsStepAfterTheLessonsListWasShown()
+        {
+            await StartedProgram.Run(async http =>
+            {
+                Assert.Equal("[NAV] dispatched lessons", await ScreenTests.Send(http, "lessons"));
+                await ScreenTests.Shown(http, "Lessons", shown => shown.Count(e => e.Name == "selectBtn") >= 2);
+                foreach (var (route, title) in new[] { ("lessons/first-notes/find-middle-c", "Find Middle C"), ("lessons/steady-beat/count-to-four", "Count to Four") })
+                {
+                    Assert.Equal("[NAV] dispatched " + route, await ScreenTests.Send(http, route));
+                    var step = await ScreenTests.Shown(http, "Lessons", shown => shown.Contains(("breadcrumb-current", title)));
+                    Assert.Contains(("breadcrumb-current", title), step);
+                }
+            });
+        }
     }
 }

@@ -44,9 +44,9 @@ public class LessonsPage : TuneSitePage<LessonsSubPage>
         if (existing == null) {
             AddSubPage(existing = new PreviewLessonsPage(this, lessonData));
         } else {
-            // Only Data is swapped; step pages built by the constructor from earlier data stay as
-            // they were.
-            existing.Data = lessonData;
+            // The step and completion pages are built anew from the full data, as the list's lite
+            // entry has neither steps nor a completion page id.
+            existing.SetLesson(lessonData);
         }
         return existing;
     }
@@ -158,11 +158,18 @@ public class PreviewLessonsPage : LessonsSubPage<Lesson>
     
     public PreviewLessonsPage(LessonsPage lp, Lesson fullLesson) : base(lp, fullLesson)
     { 
+        SetLesson(fullLesson);
+    }
+
+    public void SetLesson(Lesson fullLesson)
+    {
+        Data = fullLesson;
+        SubPages.Clear();
         // Step pages are added in lesson order, and the completion page always comes last.
         foreach (var step in fullLesson.Steps) {
             var slp = new PlayStepLessonsPage(this, step);
             AddSubPage(slp);
         }
-        AddSubPage(new LessonCompletePage(lp, fullLesson));
+        AddSubPage(new LessonCompletePage(LessonsPage, fullLesson));
     }
 }
