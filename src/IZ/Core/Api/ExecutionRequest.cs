@@ -98,12 +98,19 @@ namespace IZ.Core.Api
             return await result.Resolve(Plan);
         }
 
-        /// <summary>The answer body: the result under data, or the error under errors.</summary>
+        /// <summary>
+        /// The answer body: the result under data, or the error under errors. A mutation's changes
+        /// are saved with the context before the answer is written.
+        /// </summary>
         public async Task<string> Execute()
         {
             try
             {
                 object value = await Resolve();
+                if (Plan.ExecutionType == ApiExecutionType.Mutation)
+                {
+                    await Context.Data.SaveIfNeededAsync();
+                }
                 await Compute(value, Plan.Selection);
                 return ZApiJson.Serialize(new Dictionary<string, object>
                 {
