@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -53,11 +54,11 @@ namespace Program.Tests.Start
         {
             int port = StartTests.FreePort();
             if (_startServer) _server = StartTests.Run(StartTests.Built("stubs/Server", "Server.dll"));
-            await StartTests.ServerAnswers();
+            await StartTests.ServerAnswers(_server);
             _program = StartTests.Run(StartTests.Built("example", "Example.dll"), new[] {
                 "-remoteControlPort", port.ToString(), "-remoteControlToken", ScreenTests.Token, "-remoteControlEnvironment", "production",
                 "-remoteControlStateDirectory", Path.Combine(_data, "state"), "-dataFolder", _data }.Concat(_launch).ToArray());
-            Http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + port + "/"), Timeout = TimeSpan.FromSeconds(30) };
+            Http = new HttpClient(new Watched(this)) { BaseAddress = new Uri("http://127.0.0.1:" + port + "/"), Timeout = TimeSpan.FromSeconds(30) };
             await ScreenTests.Shown(Http, "Home", shown => shown.Length > 0);
         }
 
@@ -71,6 +72,23 @@ namespace Program.Tests.Start
             }
             Directory.Delete(_data, true);
             return Task.CompletedTask;
+        }
+
+        /// <summary>Fails each request at once when the program or the server it started has exited.</summary>
+        private sealed class Watched : DelegatingHandler
+        {
+            private readonly StartedProgram _started;
+
+            public Watched(StartedProgram started) : base(new HttpClientHandler())
+            {
+                _started = started;
+            }
+
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            {
+                StartTests.Running(_started._program, _started._server);
+                return base.SendAsync(request, cancellationToken);
+            }
         }
     }
 

@@ -6,6 +6,8 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.Text;
 using System.Text.Json;
 using System.Threading.Tasks;
 using Xunit;
@@ -20,6 +22,8 @@ namespace Program.Tests.Start
     public class StartTests
     {
         private const string Token = "start-test-token-0123456789abcdefghijklmnop";
+
+        private static readonly ConditionalWeakTable<Process, StringBuilder> Errors = new ConditionalWeakTable<Process, StringBuilder>();
 
         private static string Repo()
         {
@@ -51,7 +55,8 @@ namespace Program.Tests.Start
             foreach (var arg in args) info.ArgumentList.Add(arg);
             var process = Process.Start(info)!;
             process.OutputDataReceived += (_, _) => { };
-            process.ErrorDataReceived += (_, _) => { };
+            var errors = Errors.GetOrCreateValue(process);
+            process.ErrorDataReceived += (_, e) => errors.AppendLine(e.Data);
             process.BeginOutputReadLine();
             process.BeginErrorReadLine();
             return process;
@@ -64,13 +69,24 @@ namespace Program.Tests.Start
             return settings.RootElement.GetProperty("url").GetString();
         }
 
-        /// <summary>Waits until the server stand-in answers at the address the program's settings name.</summary>
-        internal static async Task ServerAnswers()
+        /// <summary>Fails at once when a started process has exited, with what it wrote to its standard error.</summary>
+        internal static void Running(params Process[] processes)
+        {
+            foreach (Process process in processes.Where(p => p != null && p.HasExited))
+            {
+                process.WaitForExit();
+                Assert.Fail($"{process.StartInfo.ArgumentList[1]} exited ({process.ExitCode}): {Errors.GetOrCreateValue(process)}");
+            }
+        }
+
+        /// <summary>Waits until the server stand-in answers at the address the program's settings name, while the started server runs.</summary>
+        internal static async Task ServerAnswers(Process server = null)
         {
             using var http = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
             var deadline = DateTime.UtcNow.AddMinutes(1);
             while (DateTime.UtcNow < deadline)
             {
+                Running(server);
                 try
                 {
                     if ((await http.GetAsync(ServerUrl() + "/appsettings")).IsSuccessStatusCode) return;
@@ -80,6 +96,7 @@ namespace Program.Tests.Start
                 }
                 await Task.Delay(250);
             }
+            Assert.Fail($"The server stand-in did not answer at {ServerUrl()} in a minute");
         }
 
         [Fact]
@@ -88,7 +105,7 @@ namespace Program.Tests.Start
             int port = FreePort();
             var data = Directory.CreateTempSubdirectory("start-test-").FullName;
             using var server = Run(Built("stubs/Server", "Server.dll"));
-            await ServerAnswers();
+            await ServerAnswers(server);
             using var program = Run(Built("example", "Example.dll"),
                 "-remoteControlPort", port.ToString(), "-remoteControlToken", Token, "-remoteControlEnvironment", "production",
                 "-remoteControlStateDirectory", Path.Combine(data, "state"), "-dataFolder", data);
@@ -100,6 +117,7 @@ namespace Program.Tests.Start
                 var deadline = DateTime.UtcNow.AddMinutes(2);
                 while (DateTime.UtcNow < deadline)
                 {
+                    Running(program, server);
                     try
                     {
                         var request = new HttpRequestMessage(HttpMethod.Get, "remote-control/tree?max=2000");
