@@ -35,12 +35,12 @@ namespace Program.Tests.Jams
             var log = Path.Combine(data, "program.log");
             var playerLog = Path.Combine(data, "Player.log");
             using var server = StartTests.Run(StartTests.Built("stubs/Server", "Server.dll"));
-            StartTests.ServerAnswers().GetAwaiter().GetResult();
+            StartTests.ServerAnswers(server).GetAwaiter().GetResult();
             using var program = StartTests.Run(StartTests.Built("example", "Example.dll"),
                 "-remoteControlPort", port.ToString(), "-remoteControlToken", ScreenTests.Token, "-remoteControlEnvironment", "production",
                 "-remoteControlStateDirectory", Path.Combine(data, "state"), "-dataFolder", data,
                 "-captureAudio", "-logFile", log, "-smokeKeyboard");
-            var hostSide = new ServerJamTests.Side("http://127.0.0.1:5080", new TuneTypeMap(), "jam-screen-host");
+            var hostSide = new ServerJamTests.Side(StartTests.ServerUrl(), new TuneTypeMap(), "jam-screen-host");
             using var host = new LnlHost<JamMessage, JamPacket, JamSession, JamMember>(hostSide);
             var main = new ServerJamTests.MainThread(host.Update);
             using var http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + port + "/"), Timeout = TimeSpan.FromSeconds(30) };
@@ -82,7 +82,7 @@ namespace Program.Tests.Jams
             {
                 if (!program.HasExited) program.Kill(true);
                 if (!server.HasExited) server.Kill(true);
-                File.Copy(playerLog, "/tmp/jamscreen-player.log", true); Directory.Delete(data, true);
+                Directory.Delete(data, true);
             }
         }
     }
