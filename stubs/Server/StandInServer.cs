@@ -44,6 +44,8 @@ namespace Veldetro.Server
         public const string ClientIdHeader = "X-Client-Id";
 
         private readonly HttpListener _listener = new HttpListener();
+        private readonly TcpListener _front;
+        private readonly int _inner = FreePort();
         private readonly CancellationTokenSource _stop = new CancellationTokenSource();
 
         public ServerSettings Settings { get; }
@@ -102,7 +104,8 @@ namespace Veldetro.Server
             Assets = new ServerAssets(RootContext, Path.Combine(AppContext.BaseDirectory, "Resources")) { Origin = Origin };
             App.Storage = new ApplicationStorage("Veldetro", Directory.CreateTempSubdirectory($"veldetro-server-{port}-").FullName, Assets, null);
             CopyFolder(Assets.ResourceDirectory, Assets.AssetDirectory);
-            _listener.Prefixes.Add(Origin + "/");
+            _listener.Prefixes.Add($"http://127.0.0.1:{_inner}/");
+            _front = new TcpListener(IPAddress.Loopback, port);
         }
 
         /// <summary>
@@ -133,7 +136,11 @@ namespace Veldetro.Server
             }
         }
 
-        /// <summary>Makes the settings' administrators, then listens.</summary>
+        /// <summary>
+        /// Makes the settings' administrators, then listens: the HttpListener on a port of its own, and only then the
+        /// port of the origin, whose connections are piped to it. The runtime's HttpListener dies (ArgumentNullException)
+        /// when a client connects while it starts, as a launcher polling the origin does.
+        /// </summary>
         public void Start()
         {
             foreach (SignUpArgs admin in Settings.Administrators)
@@ -142,8 +149,40 @@ namespace Veldetro.Server
                 ZContexts.Information(RootContext, "[SERVER] administrator {username} <{email}>", admin.Username, admin.Email);
             }
             _listener.Start();
+            _front.Start();
             ZContexts.Information(RootContext, "[SERVER] listening on {origin}", Origin);
             Task.Run(Listen);
+            Task.Run(Forward);
+        }
+
+        private async Task Forward()
+        {
+            while (!_stop.IsCancellationRequested)
+            {
+                TcpClient client;
+                try
+                {
+                    client = await _front.AcceptTcpClientAsync(_stop.Token);
+                }
+                catch (Exception) when (_stop.IsCancellationRequested)
+                {
+                    return;
+                }
+                catch (SocketException)
+                {
+                    continue;
+                }
+                _ = Task.Run(async () =>
+                {
+                    using (client)
+                    using (var inner = new TcpClient())
+                    {
+                        client.NoDelay = inner.NoDelay = true;
+                        await inner.ConnectAsync(IPAddress.Loopback, _inner);
+                        await Task.WhenAny(client.GetStream().CopyToAsync(inner.GetStream()), inner.GetStream().CopyToAsync(client.GetStream()));
+                    }
+                });
+            }
         }
 
         private async Task Listen()
@@ -436,6 +475,7 @@ namespace Veldetro.Server
         public void Dispose()
         {
             _stop.Cancel();
+            _front.Stop();
             if (_listener.IsListening)
             {
                 _listener.Stop();
