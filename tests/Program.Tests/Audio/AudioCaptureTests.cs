@@ -68,7 +68,7 @@ namespace Program.Tests.Audio
             var data = Directory.CreateTempSubdirectory("audio-test-").FullName;
             var log = Path.Combine(data, "program.log");
             using var server = StartTests.Run(StartTests.Built("stubs/Server", "Server.dll"));
-            await StartTests.ServerAnswers();
+            await StartTests.ServerAnswers(server);
             var launch = new[] { "-remoteControlPort", port.ToString(), "-remoteControlToken", Token, "-remoteControlEnvironment", "production",
                 "-remoteControlStateDirectory", Path.Combine(data, "state"), "-dataFolder", data, "-captureAudio", "-logFile", log };
             using var program = StartTests.Run(StartTests.Built("example", "Example.dll"), smokeKeyboard ? launch.Append("-smokeKeyboard").ToArray() : launch);

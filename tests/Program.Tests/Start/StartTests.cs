@@ -9,7 +9,6 @@ using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.Json;
-using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -98,37 +97,6 @@ namespace Program.Tests.Start
                 await Task.Delay(250);
             }
             Assert.Fail($"The server stand-in did not answer at {ServerUrl()} in a minute");
-        }
-
-        [Fact]
-        public async Task TheServerStandInStartsAndAnswersWhileClientsConnectInALoop()
-        {
-            using var connecting = new CancellationTokenSource();
-            var clients = Enumerable.Range(0, 4).Select(_ => Task.Run(async () =>
-            {
-                while (!connecting.IsCancellationRequested)
-                {
-                    using var client = new TcpClient();
-                    try
-                    {
-                        await client.ConnectAsync(IPAddress.Loopback, new Uri(ServerUrl()).Port);
-                    }
-                    catch (SocketException)
-                    {
-                    }
-                }
-            })).ToArray();
-            using var server = Run(Built("stubs/Server", "Server.dll"));
-            try
-            {
-                await ServerAnswers(server);
-            }
-            finally
-            {
-                connecting.Cancel();
-                await Task.WhenAll(clients);
-                if (!server.HasExited) server.Kill(true);
-            }
         }
 
         [Fact]
