@@ -80,8 +80,8 @@ namespace Program.Tests.Jams
             }
             finally
             {
-                if (!program.HasExited) program.Kill(true);
-                if (!server.HasExited) server.Kill(true);
+                if (!program.HasExited) { program.Kill(true); program.WaitForExit(); }
+                if (!server.HasExited) { server.Kill(true); server.WaitForExit(); }
                 Directory.Delete(data, true);
             }
         }

@@ -67,7 +67,7 @@ namespace Program.Tests.Start
             Http?.Dispose();
             foreach (Process process in new[] { _program, _server })
             {
-                if (process != null && !process.HasExited) process.Kill(true);
+                if (process != null && !process.HasExited) { process.Kill(true); process.WaitForExit(); }
                 process?.Dispose();
             }
             Directory.Delete(_data, true);
