@@ -97,5 +97,12 @@ namespace Components.Synths
 			_instrumentCategoryDropdown.SetDisplayVisible(_groups.Count > 1);
 			_synthItemIdDropdown.choices = _group?.Synths.Select(s => s.ItemId).ToList() ?? new List<string>();
 		}
+
+		public override void Dispose()
+		{
+			_instrumentCategoryDropdown.UnregisterValueChangedCallback(OnInstrumentCategoryChanged);
+			_synthItemIdDropdown.UnregisterValueChangedCallback(OnSynthItemIdChanged);
+			base.Dispose();
+		}
 	}
 }

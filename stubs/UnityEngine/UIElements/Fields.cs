@@ -20,6 +20,14 @@ namespace UnityEngine.UIElements
             handler.RegisterCallback(callback);
             return true;
         }
+
+        public static bool UnregisterValueChangedCallback<T>(this INotifyValueChanged<T> control, EventCallback<ChangeEvent<T>> callback)
+        {
+            if (control is not CallbackEventHandler handler)
+                return false;
+            handler.UnregisterCallback(callback);
+            return true;
+        }
     }
 
     public abstract class BaseField<TValueType> : VisualElement, INotifyValueChanged<TValueType>

@@ -221,6 +221,7 @@ namespace Pages.Account.HardwareSettings.Instruments
             _instrument.Synth?.OnPcmDataReceived.RemoveListener(OnPcmData);
             _volumeControl.Dispose();
             _volumeMeter.Dispose();
+            _synthPickerController.Dispose();
             base.Dispose();
         }
     }
