@@ -55,6 +55,7 @@ namespace Audio
         private readonly Veldetro.Core.Grading.Exercises.RhythmClock.NativeClock _clock = new Veldetro.Core.Grading.Exercises.RhythmClock.NativeClock();
         private int _bkThreadSleep;
         private int _lastSleep;
+        private readonly object _deviceLock = new object();
         
         public AudioVideoManager(TuneUnity tuneUnity) : base(tuneUnity)
         {
@@ -124,14 +125,17 @@ namespace Audio
             // reset.
             if (key == "AudioOutputBufferSize" || key == "AudioInputBufferSize" || key == "AudioUpdatePeriod")
             {
-                Mixer?.Stop();
-                Speakers?.CurrentDevice?.Stop();
-                Microphones?.CurrentDevice?.Stop();
-                _bkThreadSleep = Prefs.AudioUpdatePeriod;
-                BassNetDeviceManager.Reset(this);
-                Speakers?.CurrentDevice?.Start();
-                Microphones?.CurrentDevice?.Start();
-                Mixer?.Start();
+                lock (_deviceLock)
+                {
+                    Mixer?.Stop();
+                    Speakers?.CurrentDevice?.Stop();
+                    Microphones?.CurrentDevice?.Stop();
+                    _bkThreadSleep = Prefs.AudioUpdatePeriod;
+                    BassNetDeviceManager.Reset(this);
+                    Speakers?.CurrentDevice?.Start();
+                    Microphones?.CurrentDevice?.Start();
+                    Mixer?.Start();
+                }
             }
         }
 
@@ -237,12 +241,15 @@ namespace Audio
         // Runs one background tick; returns the number of milliseconds to wait (≤ 0 only yields)
         private int DoBackgroundUpdate(double elapsedMs)
         {
-            Midi.BackgroundUpdate(elapsedMs);
-            // The mixer chooses the loop period; without a mixer the preference value is used.
-            _lastSleep = Mixer?.BackgroundUpdate(elapsedMs) ?? _bkThreadSleep;
-            Speakers?.BackgroundUpdate(elapsedMs);
-            Microphones?.BackgroundUpdate(elapsedMs);
-            return _lastSleep; // millis to wait
+            lock (_deviceLock)
+            {
+                Midi.BackgroundUpdate(elapsedMs);
+                // The mixer chooses the loop period; without a mixer the preference value is used.
+                _lastSleep = Mixer?.BackgroundUpdate(elapsedMs) ?? _bkThreadSleep;
+                Speakers?.BackgroundUpdate(elapsedMs);
+                Microphones?.BackgroundUpdate(elapsedMs);
+                return _lastSleep; // millis to wait
+            }
         }
         
         public bool IsBackgroundRunning { get; private set; }
