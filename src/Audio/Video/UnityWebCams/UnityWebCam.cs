@@ -148,11 +148,12 @@ namespace Audio.Video.UnityWebCams {
             _webCamTexture.Play();
             // Success means a frame arrived within 2000 ms; index 0 is the frame wait. On timeout
             // the camera is fully stopped.
+            var texture = _webCamTexture;
             if (await UniTask.WhenAny(
-                    UniTask.WaitUntil(() => _webCamTexture.didUpdateThisFrame),
+                    UniTask.WaitUntil(() => texture == null || texture.didUpdateThisFrame),
                     UniTask.Delay(2000)
-                ) == 0) { return true; }
-            Stop(null);
+                ) == 0) { return ReferenceEquals(_webCamTexture, texture); }
+            if (ReferenceEquals(_webCamTexture, texture)) Stop(null);
             return false;
         }
 
