@@ -128,6 +128,7 @@ namespace Audio.Wave.BassNet.Microphones {
         /// until handlers finish. Every block is reported as coming from this instance.
         /// </summary>
         public void Update() {
+            if (!IsRecording) return;
             lock (AudioLock) {
                 while (AudioQueue.Count > 0) {
                     (var bytes, var length) = AudioQueue.Dequeue();
