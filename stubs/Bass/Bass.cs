@@ -348,6 +348,22 @@ namespace Un4seen.Bass
 
         public static int BASS_RecordGetDeviceCount() => Ok(VirtualInput ? 1 : 0);
 
+        public static bool BASS_RecordGetDeviceInfo(int device, BASS_DEVICEINFO info)
+        {
+            if (info == null) return Fail(BASSError.BASS_ERROR_ILLPARAM, false);
+            if (device < 0 || device >= BASS_RecordGetDeviceCount()) return Fail(BASSError.BASS_ERROR_DEVICE, false);
+            lock (Gate)
+            {
+                info.name = "Virtual input";
+                info.driver = "virtual";
+                info.type = BASSDeviceType.BASS_DEVICE_TYPE_MICROPHONE;
+                info.enabled = true;
+                info.isDefault = true;
+                info.initialized = _recordDevice == device;
+            }
+            return Ok(true);
+        }
+
         public static bool BASS_RecordInit(int device)
         {
             if (device == -1) device = 0;

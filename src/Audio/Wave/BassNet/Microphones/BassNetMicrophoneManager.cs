@@ -52,7 +52,7 @@ namespace Audio.Wave.BassNet.Microphones {
 
         protected override BASS_DEVICEINFO? GetDeviceInfo(int i) {
             var info = new BASS_DEVICEINFO();
-            return Bass.BASS_GetDeviceInfo(i, info) ? info : null;
+            return Bass.BASS_RecordGetDeviceInfo(i, info) ? info : null;
         }
 
         protected override BassNetMicrophone CreateDevice(int i, BASS_DEVICEINFO info) => new(this, i, info);
