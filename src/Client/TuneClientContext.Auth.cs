@@ -220,7 +220,7 @@ namespace Veldetro.Client
 							Context = Context,
 							UserId = IdentityStore.StoredSession.UserId,
 							Password = change.Password
-						}, change.Password).Execute();
+						}, currentPassword).Execute();
 					await PasswordRecoverySignIn(loginName, change.Password, false);
 				}
 			}
