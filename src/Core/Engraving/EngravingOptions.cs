@@ -221,8 +221,10 @@ namespace Veldetro.Core.Engraving
             // With no notes there is nothing to compare against, so no stretching is applied.
             if (!allNotes.Any()) return 1;
 
-            // A zero BeatDuration would divide by zero here and yield infinity.
-            var shortest = allNotes.Min(n => n.BeatDuration);
+            // Zero-length notes such as grace notes take no time, so they are left out of the comparison.
+            var timed = allNotes.Where(n => n.BeatDuration > 0).ToList();
+            if (!timed.Any()) return 1;
+            var shortest = timed.Min(n => n.BeatDuration);
             var eighths = divisions / 4f;
             var scale = Math.Max(1, eighths / shortest);
 
