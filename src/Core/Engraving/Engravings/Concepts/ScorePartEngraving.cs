@@ -66,7 +66,7 @@ namespace Veldetro.Core.Engraving.Engravings.Concepts
       // If there are multiple staves, we'll show a bracket around them,
       // some that extends above and below the staffframes.
       var bracketHeight = partFrame.StavesTop - partFrame.StavesBottom;
-      if(partFrame.StaffFrames.Count > 1)
+      if(partFrame.StaffFrames.Count > 1 && ScorePart.Instrument != Instrument.Voice)
       {
         // The bracket sits left of the row indent, so its right edge touches the indent. It spans
         // from the lowest to the highest staff.
