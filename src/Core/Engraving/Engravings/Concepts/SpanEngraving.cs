@@ -70,15 +70,14 @@ internal class SpanEngraving : ConceptEngraving {
             if (dynamics.Dynamics != DynamicSymbol.None) {
                 spanSize = EngraveDynamics(dynamics);
             }
-            else if (dynamics.IsHairpin) {
-                // spanSize is still zero here, so the hairpin always starts at x = 0 and runs the
-                // full frame width.
+            if (dynamics.IsHairpin) {
+                // spanSize holds the width of any dynamic mark here, so the hairpin starts after it.
                 spanSize = EngraveHairpin(dynamics, spanSize.Width);
             }
         }
         else if (spanFrame.Span is OctaveSpan octave) {
             _style = EngravingStyle.Dynamics;
-            Size = EngraveOctave(octave);
+            spanSize = EngraveOctave(octave);
         }
         else if (spanFrame.Span is SlipSpan slip) {
             _style = EngravingStyle.Slip;
@@ -86,13 +85,13 @@ internal class SpanEngraving : ConceptEngraving {
                 _spanFrame.StopPoint.X - _spanFrame.StartPoint.X,
                 _spanFrame.StopPoint.Y - _spanFrame.StartPoint.Y);
             if (slip.Slip == SlipType.Tie || slip.Slip == SlipType.Slur) {
-                Size = EngraveTieSlur(slip, delta);
+                spanSize = EngraveTieSlur(slip, delta);
             }
             else if (slip.Slip == SlipType.Slide) {
-                Size = EngraveSlide(slip, delta);
+                spanSize = EngraveSlide(slip, delta);
             }
             else if (slip.Slip == SlipType.Glissando) {
-                Size = EngraveGlissando(slip, delta);
+                spanSize = EngraveGlissando(slip, delta);
             }
             else {
                 ZContexts.Warning(Log, "[SLIP] unknown type {t}", slip.Slip);
@@ -101,16 +100,16 @@ internal class SpanEngraving : ConceptEngraving {
         else if (spanFrame.Span is LyricSpan lyrics) {
             _style = EngravingStyle.Lyrics;
             if (!engraver.Options.Flags.HasFlag(EngravingFlags.HideLyrics)) {
-                Size = EngraveLyrics(lyrics);
+                spanSize = EngraveLyrics(lyrics);
             }
         }
         else if (spanFrame.Span is TupletSpan tuplet) {
             _style = EngravingStyle.Tuplet;
-            Size = EngraveTuplet(tuplet);
+            spanSize = EngraveTuplet(tuplet);
         }
         else if (spanFrame.Span is JumpSpan jump) {
             _style = EngravingStyle.Jump;
-            Size = EngraveJump(jump);
+            spanSize = EngraveJump(jump);
         }
         else {
             // Measure and harmony spans reach this class but draw nothing here; they end up with
@@ -119,9 +118,8 @@ internal class SpanEngraving : ConceptEngraving {
                 ZContexts.Warning(Log, "[SPAN] unknown: {t}", spanFrame.Span);
             }
         }
-        // Final size is at least the frame width; only the pedal, words and dynamics branches set
-        // spanSize, and every other branch's Size is replaced here by the frame width and zero
-        // height.
+        // Final size is at least the frame width; every engraving branch sets spanSize, whose
+        // height is kept.
         Size = new ZSize(Math.Max(_beatWidth, spanSize.Width), spanSize.Height);
     }
 
