@@ -63,6 +63,6 @@ public static class EngravingStyles {
         style == EngravingStyle.Debug4 ? ZColor.Purple :
         style == EngravingStyle.ExtraNote ? TuneColors.Miss.WithAlpha(192) :
         style == EngravingStyle.Staff ? TuneColors.Gray.Dark :
-        grade is GradedNote note && style >= EngravingStyle.Note ? note.IsMissed ? TuneColors.Miss :
+        grade is GradedNote note && style >= EngravingStyle.Shape ? note.IsMissed ? TuneColors.Miss :
             note.IsHit ? style.ToTimingColor(grade, grade.TimingAttack) : ZColor.Black : ZColor.Black;
 }
