@@ -51,8 +51,11 @@ public static class FrameRectExtensions
             if (rects[idx].IsBaseline)
             {
                 // Every baseline rect lines up on the smallest Baseline seen; if none qualified,
-                // baseline stays float.MaxValue.
-                rects[idx].Rect.Y = baseline - rects[idx].BaselineStep;
+                // baseline rects keep their place.
+                if (baseline != float.MaxValue)
+                {
+                    rects[idx].Rect.Y = baseline - rects[idx].BaselineStep;
+                }
                 renderedIdxs.Add(idx);
                 continue;
             }
