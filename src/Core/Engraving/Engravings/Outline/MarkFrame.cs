@@ -410,8 +410,8 @@ namespace Veldetro.Core.Engraving.Engravings.Outline {
                                 && notes[nIdx - 1].RenderAccidental != AccidentalSymbol.None) {
                                 OverlappingAccidental = true;
                                 // The flag goes on the upper note of the pair. That note has index
-                                // nIdx when sorting runs downward and nIdx-1 when it runs upward.
-                                notes[nIdx + (down ? 0 : -1)].OverlappingAccidental = true;
+                                // nIdx-1 when sorting runs downward and nIdx when it runs upward.
+                                notes[nIdx + (down ? -1 : 0)].OverlappingAccidental = true;
                             }
                         }
                         else {
@@ -672,8 +672,9 @@ namespace Veldetro.Core.Engraving.Engravings.Outline {
             foreach (var v in group) {
                 // A stemless voice goes above when it is the first voice and below otherwise.
                 bool below = v.HasStem ? v.IsStemDown : v != group[0];
-                // Strong accents keep the side they were created with.
-                foreach (var a in v.AnnotationFrames.Where(a => a.GlyphName != GlyphName.StrongAccentUp)) {
+                // Strong accents and fermatas keep the side they were created with.
+                foreach (var a in v.AnnotationFrames.Where(a => a.GlyphName != GlyphName.StrongAccentUp
+                    && a.GlyphName != GlyphName.Fermata)) {
                     a.Below = below;
                 }
                 (topStart, bottomStart) = v.ComputeAnnotationPositions(topStart, bottomStart);
