@@ -69,7 +69,8 @@ internal class ScoreOutline
 
         // Beats before the first measure fall back to the first slice. Negative beats are clamped
         // to 0 first.
-        return (MeasureSlices.LastOrDefault(b => b.BeatNumber <= beatNumber) ?? MeasureSlices.First()).BeatSlices.Last(bs => bs.BeatNumber <= beatNumber);
+        var slice = MeasureSlices.LastOrDefault(b => b.BeatNumber <= beatNumber) ?? MeasureSlices.First();
+        return slice.BeatSlices.LastOrDefault(bs => bs.BeatNumber <= beatNumber) ?? slice.BeatSlices.First();
     }
 
     /// <summary>
@@ -471,7 +472,7 @@ spans)
             var newWidth = indent + measureSlice.Size.Width;
             if (breaks?.Contains(i) ?? newWidth > printWidth || (measureSlice.HasLineBreak && MeasureRows.Last().MeasureSlices.Any()))
             {
-                if (Options.HasLineBreaks)
+                if (Options.HasLineBreaks && MeasureRows.Last().MeasureSlices.Any())
                 {
                     MeasureRows.Add(new MeasureRow(this, MeasureRows.Count, Options.RowIndent, MeasureRows.Last().SetEndOfLine()));
                     indent = Options.RowIndent;
