@@ -101,8 +101,8 @@ namespace Veldetro.Core.Engraving.Engravings.Shapes
                 var down = clef.OctaveShift < 0;
                 if (!down)
                 {
-                    // For a positive shift, the octave digits start one clef height lower, at the
-                    // clef's bottom edge in this Y-down layout.
+                    // For a positive shift, the octave digits start one clef height higher, at the
+                    // clef's top edge in this Y-up layout.
                     p.Y += gg.Size.Height;
                 }
 
@@ -112,8 +112,8 @@ namespace Veldetro.Core.Engraving.Engravings.Shapes
                     var g = new GlyphEngraving(engraver, GlyphName.Number8, p, EngravingStyle.Clef, beat, 0);
                     if (down)
                     {
-                        // For a negative shift, the digit is raised by its own height so it sits
-                        // above the clef's top.
+                        // For a negative shift, the digit is lowered by its own height so it sits
+                        // below the clef's bottom.
                         g.Position.Y -= g.Size.Height;
                     }
 
@@ -122,17 +122,16 @@ namespace Veldetro.Core.Engraving.Engravings.Shapes
                 else if (shift == 2)
                 {
                     // A shift of 2 is written as the two digits 1 and 5, side by side.
-                    var g = new GlyphEngraving(engraver, GlyphName.Number1, p, EngravingStyle.Clef, beat, 0);
+                    var g = new GlyphEngraving(engraver, GlyphName.Number1, new ZPoint(p.X, p.Y), EngravingStyle.Clef, beat, 0);
                     if (down)
                     {
                         g.Position.Y -= g.Size.Height;
                     }
 
-                    // The "1" is moved left by its own width, so the "5" that starts from this
-                    // position lines up next to it.
+                    // The "1" is moved left by its own width, so the "5" that starts from the
+                    // original position lines up next to it.
                     g.Position.X -= g.Size.Width;
-                    p = g.Position;
-                    var g2 = new GlyphEngraving(engraver, GlyphName.Number5, p, EngravingStyle.Clef, beat, 0);
+                    var g2 = new GlyphEngraving(engraver, GlyphName.Number5, new ZPoint(p.X, p.Y), EngravingStyle.Clef, beat, 0);
                     if (down)
                     {
                         g2.Position.Y -= g2.Size.Height;
