@@ -119,13 +119,13 @@ namespace Veldetro.Core.Engraving.Engravings.Shapes
         {
             foreach (var c in contours)
             {
-                // An open polyline of n points has n − 1 segments. A single point is stroked as a
-                // dot.
-                var n = c.Count == 1 ? 1 : c.Count - 1;
+                // A closed contour of n points (n ≥ 3) has n segments, including the closing edge.
+                // Two points give one segment, and a single point is stroked as a dot.
+                var n = c.Count <= 2 ? 1 : c.Count;
                 for (var k = 0; k < n; k++)
                 {
                     var a = c[k];
-                    var b = c.Count == 1 ? c[0] : c[k + 1];
+                    var b = c[(k + 1) % c.Count];
                     StrokeSegment(g, a, b, half);
                 }
             }
