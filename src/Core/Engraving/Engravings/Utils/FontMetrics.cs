@@ -519,6 +519,7 @@ namespace Veldetro.Core.Engraving.Engravings.Utils {
     ) {
       void ReadLangSys(long featureListPos, long langPos, int dt, HashSet<ushort> enabled) {
         SeekSafe(ms, langPos, dt);
+        _ = ReadUInt16BE(br);
         ushort reqIdx = ReadUInt16BE(br);
         ushort fCount = ReadUInt16BE(br);
         if (reqIdx != 0xFFFF) enabled.Add(reqIdx);
