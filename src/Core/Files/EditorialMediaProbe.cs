@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using Veldetro.Core.Synths.Dx7;
@@ -297,10 +298,11 @@ namespace Veldetro.Core.Files
                 var end = start;
                 while (end < bytes.Length && IsPdfNameChar(bytes[end])) end++;
                 if (end == start) continue;
-                var name = Ascii(bytes, start, end - start);
+                var name = DecodePdfName(Ascii(bytes, start, end - start));
                 // A forbidden name anywhere in the file refuses it, even inside a stream or a
                 // string.
                 if (IsForbiddenPdfName(name)) return RefusedPdf;
+                if (name == "ObjStm" && ObjStmHasForbiddenName(bytes, end)) return RefusedPdf;
                 if (name == "Type")
                 {
                     var dict = SkipPdfWs(bytes, end);
@@ -314,7 +316,7 @@ namespace Veldetro.Core.Files
                 }
                 else if (name == "URI")
                 {
-                    var uri = ReadPdfString(bytes, end);
+                    var uri = ReadPdfString(bytes, end) ?? ReadPdfReferencedString(bytes, end);
                     if (uri != null) uris.Add(uri);
                 }
                 // Resumes the scan right after the name that was just read.
@@ -328,6 +330,87 @@ namespace Veldetro.Core.Files
             foreach (var uri in uris)
                 if (!AllowedPdfUri(uri, origin)) return RefusedPdfLink;
             return null;
+        }
+
+        /// <summary>
+        /// Turns #hh escapes in a PDF name into the characters they stand for.
+        /// </summary>
+        private static string DecodePdfName(string raw)
+        {
+            if (raw.IndexOf('#') < 0) return raw;
+            var sb = new StringBuilder(raw.Length);
+            for (var i = 0; i < raw.Length; i++)
+            {
+                if (raw[i] == '#' && i + 2 < raw.Length && Uri.IsHexDigit(raw[i + 1]) && Uri.IsHexDigit(raw[i + 2]))
+                {
+                    sb.Append((char)(Uri.FromHex(raw[i + 1]) * 16 + Uri.FromHex(raw[i + 2])));
+                    i += 2;
+                }
+                else sb.Append(raw[i]);
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// Inflates the object stream that follows and looks for forbidden names inside it. A
+        /// stream that cannot be inflated counts as forbidden.
+        /// </summary>
+        private static bool ObjStmHasForbiddenName(byte[] bytes, int from)
+        {
+            var s = from;
+            while (s + 6 <= bytes.Length && Ascii(bytes, s, 6) != "stream") s++;
+            var data = s + 6;
+            if (data < bytes.Length && bytes[data] == '\r') data++;
+            if (data < bytes.Length && bytes[data] == '\n') data++;
+            // The two-byte zlib header is skipped before the deflate data.
+            if (data + 2 > bytes.Length) return true;
+            byte[] inflated;
+            try
+            {
+                using (var input = new MemoryStream(bytes, data + 2, bytes.Length - data - 2, false))
+                using (var inflate = new DeflateStream(input, CompressionMode.Decompress))
+                using (var output = new MemoryStream())
+                {
+                    inflate.CopyTo(output);
+                    inflated = output.ToArray();
+                }
+            }
+            catch (InvalidDataException)
+            {
+                return true;
+            }
+            for (var i = 0; i < inflated.Length; i++)
+            {
+                if (inflated[i] != '/') continue;
+                var end = i + 1;
+                while (end < inflated.Length && IsPdfNameChar(inflated[end])) end++;
+                if (IsForbiddenPdfName(DecodePdfName(Ascii(inflated, i + 1, end - i - 1)))) return true;
+                i = end - 1;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Reads "N G R" and returns the string stored in the last "N G obj" of that number, or ""
+        /// when it cannot be found. Returns null when the value is not a reference.
+        /// </summary>
+        private static string ReadPdfReferencedString(byte[] bytes, int i)
+        {
+            i = SkipPdfWs(bytes, i);
+            var n = i;
+            while (n < bytes.Length && bytes[n] >= '0' && bytes[n] <= '9') n++;
+            var g = SkipPdfWs(bytes, n);
+            var ge = g;
+            while (ge < bytes.Length && bytes[ge] >= '0' && bytes[ge] <= '9') ge++;
+            var r = SkipPdfWs(bytes, ge);
+            if (n == i || g == n || ge == g || r == ge || r >= bytes.Length || bytes[r] != 'R') return null;
+            var key = Ascii(bytes, i, n - i) + " " + Ascii(bytes, g, ge - g) + " obj";
+            var text = Ascii(bytes, 0, bytes.Length);
+            for (var at = text.LastIndexOf(key, StringComparison.Ordinal); at >= 0;
+                 at = at == 0 ? -1 : text.LastIndexOf(key, at - 1, StringComparison.Ordinal))
+                if (at == 0 || !char.IsDigit(text[at - 1]))
+                    return ReadPdfString(bytes, at + key.Length) ?? "";
+            return "";
         }
 
         private static bool IsForbiddenPdfName(string name)
