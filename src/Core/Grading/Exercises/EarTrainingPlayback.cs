@@ -73,7 +73,7 @@ namespace Veldetro.Core.Grading.Exercises
             if (!target.Note.HasValue) return new[]{new EarTrainingCue(target.Semitone,start,dur)};
             // Without a quality the default is used; minor and diminished take a minor third (3),
             // diminished a tritone fifth (6), and all others 4 and 7.
-            var n=target.Note.Value; var quality=target.Quality.GetValueOrDefault(); int third=quality==ChordQuality.Minor||quality==ChordQuality.Diminished?3:4; int fifth=quality==ChordQuality.Diminished?6:7; short root=EarTrainingTarget.SemitoneOf(n,target.Octave);
+            var n=target.Note.Value; var quality=target.Quality.GetValueOrDefault(); int third=quality==ChordQuality.Minor||quality==ChordQuality.Diminished?3:4; int fifth=quality==ChordQuality.Diminished?6:7; short root=EarTrainingTarget.SemitoneOf(n,target.Octave==0?(ushort)4:target.Octave);
             return new[]{new EarTrainingCue(root,start,dur),new EarTrainingCue((short)(root+third),start,dur),new EarTrainingCue((short)(root+fifth),start,dur)};
         }
     }
