@@ -134,7 +134,7 @@ namespace Veldetro.Core.Grading.Exercises
             for (var i = 0; i < measures.Count; i++)
             {
                 var measure = measures[i];
-                var end = measure.BeatNumber + measure.TimeSignature.GetMeasureBeatDuration(128L);
+                var end = measure.BeatNumber + (measure.TimeSignature ?? new TimeSignature()).GetMeasureBeatDuration(128L);
                 if (beat >= measure.BeatNumber && beat < end)
                 {
                     return i;
