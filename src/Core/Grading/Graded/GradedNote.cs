@@ -293,6 +293,7 @@ namespace Veldetro.Core.Grading.Graded
             // Once the wait-for-me beat has passed, the grade is final.
             if (_beatPassed) throw new ArgumentException("Wait for me beat already passed");
             IsMissed = false;
+            Streak = streak;
             NotesHit = NoteCount;
             if (!_eachGradedNote.Contains(playedNote))
                 _eachGradedNote.Add(playedNote);
