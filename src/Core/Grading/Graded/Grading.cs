@@ -163,7 +163,7 @@ namespace Veldetro.Core.Grading.Graded
                 return 0;
             // 1 notes played, timing was there
             if (timings.Count == 1)
-                return Math.Min(0.15m, Math.Abs(timings.First()));//timings played don't matter as much as pitch 
+                return Math.Max(-0.15m, Math.Min(0.15m, timings.First()));//timings played don't matter as much as pitch 
             decimal smallest = timings.Min();
             decimal largest = timings.Max();
             decimal avg = timings.Average();
