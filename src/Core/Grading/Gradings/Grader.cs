@@ -279,7 +279,9 @@ public class Grader : LogicBase, IActivate
 
         var startBeat = attempt.Options.BeatStart;
 
+        var previous = Engraver;
         Engraver = CreateEngraver(attempt);
+        previous?.Dispose();
         _attemptDisplay = _display;
         _attemptDisplayMixed = false;
         TuneAnalytics.Emit("attempt_start", new AttemptParams
