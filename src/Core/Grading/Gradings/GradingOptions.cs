@@ -456,7 +456,7 @@ public class GradingOptions : ModelId, IScoreTimeRange {
         MeasureStop = playable.MeasureRange.Maximum,
         Focus = GradingGroup.None,
         DrillDownAttempt = null,
-        Playable = playable.PracticeScorePart,
+        Playable = playable,
         PlayableIndex = playable.PlayableIndex,
         PlayableId = playable.PlayableId,
     };
