@@ -202,7 +202,6 @@ namespace Veldetro.Core.Grading.Training.Trainers.PlayableTrainers
 			// were played equally.
 			var minSkill = cl.Min(c => c.Skill?.PlayCount ?? 0);
 			var maxSkill = cl.Max(c => c.Skill?.PlayCount ?? 0);
-			WeightedChunk lastChunk = null;
 			for(var i = 0; i < cl.Count; i++)
 			{
 				var chunk = cl[i];
@@ -216,14 +215,12 @@ namespace Veldetro.Core.Grading.Training.Trainers.PlayableTrainers
 					// When the level pads intros and outros, the stronger chunk is also appended
 					// as a tail to the block it ends.
 					if (targetSkill.ShouldPadIntroOutro() && block.Chunks.Any()) block.WithChunk(chunk.ScaledToPlayCounts(minSkill, maxSkill));
-					blocks.Add(block = CreateForLastChunk(sp, state, targetSkill, opts, lastChunk));
+					blocks.Add(block = CreateForLastChunk(sp, state, targetSkill, opts, chunk.ScaledToPlayCounts(minSkill, maxSkill)));
 				}
 				else
 				{
 					block.WithChunk(chunk.ScaledToPlayCounts(minSkill, maxSkill));
 				}
-
-				lastChunk = chunk;
 			}
 			// Drops the empty trailing block left after melody splits or a final break.
 			return blocks.Where(pb => pb.Chunks.Any()).ToList();
