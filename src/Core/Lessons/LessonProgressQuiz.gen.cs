@@ -63,7 +63,7 @@ namespace Veldetro.Core.Lessons {
     /// <summary>
     /// Gets the LessonProgressLesson for this LessonProgressQuiz.
     /// </summary>
-    [MaxLength(128), ForeignKey("Lesson")]
+    [MaxLength(128), ForeignKey(nameof(LessonProgressLesson))]
     public string LessonProgressLessonId {
       get; set;
     }
