@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
+using System.Globalization;
 using System.Text.Json.Serialization;
 using IZ.Core.Contexts;
 using IZ.Core.Data;
@@ -82,7 +83,7 @@ namespace Veldetro.Core.Recording
             {
                 if (0 < bits.Length) Semitone = short.Parse(bits[0]);
                 if (1 < bits.Length) Velocity = ushort.Parse(bits[1]);
-                if (2 < bits.Length) TimeStart = decimal.Parse(bits[2]);
+                if (2 < bits.Length) TimeStart = decimal.Parse(bits[2], CultureInfo.InvariantCulture);
                 if (3 < bits.Length && 0 < bits[3].Length)
                 {
                     if (bits[3].StartsWith("-"))
@@ -94,12 +95,12 @@ namespace Veldetro.Core.Recording
                 if (4 < bits.Length && 0 < bits[4].Length)
                 {
                     // The packed field is a duration; e.g. start 1.5 and "0.25" give TimeEnd 1.75.
-                    TimeEnd = decimal.Parse(bits[4]) + TimeStart;
+                    TimeEnd = decimal.Parse(bits[4], CultureInfo.InvariantCulture) + TimeStart;
                 }
 
                 if (5 < bits.Length && 0 < bits[5].Length)
                 {
-                    Off = decimal.Parse(bits[5]);
+                    Off = decimal.Parse(bits[5], CultureInfo.InvariantCulture);
                 }
             }
             catch (Exception e)
@@ -145,15 +146,15 @@ namespace Veldetro.Core.Recording
         {
             List<string> bits = new List<string>
             {
-                $"{Semitone}", $"{Velocity}", $"{TimeStart:0.#########}"
+                $"{Semitone}", $"{Velocity}", TimeStart.ToString("0.#########", CultureInfo.InvariantCulture)
             };
             if (!asId)
             {
                 bits.Add(NoteMarkId);
                 // End time is written relative to the start, which the parsing constructor
                 // expects.
-                bits.Add(TimeEnd != null ? $"{TimeEnd.Value  - TimeStart:0.#########}" : "");
-                bits.Add(Off != null ? $"{Off.Value}" : "");
+                bits.Add(TimeEnd != null ? (TimeEnd.Value  - TimeStart).ToString("0.#########", CultureInfo.InvariantCulture) : "");
+                bits.Add(Off != null ? Off.Value.ToString(CultureInfo.InvariantCulture) : "");
             }
             return string.Join(":", bits);
         }
