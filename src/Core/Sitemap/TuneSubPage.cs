@@ -46,7 +46,7 @@ namespace Veldetro.Core.Sitemap
     public virtual string PathComponent => StringUtils.Slugify(GetType().Name.Replace(SubPageSuffix, ""));
 
 
-    protected virtual string SubPageSuffix => GetType().Name.Replace("SubPage", "Page");
+    protected virtual string SubPageSuffix => GetType().BaseType!.Name.Replace("SubPage", "Page");
 
 
     public TuneSitePage SitePage { get; }
