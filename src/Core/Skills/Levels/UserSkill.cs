@@ -300,7 +300,7 @@ public abstract class UserSkill : DataObject, ICreatedAt, IAmOwned<TuneUser> {
         // Only the Score part of the scaled value is kept: at 0.9 retention, 34000 becomes 30600,
         // which gives -3600 before clamping. The level itself changes only through
         // ComputeNewLevel.
-        var newScore = Bips.ClampScore((short)((skillBase + Score) * retentionConst - skillBase));
+        var newScore = Bips.ClampScore((short)Math.Clamp((skillBase + Score) * retentionConst - skillBase, short.MinValue, short.MaxValue));
 
         Score = (short)newScore;
         // Points shrink by the same ratio, which can lower the computed level.
