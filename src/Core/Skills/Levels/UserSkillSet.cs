@@ -123,7 +123,7 @@ namespace Veldetro.Core.Skills.Levels
 
         private async Task<List<UserSkillSong>> GetSkillPlayables(List<UserSkillSong> existing, List<string>? playableUuids = null)
         {
-            var songs = await Context.Resolver.LoadAll(UserId + Instrument.ToString() + "Playables",
+            var songs = await Context.Resolver.LoadMany(UserId + Instrument.ToString() + "Playables",
                 async (keys) =>
                 {
                     // The loader is treated as asking for everything when it passes no keys or
@@ -132,9 +132,9 @@ namespace Veldetro.Core.Skills.Levels
 
                     var playables = await Context.Skills.Playables(UserId, Instrument, playableUuids);
 
-                    // When everything is requested, every playable is keyed by "", so ToDictionary
-                    // throws on a second playable; only per-uuid requests give distinct keys.
-                    return playables.ToDictionary(l => isAll ? "" : UserScoreHistories.GetPlayableUuid(l));
+                    // When everything is requested, every playable is grouped under ""; otherwise
+                    // playables are grouped by their uuid.
+                    return playables.GroupBy(l => isAll ? "" : UserScoreHistories.GetPlayableUuid(l)).ToDictionary(g => g.Key, g => g.ToList());
                 },
                 playableUuids ?? new List<string> { "" }, existing,
                 s => playableUuids != null
