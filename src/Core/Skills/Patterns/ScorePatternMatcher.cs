@@ -40,14 +40,16 @@ public static class ScorePatternMatcher
 			var curMarks = marks.Where( m => m.BeatNumber >= beatNum ).ToList();
 			if ( curMarks.Count == 0 )
 				break;
-			// The key signature always comes from the first measure, so key changes later in the
-			// part are not seen here.
-			var chordGroup = GetChordRun( measures.First().KeySignature, curMarks );
+			// The key signature comes from the measure holding the earliest remaining mark, falling
+			// back to the first measure.
+			var firstBeat = curMarks.Min( m => m.BeatNumber );
+			var keyMeasure = measures.FirstOrDefault( m => m.ContainsBeatNumber( firstBeat ) ) ?? measures.First();
+			var chordGroup = GetChordRun( keyMeasure.KeySignature, curMarks );
 			if ( chordGroup == null )
 			{
 				// When no chord starts at this beat, skip ahead to the next later beat that has a
 				// mark instead of stepping one beat at a time.
-				var next = curMarks.Where( m => m.BeatNumber > beatNum ).Select( m => (long?)m.BeatNumber ).FirstOrDefault();
+				var next = curMarks.Where( m => m.BeatNumber > beatNum ).Select( m => (long?)m.BeatNumber ).Min();
 				if ( next.HasValue == false )
 					break;
 				beatNum = next.Value;
