@@ -517,8 +517,8 @@ namespace Veldetro.Core.Songs.Composition
                     notices.Add(new CompositionNotice { Code = "pitch", Message = "Pitch " + e.Semitone + " is outside MIDI and was not written.", Seconds = e.Seconds });
                     continue;
                 }
-                if (e.Kind == CompositionEventKind.NoteOn) { opened.Add(new OpenNote { Semitone = e.Semitone, Start = e.Seconds, Velocity = e.Velocity }); continue; }
-                if (e.Kind != CompositionEventKind.NoteOff) continue;
+                if (e.Kind == CompositionEventKind.NoteOn && e.Velocity > 0) { opened.Add(new OpenNote { Semitone = e.Semitone, Start = e.Seconds, Velocity = e.Velocity }); continue; }
+                if (e.Kind != CompositionEventKind.NoteOff && e.Kind != CompositionEventKind.NoteOn) continue;
                 // A note-off closes the earliest open note of the same pitch, so repeated presses
                 // pair first-in, first-out.
                 var matched = opened.FindIndex(n => n.Semitone == e.Semitone);
@@ -581,12 +581,13 @@ namespace Veldetro.Core.Songs.Composition
 
         sealed class SpanIndex
         {
-            readonly long _measureLength;
+            long _measureLength;
             readonly Dictionary<int, HashSet<ScorePartSpan>> _buckets = new Dictionary<int, HashSet<ScorePartSpan>>();
             long _nextId;
 
             public SpanIndex(long measureLength) { _measureLength = measureLength; }
             public void Clear() { _buckets.Clear(); _nextId = 0; }
+            public void Clear(long measureLength) { _measureLength = measureLength; Clear(); }
             public void Add(ScorePartSpan span)
             {
                 span.Id = _nextId++;
@@ -649,8 +650,9 @@ namespace Veldetro.Core.Songs.Composition
                 Denominator = _recorder.Settings.Denominator == 0 ? (ushort) 4 : _recorder.Settings.Denominator }.GetMeasureBeatDuration(128L);
             long Beat(double seconds)
             {
-                CompositionScoreBuilder.QuantizeBeat(seconds, _recorder.Settings.Bpm <= 0 ? 120 : _recorder.Settings.Bpm, 128L,
-                    _recorder.Settings.Quantize, MeasureLength * 256L, out var beat);
+                if (!CompositionScoreBuilder.QuantizeBeat(seconds, _recorder.Settings.Bpm <= 0 ? 120 : _recorder.Settings.Bpm, 128L,
+                    _recorder.Settings.Quantize, MeasureLength * 256L, out var beat))
+                    beat = seconds > 0 ? MeasureLength * 256L : 0;
                 return beat;
             }
             /// <summary>
@@ -693,7 +695,7 @@ namespace Veldetro.Core.Songs.Composition
                 {
                     _open.Clear(); _notesByMeasure.Clear(); _pedalHeld.Clear(); _dirty.Clear(); _consumed = 0;
                     _clock = 0;
-                    _pedal = false; _inputTake = int.MinValue; _settings = CurrentSettings; _voiceCounts[0] = _voiceCounts[1] = 1; _spanIndex.Clear(); _timeScales.Clear();
+                    _pedal = false; _inputTake = int.MinValue; _settings = CurrentSettings; _voiceCounts[0] = _voiceCounts[1] = 1; _spanIndex.Clear(MeasureLength); _timeScales.Clear();
                     Score = CompositionScoreBuilder.Build(_context, Array.Empty<CompositionEvent>(), _recorder.Settings).Score;
                     IndexSpans();
                     _dirty.Add(0);
