@@ -7,7 +7,6 @@ namespace Veldetro.Core.Songs.Diagrams {
   [Flags]
   public enum DiagramStyle : ulong {
     None = 0,
-    Null = None,
     Default = None,
     Piano = 1,
     Guitar = 2,

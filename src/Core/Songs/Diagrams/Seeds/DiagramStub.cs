@@ -55,7 +55,7 @@ namespace Veldetro.Core.Songs.Diagrams.Seeds
 			}
 			dbData.Notes = newNotes;
 			// A diagram with no style listed falls back to piano.
-			dbData.Styles = Style == DiagramStyle.Null ? DiagramStyle.Piano : Style;
+			dbData.Styles = Style == DiagramStyle.None ? DiagramStyle.Piano : Style;
 		}
 	}
 }
