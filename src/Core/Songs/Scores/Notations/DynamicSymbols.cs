@@ -74,8 +74,8 @@ namespace Veldetro.Core.Songs.Scores.Notations
 
         /// <summary>
         /// The symbol is treated as flags: every table key whose bits are set contributes, and the
-        /// result is their integer mean. None is normally zero, so HasFlag(None) is always true and
-        /// its 64 joins every average.
+        /// result is their integer mean. None is zero, so HasFlag(None) is always true; it is
+        /// skipped so its 64 joins no average.
         /// </summary>
         public static byte ToVelocity(this DynamicSymbol symbol)
         {
@@ -83,7 +83,7 @@ namespace Veldetro.Core.Songs.Scores.Notations
 
             foreach (DynamicSymbol key in _dynamicVelocities.Keys)
             {
-                if (symbol.HasFlag(key))
+                if (key != DynamicSymbol.None && symbol.HasFlag(key))
                 {
                     tally += _dynamicVelocities[key];
                     count++;
