@@ -138,7 +138,7 @@ public class ScoreImport : TransientObject
                 var parts = raw.Split(":");
                 if (parts.Length > 1 && parts[1].Length > 0)
                     mark.MeasureStaffScorePart.EnsureSpanType<HarmonySpan>(mark.BeatNumber).Root = new(parts[1], mark.KeySignature);
-                if (parts.Length > 2)
+                if (parts.Length > 2 && parts[2].Length > 0)
                     chunk.IntroVoice = _lastChunkIntroVoice = ushort.Parse(parts[2]);
                 return chunk;
             }
