@@ -308,7 +308,7 @@ public class ScoreSegment : ModelId, IAmPlayable, IAutoUpdate, IUrlSlug
             newValids.Add(Chunks[c]);
         }
 
-        newValids.Last().BeatDuration = this.GetBeatEndNumber() - Chunks.Last().BeatNumber;
+        newValids.Last().BeatDuration = this.GetBeatEndNumber() - newValids.Last().BeatNumber;
 
         // Only chunks that hold marks survive; empty ones are absorbed into their predecessors.
         Chunks = newValids;
