@@ -12,7 +12,7 @@ public static class SongKeyModes
     public static List<SongKeyMode> All => new List<SongKeyMode>
     {
         SongKeyMode.Major, SongKeyMode.Minor, SongKeyMode.Dorian, SongKeyMode.Phrygian,
-        SongKeyMode.Lydian, SongKeyMode.Minor, SongKeyMode.Aeolian, SongKeyMode.Ionian, SongKeyMode.Locrian
+        SongKeyMode.Lydian, SongKeyMode.Mixolydian, SongKeyMode.Aeolian, SongKeyMode.Ionian, SongKeyMode.Locrian
     };
 
     /// <summary>
