@@ -17,7 +17,7 @@ namespace Veldetro.Core.Songs.Scores.Signatures
     public static TimeSignature CutTime = new()
     {
       Numerator = 2,
-      Denominator = 4
+      Denominator = 2
     };
 
     [ApiDocs("How long does one beat in this time signature last?")]
