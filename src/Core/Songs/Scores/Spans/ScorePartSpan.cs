@@ -156,7 +156,7 @@ public class ScorePartSpan : ScorePartChild, IBeatSpan, IBeatNumber, IBeatDurati
     {
         var okay = true;
         // Example: 5200 characters keep the first 5000 and return false.
-        if (text.Length > MaxTextLength)
+        if (text?.Length > MaxTextLength)
         {
             text = text.Substring(0, MaxTextLength);
             okay = false;
