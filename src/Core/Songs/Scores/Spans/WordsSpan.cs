@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Veldetro.Core.Engraving.Engravings.Utils;
 using Veldetro.Core.Sounds.Notes;
 using Veldetro.Core.Songs;
@@ -51,8 +52,8 @@ public class WordsSpan : ScorePartSpan
                 return 80 + 120;
             default:
                 // Numbers are scaled so 14 gives 100: "7" gives 50, "10.5" gives 75. Parsing uses
-                // the current culture; text that fails to parse gives 100.
-                if (decimal.TryParse(fs, out var n))
+                // the invariant culture; text that fails to parse gives 100.
+                if (decimal.TryParse(fs, NumberStyles.Number, CultureInfo.InvariantCulture, out var n))
                     return (long)(n * 100m / 14.0m);
                 return MedFont;
         }
