@@ -65,8 +65,9 @@ public class ScalesSeed : ExerciseSeed
 
             // Appending the reversed run without its last note makes the pattern turn round at the
             // top: the peak note is played once, then the run walks back to the start. For an
-            // 8-note run that gives 8 + 7 = 15 chunks per hand. The appended notes are clones, so
-            // flags set on the originals above never show on the return leg.
+            // 8-note run that gives 8 + 7 = 15 chunks per hand. The appended notes are clones and
+            // keep the flags set above: the last one, a clone of the start, ends the return leg on
+            // the starting finger.
             lefts = lefts.Union(primary.Reverse().Skip(1)
                 .Select(n => new[] { n.Clone() })).ToArray();
             rights = rights.Union(secondary.Reverse().Skip(1)
