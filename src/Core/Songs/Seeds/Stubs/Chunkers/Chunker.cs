@@ -21,9 +21,8 @@ namespace Veldetro.Core.Songs.Seeds.Stubs.Chunkers {
     /// </summary>
     public ChunkStub[] CreateGroups(ChunkStub chunkStub) {
       List<ChunkStub> rets = new();
-      // The bound uses <= so one more call is made at the very end, which may add a final empty
-      // group.
-      for (int i = 0; i <= chunkStub.PrimaryNotes.Length; ) {
+      // The loop ends once every primary note is covered by a group.
+      for (int i = 0; i < chunkStub.PrimaryNotes.Length; ) {
         var chunk = CreateGroup(chunkStub.PrimaryNotes.Skip(i).ToArray(),
           chunkStub.SecondaryNotes.Skip(i).ToArray(),
           chunkStub.PrimaryNotesRev.Skip(i).ToArray(),
