@@ -90,7 +90,7 @@ namespace Veldetro.Core.Songs.Seeds.Stubs {
           foreach (var stubNote in stubMark.Notes) {
             var note = mark.CreateChildModelId<Note, long>(mark.Notes.Count);
             // A note with zero or negative duration takes the mark's duration instead.
-            note.BeatDuration = stubNote.Duration <= 0 ? mark.BeatDuration : stubNote.Duration;
+            note.BeatDuration = stubNote.Duration <= 0 ? stubMark.Duration : stubNote.Duration;
             note.BeatFragment = new EngravedNoteLength(note.BeatDuration, measure.Tempo.Divisions).BeatFragment;
             note.NoteLetter = stubNote.NoteLetter;
             note.NoteOctave = stubNote.NoteOctave;
