@@ -237,16 +237,15 @@ namespace Veldetro.Core.Songs.SongCredits
                 name = name.Substring(3);
 
             // The text alternates role and names around " by ". "words by jane roe, music by john
-            // doe" splits into ["words", "jane roe, music", "john doe"]: each role is at an even
-            // index and its names follow.
+            // doe" splits into ["words", "jane roe, music", "john doe"]: the first part is a role and
+            // each later part holds names, possibly followed by the next role.
             List<string> parts = name.Split(" by ").ToList();
             List<(CreditType type, string name)> credits = new List<(CreditType type, string name)>();
 
-            // An odd part count means the last part has no role after it; it is handled after the
-            // loop.
-            int cnt = parts.Count % 2 == 0 ? parts.Count : parts.Count - 1;
+            // Each part after the first is a names part; a single part is handled after the loop.
+            int cnt = parts.Count - 1;
 
-            for (int i = 0; i < cnt; i += 2)
+            for (int i = 0; i < cnt; i++)
             {
                 List<string> comp = parts[i + 1].Split(" ").ToList();
 
@@ -269,20 +268,24 @@ namespace Veldetro.Core.Songs.SongCredits
 
                 string names = string.Join(" ", comp);
 
-                foreach (string part in SplitEnglishList(parts[i].ToLowerInvariant()))
+                if (i == 0)
                 {
-                    credits.AddRange(
-                        ExpandCreditNames(ParseCreditType(part).GetValueOrDefault(type),
-                            names));
+                    foreach (string part in SplitEnglishList(parts[i].ToLowerInvariant()))
+                    {
+                        credits.AddRange(
+                            ExpandCreditNames(ParseCreditType(part).GetValueOrDefault(type),
+                                names));
+                    }
                 }
+                else
+                    credits.AddRange(ExpandCreditNames(type, names));
 
                 type = creditType;
             }
 
-            // The trailing part uses the type carried from the last pair. With plain "john doe",
-            // parts has one entry, the loop is skipped, and the whole text becomes credits of the
-            // given type.
-            if (cnt != parts.Count)
+            // With plain "john doe", parts has one entry, the loop is skipped, and the whole text
+            // becomes credits of the given type.
+            if (cnt == 0)
                 credits.AddRange(ExpandCreditNames(type, parts[parts.Count - 1]));
 
             return credits;
