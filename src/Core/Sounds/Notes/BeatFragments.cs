@@ -105,7 +105,7 @@ namespace Veldetro.Core.Sounds.Notes
         ///     Return true when the beat fragment should be filled in.
         /// </summary>
         /// <param name="bf">The bf.</param>
-        public static bool IsFilled(this BeatFragment bf) => (int)bf <= 1;
+        public static bool IsFilled(this BeatFragment bf) => (int)bf <= 0;
 
         /// <summary>
         ///     Return true when the beat fragment should have a "stem".
