@@ -76,6 +76,7 @@ namespace Veldetro.Core.Sounds.Notes
             // The first character is parsed case-insensitively as a natural note name. Everything
             // after it is accidental text plus any remainder.
             var propName = Enum.Parse<NoteProperName>(str.Substring(0, 1), true);
+            var attached = str.Length < 2 || !char.IsWhiteSpace(str[1]);
             str = str.Substring(1).Trim().ToLowerInvariant().Replace("sharp", "#").Replace("flat", "b");
             // Double accidentals are tested before single ones, so "bb" is never read as one flat
             // followed by a stray "b".
@@ -91,7 +92,7 @@ namespace Veldetro.Core.Sounds.Notes
                 propName += 2;
                 str = str.Substring(2);
             }
-            else if (str.StartsWith("b") || str.StartsWith("♭"))
+            else if ((str.StartsWith("b") && (attached || str.Length == 1 || !char.IsLetter(str[1]))) || str.StartsWith("♭"))
             {
                 propName -= 1;
                 str = str.Substring(1);
