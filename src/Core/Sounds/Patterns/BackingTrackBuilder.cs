@@ -270,12 +270,14 @@ namespace Veldetro.Core.Sounds.Patterns
 
             // Bass patterns are written in units of 128 per beat, so the attacks are built and
             // swung at 128 and then rescaled to the score's divisions. At 256 divisions every
-            // start and duration doubles; at 96 each is multiplied by 96/128 and the integer
-            // division truncates.
+            // start and duration doubles; at 96 each start and end is multiplied by 96/128 and the
+            // integer division truncates, and each duration runs between scaled ends so a bar
+            // still adds up to a measure.
             long span = 128;
             long delay = swing ? Swing.FromPercent(time, ShufflePercent, divisions).Delay : 0;
             List<Attack> compressed = Attacks(style.Bass, swing ? Swing.FromPercent(time, ShufflePercent, 128).Delay : 0, span / 2)
-                .Select(a => new Attack(a.Start * divisions / span, a.Duration * divisions / span, a.Intervals)).ToList();
+                .Select(a => new Attack(a.Start * divisions / span,
+                    (a.Start + a.Duration) * divisions / span - a.Start * divisions / span, a.Intervals)).ToList();
             WritePart(bass, key, time, divisions, bpm, swing, delay,
                 ClefSign.Bass, BassMarks(key, bars, compressed), BarRests(bars.Count, measure));
             WritePart(comping, key, time, divisions, bpm, swing, delay,
