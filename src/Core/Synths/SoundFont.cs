@@ -125,7 +125,7 @@ namespace Veldetro.Core.Synths {
       };
       // Runs after the initializer, so typed generator fields overwrite nothing set above unless
       // they share an id.
-      SoundFontGenerators.Expose(zone.Generators, result);
+      SoundFontGenerators.Expose(generators, result);
       return result;
     }
     public static InstrumentCategory OpenAs(InstrumentCategory? source, IEnumerable<SoundFontZoneInput> zones) {
