@@ -52,9 +52,9 @@ namespace Veldetro.Core.Synths
         // Ids already seen are skipped, so a synthesizer that is both owned and uploaded gives a
         // single card, taken from the owned list.
         if (!seen.Add(synth.Id)) continue;
-        // The viewer's name is only shown for synthesizers that belong to a user; other owners
+        // The viewer's name is only shown for synthesizers that belong to the viewer; other owners
         // keep the name stored on the synthesizer.
-        var card = From(synth, synth.UserId != null ? username : null);
+        var card = From(synth, synth.UserId != null && synth.UserId == uid ? username : null);
         card.Label = SynthRules.OwnershipLabel(synth, uid);
         cards.Add(card);
       }
