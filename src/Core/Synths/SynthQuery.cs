@@ -202,15 +202,17 @@ namespace Veldetro.Core.Synths
         /// <summary>The shared library synthesizers with their sections and files, in library order.</summary>
         public static Task<List<InstrumentSynthesizer>> GetPublicSynths(IZContext context)
         {
-            return DataModelLoader.LoadDataModelsAsync(
-                PreFetches.ThenFetch<InstrumentSynthesizer, InstrumentSynthSection, InstrumentSynthFile>(
+            IPreFetched<InstrumentSynthesizer, InstrumentSynthFile> synths
+                = PreFetches.ThenFetch<InstrumentSynthesizer, InstrumentSynthSection, InstrumentSynthFile>(
                     PreFetches.Fetch<InstrumentSynthesizer, List<InstrumentSynthSection>>(
                         DataModelLoader.Filter(
                             ZContexts.QueryFor<InstrumentSynthesizer>(context, null, DataModelTracking.Full),
                             s => s.UserId == null && s.PublicOrder > 0 && s.Origin != SynthOrigin.Uploaded),
                         s => s.Sections),
-                    s => s.SynthFile)
-                .OrderBy(s => s.PublicOrder));
+                    s => s.SynthFile);
+            return DataModelLoader.LoadDataModelsAsync(
+                new ZQueryable<InstrumentSynthesizer>(((IZQueryable)synths).QueryProvider,
+                    synths.OrderBy(s => s.PublicOrder)));
         }
 
         /// <summary>The signed-in user's live synthesizers with their sections and files, most recently changed
