@@ -455,7 +455,7 @@ namespace Veldetro.Core.Synths
             // public-and-stocked: a direct id enumeration must not open Packaged
             // presets (write 00 §2.9). Callers holding the listed set name it.
             FileAllowedFor(synthVisibility, file, callerId,
-                file.UserId == null && file.WebId != null);
+                false);
 
         /// <summary>The synthesizer's own visibility applies to its files: a
         /// Private synthesizer's sound never loads for anyone but the owner,
