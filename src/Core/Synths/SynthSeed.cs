@@ -77,7 +77,7 @@ public class SynthSeed : DataSeed<InstrumentSynthesizer, SynthStub>, IDefineSynt
     /// The web player id of ```category```'s default.
     /// </summary>
     public static string? DefaultWebId(InstrumentCategory category)
-        => Defaults[category].WebId;
+        => Defaults.TryGetValue(category, out var d) ? d.WebId : null;
 
     public override bool StubOnClient => true;
     private List<SynthStub>? _synths;
