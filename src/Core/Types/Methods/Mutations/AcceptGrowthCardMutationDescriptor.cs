@@ -26,8 +26,8 @@ namespace Veldetro.Core.Types.Methods.Mutations
         }
 
         /// <summary>
-        /// All three arguments pass through RequireReference, in parameter order.
+        /// cardId and key pass through RequireReference, in parameter order; variants may be null.
         /// </summary>
-        public override object Invoke(IZContext context, object o, params object[] args) => (o as AdminMutation ?? throw new NullReferenceException(string.Format("{0} is not a {1}", (object) o.GetType(), (object) nameof (AdminMutation)))).AcceptGrowthCard(ZTypeDescriptor.RequireReference<string>(args[0], "cardId"), ZTypeDescriptor.RequireReference<string>(args[1], "key"), ZTypeDescriptor.RequireReference<List<string>>(args[2], "variants"));
+        public override object Invoke(IZContext context, object o, params object[] args) => (o as AdminMutation ?? throw new NullReferenceException(string.Format("{0} is not a {1}", (object) o.GetType(), (object) nameof (AdminMutation)))).AcceptGrowthCard(ZTypeDescriptor.RequireReference<string>(args[0], "cardId"), ZTypeDescriptor.RequireReference<string>(args[1], "key"), (List<string>) args[2]);
     }
 }
