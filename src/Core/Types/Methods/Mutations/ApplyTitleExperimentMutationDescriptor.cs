@@ -24,7 +24,7 @@ public class ApplyTitleExperimentMutationDescriptor : ZMethodDescriptor {
     public override object Invoke(IZContext context, object o, params object[] args) {
         var cs = o as AdminMutation ?? throw new NullReferenceException($"{o.GetType()} is not a AdminMutation");
         // A null sequentialDays is passed on as 0, not the declared default of 14. The variants
-        // argument goes through RequireReference although the parameter is declared optional.
-        return cs.ApplyTitleExperiment(ZTypeDescriptor.RequireReference<string>(args[0], "pageId"), ZTypeDescriptor.RequireReference<List<string>>(args[1], "variants"), (int)(args[2] ?? 0), args[3] as string);
+        // argument is optional and is passed on as given, which may be null.
+        return cs.ApplyTitleExperiment(ZTypeDescriptor.RequireReference<string>(args[0], "pageId"), args[1] as List<string>, (int)(args[2] ?? 0), args[3] as string);
     }
 }
