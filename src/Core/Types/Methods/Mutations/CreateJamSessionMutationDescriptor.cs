@@ -23,8 +23,8 @@ public class CreateJamSessionMutationDescriptor : ZMethodDescriptor {
 
     public override object Invoke(IZContext context, object o, params object[] args) {
         var cs = o as JamMutation ?? throw new NullReferenceException($"{o.GetType()} is not a JamMutation");
-        // connectionOptions is declared optional but goes through RequireReference like the
-        // required arguments.
-        return cs.CreateJamSession(ZTypeDescriptor.RequireReference<string>(args[0], "type"), ZTypeDescriptor.RequireReference<Installation>(args[1], "install"), ZTypeDescriptor.RequireReference<List<string>>(args[2], "connectionOptions"));
+        // connectionOptions is declared optional, so a null value is passed through; a
+        // supplied value goes through RequireReference like the required arguments.
+        return cs.CreateJamSession(ZTypeDescriptor.RequireReference<string>(args[0], "type"), ZTypeDescriptor.RequireReference<Installation>(args[1], "install"), args[2] == null ? null : ZTypeDescriptor.RequireReference<List<string>>(args[2], "connectionOptions"));
     }
 }
