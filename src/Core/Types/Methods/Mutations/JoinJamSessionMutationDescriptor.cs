@@ -28,9 +28,8 @@ namespace Veldetro.Core.Types.Methods.Mutations
 
     public override object Invoke(IZContext context, object o, params object[] args)
     {
-      // connectionOptions is declared optional, yet it goes through RequireReference like key and
-      // install.
-      return (o as JamMutation ?? throw new NullReferenceException(string.Format("{0} is not a JamMutation", (object) ((object) o).GetType()))).JoinJamSession(ZTypeDescriptor.RequireReference<string>(args[0], "key"), ZTypeDescriptor.RequireReference<Installation>(args[1], "install"), ZTypeDescriptor.RequireReference<List<string>>(args[2], "connectionOptions"));
+      // connectionOptions is declared optional, so unlike key and install it may be null.
+      return (o as JamMutation ?? throw new NullReferenceException(string.Format("{0} is not a JamMutation", (object) ((object) o).GetType()))).JoinJamSession(ZTypeDescriptor.RequireReference<string>(args[0], "key"), ZTypeDescriptor.RequireReference<Installation>(args[1], "install"), (List<string>) args[2]);
     }
   }
 }
