@@ -65,7 +65,7 @@ namespace Veldetro.Core.Types.Objects
         /// Constructor.
         /// </summary>
         /// <param name="typeMap">The type map owning this instance.</param>
-        public ScoreTempoObjectDescriptor_Bpm_Property(IZTypeMap typeMap) : base(typeMap, "Bpm", "bpm", typeof(double), (ushort)120, new HashSet<string>(), null, false)
+        public ScoreTempoObjectDescriptor_Bpm_Property(IZTypeMap typeMap) : base(typeMap, "Bpm", "bpm", typeof(double), (double)120, new HashSet<string>(), null, false)
         {
             // The setter unboxes through double?, so only a boxed double or null is accepted. A
             // boxed int such as 120 throws InvalidCastException.
