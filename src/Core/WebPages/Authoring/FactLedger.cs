@@ -44,7 +44,7 @@ public static class FactLedger
     /// or "a/3" yields nothing; "1.5", "3,000" and "4:30" each stay one number.
     /// </summary>
     private static readonly Regex NumberRx = new(
-        @"(?<![\w/.:-])(\d+(?:[.,:]\d+)*)(?![\w/.-])");
+        @"(?<![\w/.:-])(\d+(?:[.,:]\d+)*)(?![\w/-]|\.\w)");
 
     private static readonly Regex ListMarker = new(@"^\s*\d+[.)]\s", RegexOptions.Multiline);
 
