@@ -150,7 +150,7 @@ namespace Veldetro.Core.WebPages.Editing
                     continue;
                 }
 
-                if (existingIds.Contains(s.SectionId ?? ""))
+                if (existingIds.Contains(s.SectionId ?? "") && IsFirstWithId(s, incomingById))
                 {
                     keptSlugs.Add(s.Slug);
                 }
@@ -162,7 +162,9 @@ namespace Veldetro.Core.WebPages.Editing
                 // Orders are rewritten as 0, 1, 2, … in sorted position, so any gaps or duplicates
                 // left by the edit disappear.
                 s.Order = order++;
-                var preexisting = !string.IsNullOrEmpty(s.SectionId) && existingIds.Contains(s.SectionId);
+                var preexisting = !string.IsNullOrEmpty(s.SectionId) && existingIds.Contains(s.SectionId) &&
+                                  IsFirstWithId(s, incomingById);
+                var duplicate = !preexisting && !string.IsNullOrEmpty(s.SectionId) && existingIds.Contains(s.SectionId);
                 if (preexisting)
                 {
                     continue;
@@ -186,10 +188,10 @@ namespace Veldetro.Core.WebPages.Editing
                     keptSlugs.Add(s.Slug);
                 }
 
-                // A new section whose id is empty, or is not prefixed with this page's id and "#",
-                // gets an id built from the page id and its slug. With an empty slug the id is
-                // built from "" instead.
-                if (string.IsNullOrEmpty(s.SectionId) ||
+                // A new section whose id is empty, repeats a stored section's id, or is not
+                // prefixed with this page's id and "#", gets an id built from the page id and its
+                // slug. With an empty slug the id is built from "" instead.
+                if (duplicate || string.IsNullOrEmpty(s.SectionId) ||
                     !s.SectionId.StartsWith(incoming.PageId + "#", StringComparison.Ordinal))
                 {
                     s.SectionId = WebPageSectionSlug.SectionId(incoming.PageId, s.Slug ?? "");
@@ -260,6 +262,12 @@ namespace Veldetro.Core.WebPages.Editing
             return result;
         }
 
+        private static bool IsFirstWithId(WebPageDocumentSection s,
+            Dictionary<string, WebPageDocumentSection> byId)
+        {
+            return !byId.TryGetValue(s.SectionId ?? "", out var first) || ReferenceEquals(first, s);
+        }
+
         private static void KeepIdentity(WebPageDocumentSection current, WebPageDocumentSection original)
         {
             current.SectionId = original.SectionId;
@@ -278,6 +286,9 @@ namespace Veldetro.Core.WebPages.Editing
             current.VideoId = original.VideoId;
             current.Diagram = WithCaption(original.Diagram, editedCaption);
             current.Video = original.Video;
+            current.VideoAssetId = original.VideoAssetId;
+            current.PosterAssetId = original.PosterAssetId;
+            current.CaptionsAssetId = original.CaptionsAssetId;
             current.PreviewImageFileId = original.PreviewImageFileId;
             current.PreviewImageFileVersionId = original.PreviewImageFileVersionId;
             current.PreviewImageAlt = original.PreviewImageAlt;
