@@ -323,7 +323,7 @@ namespace Veldetro.Core.WebPages.Editing
     /// <summary>Provenance only: packaged media belongs to the patch lifecycle, so cleanup never deletes it.</summary>
     public static bool IsPackagedMediaId(string fileId)
       => !string.IsNullOrEmpty(fileId) && (fileId.StartsWith("media/", StringComparison.Ordinal)
-        || fileId.StartsWith("media/", StringComparison.Ordinal));
+        && !fileId.StartsWith(PublicPrefix + "/", StringComparison.Ordinal));
 
     /// <summary>A managed web-page media reference: the file is a contents-addressed object under
     /// media/editorial, nothing else.</summary>
