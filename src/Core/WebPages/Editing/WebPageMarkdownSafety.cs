@@ -21,7 +21,7 @@ namespace Veldetro.Core.WebPages.Editing
       RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
     /// <summary>Any element tag, not a fixed blacklist: benign inline Markdown HTML still never renders</summary>
     private static readonly Regex RawHtmlTag = new Regex(
-      @"<(?:/?[a-zA-Z][a-zA-Z0-9:-]*|!--|!\[CDATA)[\s>]", RegexOptions.CultureInvariant);
+      @"<(?:/?[a-zA-Z][a-zA-Z0-9:-]*|!--|!\[CDATA)[\s/>]", RegexOptions.CultureInvariant);
     /// <summary>
     /// Fenced and inline code are blanked before the scheme and HTML checks, so code samples may
     /// show tags.
@@ -66,6 +66,9 @@ namespace Veldetro.Core.WebPages.Editing
       var colon = value.IndexOf(':');
       if (colon < 0)
       {
+        // An entity before the first '/', '?' or '#' could spell a scheme, so it fails.
+        var end = value.IndexOfAny(new[] { '/', '?', '#' });
+        if (value.IndexOf('&', 0, end < 0 ? value.Length : end) >= 0) { return false; }
         // With no scheme, the target must start with '/', '.' or a letter or digit. For example
         // "?q" and "-x" fail.
         return value[0] == '/' || value[0] == '.' || char.IsLetterOrDigit(value[0]);
