@@ -453,9 +453,12 @@ namespace Veldetro.Core.WebPages.Generators
         {
             var bottom = inversion.Notes[0];
             var top = inversion.Notes[inversion.Notes.Count - 1];
-            // Index 0 is the first inversion, with the third in the bass; every later index is
-            // described as having the fifth in the bass.
-            var bottomInterval = index == 0 ? "third" : "fifth";
+            // Index 0 is the first inversion, with the third (a suspended chord's second or fourth)
+            // in the bass; every later index is described as having the fifth in the bass.
+            var bottomInterval = index != 0 ? "fifth"
+                : chord.Interval == (Sounds.Intervals.MusicInterval.Fourth | Sounds.Intervals.MusicInterval.Fifth) ? "fourth"
+                : chord.Interval == (Sounds.Intervals.MusicInterval.SecondMajor | Sounds.Intervals.MusicInterval.Fifth) ? "second"
+                : "third";
             // Three-note chords change fingering between first and second inversion; four-note
             // chords use one fingering for both.
             var fingers = chord.Notes.Count == 3 ? (index == 0 ? "1, 2 and 5" : "1, 3 and 5") : "1, 2, 3 and 5";
