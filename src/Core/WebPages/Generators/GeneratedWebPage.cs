@@ -187,7 +187,7 @@ namespace Veldetro.Core.WebPages.Generators
                 Description = previous?.Description,
 
                 SeoTitle = SeoTitle ?? previous?.SeoTitle,
-                RedirectToPath = RedirectToPath ?? previous?.RedirectToPath,
+                RedirectToPath = RedirectToPath,
 
                 Sections = Sections.Select(s => new WebSectionMeta
                 {
