@@ -361,7 +361,7 @@ namespace Veldetro.Core.WebPages.Generators
                 body.Append($"| {numerals[i]} | **{triads[i].Symbol}** | {triads[i].NoteList} | {triads[i].QualityName} |\n");
 
             body.Append(
-                $"\nCapitals are major. Lowercase is minor. The small circle on {numerals[6]} means diminished, and there is exactly one of those in every key. Skip it for now; " +
+                $"\nCapitals are major. Lowercase is minor. The small circle on {numerals.FirstOrDefault(n => n.Contains("°")) ?? numerals[6]} means diminished, and there is exactly one of those in every key. Skip it for now; " +
                 $"nobody misses it in the first year.\n\nStart with **{triads[0].Symbol}** and **{triads[4].Symbol}**. Add **{triads[3].Symbol}**, then **{triads[5].Symbol}**. Most songs you already know are those four chords in some order.");
             return body.ToString().Trim();
         }
