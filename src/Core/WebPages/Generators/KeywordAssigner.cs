@@ -319,7 +319,8 @@ namespace Veldetro.Core.WebPages.Generators
             // The primary is the first candidate that is not too difficult and is not
             // already another page's primary; the others follow as secondaries.
             var primary = ordered.FirstOrDefault(c =>
-                c.Difficulty <= MaxDifficultyForPrimary && primaryOwner(c.Keyword) == null);
+                c.Difficulty <= MaxDifficultyForPrimary &&
+                (primaryOwner(c.Keyword) == null || primaryOwner(c.Keyword) == pageId));
             // Without a usable primary the page gets nothing, even when secondaries would qualify.
             if (primary is null)
                 return new List<string>();
