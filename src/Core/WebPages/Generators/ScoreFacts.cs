@@ -61,7 +61,14 @@ namespace Veldetro.Core.WebPages.Generators
 
             // Counts opening measure tags by pattern; the space or bracket after the name keeps
             // tags like measure-numbering out of the count.
-            facts.Measures = System.Text.RegularExpressions.Regex.Matches(xml, "<measure[ >]").Count;
+            // A part-by-part score repeats every measure in each part, so only the first part is
+            // counted when a part opens before any measure.
+            var firstPart = System.Text.RegularExpressions.Regex.Match(xml, @"<part[ >][\s\S]*?</part>");
+            var firstMeasure = System.Text.RegularExpressions.Regex.Match(xml, "<measure[ >]");
+            var measureScope = firstPart.Success && firstMeasure.Success && firstPart.Index < firstMeasure.Index
+                ? firstPart.Value
+                : xml;
+            facts.Measures = System.Text.RegularExpressions.Regex.Matches(measureScope, "<measure[ >]").Count;
 
             // Only the first beats and beat-type in the score are read, so a later meter change
             // does not show in the summary.
