@@ -249,7 +249,7 @@ namespace Veldetro.Core.WebPages.Generators
                     break;
                 case 2:
                     why = major
-                        ? $"The quiet one. It shares {JoinAnd(shared)} with {tonic.Symbol} and two notes with {triads[5].Symbol}, so it can stand in for either without changing the harmony much. Songs use it to make a repeated line feel like it moved."
+                        ? $"The quiet one. It shares {JoinAnd(shared)} with {tonic.Symbol} and two notes with {triads[4].Symbol}, so it can stand in for either without changing the harmony much. Songs use it to make a repeated line feel like it moved."
                         : $"The relative major, {Lower(chord.Name)}, is inside the minor key as its {numerals[2]} chord. A minor song that suddenly feels sunnier for two bars has usually gone here.";
                     break;
                 case 3:
@@ -263,7 +263,7 @@ namespace Veldetro.Core.WebPages.Generators
                 case 5:
                     why = major
                         ? $"The relative minor's home, {Lower(chord.Name)}, sitting inside {sym}. It shares {JoinAnd(shared)} with {tonic.Symbol}, so the same melody over {chord.Symbol} instead of {tonic.Symbol} sounds sadder without a note of it changing."
-                        : $"A major chord in a minor key, a whole step above the dominant. {chord.Symbol} after {triads[4].Symbol} is the deceptive cadence: the ear expects {tonic.Symbol} and gets this instead.";
+                        : $"A major chord in a minor key, a half step above the dominant. {chord.Symbol} after {triads[4].Symbol} is the deceptive cadence: the ear expects {tonic.Symbol} and gets this instead.";
                     break;
                 default:
                     why = major
