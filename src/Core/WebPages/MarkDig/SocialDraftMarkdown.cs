@@ -38,6 +38,14 @@ namespace Veldetro.Core.WebPages.MarkDig
                 }
 
                 html.ObjectRenderers.Add(new HttpsOnlyLinkRenderer());
+
+                var existingAutolink = html.ObjectRenderers.FindExact<AutolinkInlineRenderer>();
+                if (existingAutolink is not null)
+                {
+                    html.ObjectRenderers.Remove(existingAutolink);
+                }
+
+                html.ObjectRenderers.Add(new HttpsOnlyAutolinkRenderer());
             }
         }
 
@@ -56,6 +64,23 @@ namespace Veldetro.Core.WebPages.MarkDig
 
                 // Every kept link opens in a new tab, and rel stops the opened page from reaching
                 // window.opener or seeing the referrer.
+                link.GetAttributes().AddProperty("target", "_blank");
+                link.GetAttributes().AddProperty("rel", "noopener noreferrer");
+                base.Write(renderer, link);
+            }
+        }
+
+        private sealed class HttpsOnlyAutolinkRenderer : AutolinkInlineRenderer
+        {
+            protected override void Write(HtmlRenderer renderer, AutolinkInline link)
+            {
+                if (link.IsEmail || !IsHttpsUrl(link.Url))
+                {
+                    // An autolink that is not https is written as plain text without an anchor.
+                    renderer.WriteEscape(link.Url);
+                    return;
+                }
+
                 link.GetAttributes().AddProperty("target", "_blank");
                 link.GetAttributes().AddProperty("rel", "noopener noreferrer");
                 base.Write(renderer, link);
