@@ -547,8 +547,7 @@ public class WebPageContentStub : DataStubId<WebPageContent>
     {
         var old = Sections.FirstOrDefault(s => s.Slug == section.Slug);
         // Without overwrite an existing section with the same slug wins and the passed one is
-        // ignored. With overwrite the old one is removed, but the new one is not added to Sections
-        // here.
+        // ignored. Otherwise any old one is removed and the passed one is added to Sections.
         if (old != null && !overwrite)
         {
             section = old;
@@ -557,6 +556,7 @@ public class WebPageContentStub : DataStubId<WebPageContent>
         {
             if (old != null) Sections.Remove(old);
             section.WebPage = this;
+            Sections.Add(section);
         }
 
         return section;
@@ -587,9 +587,8 @@ public class WebPageContentStub : DataStubId<WebPageContent>
     {
         var assetRoot = GetWebPagesDir(context);
         var pageFn = id;
-        // With no parent directory in the id, GetDirectoryName returns an empty name, so the
-        // fallback title is empty.
-        var pageName = Path.GetDirectoryName(pageFn)!;
+        // The fallback title comes from the page's own folder name, the last part of the id.
+        var pageName = Path.GetFileName(pageFn)!;
         var dir = Path.Join(assetRoot, pageFn); //Full path
         if (!Directory.Exists(dir))
         {
