@@ -433,26 +433,30 @@ namespace Veldetro.Core.WebPages.Seed {
                 return all;
             // Duplicate ids are removed so the IN filter binds each key once.
             var ids = pageIds.Distinct(System.StringComparer.Ordinal).ToArray();
-            string afterPageId = null;
-            string afterOtherId = null;
-            // Each page is a fresh, bounded query that ends at the last returned
-            // row. Holding one query's runtime open across every page would
-            // hydrate the entire relational graph into one change tracker and
-            // publish nothing when the filter is wrong.
-            while (true) {
-                var page = await TakeRelatedPage(context, ids, afterPageId, afterOtherId, pageSize);
-                if (page.Count == 0)
-                    return all;
-                all.AddRange(page);
-                // A short batch means the keyset is exhausted, which saves one empty round trip. A
-                // batch that is exactly full falls through to one more query, and that query
-                // returns zero rows.
-                if (page.Count < pageSize)
-                    return all;
-                var last = page[page.Count - 1];
-                afterPageId = last.PageId;
-                afterOtherId = last.OtherId;
+            for (var offset = 0; offset < ids.Length; offset += pageSize) {
+                var keys = ids.Skip(offset).Take(pageSize).ToArray();
+                string afterPageId = null;
+                string afterOtherId = null;
+                // Each page is a fresh, bounded query that ends at the last returned
+                // row. Holding one query's runtime open across every page would
+                // hydrate the entire relational graph into one change tracker and
+                // publish nothing when the filter is wrong.
+                while (true) {
+                    var page = await TakeRelatedPage(context, keys, afterPageId, afterOtherId, pageSize);
+                    if (page.Count == 0)
+                        break;
+                    all.AddRange(page);
+                    // A short batch means the keyset is exhausted, which saves one empty round trip. A
+                    // batch that is exactly full falls through to one more query, and that query
+                    // returns zero rows.
+                    if (page.Count < pageSize)
+                        break;
+                    var last = page[page.Count - 1];
+                    afterPageId = last.PageId;
+                    afterOtherId = last.OtherId;
+                }
             }
+            return all;
         }
 
         internal static async Task<List<WebPageRelated>> TakeRelatedPage(IZContext context, string[] pageIds,
