@@ -116,7 +116,7 @@ namespace Veldetro.Core.WebPages
         {
             // An empty previous digest list means the pages were never digested, which must not
             // read as every page changed.
-            if (previous == null || previous.PageHashes.Count == 0) return null;
+            if (previous == null || previous.PageHashes.Count == 0 || PageHashes.Count == 0) return null;
             var changed = new List<int>();
             // Pages dropped at the end (previous longer than this edition) are not reported; only
             // this edition's pages are walked.
