@@ -63,16 +63,16 @@ namespace Veldetro.Core.WebPages
         {
             // A first hash (none stored before) counts as no change, so a new page gets no
             // modification day from this.
-            var changed = !string.IsNullOrEmpty(ContentHash) && ContentHash != contentHash;
+            var hashDiffers = ContentHash != contentHash;
+            var changed = !string.IsNullOrEmpty(ContentHash) && hashDiffers;
             ContentHash = contentHash;
             // Normalised to UTC midnight so two calls on the same day compare equal; example:
             // 23:30 local at UTC+2 gives that same date at 00:00 UTC.
             var day = today.ToUniversalTime().Date;
-            // A change on the day already recorded needs no write, so false is returned even
-            // though the hash was updated.
-            if (!(changed && ModifiedAt != day)) return false;
-            ModifiedAt = day;
-            return true;
+            // A change on the day already recorded keeps that day, but the updated hash still
+            // needs writing.
+            if (changed && ModifiedAt != day) ModifiedAt = day;
+            return hashDiffers;
         }
 
         /// <summary>
