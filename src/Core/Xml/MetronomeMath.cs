@@ -125,9 +125,10 @@ namespace Veldetro.Core.Xml
         {
             if (m.PerMinute != null && !string.IsNullOrWhiteSpace(m.PerMinute.Value))
             {
-                // Throws on a non-numeric per-minute value; the invariant culture keeps "." as the
-                // decimal mark.
-                double bpm = double.Parse(m.PerMinute.Value, CultureInfo.InvariantCulture);
+                // Keeps the previous pair on a non-numeric per-minute value; the invariant culture
+                // keeps "." as the decimal mark.
+                if (!double.TryParse(m.PerMinute.Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out double bpm))
+                    return (lastBpm, lastQuartersPerBeat);
                 double beatUnitQuarters = BeatUnitToQuarters(m);
 
                 return (bpm, beatUnitQuarters);
