@@ -30,10 +30,10 @@ using Words = Generated.Words;
 public static class MusicXmlAnnotations
 {
     /// <summary>
-    /// The leading ".*" is greedy, so group 1 captures only the last digit of the final digit run;
-    /// for "12" it yields "2", for "a 34" it yields "4".
+    /// The leading ".*?" is lazy, so group 1 captures the whole first digit run;
+    /// for "12" it yields "12", for "a 34" it yields "34".
     /// </summary>
-    private static readonly Regex PureNumberRegex = new("^.*([\\d]+)");
+    private static readonly Regex PureNumberRegex = new("^.*?([\\d]+)");
     /// <summary>
     /// Each match is one maximal digit run, so "1, 23\n4" yields the three runs "1", "23" and "4".
     /// </summary>
@@ -596,7 +596,7 @@ public static class MusicXmlAnnotations
                     foreach (var n in attached) n.AddTechnical(import, technical);
                     break;
                 case Generated.AccidentalMark accidental:
-                    note.AddNoteAccidental(import, accidental.Value);
+                    foreach (var n in attached) n.AddNoteAccidental(import, accidental.Value);
                     break;
                 case Dynamics dynamics:
                     mark.AddDynamics(import, dynamics);
