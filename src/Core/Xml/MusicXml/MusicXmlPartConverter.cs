@@ -992,7 +992,7 @@ namespace Veldetro.Core.Xml.MusicXml
             if (IZ.Core.Utils.StringUtils.IsNumeric(segs.First()) ||
                 !Enum.TryParse<SongSection>(segs.First(), out var section)) return false;
             var beat = CurrentBeat + offset;
-            var p = segs.Length > 1 ? IZ.Core.Data.Bips.FromPercent(int.Parse(segs[1])) : (short?)null;
+            var p = segs.Length > 1 && int.TryParse(segs[1], out var pct) ? IZ.Core.Data.Bips.FromPercent(pct) : (short?)null;
             Import.AddSection(beat, section, p);
             ApplySongSectionHeading(SongSections.ToHeading(section), offset);
             return true;
@@ -1010,7 +1010,7 @@ namespace Veldetro.Core.Xml.MusicXml
             var toc = text.ToLowerInvariant().Replace(".", "").Replace(" ","");
             if (toc.Contains("dcalcoda")) AddJump(JumpType.DcAlCoda, CurrentBeat + offset, text, d);
             else if (toc.Contains("dcalfine")) AddJump(JumpType.DcAlFine, CurrentBeat + offset, text, d);
-            else if (toc.EndsWith("alfine")) AddJump(JumpType.AlFine, CurrentBeat + offset, text, d);
+            else if (toc.EndsWith("alfine") && !toc.Contains("dsalfine")) AddJump(JumpType.AlFine, CurrentBeat + offset, text, d);
             else if (toc == "fine" || text == "{fine}fine") AddJump(JumpType.Fine, CurrentBeat + offset, text, d);
             else if (toc.Contains("tocoda")) AddJump(JumpType.ToCoda, CurrentBeat + offset, text, d);
             else if (toc.Contains("dsalcoda")) AddJump(JumpType.DsAlCoda, CurrentBeat + offset, text, d);
