@@ -254,7 +254,8 @@ namespace Veldetro.Core.Xml.MusicXml
                 InstrumentType type = InstrumentTypes.FromString(scorePart?.InstrumentName.Value, InstrumentType.Unknown);
                 // A part already present at this index (from an existing score) is reused.
                 // Otherwise a new part is created with the looked-up instrument.
-                ScorePart part = Score.Parts.Count > index ? Score.Parts[index] : Score.CreatePart(type);
+                bool isExisting = Score.Parts.Count > index;
+                ScorePart part = isExisting ? Score.Parts[index] : Score.CreatePart(type);
                 if (previousPart != null)
                 {
                     // The key at position 0 and all tempos of the previous part are copied before
@@ -271,9 +272,11 @@ namespace Veldetro.Core.Xml.MusicXml
                     Imported.AddDetails("Part", "Unknown instrument: " + scorePart?.InstrumentName.Value);
                 }
 
-                // The previous part is handed to the part converter as well, and the result is
-                // appended to the score's parts.
-                Score.Parts.Add(new MusicXmlPartConverter(Context, part, mPart, this, previousPart).Convert());
+                // The previous part is handed to the part converter as well, and the result
+                // replaces the reused part or is appended to the score's parts.
+                var converted = new MusicXmlPartConverter(Context, part, mPart, this, previousPart).Convert();
+                if (isExisting) Score.Parts[index] = converted;
+                else Score.Parts.Add(converted);
                 // This must be set after conversion so the next part inherits this part's final
                 // key and tempos.
                 previousPart = part;
