@@ -116,7 +116,7 @@ namespace Veldetro.Core.Xml
                 // e.g. List<int?> parses as int.
                 valueType = Nullable.GetUnderlyingType(xmlProperty.PropertyType) ?? xmlProperty.PropertyType;
                 var isListType = valueType.IsListType();
-                valueType = isListType ? valueType.GetListType() : valueType;
+                valueType = isListType ? Nullable.GetUnderlyingType(valueType.GetListType()) ?? valueType.GetListType() : valueType;
                 object newValue = null;
                 if (valueType == typeof(string))
                     newValue = val;
