@@ -91,7 +91,7 @@ namespace Lib.Behaviours
         {
             if (!_shouldClearSelection)
                 return;
-            Root.ClearSelection();
+            ClearSelection();
             _shouldClearSelection = false;
         }
 
