@@ -288,6 +288,8 @@ namespace Lib.Behaviours
         return;
       }
 
+      if (_inflatedRoot != null)
+        ReleaseUI();
       InflateCurrentRoot();
     }
 
