@@ -164,7 +164,7 @@ namespace Lib.Behaviours
 	}
 
 	/// <summary>
-	/// Non-generic variant whose RenderData does nothing, as it has no children to pass data to.
+	/// Non-generic variant bound to a plain VisualElement root; RenderData passes data to its children.
 	/// </summary>
 	public abstract class TuneUiController : TuneUiController<VisualElement>
 	{
@@ -174,6 +174,7 @@ namespace Lib.Behaviours
 
 		public override void RenderData()
 		{
+			base.RenderData();
 		}
 	}
 }
