@@ -263,6 +263,7 @@ public abstract class
             ZContexts.Debug(Log, "[{tag}] {type} peer {addr} {port} disconnected because {reason} " +
                                  "BUT there was no existing member!", Tag, GetType().Name,
                 peer.Address, peer.Port, disconnectInfo.Reason);
+            _unknownPeers.Remove(peer);
             return;
         }
 
