@@ -148,9 +148,9 @@ namespace Lib
             var version = LoadSemver();
 
             var o = Me.Prefs.Install;
-            // The launch number carries over from the stored install, or is 0 on first run.
+            // The launch number is one more than the stored install's, or is 0 on first run.
             // CreateInstall stores it unchanged.
-            var launchNum = o?.LaunchNumber ?? 0;
+            var launchNum = o == null ? 0 : o.LaunchNumber + 1;
 
 			Me.OnUserIdentityChanged += OnSessionChange;
 
