@@ -14,9 +14,9 @@ public class ApiFormController : TuneUiController
     {
         Parent = parent;
         SubmitButton = Q<Button>("submit");
-        // The form gets no text fields, so the Enter-key navigation in FormController is not used
+        // The form gets the passed text fields, so the Enter-key navigation in FormController is used
         // here.
-        Form = new FormController(parent.Context, SubmitButton, () => OnPressedSubmit().Forget(), Array.Empty<TextField>());
+        Form = new FormController(parent.Context, SubmitButton, () => OnPressedSubmit().Forget(), textFields);
     }
 
     async UniTask OnPressedSubmit()
