@@ -45,7 +45,7 @@ namespace Lib {
 
         var failure = await UnityTransfer.SendAsync(request, TransferPolicy.Default, Log, url, n);
         return failure is null ? TransferAttempt<byte[]>.Ok(request.downloadHandler.data) : TransferAttempt<byte[]>.Failed(failure);
-      }, Log, (wait) => UniTask.Delay(wait, false, PlayerLoopTiming.Update));
+      }, Log, (wait) => UniTask.Delay(wait, true, PlayerLoopTiming.Update));
     }
   }
 }
