@@ -261,7 +261,7 @@ public static class MidiSongs
   private static MidiFile AddScorePart(this MidiFile file, ScorePart sheetMusic, SongMidiOptions options)
   {
     foreach (var staff in sheetMusic.Staves) {
-      file.Chunks.Add(ToTrackChunk(staff, options));
+      file.Chunks.Add(ToTrackChunk(new SongStaffMidi(staff, options).Events.Select(e => System.Tuple.Create(options.ToTicks(NormalizeScoreBeat(sheetMusic, e.Item1, options.Divisions)), e.Item2))));
     }
 
     return file;
