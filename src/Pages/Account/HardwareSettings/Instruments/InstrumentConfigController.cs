@@ -185,6 +185,7 @@ namespace Pages.Account.HardwareSettings.Instruments
             // hold a reference to this controller.
             _instrument.Synth?.OnPcmDataReceived.RemoveListener(OnPcmData);
             await _instrument.ChangeSynth(synth);
+            if (_previewCancellation.IsCancellationRequested) return;
             _instrument.Synth?.OnPcmDataReceived.AddListener(OnPcmData);
         }
 
