@@ -131,6 +131,9 @@ namespace Pages.Admin
             root.Add(hashes);
             root.Add(errors);
 
+            // Re-show the draft in the dropdowns after Reset without writing to the draft.
+            var resyncs = new List<Action>();
+
             // Every skin choice, including None for optional slots.
             foreach (MascotSlot slot in catalog.Slots)
             {
@@ -151,6 +154,8 @@ namespace Pages.Admin
                 dropdown.value = current;
                 // Copied per iteration so each callback keeps its own slot id.
                 string slotId = slot.Id;
+                bool required = slot.Required;
+                resyncs.Add(() => dropdown.SetValueWithoutNotify(draft.SkinFor(slotId) ?? (required ? choices[0] : "None")));
                 dropdown.RegisterValueChangedCallback(evt =>
                 {
                     SetSkin(draft, slotId, evt.newValue);
@@ -172,6 +177,16 @@ namespace Pages.Admin
             var paletteField = new DropdownField("Palette") { name = "mascot-palette" };
             paletteField.choices = palettes;
             if (palettes.Count > 0) paletteField.index = paletteIndex;
+            resyncs.Add(() =>
+            {
+                int match = 0;
+                for (int i = 0; i < catalog.Palettes.Count; i++)
+                {
+                    MascotPalette palette = catalog.Palettes[i];
+                    if (palette.Primary == draft.Primary && palette.Secondary == draft.Secondary) match = i;
+                }
+                if (palettes.Count > 0) paletteField.SetValueWithoutNotify(palettes[match]);
+            });
             paletteField.RegisterValueChangedCallback(_ =>
             {
                 int index = paletteField.index;
@@ -203,6 +218,7 @@ namespace Pages.Admin
                 // Copies field by field into the shared draft rather than replacing it, because
                 // both figures and every callback hold this same instance.
                 Copy(canonical, draft);
+                foreach (Action resync in resyncs) resync();
                 _avatar?.Reset();
                 _body?.Reset();
                 Refresh(draft, catalog, data.ConfigSha256, hashes, errors, download);
