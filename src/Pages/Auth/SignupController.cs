@@ -43,9 +43,8 @@ namespace Pages.Auth
             _username = Q<TextField>("username");
             _password = Q<TextField>("password");
             _password2 = Q<TextField>("password2");
-            // In download-completion mode no ApiFormController is added here, so submission runs
-            // only through whatever else calls SubmitForm.
-            if (!_downloadCompletion) AddApiForm(new ApiFormController(this, _email, _username, _password, _password2));
+            // The ApiFormController is added in both modes, so the submit button runs SubmitForm.
+            AddApiForm(new ApiFormController(this, _email, _username, _password, _password2));
 
             Toggle terms = Q<Toggle>("termsAccepted");
             terms.SetDisplayVisible(true);
