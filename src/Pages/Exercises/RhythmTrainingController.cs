@@ -306,6 +306,10 @@ public class RhythmTrainingController : ExercisesScreenSubPageController<SongExe
 		if(_running) {
 			return;
 		}
+		if(TuneUnity.Singleton == null) {
+			_status.text = "Sound is unavailable. Try again when audio is ready.";
+			return;
+		}
 		_running = true;
 		_resultControls.style.display = DisplayStyle.None;
 		// Controls stay disabled for the whole take, so tempo and stage cannot change while a
