@@ -351,6 +351,8 @@ namespace Pages.Jams
             {
                 if (member.Id != Self.Id)
                     Tune.AppFlow.Popups.ShowPopup(member.User.Username, new Members.JamMemberSettingsController(this, Controller.Screen.JamMemberSettingsTemplate.Instantiate(), member), onClose: OnMemberPopupClosed);
+                else
+                    OnMemberPopupClosed();
             }).ExecuteLater(2);
         }
 
