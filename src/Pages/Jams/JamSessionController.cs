@@ -275,7 +275,7 @@ namespace Pages.Jams
 			var wasActive = _host != null || _guest != null;
 			ActiveJamController?.Dispose();
 			ActiveJamController = null;
-			Jam?.Dispose();
+			(Jam ?? _host ?? (IZP2P<JamMessage, JamPacket, JamSession, JamMember>)_guest)?.Dispose();
 			Jam = null;
 			_guest = null;
 			_host = null;
