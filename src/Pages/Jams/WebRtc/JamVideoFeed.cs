@@ -23,6 +23,7 @@ namespace Pages.Jams.WebRtc
 
 		private readonly ActiveJamController _activeController;
 		private bool _disabled;
+		private int _setupVersion;
 
 		private TuneUnity Tune => _activeController.Tune;
 
@@ -39,6 +40,7 @@ namespace Pages.Jams.WebRtc
 			// user.
 			WebCam?.Stop(nameof(JamVideoFeed)); 
 			WebCam = null;
+			_setupVersion++;
 			Stream?.Dispose();
 			Stream = null;
 		}
@@ -52,27 +54,36 @@ namespace Pages.Jams.WebRtc
 			}
 
 			// Stops the old camera before any early return, so a cleared or missing preference
-			// leaves no stream and does not raise OnStreamChanged.
+			// leaves no stream and raises OnStreamChanged.
 			Stop();
+			var version = _setupVersion;
 			ZContexts.Information(Log, "[VID] setting up video stream...");
 
 			var webCamName = Tune.Me.Prefs.CurrentWebCam;
 			if (string.IsNullOrWhiteSpace(webCamName))
 			{
+				OnStreamChanged.Invoke();
 				return;
 			}
 
 			var webCam = Tune.AudioVideo.Video?.AllDevices.FirstOrDefault(d => d.DeviceName == webCamName);
 			if (webCam == null)
 			{
+				OnStreamChanged.Invoke();
 				return;
 			}
 
 			// WebCam is assigned only after Start returns a texture, so a failed start leaves both
 			// WebCam and Stream null.
 			var webCamTexture = await webCam.Start(nameof(JamVideoFeed));
+			if (version != _setupVersion)
+			{
+				if (webCamTexture != null && webCam != WebCam) webCam.Stop(nameof(JamVideoFeed));
+				return;
+			}
 			if (webCamTexture == null)
 			{
+				OnStreamChanged.Invoke();
 				return;
 			}
 
