@@ -45,6 +45,7 @@ namespace Pages.Jams.WebRtc
 
 		readonly List<RTCIceCandidate> _localIceCandidates = new List<RTCIceCandidate>();
 		readonly List<RTCIceCandidate> _remoteIceCandidates = new List<RTCIceCandidate>();
+		private bool _remoteDescriptionSet;
 
 
 		public WebRtcVideoConnection(ActiveJamController controller, JamMember otherMember) : base(controller.Context)
@@ -170,9 +171,11 @@ namespace Pages.Jams.WebRtc
 			});
 
 			_remoteIceCandidates.Add(iceCandidate);
-			// Added immediately, so this relies on the remote description being set before
-			// candidates arrive.
-			_peer.AddIceCandidate(iceCandidate);
+			// Held until the remote description is applied, then replayed in OnOfferReceived.
+			if (_remoteDescriptionSet)
+			{
+				_peer.AddIceCandidate(iceCandidate);
+			}
 		}
 
 		private void OnIceState(RTCIceGatheringState state)
@@ -223,6 +226,15 @@ namespace Pages.Jams.WebRtc
 			};
 
 			await _peer.SetRemoteDescription(ref desc).ToUniTask();
+
+			if (!_remoteDescriptionSet)
+			{
+				_remoteDescriptionSet = true;
+				foreach (RTCIceCandidate candidate in _remoteIceCandidates)
+				{
+					_peer.AddIceCandidate(candidate);
+				}
+			}
 
 			// The initiator is done once the answer is applied; answering again would break
 			// negotiation.
