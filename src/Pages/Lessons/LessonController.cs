@@ -514,7 +514,9 @@ namespace Pages.Lessons
 
             if (stepId != null)
             {
-                int stepIdx = ItemData.Steps.FindIndex(s => s.Id == stepId);
+                Steps = ItemData.Steps.ToList();
+                Steps.Sort((a, b) => a.Order.CompareTo(b.Order));
+                int stepIdx = Steps.FindIndex(s => s.Id == stepId);
                 if (stepIdx >= 0)
                 {
                     // Steps the user opens are saved. A first load or an already-saved step skips
