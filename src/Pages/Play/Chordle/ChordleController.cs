@@ -141,37 +141,44 @@ public class ChordleController : TuneUiController
     {
         var ct = RestartPlay();
         RenderData();
-        if (!_played)
+        try
         {
-            VisualElements.SetDisplayVisible(_countdown, true);
-            _countdown.text = "...3...";
-            // Delay throws on cancellation, so the IsCancellationRequested checks after each step
-            // guard the case where it returns normally.
-            await UniTask.Delay(1000, cancellationToken: ct);
-            if (ct.IsCancellationRequested)
-                return;
-            
-            _countdown.text = "...2...";
-            await UniTask.Delay(1000, cancellationToken: ct);
-            if (ct.IsCancellationRequested)
-                return;
+            if (!_played)
+            {
+                VisualElements.SetDisplayVisible(_countdown, true);
+                _countdown.text = "...3...";
+                // Delay throws on cancellation, so the IsCancellationRequested checks after each step
+                // guard the case where it returns normally.
+                await UniTask.Delay(1000, cancellationToken: ct);
+                if (ct.IsCancellationRequested)
+                    return;
+                
+                _countdown.text = "...2...";
+                await UniTask.Delay(1000, cancellationToken: ct);
+                if (ct.IsCancellationRequested)
+                    return;
 
-            _countdown.text = "...1...";
-            await UniTask.Delay(1000, cancellationToken: ct);
-            if (ct.IsCancellationRequested)
-                return;
+                _countdown.text = "...1...";
+                await UniTask.Delay(1000, cancellationToken: ct);
+                if (ct.IsCancellationRequested)
+                    return;
+                
+                // Set only after the full countdown, so a countdown cancelled partway runs again on
+                // the next question.
+                _played = true;
+            }
+            VisualElements.SetDisplayVisible(_countdown, false);
             
-            // Set only after the full countdown, so a countdown cancelled partway runs again on
-            // the next question.
-            _played = true;
+            await PlayAll(ct);
         }
-        VisualElements.SetDisplayVisible(_countdown, false);
-        
-        await PlayAll(ct);
-        // Also reached when playback was cancelled by a replay, so the "Guess" title appears after
-        // the first play ends either way.
-        _playingFirst = false;
-        RenderData();
+        finally
+        {
+            // Also reached when the countdown or playback was cancelled by a replay, so the
+            // countdown is hidden and the "Guess" title appears after the first play ends either way.
+            VisualElements.SetDisplayVisible(_countdown, false);
+            _playingFirst = false;
+            RenderData();
+        }
     }
 
     private async UniTask PlayAll(CancellationToken cancel)
