@@ -61,8 +61,9 @@ public class ChordlePrompt : TuneUiBehaviour, IPlayPrompt
         {
             await _chordle.OnComplete();
         }
-        // Cleared without Dispose, so the controller's UI stays on screen until the next
-        // BeginAttempt or HidePrompt.
+        // Disposed and cleared, so the controller's UI and subscriptions are released once the
+        // attempt ends.
+        _chordle?.Dispose();
         _chordle = null;
     }
     
@@ -89,6 +90,7 @@ public class ChordlePrompt : TuneUiBehaviour, IPlayPrompt
             if (_chordle != null)
             {
                 await _chordle.OnComplete();
+                _chordle.Dispose();
             }
             ZContexts.Information(Log, "[CHORDLE] load prompt {chunk} v {c2}", chunk.Id, Chunk?.Id);
             await Activate();
