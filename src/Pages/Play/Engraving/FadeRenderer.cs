@@ -49,12 +49,14 @@ namespace Pages.Play.Engraving
         private void SetColor(Color c, bool fadeIn)
         {
             Gradient gradient = LineRenderer.colorGradient;
-            GradientColorKey colorKey0 = gradient.colorKeys[0];
-            GradientColorKey colorKey1 = gradient.colorKeys[1];
-            colorKey0.color = colorKey1.color = c;
+            GradientColorKey[] colorKeys = gradient.colorKeys;
+            GradientAlphaKey[] alphaKeys = gradient.alphaKeys;
+            colorKeys[0].color = colorKeys[1].color = c;
             // Fade-in starts opaque and fade-out ends opaque.
-            gradient.alphaKeys[0].alpha = fadeIn ? 1 : 0;
-            gradient.alphaKeys[1].alpha = !fadeIn ? 1 : 0;
+            alphaKeys[0].alpha = fadeIn ? 1 : 0;
+            alphaKeys[1].alpha = !fadeIn ? 1 : 0;
+            gradient.SetKeys(colorKeys, alphaKeys);
+            LineRenderer.colorGradient = gradient;
         }
 
         //. Intentionally using mostly defaults here, aside from
