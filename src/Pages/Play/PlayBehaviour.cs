@@ -878,7 +878,7 @@ namespace Pages.Play
                   ShowPreviewPage(paged);
                pagedWindows = windows;
                // When the current beat falls on no page, the whole window is the loop range.
-               var pageStart = paged < 0 ? startBeat : windows[paged].BeatStart;
+               var pageStart = paged < 0 ? startBeat : Math.Max(startBeat, windows[paged].BeatStart);
                var pageEnd   = paged < 0 ? endBeat : windows[paged].BeatEnd;
 
                // While paused, the playback position stays put and the key lights are cleared
