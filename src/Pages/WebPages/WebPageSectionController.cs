@@ -436,14 +436,6 @@ namespace Pages.WebPages
                 // Only visitor monetisation actions enrol their target. Existing paid purchase
                 // actions keep their own enrolment semantics.
                 var monetisesVisitorAction = !downloadsPdf && action.CoinCost == 0;
-                // Visitor actions are redirected to this page's return path on the app host
-                // instead of the action's own URL; the fallback is "/".
-                if (monetisesVisitorAction)
-                {
-                    var pageId = PageId();
-                    pathOrUrl = Context.App.Url.TrimEnd('/') +
-                                (PdfOffer.ReturnPath(pageId, ItemData?.Id) ?? "/");
-                }
 
                 ZContexts.Information(Log, "[WEB-PAGE] action {title} → {url}", action.Title, pathOrUrl);
                 var pageForCta = PageId();
