@@ -5,6 +5,14 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
+using Cysharp.Threading.Tasks;
+using IZ.Core.Contexts;
+using Lib.Behaviours;
+using Lib.UI;
+using Program.Tests.Client;
+using Program.Tests.Server;
+using UnityEngine;
+using UnityEngine.UIElements;
 using Xunit;
 
 namespace Program.Tests.Start
@@ -128,6 +136,52 @@ namespace Program.Tests.Start
             Assert.StartsWith("[REMOTE] press button=submit → ", await ScreenTests.Until(_http, "remote-control/press?button=submit", r => !r.Contains("rejected")));
             var signUp = await ScreenTests.Shown(_http, "Auth", shown => shown.Any(e => e.Name == "lblError"));
             Assert.Contains(("lblError", "Enter a password."), signUp);
+        }
+    }
+
+    /// <summary>An API form built as the login's is, with its text fields, and driven with the Enter key.</summary>
+    [Collection(nameof(SeededServer))]
+    public class ApiFormTests
+    {
+        private readonly IZContext _context;
+
+        public ApiFormTests(SeededServer seeded)
+        {
+            _context = ClientApp.Start(seeded.Server).Context;
+        }
+
+        private sealed class Login : TuneUiController
+        {
+            public int Submitted;
+
+            public Login(IZContext context, VisualElement root) : base(context, root) { }
+
+            public override UniTask<bool> SubmitForm(ApiFormController apiForm)
+            {
+                Submitted++;
+                return UniTask.FromResult(true);
+            }
+        }
+
+        [Fact]
+        public void EnterInThePasswordFieldSubmitsTheLogin()
+        {
+            var root = new VisualElement();
+            var username = new TextField { name = "username" };
+            var password = new TextField { name = "password" };
+            root.Add(username);
+            root.Add(password);
+            root.Add(new Button { name = "submit" });
+            var login = new Login(_context, root);
+            login.AddApiForm(new ApiFormController(login, username, password));
+
+            using (var enter = KeyDownEvent.GetPooled('\n', KeyCode.Return))
+            {
+                enter.target = password;
+                password.SendEvent(enter);
+            }
+
+            Assert.Equal(1, login.Submitted);
         }
     }
 }
