@@ -1,7 +1,9 @@
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Veldetro.Core.Grading;
 using Veldetro.Core.Grading.Graded;
+using Veldetro.Core.Recording;
 using Veldetro.Core.Skills.Levels;
 using Xunit;
 
@@ -45,6 +47,23 @@ namespace Program.Tests.Engraving
             Assert.Equal(5000, note.Timing);
             Assert.InRange(late.Timing, 5000, 9999);
             Assert.Equal(late.Timing, late.Score);
+        }
+
+        [Fact]
+        public void APackedNoteReadsTheSameUnderACommaDecimalCulture()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var note = new PlayedNote(Melody.Context(), "60:80:1.5::0.25", null);
+                Assert.Equal((1.5m, 1.75m), (note.TimeStart, note.TimeEnd.Value));
+                Assert.Equal("60:80:1.5", note.Id);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }
