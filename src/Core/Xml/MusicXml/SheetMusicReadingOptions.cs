@@ -74,7 +74,7 @@ public class SheetMusicReadingOptions : TransientObject
 			if (!RawChunkPoints.Any()) return null;
 			string[] parts = RawChunkPoints.First().Split(':');
 			// Throws when the third ':' field is present but is not a valid ushort.
-			return parts.Length > 2 ? ushort.Parse(parts[2]) : null;
+			return parts.Length > 2 && parts[2].Length > 0 ? ushort.Parse(parts[2]) : null;
 		}
 	}
 
