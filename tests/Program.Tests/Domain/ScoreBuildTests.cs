@@ -109,5 +109,27 @@ namespace Program.Tests.Domain
 
             Assert.Equal("256 measures is the limit for one take.", CompositionScoreBuilder.Build(Context(), new[] { On(0, 60), Off(590, 60) }, new CompositionSettings { Bpm = 240 }).Refused);
         }
+
+        [Fact]
+        public void ACompositionClosesANoteOnANoteOnOfVelocityZero()
+        {
+            var events = new[]
+            {
+                new CompositionEvent { Kind = CompositionEventKind.NoteOn, Seconds = 0, Semitone = 60, Velocity = 90 },
+                new CompositionEvent { Kind = CompositionEventKind.NoteOn, Seconds = 0.5, Semitone = 60, Velocity = 0 }
+            };
+
+            var built = CompositionScoreBuilder.Build(Context(), events, new CompositionSettings { Bpm = 120 });
+
+            Assert.Empty(built.Notices);
+            Assert.Equal(new (NoteLetter, ushort, long, long)[] { (NoteLetter.C, 5, 0, 128) }, Notes(built.Score.Parts.Single().Staves[0]));
+        }
+
+        [Fact]
+        public void CreditTextNamingThreeRolesCreditsEachName()
+        {
+            Assert.Equal(new[] { (CreditType.Lyricist, "Jane Roe"), (CreditType.Composer, "John Doe"), (CreditType.Arranger, "Ann Poe") },
+                Credits.ParseCreditText(CreditType.Composer, "Words by Jane Roe, music by John Doe, arrangement by Ann Poe"));
+        }
     }
 }
