@@ -229,9 +229,12 @@ namespace Veldetro.Core.WebPages.Generators
 
         private static string InversionBody(ChordSpelling inversion, int index)
         {
-            // Index 0 is the first inversion, with the third in the bass; any later index is
-            // described as having the fifth in the bass.
-            var bass = index == 0 ? "la tercera en el bajo" : "la quinta en el bajo";
+            // Index 0 is the first inversion, with the third (a suspended chord's second or fourth)
+            // in the bass; any later index is described as having the fifth in the bass.
+            var bass = index != 0 ? "la quinta en el bajo"
+                : inversion.Interval == (MusicInterval.Fourth | MusicInterval.Fifth) ? "la cuarta en el bajo"
+                : inversion.Interval == (MusicInterval.SecondMajor | MusicInterval.Fifth) ? "la segunda en el bajo"
+                : "la tercera en el bajo";
             return $"**{SpanishMusic.NoteListAnd(inversion.Notes)}** — el mismo acorde con {bass}.\n\n"
                 + "Una inversión no es un acorde nuevo: son las mismas notas en otro orden, para que la mano no tenga que saltar. Cuando dos acordes seguidos comparten notas, tocar el segundo invertido deja los dedos donde estaban y la música deja de dar tumbos.\n\n"
                 + "Tócala en el teclado de arriba y vuelve después a la posición fundamental. El acorde es el mismo; la nota del bajo cambia hacia dónde tira.";
@@ -1246,7 +1249,7 @@ namespace Veldetro.Core.WebPages.Generators
                     : "Disminuido, así que nunca descansa. En una tonalidad menor se usa camino de " + triads[4].Symbol + ", y sus dos notas de arriba, " + SpanishMusic.Note(chord.Notes[1]) + " y " + SpanishMusic.Note(chord.Notes[2]) + ", ya están en " + triads[3].Symbol + ", por eso los dos acordes se cambian con tanta facilidad.";
                     break;
                 case 2: role = major
-                    ? "El tranquilo. Comparte " + shared + " con " + tonic.Symbol + " y dos notas con " + triads[5].Symbol + ", así que puede sustituir a cualquiera de los dos sin cambiar mucho la armonía. Las canciones lo usan para que una línea repetida parezca haberse movido."
+                    ? "El tranquilo. Comparte " + shared + " con " + tonic.Symbol + " y dos notas con " + triads[4].Symbol + ", así que puede sustituir a cualquiera de los dos sin cambiar mucho la armonía. Las canciones lo usan para que una línea repetida parezca haberse movido."
                     : "El relativo mayor, " + SpanishMusic.ChordName(chord) + ", vive dentro de la tonalidad menor como su acorde " + numerals[2] + ". Una canción en menor que de pronto suena más luminosa durante dos compases casi siempre ha pasado por aquí.";
                     break;
                 case 3: role = "La subdominante se aleja de " + tonic.Symbol + " sin ninguna prisa. Comparte " + shared + " con la tónica, así que la mano apenas se mueve, y el vaivén " + tonic.Symbol + "–" + chord.Symbol + "–" + tonic.Symbol + " es el sonido del amén de un himno."; break;
@@ -1256,7 +1259,7 @@ namespace Veldetro.Core.WebPages.Generators
                     break;
                 case 5: role = major
                     ? "La casa del relativo menor, " + SpanishMusic.ChordName(chord) + ", dentro de " + name + ". Comparte " + shared + " con " + tonic.Symbol + ", así que la misma melodía sobre " + chord.Symbol + " en lugar de " + tonic.Symbol + " suena más triste sin que cambie ni una nota."
-                    : "Un acorde mayor en una tonalidad menor, un tono por encima de la dominante. " + chord.Symbol + " después de " + triads[4].Symbol + " es la cadencia rota: el oído espera " + tonic.Symbol + " y recibe esto.";
+                    : "Un acorde mayor en una tonalidad menor, medio tono por encima de la dominante. " + chord.Symbol + " después de " + triads[4].Symbol + " es la cadencia rota: el oído espera " + tonic.Symbol + " y recibe esto.";
                     break;
                 default: role = major
                     ? "Disminuido, y por tanto nunca en reposo. " + chord.Symbol + " es " + triads[4].Symbol + " sin la fundamental, y por eso resuelve a " + tonic.Symbol + " de la misma manera. Lo encontrarás más de paso que como un acorde en el que una canción se queda."
