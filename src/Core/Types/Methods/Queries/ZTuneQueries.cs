@@ -27,7 +27,7 @@ namespace Veldetro.Core.Types.Methods.Queries
         }
         public override object Invoke(IZContext context, object o, params object[] args)
         {
-            return (o as SkillQuery ?? throw new NullReferenceException($"{o.GetType()} is not a SkillQuery")).GetSkillPlayables(ZTypeDescriptor.RequireReference<List<string>>(args[0], "playableUuids"), (InstrumentType)(args[1] ?? InstrumentType.Unknown), args[2] as string);
+            return (o as SkillQuery ?? throw new NullReferenceException($"{o.GetType()} is not a SkillQuery")).GetSkillPlayables(args[0] == null ? null : ZTypeDescriptor.RequireReference<List<string>>(args[0], "playableUuids"), (InstrumentType)(args[1] ?? InstrumentType.Unknown), args[2] as string);
         }
     }
     public class GetSkillScoresQueryDescriptor : ZMethodDescriptor
