@@ -37,5 +37,14 @@ namespace Program.Tests.CoreRest
                 Directory.Delete(dir, true);
             }
         }
+
+        [Fact]
+        public void AMinorKeyPageMarksItsSecondDegreeChordAsDiminished()
+        {
+            var context = new WebPageGeneratorContext(Program.Tests.Xml.Scores.Context(), Path.Combine(Path.GetTempPath(), "no-key-pages"));
+            var minor = Assert.Single(new KeyPageGenerator().Generate(context), p => p.Id == "sheet-music/music-theory/key-of-a-minor");
+
+            Assert.Contains("The small circle on ii° means diminished", minor.Sections.Single(s => s.Slug == "chords-in-a-minor").Body);
+        }
     }
 }

@@ -62,6 +62,16 @@ namespace Program.Tests.Xml
         }
 
         [Fact]
+        public async Task ImportsADsAlFineDirectionAsADsAlFineJump()
+        {
+            var xml = Scores.TwoParts.Replace(@"<barline location=""right"">",
+                @"<direction><direction-type><words>D.S. al Fine</words></direction-type></direction><barline location=""right"">");
+            var score = await Import(Encoding.UTF8.GetBytes(xml), "ds-al-fine.musicxml");
+
+            Assert.Single(score.Parts[0].Spans.OfType<JumpSpan>(), j => j.JumpType == JumpType.DsAlFine);
+        }
+
+        [Fact]
         public async Task ImportsTheSameScoreFromAnMxlArchive()
         {
             var mxl = Scores.Zip(("META-INF/container.xml", Scores.Container("music/score.musicxml")), ("music/score.musicxml", Scores.TwoParts));
