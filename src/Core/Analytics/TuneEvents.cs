@@ -2,8 +2,8 @@ using IZ.Core.Utils;
 using Veldetro.Core.Api;
 namespace Veldetro.Core.Analytics;
 /// <summary>
-/// The KERNEL-2b vocabulary: Veldetro names the events, TuneBoy only transports them
-/// (v8 RIS3). GA4's recommended and automatic web events carry their own exact meanings, so
+/// The event vocabulary: Veldetro names the events, TuneBoy only transports them.
+/// GA4's recommended and automatic web events carry their own exact meanings, so
 /// custom events never reinterpret them: `select_content` is not the Note Highway play CTA,
 /// `share` is not a discount/referral/contest action, high-value form names are not
 /// `generate_lead`, and PDF delivery is not `file_download`. A future export that needs one of
@@ -35,7 +35,7 @@ public static class TuneEvents
     /// <summary>GA recommended item-content action, not the Note Highway play CTA.</summary>
     public const string SelectContent = "select_content";
 
-    // ---- KERNEL-4: TuneGame and TuneBoy lifecycle ----
+    // ---- TuneGame and TuneBoy lifecycle ----
     public const string GameLoadStart = "game_load_start";
     public const string GameLoadComplete = "game_load_complete";
     public const string GameLoadFailed = "game_load_failed";
@@ -60,11 +60,11 @@ public static class TuneEvents
         public const string Lifecycle = "lifecycle";
     }
 
-    // ---- KERNEL-3: lifecycle, learning, and marketing-site events ----
+    // ---- Lifecycle, learning, and marketing-site events ----
     public const string ContentOpen = "content_open";
     /// <summary>
     /// GA comparison-shopping outbound shape; the resolver owns reporting underneath it.
-    /// Expected: affiliate_id plus v8 merchant, product, location, provenance, and context.
+    /// Expected: affiliate_id plus merchant, product, location, provenance, and context.
     /// </summary>
     public const string AffiliateClick = "affiliate_click";
     public const string AttemptStart = "attempt_start";
@@ -127,7 +127,7 @@ public static class TuneEvents
     public const string BackingChange = "backing_change";
     public const string SynthEngine = "synth_engine";
 
-    // ---- v8 RIS1/RIS2 web evidence: DB-backed, never inferred from the confirmed download ----
+    // ---- Web evidence: DB-backed, never inferred from the confirmed download ----
     /// <summary>
     /// One server-confirmed impression for this visit's assignment. Expected parameters:
     /// experiment_key, variant, visit_id, plus source/medium/campaign when 2c exists.
@@ -152,7 +152,7 @@ public static class TuneEvents
         public const string Microphone = "mic";
     }
     /// <summary>
-    /// KERNEL-9's first funnel slice. The task status remains the approval state;
+    /// The task status remains the approval state;
     /// these stages are the public email-to-download lifecycle that Admin renders.
     /// </summary>
     public static class PdfSignupStages

@@ -7,7 +7,7 @@ using Veldetro.Core.Users;
 namespace Veldetro.Core.Auth;
 /// <summary>
 /// Veldetro's authenticator surface: the common methods plus account lifecycle
-/// (SignUp, Verify, Logout) and SessionPolicy (v8 OI1, resolution C).
+/// (SignUp, Verify, Logout) and SessionPolicy.
 /// </summary>
 public interface ITuneAuthenticator : IZAuthenticator
 {
@@ -22,15 +22,15 @@ public interface ITuneAuthenticator : IZAuthenticator
     /// </summary>
     Task<TuneSession?> Login(LoginArgs args, Installation? install = null);
     /// <summary>
-    /// Renews the session silently in the background (v8 AA4/resolution A3): a valid,
-    /// unexpired access token returns the <i>same</i> session (AA1 invariant — never an
+    /// Renews the session silently in the background: a valid,
+    /// unexpired access token returns the <i>same</i> session (never an
     /// unannounced logout), in-Lease; a rejected access token mints from the refresh
     /// token; and a <i>visibly</i> rejected refresh presents account credentials through
     /// the normal provider and still returns the same TuneSession on success.
     /// </summary>
     Task<TuneSession?> RenewSession(string? accessToken, string? refreshToken);
     /// <summary>
-    /// The one lawful end of a session (S2): revoke state is written before the returned
+    /// The one lawful end of a session: revoke state is written before the returned
     /// anonymous session — and that state's live token — is presented; a vanished
     /// anonymous row is re-seeded, never reused.
     /// </summary>
@@ -62,7 +62,7 @@ public interface ITuneAuthenticator : IZAuthenticator
     Task<DownloadSignupResult> InspectDownloadSignup(DownloadSignupCapability request);
     /// <summary>
     /// The one confirmed legal text version, read with the four-success hysteresis that protects
-    /// Interface rendering from a version that may disappear (signup-lifecycle §6.4/§9).
+    /// Interface rendering from a version that may disappear.
     /// </summary>
     Task<string> SignupTermsVersion();
     /// <summary>

@@ -16,8 +16,7 @@ public interface IEngagementSource
     /// Deterministically orders the round-1 candidate set and returns at most
     /// `count`. `UserOnboarding` IS the consent to serve the instrument and arrives
     /// on the request; there is no policy branch here. Reads no shortcut
-    /// juncture: session and shortcut grades stay out of the learner model
-    /// (v8 KERNEL-8c r2 ordering).
+    /// juncture: session and shortcut grades stay out of the learner model.
     /// </summary>
     Task<List<Recommendation>> Recommend(IZContext context, TuneUser user, int count);
 

@@ -1,7 +1,7 @@
 using IZ.Core.Data.Attributes;
 namespace Veldetro.Core.Experiments;
 /// <summary>
-/// RIS2 v9.2 assignment semantics. Sequential is a fixed time-boxed A/B shape;
+/// Assignment semantics. Sequential is a fixed time-boxed A/B shape;
 /// concurrent is open-ended title copy, measured by GA rather than promoted silently.
 /// </summary>
 public enum ExperimentAllocation
