@@ -89,7 +89,7 @@ namespace Veldetro.Core.WebPages.Editing
     /// </summary>
     public const string Midi = "audio/midi";
     public const string MidiX = "audio/mid";
-    /// <summary>I15 (#539): a PDF of a page's printed source.</summary>
+    /// <summary>A PDF of a page's printed source.</summary>
     public const string ApplicationPdf = "application/pdf";
     /// <summary>
     /// The only sample type; IsSample matches it alone.
