@@ -54,7 +54,7 @@ public class ScoreSegment : ModelId, IAmPlayable, IAutoUpdate, IUrlSlug
     [ApiDocs("[DB] the first measure to be graded")]
     public long MeasureStart { get; set; }
 
-    [MaxLength(128)] public string Slug { get; set; } = string.Empty;
+    [MaxLength(MaxSlugLength)] public string Slug { get; set; } = string.Empty;
 
     [ApiDocs("[DB] the last measure to be graded")]
     public long MeasureStop { get; set; } = int.MaxValue;
