@@ -137,7 +137,7 @@ namespace Audio.Wave.BassNet.Microphones {
                     if (bytes.Length != length) {
                         ZContexts.Warning(Log, "[BASS] mic data was {bytes} but expected {length}", bytes.Length, length);
                     }
-                    _manager.OnMicrophoneDataReceived(this, bytes);
+                    _manager.OnMicrophoneDataReceived(this, bytes, _numChannels >= 2 ? 2 : 1);
                 }
             }
         }

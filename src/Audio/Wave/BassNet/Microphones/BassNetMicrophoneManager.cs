@@ -44,10 +44,10 @@ namespace Audio.Wave.BassNet.Microphones {
 
         protected override int GetDeviceCount() => Bass.BASS_RecordGetDeviceCount();
 
-        public void OnMicrophoneDataReceived(BassNetMicrophone microphone, byte[] data) {
+        public void OnMicrophoneDataReceived(BassNetMicrophone microphone, byte[] data, int numChannels) {
             CreatePipeBack();
-            // The third argument is a constant 2 regardless of the device's channel count.
-            OnDataReceived.Invoke(microphone, data, 2);
+            // The third argument is the channel count the recording was started with.
+            OnDataReceived.Invoke(microphone, data, numChannels);
         }
 
         protected override BASS_DEVICEINFO? GetDeviceInfo(int i) {
