@@ -106,10 +106,10 @@ namespace Lib.GraphQl
 				for (int i = 0; i < uploads.Count; i++)
 				{
 					var up = uploads[i];
-					// The upload is read as text and re-encoded as UTF-8, so binary content would
-					// not survive unchanged.
-					var content = await new StreamReader(up.OpenReadStream()).ReadToEndAsync();
-					forms.Add(new MultipartFormFileSection($"{i}", content, Encoding.UTF8, up.Name));
+					// The upload is copied as raw bytes, so binary content arrives unchanged.
+					var content = new MemoryStream();
+					await up.OpenReadStream().CopyToAsync(content);
+					forms.Add(new MultipartFormFileSection($"{i}", content.ToArray(), up.Name, null));
 				}
 			}
 
