@@ -176,6 +176,7 @@ namespace Audio.Wave.Juce
         private static bool _gettingInputDevices = false;
         private static IZContext _inputContext = null;
         private static List<JuceMicrophoneData> _inputDevices = null;
+        private static readonly DevicesCallbackDelegate InputDevicesCallback = OnInputDevices;
         /// <summary>
         /// Runs when the native listing finishes; the flag is cleared even if JSON parsing throws
         /// so waiters are released.
@@ -220,7 +221,7 @@ namespace Audio.Wave.Juce
                 _gettingInputDevices = true;
                 _inputContext = context;
                 context.Log.Debug("[JUCE] invoke input...");
-                JuceGetInputDevices(OnInputDevices);
+                JuceGetInputDevices(InputDevicesCallback);
                 await UniTask.WaitUntil(() => !_gettingInputDevices);
                 context.Log.Debug("[JUCE] got devices");
                 return _inputDevices ?? new List<JuceMicrophoneData>();
@@ -235,6 +236,7 @@ namespace Audio.Wave.Juce
         private static bool _gettingOutputDevices = false;
         private static IZContext _outputContext = null;
         private static List<JuceSpeakerData> _outputDevices = null;
+        private static readonly DevicesCallbackDelegate OutputDevicesCallback = OnOutputDevices;
         [MonoPInvokeCallback(typeof(DevicesCallbackDelegate))]
         private static void OnOutputDevices(string json)
         {
@@ -261,7 +263,7 @@ namespace Audio.Wave.Juce
             {
                 _gettingOutputDevices = true;
                 _outputContext = context;
-                JuceGetOutputDevices(OnOutputDevices);
+                JuceGetOutputDevices(OutputDevicesCallback);
                 await UniTask.WaitUntil(() => !_gettingOutputDevices);
                 return _outputDevices ?? new List<JuceSpeakerData>();
             }
