@@ -1,13 +1,20 @@
 using System.Linq;
+using System.Threading.Tasks;
 using IZ.Core.Contexts;
+using IZ.Core.Data;
 using LORVOTIA.Logging.SerilogLogging;
+using Microsoft.Extensions.DependencyInjection;
+using Veldetro.Core.Grading;
 using Veldetro.Core.Grading.Exercises;
+using Veldetro.Core.Recording;
 using Veldetro.Core.Skills.Chords;
+using Veldetro.Core.Skills.Levels;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Songs.Seeds;
 using Veldetro.Core.Songs.Seeds.Exercises;
 using Veldetro.Core.Sounds.Notes;
+using Veldetro.Core.Users;
 using Xunit;
 
 namespace Program.Tests.Engraving
@@ -33,6 +40,28 @@ namespace Program.Tests.Engraving
             Assert.Equal("miss", wrong.Quality);
             Assert.Equal(1.0 - 2.0 / 5, wrong.Score, 6);
             Assert.False(wrong.ClearsStage);
+        }
+
+        [Fact]
+        public async Task TimingCreditFindsTheLearnersRowPastTheirFirst64()
+        {
+            var context = new ZContext(new ServiceCollection().AddSingleton<IZDataRepository, ZMemoryDataRepository>().BuildServiceProvider(),
+                SerilogZLogBuilder.GetDefault().Build());
+            await new ExercisesSeed().SeedAsync(context);
+            var entry = RhythmCatalogue.Entries[0];
+            var part = (await context.QueryFor<ScorePart>().Filter(p => p.ScoreId == entry.ScoreId).LoadDataModelsAsync()).Single();
+            var user = new TuneUser { Id = "learner" };
+            // 64 rows on other playables of the part come before the one this stage credits.
+            foreach (var playable in Enumerable.Range(1, 64).Select(i => (long)i).Append(entry.PlayableIndexes[0]))
+                await context.Data.AddAsync(new UserSkillSong { UserId = user.Id, InstrumentType = part.Instrument, ScorePartScoreId = part.ScoreId, ScorePartId = part.Id, PlayableIndex = playable });
+            await context.Data.SaveAsync();
+
+            var taps = RhythmOnsets.Collect(part, 120).Select(o => new PlayedNote(context, $"60:80:{o.Seconds}::0.1", null)).ToArray();
+            await RhythmAttribution.ApplyMatched(context, user, part, part.Grade(SkillLevel.UpperIntermediate, taps), true);
+            await context.Data.SaveAsync();
+
+            var credited = await context.QueryFor<UserSkillSong>().Filter(s => s.PlayableIndex == entry.PlayableIndexes[0]).LoadDataModelsAsync();
+            Assert.Equal(1, Assert.Single(credited).PlayCount);
         }
 
         [Fact]

@@ -89,8 +89,7 @@ namespace Veldetro.Core.Grading.Exercises
             if (parts.Count == 0) return;
 
             var partIds = parts.Select((p) => p.Id).Distinct().ToList();
-            // The load is capped at 64 rows. A matching row beyond the cap is not found below, and
-            // a new UserSkillSong is created for that playable.
+            // Every matching row is loaded, so each playable below finds its existing row.
             List<UserSkillSong> skillSongs = await context
                 .QueryFor<UserSkillSong>(tracking: DataModelTracking.Full)
                 .Filter(
@@ -99,7 +98,6 @@ namespace Veldetro.Core.Grading.Exercises
                         scoreIds.Contains(s.ScorePartScoreId) &&
                         partIds.Contains(s.ScorePartId) &&
                         s.PlayableIndex > 0)
-                .Take(64)
                 .LoadDataModelsAsync();
 
             foreach (RhythmCatalogueEntry entry in entries)
