@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Veldetro.Core.Skills.Chords;
 using Veldetro.Core.Skills.Scales;
+using Veldetro.Core.Skills.Techniques;
 using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Sounds.Intervals;
 using Veldetro.Core.Sounds.Notes;
@@ -109,6 +110,18 @@ namespace Program.Tests.Domain
             Assert.Equal(new[] { NoteProperName.D, NoteProperName.E, NoteProperName.F, NoteProperName.G, NoteProperName.A, NoteProperName.B, NoteProperName.C },
                 Scale.FromKeyMode(NoteProperName.D, SongKeyMode.Dorian).Notes);
             Assert.Equal(new short[] { 0, 3, 5, 6, 7, 10, 12 }, ScaleIntervals.Blues.ToSemitonePattern());
+        }
+
+        [Fact]
+        public void FingerPatternsWithTheSameFingersAreEqual()
+        {
+            var scale = Scale.FromKeyMode(NoteProperName.C, SongKeyMode.Major);
+            var right = ScaleFingering.ForScale(scale).RightHand;
+            var copy = new FingerPattern(scale, right.Start, right.Pattern.ToList(), right.Finish);
+
+            Assert.Equal(right, copy);
+            Assert.Equal(right.GetHashCode(), copy.GetHashCode());
+            Assert.NotEqual(right, ScaleFingering.ForScale(scale).LeftHand);
         }
     }
 }

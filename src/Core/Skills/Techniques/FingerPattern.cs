@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Veldetro.Core.Skills.Scales;
 
 namespace Veldetro.Core.Skills.Techniques;
@@ -65,7 +66,7 @@ public class FingerPattern : IEquatable<FingerPattern>
         if (ReferenceEquals(this, other))
             return true;
 
-        return Start == other.Start && Pattern.Equals(other.Pattern) && Finish == other.Finish;
+        return Start == other.Start && Pattern.SequenceEqual(other.Pattern) && Finish == other.Finish;
     }
     public override bool Equals(object? obj)
     {
@@ -78,7 +79,7 @@ public class FingerPattern : IEquatable<FingerPattern>
         return Equals((FingerPattern)obj);
     }
 
-    public override int GetHashCode() => HashCode.Combine(Start, Pattern, Finish);
+    public override int GetHashCode() => HashCode.Combine(Start, string.Join(",", Pattern), Finish);
     
     /// <summary>
     /// Fingers are concatenated without separators, e.g. 1, [2,3], 5 gives "1235".
