@@ -9,11 +9,14 @@ using Veldetro.Core.Grading.Gradings;
 using Veldetro.Core.Grading.PracticePlanning;
 using Veldetro.Core.Grading.Training;
 using Veldetro.Core.Grading.Training.Trainers;
+using Veldetro.Core.Grading.Training.Trainers.Exercises;
 using Veldetro.Core.Grading.Training.Trainers.PlayableTrainers;
 using Veldetro.Core.Skills.Levels;
 using Veldetro.Core.Songs;
 using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Playables;
+using Veldetro.Core.Songs.Scores.Signatures;
+using Veldetro.Core.Sounds.Notes;
 using Veldetro.Core.Users;
 using Xunit;
 
@@ -35,7 +38,7 @@ namespace Program.Tests.Engraving
             public InstrumentType InstrumentType => InstrumentType.Piano;
             public UserSkillSet Skills { get; }
             public TuneUser User => null;
-            public UserPracticeSession PracticeSession => null;
+            public UserPracticeSession PracticeSession { get; set; }
             public UserScoreSession ScoreSession { get; set; }
             public Dictionary<string, UserSkillSong> Songs { get; } = new Dictionary<string, UserSkillSong>();
             public Task<UserScoreSession> BeginScore(ScorePart scorePart, GradePrepareOpts gradeOpts = null) => Task.FromResult<UserScoreSession>(null);
@@ -65,6 +68,25 @@ namespace Program.Tests.Engraving
 
             session.EndSessionNow();
             Assert.Null(await session.GetNextScoreTrainer(next));
+        }
+
+        [Fact]
+        public async Task AKeysWarmUpEndsOnceItsMinutesAreUsed()
+        {
+            var learner = new Learner(Melody.Context())
+            {
+                PracticeSession = new UserPracticeSession { PracticeDay = new UserPracticeDay { PracticePlan = new UserPracticePlan { KeySignatureWarmUpMinutes = 5 } } }
+            };
+            var warmUp = new ScaleTrainer(learner, new KeySignature(NoteProperName.C), null);
+
+            // The C major scale is played for five minutes; the triads waiting after it are not served.
+            var scale = await warmUp.GetNextScoreTrainer(null);
+            var attempt = scale.ScorePart.Grade(SkillLevel.MelodyOnly);
+            attempt.Context = learner.Context;
+            attempt.Minutes = 5;
+            await scale.GetRetryGradingOptions(attempt);
+
+            Assert.Null(await warmUp.GetNextScoreTrainer(scale));
         }
     }
 }

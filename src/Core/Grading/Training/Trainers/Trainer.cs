@@ -19,7 +19,7 @@ namespace Veldetro.Core.Grading.Training.Trainers {
         public IUserTrainingState UserState { get; }
         public GradePrepareOpts GradeOpts { get; private set; }
         public InstrumentType InstrumentType => UserState.InstrumentType;  
-        public KeySignature WarmUpKey { get; }
+        public KeySignature WarmUpKey { get; protected set; }
         public double Minutes { get; private set; } = 0;
         public IAmPlayable[] Playables { get; }
 

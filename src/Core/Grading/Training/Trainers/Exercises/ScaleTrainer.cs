@@ -16,6 +16,7 @@ namespace Veldetro.Core.Grading.Training.Trainers.Exercises
         public ScaleTrainer(IUserTrainingState user, KeySignature key, GradePrepareOpts opts)
             : base(user, opts, TuneLib.ExercisesSeed.Scales.GetKeySignatureExercisePlayables(key, user.InstrumentType).ToArray())
         {
+            WarmUpKey = key;
         }
 
         protected override async ZTask<List<IPlayableTrainer>> GetTrainingSequence(int seq) =>
