@@ -2,7 +2,7 @@ namespace Veldetro.Core.Sounds.Modulators
 {
     /// <summary>
     /// Attack, Decay and Release are in milliseconds, and Sustain is a percentage of peak. Td adds
-    /// all four fields.
+    /// the three times.
     /// </summary>
     public class Envelope : SoundModulator
     {
@@ -29,6 +29,6 @@ namespace Veldetro.Core.Sounds.Modulators
         /// <summary>
         ///     The total time duration of the envelope
         /// </summary>
-        public override decimal Td => Attack + Decay + Sustain + Release;
+        public override decimal Td => Attack + Decay + Release;
     }
 }
