@@ -103,6 +103,15 @@ namespace Program.Tests.Domain
         }
 
         [Fact]
+        public void PitchesBecomeNotesAtTheGivenBeat()
+        {
+            var note = NotePitch.FromSemitoneNumber(null, 61).ToNote(new KeySignature(NoteProperName.D), 2000, 1000);
+            Assert.Equal(NoteLetter.C, note.NoteLetter);
+            Assert.Equal(2000, note.BeatNumber);
+            Assert.Equal(1000, note.BeatDuration);
+        }
+
+        [Fact]
         public void ScalesFollowTheirModeIntervals()
         {
             Assert.Equal(new[] { NoteProperName.A, NoteProperName.B, NoteProperName.C, NoteProperName.D, NoteProperName.E, NoteProperName.F, NoteProperName.G },

@@ -75,6 +75,7 @@ namespace Veldetro.Core.Sounds.Notes
                 NoteOctave = OctaveNum,
                 NoteLetter = properName.ToNoteLetter(),
                 Accidental = properName.ToAccidental(),
+                MarkId = beat,
                 BeatDuration = duration
             };
         }
