@@ -12,6 +12,7 @@ using Veldetro.Core.Songs.Scores.Spans;
 using Veldetro.Core.Songs.Seeds;
 using Veldetro.Core.Songs.Seeds.Stubs;
 using Veldetro.Core.Songs.SongCredits;
+using Veldetro.Core.Sounds.Backing;
 using Veldetro.Core.Sounds.Intervals;
 using Veldetro.Core.Sounds.Notes;
 using Veldetro.Core.Sounds.Patterns;
@@ -83,6 +84,25 @@ namespace Program.Tests.Domain
             Assert.Equal(new[] { NoteProperName.D, NoteProperName.G, NoteProperName.C }, harmony.Select(h => h.Root.RootNote));
             Assert.Equal(new[] { NoteProperName.G, NoteProperName.B, NoteProperName.D, NoteProperName.F }, harmony[1].Root.Notes);
             Assert.Equal(new[] { NoteProperName.C, NoteProperName.E, NoteProperName.G, NoteProperName.B }, harmony[2].Root.Notes);
+        }
+
+        [Fact]
+        public void BackingPartsFollowTheSoloPartsChordsWhereTheyFall()
+        {
+            var score = BackingTrackBuilder.Build(Context(), "Late Chords", "in C", SongProgression.TwoFiveOne, new KeySignature(NoteProperName.C),
+                BassPattern.BoxPattern, 100, false);
+            var solo = score.Parts[2];
+            solo.IsImprovSolo = true;
+            solo.Spans.RemoveAll(s => s is HarmonySpan);
+            solo.AddSpanType<HarmonySpan>(512).Root = new Chord(NoteProperName.G, MusicIntervals.Dom7);
+            solo.AddSpanType<HarmonySpan>(768).Root = new Chord(NoteProperName.C, MusicIntervals.Major3);
+
+            var bass = BackingTrackBuilder.PartsFor(score, BackingStyles.ById("jazz-bossa"))[0];
+
+            var played = bass.PrimaryStaff.Measures.SelectMany(m => m.Marks).Where(m => !m.Notes[0].Flags.HasFlag(NoteFlag.Rest))
+                .Select(m => (m.BeatNumber, m.Notes[0].NoteLetter)).ToArray();
+            Assert.Equal(new[] { (512L, NoteLetter.G), (640L, NoteLetter.G), (768L, NoteLetter.C), (896L, NoteLetter.C), (1024L, NoteLetter.C), (1152L, NoteLetter.C) }, played);
+            Assert.Equal(new long[] { 0, 512, 1024 }, bass.PrimaryStaff.Measures.Select(m => m.BeatNumber));
         }
 
         [Fact]

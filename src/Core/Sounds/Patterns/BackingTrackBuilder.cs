@@ -278,12 +278,43 @@ namespace Veldetro.Core.Sounds.Patterns
             List<Attack> compressed = Attacks(style.Bass, swing ? Swing.FromPercent(time, ShufflePercent, 128).Delay : 0, span / 2)
                 .Select(a => new Attack(a.Start * divisions / span,
                     (a.Start + a.Duration) * divisions / span - a.Start * divisions / span, a.Intervals)).ToList();
+            // Each span's pattern starts on the span's beat and is cut where the span ends. A span
+            // without a duration lasts until the next span, or one bar when it is the last. The
+            // beats before a span are rests, split at the bar lines.
+            List<IMarkStub> bassMarks = new List<IMarkStub>();
+            List<IMarkStub> compingMarks = new List<IMarkStub>();
+            long cursor = 0;
+            for (int i = 0; i < harmonies.Count; i++)
+            {
+                BarSpan h = harmonies[i];
+                long end = h.Beat + (h.Duration > 0 ? h.Duration : measure);
+                if (i + 1 < harmonies.Count)
+                {
+                    end = h.Duration > 0 ? Math.Min(end, harmonies[i + 1].Beat) : harmonies[i + 1].Beat;
+                }
+                for (long rest; cursor < h.Beat; cursor += rest)
+                {
+                    rest = Math.Min(h.Beat, (cursor / measure + 1) * measure) - cursor;
+                    bassMarks.Add(new MarkStub().ForDuration(rest));
+                    compingMarks.Add(new MarkStub().ForDuration(rest));
+                }
+                List<Attack> fitted = new List<Attack>();
+                for (long start = h.Beat; start < end; start += measure)
+                {
+                    fitted.AddRange(compressed.Where(a => start + a.Start < end)
+                        .Select(a => new Attack(start + a.Start, Math.Min(a.Duration, end - start - a.Start), a.Intervals)));
+                }
+                bassMarks.AddRange(BassMarks(key, new List<BarHarmony> { bars[i] }, fitted));
+                compingMarks.AddRange(CompingMarks(new List<BarHarmony> { bars[i] }, fitted));
+                cursor = Math.Max(cursor, end);
+            }
+            int barCount = (int)((cursor + measure - 1) / measure);
             WritePart(bass, key, time, divisions, bpm, swing, delay,
-                ClefSign.Bass, BassMarks(key, bars, compressed), BarRests(bars.Count, measure));
+                ClefSign.Bass, bassMarks, BarRests(barCount, measure));
             WritePart(comping, key, time, divisions, bpm, swing, delay,
-                ClefSign.Treble, CompingMarks(bars, compressed), BarRests(bars.Count, measure));
+                ClefSign.Treble, compingMarks, BarRests(barCount, measure));
 
-            AddDrums(score, key, style.Drums, swing, bars.Count, bpm, divisions);
+            AddDrums(score, key, style.Drums, swing, barCount, bpm, divisions);
 
             // Every part gets the same harmony spans, drums included, so each part can tell which
             // chord is sounding on its own.
