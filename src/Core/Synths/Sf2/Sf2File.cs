@@ -186,12 +186,15 @@ namespace Veldetro.Core.Synths.Sf2
             var zone = new Sf2Zone { KeyLow = (byte)kl, KeyHigh = (byte)kh, VelocityLow = (byte)vl, VelocityHigh = (byte)vh, RootKey = root >= 0 ? root : sample.Pitch, CoarseTune = Sum((ushort)Gen.CoarseTune, 0), FineTune = Sum((ushort)Gen.FineTune, 0), PitchCorrection = sample.Correction, LoopMode = Get(ig, (ushort)Gen.SampleModes) & 3, Attenuation = Sum((ushort)Gen.Attenuation, 0), Delay = Sum((ushort)Gen.DelayVolEnv, -12000), Attack = Sum((ushort)Gen.AttackVolEnv, -12000), Hold = Sum((ushort)Gen.HoldVolEnv, -12000), Decay = Sum((ushort)Gen.DecayVolEnv, -12000), Sustain = Sum((ushort)Gen.SustainVolEnv, 0), Release = Sum((ushort)Gen.ReleaseVolEnv, -12000), SampleStart = Position(sample.Start, Offset((ushort)Gen.StartAddrsOffset, (ushort)Gen.StartAddrsCoarseOffset)), SampleEnd = Position(sample.End, Offset((ushort)Gen.EndAddrsOffset, (ushort)Gen.EndAddrsCoarseOffset)), LoopStart = Position(sample.LoopStart, Offset((ushort)Gen.StartLoopAddrsOffset, (ushort)Gen.StartLoopAddrsCoarseOffset)), LoopEnd = Position(sample.LoopEnd, Offset((ushort)Gen.EndLoopAddrsOffset, (ushort)Gen.EndLoopAddrsCoarseOffset)), SampleRate = sample.Rate, SampleName = sample.Name, SampleType = sample.Type, SampleLink = sample.Link };
             foreach (var generator in ig) zone.Generators[generator.Key] = generator.Value;
             // Preset-only structural generators are left out. Every other preset generator is
-            // stored as instrument plus preset.
-            foreach (var generator in pg) if (generator.Key != (ushort)Gen.Instrument && generator.Key != (ushort)Gen.KeyRange && generator.Key != (ushort)Gen.VelocityRange) zone.Generators[generator.Key] = (short)Sum(generator.Key, 0);
+            // stored as instrument plus preset, the instrument value being the generator's default
+            // when the instrument zone leaves it unset.
+            foreach (var generator in pg) if (generator.Key != (ushort)Gen.Instrument && generator.Key != (ushort)Gen.KeyRange && generator.Key != (ushort)Gen.VelocityRange) zone.Generators[generator.Key] = (short)Sum(generator.Key, Default(generator.Key));
             return zone;
         }
 
         private static int Get(Dictionary<ushort, short> values, ushort id, int fallback = 0) => values.TryGetValue(id, out var value) ? value : fallback;
+        // SoundFont 2.04 §8.1.3 defaults of the generators a preset zone may offset; the rest default to 0.
+        private static int Default(ushort id) => id switch { 8 => 13500, 21 or 23 or 25 or 26 or 27 or 28 or 30 or 33 or 34 or 35 or 36 or 38 => -12000, 56 => 100, _ => 0 };
         private static (int Low, int High) Range(Dictionary<ushort, short> pg, Dictionary<ushort, short> ig, ushort id)
         {
             // 32512 is 0x7F00, the full range: low byte 0, high byte 127. The result is the
