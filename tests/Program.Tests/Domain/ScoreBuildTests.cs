@@ -146,6 +146,19 @@ namespace Program.Tests.Domain
         }
 
         [Fact]
+        public void AScoreBeingRecordedKeepsItsScoreWhenTheSettingsAreRefused()
+        {
+            var recorder = new CompositionRecorder { Settings = new CompositionSettings { Bpm = 120 } };
+            var builder = new CompositionScoreBuilder.Incremental(Context(), recorder);
+            var score = builder.Score;
+
+            recorder.Settings.Denominator = 3;
+
+            Assert.False(builder.Update(1));
+            Assert.Same(score, builder.Score);
+        }
+
+        [Fact]
         public void CreditTextNamingThreeRolesCreditsEachName()
         {
             Assert.Equal(new[] { (CreditType.Lyricist, "Jane Roe"), (CreditType.Composer, "John Doe"), (CreditType.Arranger, "Ann Poe") },

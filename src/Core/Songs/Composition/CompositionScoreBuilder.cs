@@ -693,6 +693,8 @@ namespace Veldetro.Core.Songs.Composition
                 if (_recorder.Events.Count < _consumed || _settings.Item1 != CurrentSettings.Item1 || _settings.Item2 != CurrentSettings.Item2 ||
                     _settings.Item3 != CurrentSettings.Item3 || _settings.Item4 != CurrentSettings.Item4 || _settings.Item5 != CurrentSettings.Item5 || _settings.Item6 != CurrentSettings.Item6)
                 {
+                    // Settings the build refuses keep the last score until they are changed again.
+                    if (CompositionLimits.ValidateSettings(_recorder.Settings) != null) { LastDirty = Array.Empty<int>(); return false; }
                     _open.Clear(); _notesByMeasure.Clear(); _pedalHeld.Clear(); _dirty.Clear(); _consumed = 0;
                     _clock = 0;
                     _pedal = false; _inputTake = int.MinValue; _settings = CurrentSettings; _voiceCounts[0] = _voiceCounts[1] = 1; _spanIndex.Clear(MeasureLength); _timeScales.Clear();
