@@ -6,6 +6,7 @@ using Veldetro.Core.Songs.Scores;
 using Veldetro.Core.Songs.Scores.Segmentation;
 using Veldetro.Core.Songs.Scores.Spans;
 using Veldetro.Core.Songs.Scores.Notations;
+using Veldetro.Core.Songs.Scores.Signatures;
 using Veldetro.Core.Sounds.Notes;
 using Veldetro.Core.Xml.MusicXml;
 using Xunit;
@@ -94,6 +95,18 @@ namespace Program.Tests.Xml
                 Assert.Equal(Notes(score.Parts[p]).Select(n => (n.NoteLetter, n.NoteOctave, n.Accidental, n.BeatNumber, n.BeatDuration)),
                     Notes(again.Parts[p]).Select(n => (n.NoteLetter, n.NoteOctave, n.Accidental, n.BeatNumber, n.BeatDuration)));
             }
+        }
+
+        [Fact]
+        public async Task WrittenMinorKeyReadsBackTheSame()
+        {
+            var xml = Scores.TwoParts.Replace("<fifths>1</fifths><mode>major</mode>", "<fifths>0</fifths><mode>minor</mode>");
+            var score = await Import(Encoding.UTF8.GetBytes(xml), "a-minor.musicxml");
+            Assert.Equal(new KeySignature(NoteProperName.A, SongKeyMode.Minor), score.Parts[0].GetKeySignature(0));
+
+            var again = await Import(Encoding.UTF8.GetBytes(MusicXmlScoreWriter.Write(score)), "written.musicxml");
+
+            Assert.Equal(new KeySignature(NoteProperName.A, SongKeyMode.Minor), again.Parts[0].GetKeySignature(0));
         }
 
         [Fact]

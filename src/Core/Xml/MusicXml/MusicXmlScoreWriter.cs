@@ -69,7 +69,7 @@ public static class MusicXmlScoreWriter
 			long end = SongBeatSpans.GetBeatEndNumber(source);
 
 			ScoreTempo tempo = part.GetTempo(start);
-			measure.Children.Add(Attributes(tempo.Divisions, Fifths(part, start), tempo.TimeSignature.Numerator, tempo.TimeSignature.Denominator, part.Staves.Count, index == 0));
+			measure.Children.Add(Attributes(tempo.Divisions, Fifths(part, start), part.GetKeySignature(start).Mode, tempo.TimeSignature.Numerator, tempo.TimeSignature.Denominator, part.Staves.Count, index == 0));
 			measure.Children.Add(new Direction { Sound = new() { Tempo = (decimal)tempo.QuarterNotesPerMinute } });
 
 			// The cursor is measured in beats from the measure start, and every Forward or Backup
@@ -90,7 +90,7 @@ public static class MusicXmlScoreWriter
 			{
 				MoveCursor(measure, ref cursor, beat - start);
 				ScoreTempo changed = part.GetTempo(beat);
-				measure.Children.Add(Attributes(changed.Divisions, Fifths(part, beat), changed.TimeSignature.Numerator, changed.TimeSignature.Denominator, part.Staves.Count, initial: false));
+				measure.Children.Add(Attributes(changed.Divisions, Fifths(part, beat), part.GetKeySignature(beat).Mode, changed.TimeSignature.Numerator, changed.TimeSignature.Denominator, part.Staves.Count, initial: false));
 				measure.Children.Add(new Direction { Sound = new() { Tempo = (decimal)changed.QuarterNotesPerMinute } });
 			}
 
@@ -157,12 +157,12 @@ public static class MusicXmlScoreWriter
 	/// <summary>
 	/// Builds the <c>attributes</c> element carrying divisions, key, time and (on the first measure) clefs.
 	/// </summary>
-	private static Attributes Attributes(long divisions, int fifths, int numerator, int denominator, int staves, bool initial)
+	private static Attributes Attributes(long divisions, int fifths, SongKeyMode mode, int numerator, int denominator, int staves, bool initial)
 	{
 		Attributes attributes = new()
 		{
 			Divisions = new() { Value = divisions },
-			Key = new() { new() { Fifths = new() { Value = fifths } } },
+			Key = new() { new() { Fifths = new() { Value = fifths }, Mode = mode == SongKeyMode.Unknown ? null : new() { Value = mode.ToString().ToLowerInvariant() } } },
 			Time = new() { new() { Children = new()
 			{
 				new Beats { Value = numerator.ToString(CultureInfo.InvariantCulture) },
@@ -276,16 +276,16 @@ public static class MusicXmlScoreWriter
 	}
 
 	/// <summary>
-	/// Resolves the circle-of-fifths position of the tonic at a beat, or 0 when none within ±7 matches.
+	/// Resolves the sharps (negative: flats) of the key at a beat, or 0 when none within ±7 matches.
 	/// </summary>
 	private static int Fifths(ScorePart part, long beat)
 	{
-		var name = part.GetKeySignature(beat).NoteName;
-		// The key is matched as if it were major, from 7 flats to 7 sharps. When nothing matches
-		// the result is 0, the same as C major.
+		var key = part.GetKeySignature(beat);
+		// The key is matched in its own mode, from 7 flats to 7 sharps. When nothing matches the
+		// result is 0, the same as C major.
 		for (int fifths = -7; fifths <= 7; fifths++)
 		{
-			if (CircleOfFifths.GetNoteProperNameByFifths(fifths, SongKeyMode.Major) == name) return fifths;
+			if (CircleOfFifths.GetNoteProperNameByFifths(fifths, key.Mode) == key.NoteName) return fifths;
 		}
 
 		return 0;
