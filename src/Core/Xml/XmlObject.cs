@@ -344,22 +344,34 @@ namespace Veldetro.Core.Xml
                     el.InnerText = formatted;
                     continue;
                 }
-                // String content that is not "#text" is not written at all.
-                if (val is string)
-                    continue;
-                if (val is IEnumerable seq && val is not XmlObject)
+                // A string, number or enum (or each one in a list) becomes a child element holding
+                // its text, as loading reads it back.
+                if (val is IEnumerable seq && val is not XmlObject && val is not string)
                 {
                     foreach (var item in seq)
                     {
                         if (item is not XmlObject child)
+                        {
+                            if (item != null)
+                                el.AppendChild(WriteValue(doc, item, content.XmlTagNames[0]));
                             continue;
+                        }
                         el.AppendChild(WriteElement(doc, child, TagFor(child, content.XmlTagNames)));
                     }
                     continue;
                 }
                 if (val is XmlObject single)
                     el.AppendChild(WriteElement(doc, single, TagFor(single, content.XmlTagNames)));
+                else
+                    el.AppendChild(WriteValue(doc, val, content.XmlTagNames[0]));
             }
+            return el;
+        }
+
+        private static XmlElement WriteValue(XmlDocument doc, object value, string tag)
+        {
+            var el = doc.CreateElement(tag);
+            el.InnerText = FormatXmlValue(value) ?? throw new InvalidOperationException($"Cannot write {tag}");
             return el;
         }
 

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
 using Veldetro.Core.Xml;
+using Veldetro.Core.Xml.MusicXml.BaseClasses;
 using Veldetro.Core.Xml.MusicXml.Generated;
 using Xunit;
 
@@ -7,6 +9,20 @@ namespace Program.Tests.Xml
 {
     public class MusicXmlDocumentTests
     {
+        private class Book : XmlObject
+        {
+            protected override Dictionary<string, System.Type> XmlTypes => new Dictionary<string, System.Type>();
+
+            [MusicXmlContent("title")]
+            public string Title { get; set; }
+
+            [MusicXmlContent("page")]
+            public List<int> Pages { get; set; }
+
+            public static Book Read(string xml) =>
+                CreateFromXmlNode<Book>(Scores.Context(), Veldetro.Core.Xml.Xml.ParseWithoutDtd(xml).DocumentElement);
+        }
+
         [Fact]
         public void ReadsTheElementTreeAndWritesItBack()
         {
@@ -29,6 +45,18 @@ namespace Program.Tests.Xml
             var again = Veldetro.Core.Xml.Xml.ParseWithoutDtd(written).ToMusicXmlScore(Scores.Context());
             Assert.Equal(written, again.Partwise.WriteXmlTree("score-partwise").OuterXml);
             Assert.Equal("backward", again.Partwise.Part[0].Measure[1].Children.OfType<Barline>().Single().Repeat.Direction);
+        }
+
+        [Fact]
+        public void ValueChildrenAreWrittenBackAsElements()
+        {
+            var book = Book.Read("<book><title>Etudes</title><page>3</page><page>4</page></book>");
+            Assert.Equal("Etudes", book.Title);
+
+            var again = Book.Read(book.WriteXmlTree("book").OuterXml);
+
+            Assert.Equal("Etudes", again.Title);
+            Assert.Equal(new[] { 3, 4 }, again.Pages);
         }
     }
 }
