@@ -213,6 +213,21 @@ namespace Program.Tests.Jams
         }
 
         [Fact]
+        public async Task AGuestRejoiningFromTheSameInstallIsReachedOnItsNewAddress()
+        {
+            var hostSide = new Side(_server.Origin, _server.TypeMap, "jam-rejoin-host");
+            var guestSide = new Side(_server.Origin, _server.TypeMap, "jam-rejoin-guest");
+            JamSession session = await hostSide.CreateSession(new List<string> { "lnl|Loopback|127.0.0.1|5000" });
+
+            await guestSide.JoinSession(session.Key, new List<string> { "lnl|Local|192.168.1.20|5001" });
+            await guestSide.JoinSession(session.Key, new List<string> { "lnl|Local|10.0.0.7|5002" });
+
+            JamSession loaded = await hostSide.LoadSessionByKey(session.Key);
+            JamMember guest = Assert.Single(loaded.Guests);
+            Assert.Equal(new[] { "lnl|Local|10.0.0.7|5002" }, guest.ConnectionOptions.Select(o => o.ToString()));
+        }
+
+        [Fact]
         public async Task AWrongJoinCodeFailsTheJoinWithTheMessageTheScreenShows()
         {
             var guestSide = new Side(_server.Origin, _server.TypeMap, "jam-lost");

@@ -135,8 +135,8 @@ namespace Veldetro.Core.Jams.Data
 
             JamMember[] guests = await session.GetGuests();
             string memberId = session.GetMemberId(installation, false);
-            // A rejoin from the same install reuses its member and only resets its state; its
-            // connection options are left as they were.
+            // A rejoin from the same install reuses its member, resets its state and takes its
+            // new connection options.
             JamMember guest = guests.FirstOrDefault(g => g.Id == memberId);
             if (guest == null)
             {
@@ -148,6 +148,7 @@ namespace Veldetro.Core.Jams.Data
             {
                 // Existing guest
                 guest.MemberState = JamMemberState.GuestWaiting;
+                guest.SetConnectionOptions(connectionOptions);
             }
 
             // Set only on the first join; later joins keep the original time.
